@@ -1,0 +1,8 @@
+/// <summary>
+/// Has no members yet.
+/// </summary>
+public class mBattleLog {    
+
+    public mBattleLog() {
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds scene references for the armory prefab. The storage panel and grids are not used by
+/// cInventoryView.
+/// </summary>
+public class rInventory : MonoBehaviour {
+	public UIPanel inventoryScrollPanel;
+	public UIGrid  inventoryUpperGrid;
+	public UIGrid  inventoryLowerGrid;
+		
+	public UIPanel storageScrollPanel;
+	public UIGrid  storageUpperGrid;
+	public UIGrid  storageLowerGrid;
+	
+	public GameObject noItems;
+	public UILabel noItemsLbl;
+	
+	public UILabel  titleLabel;
+	
+	public GameObject closeBtnSpy;
+	
+	
+}

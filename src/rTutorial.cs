@@ -1,0 +1,91 @@
+using UnityEngine;
+
+/// <summary>
+/// Inspector references to the tutorial prefab's parts; cTutorialViewNew reads these after loading
+/// the prefab, so every field used there must be assigned.
+/// </summary>
+public class rTutorial : MonoBehaviour
+{
+	public GameObject assistant;
+	public GameObject assistantEnemy;
+	public GameObject assistantWelldone;
+	public GameObject assistantFlipped;
+	public UILabel assistantMessage;
+	public UILabel assistantSecondMessage;
+	public GameObject selectMarketArrow;
+	public GameObject selectJobArrow;
+	public GameObject selectAttackArrow;
+	public GameObject selectSoldierArrow;
+	public GameObject selectInfantryTentArrow;
+	public GameObject selectPlaceOnISOArrow;
+	public GameObject selectWeaponTabArrow;
+	public GameObject selectArmourArrow;
+	public GameObject selectMountArrow;
+	public GameObject selectWeaponArrow;
+	public GameObject selectHeroArrow;
+	public GameObject selectCloseHeroDialogArrow;
+	public GameObject selectScoutArrow;
+	public GameObject selectBattleArrow;
+	public GameObject doAttackArrow;
+	public UILabel continueLable;
+	public GameObject continueButton;
+	public GameObject recoverAccount;
+	public UILabel recoverLabel;
+	public GameObject textStrip;
+	public GameObject textStripMax;
+	public GameObject assistantFlippedMessage;
+	public GameObject assistantFlippedMessageMax;
+	public UILabel recoverText;
+	public GameObject SelectGoToAltarArrow;
+	public GameObject SelectCloseHeroInQuestArrow;
+	public GameObject marketPopup;
+	public GameObject soldierPopup;
+	public GameObject armourPopup;
+	public GameObject mountPopup;
+	public GameObject closeHeroDialogPopup;
+	public GameObject weaponPopup;
+	public GameObject doAttackPopup;
+	public GameObject spendSkillsPopup;
+	public GameObject addEnergyPopup;
+	public GameObject saveSkillsPopup;
+	public GameObject infantryTentPopup;
+	public GameObject placeOnISOPopup;
+	public GameObject attackPopup;
+	public GameObject attackInRaidPopup;
+	public GameObject selectSpendSkillsArrow;
+	public GameObject selectAddEnergyArrow;
+	public GameObject selectSaveSkillsArrow;
+	public GameObject assistantGoal;
+	public GameObject FadeBg;
+	public UILabel marketLbl;
+	public UILabel buyInfantryTentLbl;
+	public UILabel recruitSoldierLbl;
+	public UILabel buyWeaponLbl;
+	public UILabel buyArmourLbl;
+	public UILabel buyMountLbl;
+	public UILabel placeOnISOLbl;
+	public UILabel closeHeroDialogLbl;
+	public UILabel closeHeroDialogSecondLbl;
+	public UILabel battleLbl;
+	public UILabel raidAttackLbl;
+	public UILabel battleAttackLbl;
+	public UILabel battleAttackSecondLbl;
+	public UILabel levelUpLbl;
+	public UILabel levelUpSecondLbl;
+	public UILabel assignSkillsLbl;
+	public UILabel saveSkillsLbl;
+	public UIButton battlePopupBtn;
+	public UIButton battleSpeechBubbleBtn;
+	public UIButton assistantBtn;
+	public UIButton assistantEnemyBtn;
+	public UIButton assistantWelldoneBtn;
+	public UIButton textStripBtn;
+	public GameObject assistantImage;
+	public GameObject assistantQuestImage;
+	public GameObject assistantBlocker;
+	public GameObject equipments;
+	public UILabel weaponLbl;
+	public UILabel armorLbl;
+	public UILabel mountLbl;
+	public GameObject registerName;
+}
