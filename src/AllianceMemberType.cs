@@ -1,0 +1,7 @@
+/// <summary>
+/// Which alliance members a goal counts.
+/// </summary>
+public enum AllianceMemberType
+{
+    Any
+}
