@@ -33,7 +33,7 @@ public class cSelectSigil : Singleton<cSelectSigil>
 
 		// The ring marks the alliance's sigil when managing; a new alliance has none chosen yet.
 		int sigilId = Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceSigil;
-		if (viewType == ViewType.Manage && sigilId >= 0 && sigilId < refs.sigilRefs.Length)
+		if (viewType == ViewType.Manage && refs.sigilRefs != null && sigilId >= 0 && sigilId < refs.sigilRefs.Length)
 		{
 			PlaceRing(refs.sigilRefs[sigilId].transform);
 		}
