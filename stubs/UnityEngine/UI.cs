@@ -1,0 +1,75 @@
+// Headless stand-in of the Unity engine: UnityEngine.UI (uGUI). Nothing is drawn: the elements keep
+// what the code sets (text, colour, sprite, sizes) and a button's onClick invokes its listeners.
+using System;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour { }
+}
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        public virtual Color color { get; set; } = Color.white;
+
+        public bool raycastTarget { get; set; } = true;
+
+        public RectTransform rectTransform
+        {
+            get
+            {
+                RectTransform rt = transform as RectTransform;
+                if (rt == null) rt = (RectTransform)gameObject.AddComponent(typeof(RectTransform));
+                return rt;
+            }
+        }
+    }
+
+    public abstract class MaskableGraphic : Graphic { }
+
+    public class Text : MaskableGraphic
+    {
+        [SerializeField] private string m_Text = "";
+
+        public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+
+        public int fontSize { get; set; } = 14;
+    }
+
+    public class Image : MaskableGraphic
+    {
+        [SerializeField] private Sprite m_Sprite;
+
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+
+        public float fillAmount { get; set; } = 1f;
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        public bool interactable { get; set; } = true;
+    }
+
+    public class Button : Selectable
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent { }
+
+        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+    }
+
+    public class LayoutElement : UIBehaviour
+    {
+        public virtual float minWidth { get; set; } = -1f;
+        public virtual float minHeight { get; set; } = -1f;
+        public virtual float preferredWidth { get; set; } = -1f;
+        public virtual float preferredHeight { get; set; } = -1f;
+        public virtual float flexibleWidth { get; set; } = -1f;
+        public virtual float flexibleHeight { get; set; } = -1f;
+    }
+}
