@@ -142,7 +142,7 @@ namespace UnityEngine
                 foreach (object e in (IList)v) list.Add(CopyValue(e, map, depth + 1));
                 return list;
             }
-            if (t.IsSerializable && !(v is IEnumerable))
+            if (t.IsDefined(typeof(SerializableAttribute), false) && !(v is IEnumerable))
             {
                 object copy = memberwiseClone.Invoke(v, null);
                 map[v] = copy;
@@ -187,7 +187,7 @@ namespace UnityEngine
 
         private static bool Serialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsNotSerialized) return false;
+            if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
             return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
         }
 

@@ -65,9 +65,9 @@ namespace UnityEngine
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             if (routine == null) return null;
-            if (owner.isDestroyed || !owner.gameObjectRef.activeInHierarchy)
+            if (owner.isDestroyed || owner.gameObjectRef == null || owner.gameObjectRef.isAsset || !owner.gameObjectRef.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.gameObjectRef.RawName + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.RawName + "' is inactive!");
                 return null;
             }
             Coroutine co = new Coroutine();

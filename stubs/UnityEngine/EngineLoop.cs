@@ -41,6 +41,7 @@ namespace UnityEngine
         public const float DefaultDelta = 1f / 30f;
 
         internal static bool inEndOfFrame;
+        private static float fixedTime;
 
         // ---- host entry points ----
 
@@ -52,6 +53,9 @@ namespace UnityEngine
             Input.BeginFrame();
             SceneManagement.SceneManager.ProcessPending();
             RunStarts();
+            for (fixedTime += dt; fixedTime >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f; fixedTime -= Time.fixedDeltaTime)
+                foreach (MonoBehaviour mb in behaviours.ToArray())
+                    if (mb.started && mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
             Coroutines.Resume(false);
@@ -102,6 +106,7 @@ namespace UnityEngine
             ExceptionCount = 0;
             ErrorCount = 0;
             QuitRequested = false;
+            fixedTime = 0f;
             Time.Reset();
             Input.Reset();
             Resources.Clear();
@@ -170,7 +175,6 @@ namespace UnityEngine
             }
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObjectRef = go;
-            c.name = go.RawName;
             go.components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null && !go.isAsset) behaviours.Add(mb);

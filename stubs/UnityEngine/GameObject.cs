@@ -44,7 +44,6 @@ namespace UnityEngine
         {
             Transform old = _transform;
             t.gameObjectRef = this;
-            t.name = RawName;
             t.localPosition = old.localPosition;
             t.localRotation = old.localRotation;
             t.localScale = old.localScale;

@@ -12,13 +12,32 @@ namespace UnityEngine
         internal bool isDestroyed;          // gone: compares equal to null
         internal bool destroyPending;       // Destroy was called; goes at the end of the frame
 
+        // A component's name is its GameObject's.
         public string name
         {
-            get { Check(); return _name ?? ""; }
-            set { _name = value; }
+            get
+            {
+                Check();
+                Component c = this as Component;
+                if (c != null && c.gameObjectRef != null) return c.gameObjectRef.RawName ?? "";
+                return _name ?? "";
+            }
+            set
+            {
+                Component c = this as Component;
+                if (c != null && c.gameObjectRef != null) c.gameObjectRef.name = value;
+                else _name = value;
+            }
         }
 
-        internal string RawName { get { return _name; } }
+        internal string RawName
+        {
+            get
+            {
+                Component c = this as Component;
+                return c != null && c.gameObjectRef != null ? c.gameObjectRef.RawName : _name;
+            }
+        }
 
         internal void Check()
         {
@@ -32,9 +51,8 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            Object o = other as Object;
-            if (o == null && other != null) return false;
-            return this == o;
+            if (other != null && !(other is Object)) return false;
+            return this == (Object)other;
         }
 
         public override int GetHashCode() { return base.GetHashCode(); }

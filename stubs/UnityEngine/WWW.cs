@@ -14,7 +14,7 @@ namespace UnityEngine
 {
     public class WWW : IDisposable
     {
-        private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
+        private static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(60) };
         private static readonly List<WWW> inFlight = new List<WWW>();
 
         private readonly Task task;
