@@ -39,6 +39,13 @@ namespace UnityEngine
         Exception = 4
     }
 
+    public enum NetworkReachability
+    {
+        NotReachable = 0,
+        ReachableViaCarrierDataNetwork = 1,
+        ReachableViaLocalAreaNetwork = 2
+    }
+
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -105,6 +112,9 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
         public static int targetFrameRate { get; set; } = -1;
+
+        /// <summary>Settable by the host or a test to play a lost connection.</summary>
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static bool isPlaying { get { return true; } }
 

@@ -235,6 +235,29 @@ namespace UnityEngine
         public Texture mainTexture { get; set; }
         public Color color { get; set; } = Color.white;
         public int renderQueue { get; set; } = 3000;
+
+        private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+        private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+
+        public void SetTexture(string name, Texture value)
+        {
+            if (name == "_MainTex") mainTexture = value;
+            else textures[name] = value;
+        }
+
+        public Texture GetTexture(string name)
+        {
+            Texture t;
+            return name == "_MainTex" ? mainTexture : textures.TryGetValue(name, out t) ? t : null;
+        }
+
+        public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
+
+        public Vector2 GetTextureOffset(string name)
+        {
+            Vector2 v;
+            return offsets.TryGetValue(name, out v) ? v : Vector2.zero;
+        }
     }
 
     public sealed class AssetBundle : Object

@@ -53,6 +53,25 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
     }
 
+    public class InputField : Selectable
+    {
+        [SerializeField] private string m_Text = "";
+
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                string v = value ?? "";
+                m_Text = characterLimit > 0 && v.Length > characterLimit ? v.Substring(0, characterLimit) : v;
+            }
+        }
+
+        public int characterLimit { get; set; }
+
+        public bool isFocused { get; internal set; }
+    }
+
     public class Button : Selectable
     {
         [Serializable]

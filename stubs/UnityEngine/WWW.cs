@@ -71,6 +71,9 @@ namespace UnityEngine
             }
         }
 
+        // Unity's bundle format is not read headless: no bundle comes of a download.
+        public AssetBundle assetBundle { get { Wait(); return null; } }
+
         public void LoadImageIntoTexture(Texture2D tex)
         {
             if (tex != null && _bytes != null) tex.LoadImage(_bytes);
