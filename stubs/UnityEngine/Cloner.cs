@@ -191,6 +191,15 @@ namespace UnityEngine
             return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
         }
 
+        // A [Serializable] class of the project's (an event, a settings block): never null in a loaded prefab.
+        private static bool PlainSerializable(Type t)
+        {
+            return t.IsClass && !t.IsAbstract && !t.IsGenericType && t.IsDefined(typeof(SerializableAttribute), false)
+                && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                && (t.Namespace == null || !t.Namespace.StartsWith("System"))
+                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+
         private static void Fill(Component c, GameObject owner)
         {
             foreach (FieldInfo f in Cloner.Fields(c.GetType()))
@@ -204,6 +213,7 @@ namespace UnityEngine
                     if (ft == typeof(string)) value = "";
                     else if (ft.IsArray && ft.GetArrayRank() == 1) value = Array.CreateInstance(ft.GetElementType(), 0);
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+                    else if (PlainSerializable(ft)) value = Activator.CreateInstance(ft, true);
                     else if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
                     {
                         if (owner.placeholderDepth >= MaxDepth) continue;
