@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProphetSingleton;
 
 /// <summary>
 /// Singleton view for the army info dialog shown during a battle. It fills both sides' labels, hero

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using DG.Tweening;
-using ProphetSingleton;
 
 /// <summary>
 /// Singleton that holds the current battle state. It gates whether the player can start a battle

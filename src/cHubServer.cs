@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SimpleJSON;
 using secureString = cInventory.SecureString;
 
 public class cHubServer : Singleton<cHubServer>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Boomlagoon.JSON;
 /// <summary>
 /// Singleton that builds path-style server requests for sell, store, restore, edit and inventory,
 /// and applies the responses.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 
-using Jelly;
 public class cIsoUI : Singleton<cIsoUI> {
 
     private mIsoUIItemData tappedItemData = null;

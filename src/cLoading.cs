@@ -4,12 +4,8 @@ using System;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
-using Alsanor.UnityFramework;
 using LitJson;
-using Crittercism;
 using System.Text;
-using Alsanor.SocialGraph;
-using Alsanor.UnityFramework.Foundation;
 
 public class cLoading : Singleton<cLoading>
 {

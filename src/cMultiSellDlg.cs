@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartLocalization;
 public class cMultiSellDlg : Singleton<cMultiSellDlg> {
 
 	public delegate void SellCallback(mIsoObjectExt item, int count);

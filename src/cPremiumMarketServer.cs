@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HTTP;
-using MiniJSON;
 
 /// <summary>
 /// Sends the premium currency swap request and applies the returned user data.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameEssentials;
 
 /// <summary>
 /// Shows the top alliances ranked by honour. When the player's alliance is absent from the list, it

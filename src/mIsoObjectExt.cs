@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using selmeTor.SuperPapaya;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Elbemex4U;
 using UnityEngine;
 
 /// <summary>
