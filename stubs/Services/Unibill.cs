@@ -1,0 +1,137 @@
+// Stands in for Unibill (the in-app billing plugin): Unibiller, its events and the types they carry.
+// A billing service is not rebuilt: this stand-in answers unpaid. initiatePurchase ends in
+// onPurchaseFailed (no item of that id) or onPurchaseCancelled (no one pays); only a test's own call
+// to Unibiller.CompletePurchase makes a purchase complete.
+using System;
+using System.Collections.Generic;
+
+namespace Unibill
+{
+	public enum PurchaseType
+	{
+		Consumable,
+		NonConsumable,
+		Subscription
+	}
+
+	public enum UnibillState
+	{
+		SUCCESS,
+		SUCCESS_WITH_ERRORS,
+		CRITICAL_ERROR
+	}
+
+	public class ProductDefinition
+	{
+		public string PlatformSpecificId { get; private set; }
+		public PurchaseType Type { get; private set; }
+
+		public ProductDefinition(string id, PurchaseType type)
+		{
+			PlatformSpecificId = id;
+			Type = type;
+		}
+	}
+
+	public class PurchasableItem
+	{
+		public string Id { get; private set; }
+		public PurchaseType PurchaseType { get; private set; }
+
+		// The store's price text; no store is reached, so it stays empty unless a test sets it.
+		public string localizedPriceString { get; set; }
+
+		public PurchasableItem(string id, PurchaseType purchaseType)
+		{
+			Id = id;
+			PurchaseType = purchaseType;
+			localizedPriceString = string.Empty;
+		}
+	}
+
+	public class PurchaseEvent
+	{
+		public PurchasableItem PurchasedItem { get; private set; }
+		public string Receipt { get; private set; }
+		public string TransactionId { get; private set; }
+
+		public PurchaseEvent(PurchasableItem purchasedItem, string receipt, string transactionId)
+		{
+			PurchasedItem = purchasedItem;
+			Receipt = receipt;
+			TransactionId = transactionId;
+		}
+	}
+
+	public static class Unibiller
+	{
+		public static event Action<UnibillState> onBillerReady;
+		public static event Action<bool> onTransactionsRestored;
+		public static event Action<PurchasableItem> onPurchaseCancelled;
+		public static event Action<PurchasableItem> onPurchaseFailed;
+		public static event Action<PurchasableItem> onPurchaseDeferred;
+		public static event Action<PurchaseEvent> onPurchaseCompleteEvent;
+
+		private static readonly Dictionary<string, PurchasableItem> items = new Dictionary<string, PurchasableItem>();
+
+		public static void Initialise(List<ProductDefinition> products)
+		{
+			foreach (ProductDefinition product in products)
+			{
+				if (!items.ContainsKey(product.PlatformSpecificId))
+				{
+					items[product.PlatformSpecificId] = new PurchasableItem(product.PlatformSpecificId, product.Type);
+				}
+			}
+
+			if (onBillerReady != null)
+			{
+				onBillerReady(UnibillState.SUCCESS);
+			}
+		}
+
+		public static PurchasableItem GetPurchasableItemById(string id)
+		{
+			PurchasableItem item;
+			if (id != null && items.TryGetValue(id, out item))
+			{
+				return item;
+			}
+			return null;
+		}
+
+		// Unpaid: an unknown item fails, a known one is cancelled, since no one pays here.
+		public static void initiatePurchase(string id)
+		{
+			PurchasableItem item = GetPurchasableItemById(id);
+			if (item == null)
+			{
+				if (onPurchaseFailed != null)
+				{
+					onPurchaseFailed(new PurchasableItem(id, PurchaseType.Consumable));
+				}
+				return;
+			}
+
+			if (onPurchaseCancelled != null)
+			{
+				onPurchaseCancelled(item);
+			}
+		}
+
+		// For tests only: nothing in the project calls this. Completes a purchase of a known item.
+		public static void CompletePurchase(string id, string receipt, string transactionId)
+		{
+			PurchasableItem item = GetPurchasableItemById(id);
+			if (item == null)
+			{
+				throw new ArgumentException("No purchasable item with id " + id);
+			}
+
+			if (onPurchaseCompleteEvent != null)
+			{
+				onPurchaseCompleteEvent(new PurchaseEvent(item, receipt, transactionId));
+			}
+		}
+	}
+}
