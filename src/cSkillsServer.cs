@@ -42,7 +42,7 @@ public class cSkillsServer : Singleton<cSkillsServer>
 		Singleton<cData>.Instance.UpdateUserData(dataDict, true);
 		Singleton<cSkills>.Instance.AssignSkillsResponse(shouldClose);
 		
-		Singleton<BRIVAVIKLoader>.Instance.Hide();
+		Singleton<SNSLoader>.Instance.Hide();
 	}
 	
 	/// <summary>
@@ -51,7 +51,7 @@ public class cSkillsServer : Singleton<cSkillsServer>
 	/// </summary>
 	void AssignSkillPointsError ()
 	{
-		Singleton<BRIVAVIKLoader>.Instance.Hide();
+		Singleton<SNSLoader>.Instance.Hide();
 		
 		Singleton<cCommonDialog>.Instance.Show("KEY_FAILED", "KEY_SORRY", cCommonDialog.dialogButtonType.Ok, null);
 	}
@@ -67,7 +67,7 @@ public class cSkillsServer : Singleton<cSkillsServer>
 	
 	void ReallocateSkillPointsSuccess(Dictionary<string, object> responseDict)
 	{
-		Singleton<BRIVAVIKLoader>.Instance.Hide();
+		Singleton<SNSLoader>.Instance.Hide();
 		
 		// Error code "5002" means the player lacks diamonds: the need-diamonds dialog is shown and
 		// no data is updated.

@@ -59,7 +59,7 @@ public class cSummonView : Singleton<cSummonView> {
     IEnumerator InstantiateAysn() {
         yield return null;
 
-        BRIVAVIKLoader.Instance.Show(true);
+        SNSLoader.Instance.Show(true);
         summonTier = Instantiate(Resources.Load("SummonTier")) as GameObject;
         summonTier.transform.parent = summon.transform;
         summonTier.transform.localPosition = Vector3.zero;
@@ -68,7 +68,7 @@ public class cSummonView : Singleton<cSummonView> {
         Initialize();
         RotateGlow();
         yield return null;
-        BRIVAVIKLoader.Instance.Hide();
+        SNSLoader.Instance.Hide();
         // LoadTier is requested only after summonRef is set, because the animations that follow
         // read summonRef's lists.
         cSummon.Instance.LoadTier();
@@ -256,8 +256,8 @@ public class cSummonView : Singleton<cSummonView> {
 
     public void Close() {
         if (summonRef != null) {
-            if (BRIVAVIKLoader.Instance.isShowing)
-                BRIVAVIKLoader.Instance.Hide();
+            if (SNSLoader.Instance.isShowing)
+                SNSLoader.Instance.Hide();
 
             // Resets state so the next Open starts at tier 1 with a first-time slide.
             LoadedTier = 1;

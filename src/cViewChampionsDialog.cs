@@ -15,7 +15,7 @@ public class cViewChampionsDialog : Singleton<cViewChampionsDialog> {
     /// server reply succeeds.
     /// </summary>
     public void Open(string playerName){
-        BRIVAVIKLoader.Instance.Show(false);
+        SNSLoader.Instance.Show(false);
         cViewChampionsDialogServer.Instance.GetOpponentChampions(playerName);
     }
 

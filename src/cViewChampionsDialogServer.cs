@@ -25,7 +25,7 @@ public class cViewChampionsDialogServer : Singleton<cViewChampionsDialogServer> 
     public void GetOpponentChampionsComplete(Dictionary<string, object> responseDict){
         // The loader is hidden for any reply, but the dialog opens only when i8 is "5005"; a
         // failed request leaves the loader up.
-        BRIVAVIKLoader.Instance.Hide ();
+        SNSLoader.Instance.Hide ();
         string i8 = GenericHelper.GetString ("i8", responseDict);
         if (i8 != null && i8.Equals ("5005")) {
             Dictionary<string, object> heroesDict = (GenericHelper.GetValue (responseDict, "i2007")) as Dictionary<string, object>;
