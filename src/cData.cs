@@ -12,6 +12,12 @@ public class cData : Singleton<cData>
 	mGameData gameData;
 	mPlayer playerData;
 	
+	// Keys of a league entry's logo block: the logo is under the league image key, and names its
+	// prefab and bundle like every other catalog image.
+	public const string tagELeagueLogo = "i3456";
+	public const string tagPrefabName = "prefab_name";
+	public const string tagBundleName = "bundle_name";
+	
 	protected cData()
 	{
 	}

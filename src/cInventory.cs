@@ -19,6 +19,33 @@ public class cInventory : Singleton<cInventory>
 	public rInventory inventoryRefs;
 	#endregion
 
+	#region Reply Keys
+	// Keys of the quest reply and its hub reward block, as kServer names them: new heroes
+	// (GSI_RECEIVED_HEROES), the quest block (GSI_USER_JOBS), hub complete (GSI_HUB_COMPLETE), the
+	// hub reward (GSI_HUB_COMPLETE_REWARDS), items (GSI_INVENTORY_DATA) and the potions left
+	// (GSI_ITEM_COUNT).
+	public const string INVENTORY_HEROES = "i3160";
+	public const string INVENTORY_QUESTS = "i3139";
+	public const string IS_ALL_JOBS_DONE = "i3150";
+	public const string INVENTORY_HUB_REWARD = "i3430";
+	public const string INVENTORY_CONSUMABLES = "i62";
+	public const string kQUANTITY = "i67";
+	public const string kTRUE = "5002";
+
+	/// <summary>
+	/// Keys of the player's currencies and totals: gems, the user block, the chest gold of a quest,
+	/// coins and experience.
+	/// </summary>
+	public static class SecureString
+	{
+		public const string kREAL_MONEY = "i17";
+		public const string kGAME_DATA = "i4";
+		public const string kGOLD = "i3328";
+		public const string kREAL_CASH = "i22";
+		public const string kexperience = "i34";
+	}
+	#endregion
+
 	protected cInventory()
 	{
 	}

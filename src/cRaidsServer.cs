@@ -11,6 +11,11 @@ public class cRaidsServer : Singleton<cRaidsServer> {
 
     private const string URL_STRING = "gr/f";
 
+    /// <summary>
+    /// Hero ids at or below this one name no hero; 0 is below every catalog id.
+    /// </summary>
+    public int tutorialHeroId = 0;
+
     protected cRaidsServer() { }
 
     public void getRaidList() {

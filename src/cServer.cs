@@ -13,6 +13,16 @@ public class cServer : Singleton<cServer>
 
 	public delegate void CallBackSuccessDelegate(Dictionary<string, object> dictionary);
 
+	/// <summary>
+	/// kServer as seen from here, plus the reply keys cHubServer reads as cServer.kServer.k*.
+	/// Deriving from the top-level kServer keeps kServer.REQUEST_TYPE in this class the same enum.
+	/// </summary>
+	public class kServer : global::kServer
+	{
+		public const string kOutcome = "i8";			// GSI_TRAN_RESULT
+		public const string kModification = "i2007";	// GSI_USER_CHAMPIONS
+	}
+
 	private mServerRequestObj serverRequestObj;
 
 	private float requestStartTime;
@@ -27,7 +37,7 @@ public class cServer : Singleton<cServer>
 
 	public Queue serverRequestQueue = new Queue();
 
-	public void SendGetRequest(string url, CallBackSuccessDelegate callBackSuccess, CallBackErrorDelegate callBackError = null, kServer.REQUEST_TYPE requestType = kServer.REQUEST_TYPE.DEFAULT, bool isRetryRequest = false)
+	public void SendGetRequest(string url, CallBackSuccessDelegate callBackSuccess, CallBackErrorDelegate callBackError = null, kServer.REQUEST_TYPE requestType = kServer.REQUEST_TYPE.None, bool isRetryRequest = false)
 	{
 		// While a connection error is open, new requests are dropped without calling
 		// callBackError.
@@ -49,7 +59,7 @@ public class cServer : Singleton<cServer>
 		}
 	}
 
-	public void SendPostRequest(string url, Dictionary<string, string> postValueDict, CallBackSuccessDelegate callBackSuccess, CallBackErrorDelegate callBackError, kServer.REQUEST_TYPE requestType = kServer.REQUEST_TYPE.DEFAULT, bool isRetryRequest = false)
+	public void SendPostRequest(string url, Dictionary<string, string> postValueDict, CallBackSuccessDelegate callBackSuccess, CallBackErrorDelegate callBackError, kServer.REQUEST_TYPE requestType = kServer.REQUEST_TYPE.None, bool isRetryRequest = false)
 	{
 		if (!Singleton<cErrorHandler>.Instance.connectionError)
 		{
@@ -69,7 +79,7 @@ public class cServer : Singleton<cServer>
 		}
 	}
 
-	public void SendJsonRequest(string url, string JsonString, CallBackSuccessDelegate callBackSuccess, CallBackErrorDelegate callBackError, kServer.REQUEST_TYPE requestType = kServer.REQUEST_TYPE.DEFAULT, bool isRetryRequest = false)
+	public void SendJsonRequest(string url, string JsonString, CallBackSuccessDelegate callBackSuccess, CallBackErrorDelegate callBackError, kServer.REQUEST_TYPE requestType = kServer.REQUEST_TYPE.None, bool isRetryRequest = false)
 	{
 		if (!Singleton<cErrorHandler>.Instance.connectionError)
 		{

@@ -153,6 +153,15 @@ public class kIso
 	/// </summary>
 	public static int	ISO_LAYER_ID = 8;			// Layer that iso specific items are on this is the iso camera.
 	
+	/// <summary>
+	/// Item type ids as kServer numbers them (TYPE_DEFENSE, TYPE_BOOSTS, TYPE_SOLDIERS,
+	/// TYPE_VEHICLE). Sell blocks and army items keep an owned count per instance, like vehicles.
+	/// </summary>
+	public const int	TYPE_SELL_BLOCK						= 2;
+	public const int	TYPE_SOECIAL_PURCHASE				= 12;
+	public const int	ITEM_ARMY							= 18;
+	public const int	ITEM_VEHICLE						= 20;
+	
 	public enum _ISO_ANIMATION_TYPES_
     {
         ISO_ANIMATION_TYPE_NONE                                  = 0,	// uanimated Object

@@ -1934,6 +1934,35 @@ public class kServer {
 	#endregion --__RESPONSE_VALUES__
 	#endregion
 
+	#region __TAGS__
+	// RESPONSE TAGS: other names for response keys above, used by the sell, store, restore, edit,
+	// upgrade and hero purchase replies. Each holds the same text as its GSI_ key.
+	public const string TAG_RETURN_CODE                 = "i8";		// GSI_TRAN_RESULT
+	public const string TAG_MESSAGE_STATUS              = "i8";		// GSI_TRAN_RESULT
+	public const string TAG_TRANSACTION_ID              = "i55";	// GSI_TRAN_ID
+	public const string TAG_HERO_BASE_ID                = "i57";	// GSI_ITEM_ID
+	public const string TAG_TIMESTAMP                   = "i59";	// GSI_TIME_STAMP
+	public const string TAG_OWNED_COUNT                 = "i67";	// GSI_ITEM_COUNT
+	public const string TAG_NEW_OWNED_COUNT             = "i67";	// GSI_ITEM_COUNT
+	public const string TAG_RESPONSE_DATA               = "i4";		// GSI_USER_DATA
+	public const string TAG_PLAYER_DATA                 = "i4";		// GSI_USER_DATA
+	public const string TAG_HERO_DICTIONARY             = "i3160";	// GSI_RECEIVED_HEROES
+	public const string TAG_NEW_UPGRADE_LEVEL           = "i3437";	// GSI_CURRENT_UPGRADE_LEVEL
+	public const string TAG_UNSTACKED_VEHICLE_DATA      = "i3423";	// GSI_REMOVED_INSTANCES
+	public const string TAG_STACK_DATA                  = "i3424";	// GSI_STACKED_INSTANCE
+	public const string TAG_UNSTACKED_UNIQUE_ID         = "i3424";	// GSI_STACKED_INSTANCE
+
+	// RESPONSE TAG VALUES: other names for GSV_ values above.
+	public const string S_REPLY_SUCCESS                 = "5005";	// GSV_RESULT_OK
+	public const string STATUS_SUCCESS                  = "5005";	// GSV_RESULT_OK
+	public const string RETURN_CODE_STRING_TRANSACTION_COMPLETE = "5005";	// GSV_RESULT_OK
+	public const string RETURN_CODE_STRING_DB_ERROR     = "5006";	// GSV_SDB_ERR
+	/// <summary>
+	/// News "attacker won" value when the attacker lost; "5002" means the attacker won.
+	/// </summary>
+	public const string ATTACKER_LOST                   = "5003";	// GSV_RESULT_FALSE
+	#endregion --__TAGS__
+
     //USER DEFAULTS KEYS
 
 	public const string	UDK_APP_VERISON                   = "appVersion";

@@ -28,6 +28,10 @@ public class mTransaction
 	//for message read
 	private string messageId;
 	
+	// Keys of a hero entry and of the champion block in a reply.
+	public const string kC_ITEM_BASE_ID = "i57";
+	public const string kC_LEADER = "i2005";
+	
 	public mTransaction() 
 	{
 	}
