@@ -20,7 +20,7 @@ public class cGame : Singleton<cGame>
         if (Singleton<cData>.Instance.GameData.IsSpyMode) {
             gState.world.isoCamera.GetComponent<Camera>().enabled = true;
             Singleton<cSpyHUD>.Instance.Open(Singleton<cIso>.Instance.spyState);
-        } else if (Singleton<cDominion>.Instance.isOpen || Singleton<cChat>.Instance.chatPanelState == cChat.State.Closed) {
+        } else if (Singleton<cDominion>.Instance.isOpen || Singleton<cChat>.Instance.chatPanelState == SNS.ChatPanelState.Close) {
             Singleton<cHUD>.Instance.EnableHud();
         }
     }

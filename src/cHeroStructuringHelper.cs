@@ -118,7 +118,7 @@ public static class cHeroStructuringHelper
 		
 		commonRarityDict.Add("champions", commonChampionHeroesList);
 
-		allUserHeroesDataStructure.Add(((int)kHero.Grade.Common).ToString(), commonRarityDict);
+		allUserHeroesDataStructure.Add(kHero.COMMON_HERO.ToString(), commonRarityDict);
 
 		List<mHero> uncommonHeroesList = new List<mHero>();
 		
@@ -136,7 +136,7 @@ public static class cHeroStructuringHelper
 		
 		uncommonRarityDict.Add("champions", uncommonChampionHeroesList);
 		
-		allUserHeroesDataStructure.Add(((int)kHero.Grade.Uncommon).ToString(), uncommonRarityDict);
+		allUserHeroesDataStructure.Add(kHero.UNCOMMON_HERO.ToString(), uncommonRarityDict);
 
 		List<mHero> rareHeroesList = new List<mHero>();
 		
@@ -154,7 +154,7 @@ public static class cHeroStructuringHelper
 
 		rareRarityDict.Add("champions", rareChampionHeroesList);
 		
-		allUserHeroesDataStructure.Add(((int)kHero.Grade.Rare).ToString(), rareRarityDict);
+		allUserHeroesDataStructure.Add(kHero.RARE_HERO.ToString(), rareRarityDict);
 
 		List<mHero> epicHeroesList = new List<mHero>();
 		
@@ -172,7 +172,7 @@ public static class cHeroStructuringHelper
 		
 		epicRarityDict.Add("champions", epicChampionHeroesList);
 		
-		allUserHeroesDataStructure.Add(((int)kHero.Grade.Epic).ToString(), epicRarityDict);
+		allUserHeroesDataStructure.Add(kHero.EPIC_HERO.ToString(), epicRarityDict);
 		
 		List<mHero> legendaryHeroesList = new List<mHero>();
 		
@@ -190,7 +190,7 @@ public static class cHeroStructuringHelper
 		
 		legendaryRarityDict.Add("champions", legendaryChampionHeroesList);
 		
-		allUserHeroesDataStructure.Add(((int)kHero.Grade.Legendary).ToString(), legendaryRarityDict);
+		allUserHeroesDataStructure.Add(kHero.LEGENDARY_HERO.ToString(), legendaryRarityDict);
 	}
 
 	private static void SortAllUserHeroDataStructure()

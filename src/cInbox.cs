@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using JsonFx.Json;
 using System.Linq;
 
-using kServer;
+using static kServer;
 
 using UnityEngine;
 using UnityEngine.Events;

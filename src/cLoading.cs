@@ -591,9 +591,9 @@ public class cLoading : Singleton<cLoading>
 		// falls back to 86400.
 		int dranoNexPopupTimeHrs = GenericHelper.GetInt("i660", serverDataDictionary) * 60 * 60;
 		if(dranoNexPopupTimeHrs > 0){
-			gameData.DranoNexPopupTime = dranoNexPopupTimeHrs;
+			gameData.SixWavesPopupTime = dranoNexPopupTimeHrs;
 		} else {
-			gameData.DranoNexPopupTime = 24*60*60;//default.. 24 hrs.
+			gameData.SixWavesPopupTime = 24*60*60;//default.. 24 hrs.
 		}
 		
 		//OPSDATA

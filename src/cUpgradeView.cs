@@ -25,18 +25,18 @@ public class cUpgradeView : Singleton < cUpgradeView >
 	    refs = upgradeDlg.GetComponent<rUpgrade>();
         Dictionary<string, string> tokens = new Dictionary<string, string>();
         // The title shows the next level, which is the current level plus one.
-        tokens.Add(kLocale.FORMAT_TOKEN_LEVEL, (isoOjbect.CurrentUpgradeLevel + 1).ToString());
-        tokens.Add(kLocale.FORMAT_TOKEN_NAME, isoOjbect.ItemName);
+        tokens.Add(gLocale.FMT_LEVEL, (isoOjbect.CurrentUpgradeLevel + 1).ToString());
+        tokens.Add(gLocale.FMT_NAME, isoOjbect.ItemName);
         
-        refs.title.text = Singleton<cLocale>.Instance.GetStringWithFormat(kLocale.KEY_UPGRADE_ITEM_TO_LEVEL, tokens);
-        refs.upgradeBtnLabel.text = Singleton<cLocale>.Instance.GetString(kLocale.KEY_UPGRADE);
-        refs.defenceLable.text = Singleton<cLocale>.Instance.GetString(kLocale.KEY_BASE_DEFENSE);
+        refs.title.text = Singleton<cLocale>.Instance.GetStringWithFormat(gLocale.KEY_UPGRADE_ITEM_TO_LEVEL, tokens);
+        refs.upgradeBtnLabel.text = Singleton<cLocale>.Instance.GetString(gLocale.KEY_UPGRADE);
+        refs.defenceLable.text = Singleton<cLocale>.Instance.GetString(gLocale.KEY_BASE_DEFENSE);
 
         // Defense grows linearly with level; Defense 10 at level 2 shows 20 now and 30 after the
         // upgrade.
         refs.defenceValueLabel.text = (isoOjbect.Defense  * isoOjbect.CurrentUpgradeLevel).ToString();
         refs.defenceUpgradeValueLabel.text = ((isoOjbect.Defense * isoOjbect.CurrentUpgradeLevel) + isoOjbect.Defense).ToString();
-        refs.upgradeCostLabel.text = Singleton<cLocale>.Instance.GetString(kLocale.KEY_COST);
+        refs.upgradeCostLabel.text = Singleton<cLocale>.Instance.GetString(gLocale.KEY_COST);
 		
         UITexture imageTexture    = refs.image;
         // The size is read before the texture is swapped, so the scale is worked out against the

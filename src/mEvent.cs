@@ -1,5 +1,5 @@
 using UnityEngine;
-using kLiveOps;
+using static kLiveOps;
 using System.Collections.Generic;
 
 public class mEvent 

@@ -21,7 +21,7 @@ public class mEventLeaderboard
 		playerName = GenericHelper.GetString("i31", playerDataDictionary);
 		// Starts with the localised "no alliance" text, so a player outside any alliance still
 		// shows a label.
-		allianceName = Singleton<cLocale>.Instance.GetString(eLocaleTextDictionary.KEY_NO_ALLIANCE.ToString());
+		allianceName = Singleton<cLocale>.Instance.GetString(gLocale.KEY_NO_ALLIANCE.ToString());
 		Score = GenericHelper.GetInt("i3379", playerDataDictionary);
 		
 		// The alliance name is used only when it is not empty.
