@@ -87,7 +87,7 @@ public class cBattle : Singleton<cBattle>
         {
             string title = Singleton<cLocale>.Instance.GetString("KEY_OOPS");
             string message = Singleton<cLocale>.Instance.GetString("KEY_PREP_MODE_DESC");
-            Singleton<cCommonDialog>.Instance.ShowText(title, message);
+            Singleton<cCommonDialog>.Instance.ShowText(title, message, cCommonDialog.dialogButtonType.Ok);
             return false;
         }
         // When stamina is empty, a player who owns no stamina booster is offered a purchase; a
@@ -103,7 +103,7 @@ public class cBattle : Singleton<cBattle>
         {
             string title = Singleton<cLocale>.Instance.GetString("KEY_SORRY");
             string message = Singleton<cLocale>.Instance.GetString("KEY_NOT_ENOUGH_ARMY");
-            Singleton<cCommonDialog>.Instance.ShowText(title, message);
+            Singleton<cCommonDialog>.Instance.ShowText(title, message, cCommonDialog.dialogButtonType.Ok);
         }
         else if (Singleton<cData>.Instance.PlayerData.Leader == null)
         {

@@ -18,7 +18,7 @@ public class cChatRequestQueue : Singleton<cChatRequestQueue>
 
 	public void EnqueueSendMessagesRequest( string url, Dictionary<string, string> data, Request.OnSuccess onSuccess, Request.OnError onError )
 	{
-		_sendMessageRequestQueue.EnqueuePostRequest( url, data, onSuccess, onError );
+		_sendMessageRequestQueue.EnqueuePostRequest( url, data, onSuccess, onError, isFirstRequest: false );
 	}
 
 	public void EnqueueReceiveMessagesRequest( string url, Request.OnSuccess onSuccess, Request.OnError onError, bool isFirstRequest )
@@ -29,6 +29,6 @@ public class cChatRequestQueue : Singleton<cChatRequestQueue>
 	public void EnqueueReportUserRequest( string url, Dictionary<string, string> data, Request.OnSuccess onSuccess, Request.OnError onError )
 	{
 		// Reports go through the send queue and are ordered with outgoing messages.
-		_sendMessageRequestQueue.EnqueuePostRequest( url, data, onSuccess, onError );
+		_sendMessageRequestQueue.EnqueuePostRequest( url, data, onSuccess, onError, isFirstRequest: false );
 	}
 }

@@ -316,7 +316,7 @@ public class cChatView : Singleton<cChatView>
       this._userToIgnore = username;
       string confirmationMessage = GenericHelper.FormatIgnoreConfirmationString(username);
 
-      this.StartCoroutine(this.chatRef.basicInfoCellController.Show(confirmationMessage, onOkayButtonClicked: this.IgnoreUserConfirmed));
+      this.StartCoroutine(this.chatRef.basicInfoCellController.Show(confirmationMessage, Singleton<cData>.Instance.GameData.ChatDisplayTime, callback: this.IgnoreUserConfirmed));
    }
 
    /// <summary>
@@ -352,7 +352,7 @@ public class cChatView : Singleton<cChatView>
          confirmationMessage = "User Reported";
       }
 
-      this.StartCoroutine(this.chatRef.basicInfoCellController.Show(confirmationMessage));
+      this.StartCoroutine(this.chatRef.basicInfoCellController.Show(confirmationMessage, Singleton<cData>.Instance.GameData.ChatDisplayTime));
    }
 
    /// <summary>
@@ -370,7 +370,7 @@ public class cChatView : Singleton<cChatView>
    {
       Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList(this._userToIgnore);
 
-      this.StartCoroutine(this.chatRef.basicInfoCellController.Show(Singleton<cLocale>.Instance.GetString("KEY_USER_IGNORED")));
+      this.StartCoroutine(this.chatRef.basicInfoCellController.Show(Singleton<cLocale>.Instance.GetString("KEY_USER_IGNORED"), Singleton<cData>.Instance.GameData.ChatDisplayTime));
    }
 
    /// <summary>

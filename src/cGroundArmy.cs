@@ -158,7 +158,7 @@ public class cGroundArmy : Singleton<cGroundArmy> {
 
         Vector3 resultPosition = new Vector3(45, -40, 0);
         Singleton<cBattleView>.Instance.ShowHpLoss(new Vector3(resultPosition.x, resultPosition.y, resultPosition.z));
-        Singleton<cBattleView>.Instance.ShowResultStats();
+        Singleton<cBattleView>.Instance.ShowResultStats(0);
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ public class cGroundArmy : Singleton<cGroundArmy> {
 
         Vector3 resultPosition = new Vector3(45, -40, 0);
         Singleton<cBattleView>.Instance.ShowHpLoss(new Vector3(resultPosition.x, resultPosition.y, resultPosition.z));
-        Singleton<cBattleView>.Instance.ShowResultStats();
+        Singleton<cBattleView>.Instance.ShowResultStats(0);
 
         Sequence s1 = DOTween.Sequence();
 
@@ -216,7 +216,7 @@ public class cGroundArmy : Singleton<cGroundArmy> {
         // Attacker HP loss shows up and to the left, opposite to the defender's at (45, -40).
         Vector3 resultPosition = new Vector3(-100, 80, 0);
         Singleton<cBattleView>.Instance.ShowHpLoss(new Vector3(resultPosition.x, resultPosition.y, resultPosition.z));
-        Singleton<cBattleView>.Instance.ShowResultStats();
+        Singleton<cBattleView>.Instance.ShowResultStats(0);
     }
 
     public void RunAttackerHitIfNoHeroCard() {
@@ -232,7 +232,7 @@ public class cGroundArmy : Singleton<cGroundArmy> {
 
         Vector3 resultPosition = new Vector3(-100, 80, 0);
         Singleton<cBattleView>.Instance.ShowHpLoss(new Vector3(resultPosition.x, resultPosition.y, resultPosition.z));
-        Singleton<cBattleView>.Instance.ShowResultStats();
+        Singleton<cBattleView>.Instance.ShowResultStats(0);
 
         Sequence s1 = DOTween.Sequence();
 

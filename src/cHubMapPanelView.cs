@@ -234,7 +234,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView> {
 					Singleton<cHubMapPanel>.Instance.IsCharacterMoving = true;
 					KillAnimation("CHARACTER_WALKING_ANIMATION");
 					SetUpPath(endingTile);
-					Singleton<cHubMapPanel>.Instance.LoadLowerHUD(false);
+					Singleton<cHubMapPanel>.Instance.LoadLowerHUD(false, 0);
 					MoveCharacter(endingTile);
 				}
 			}

@@ -64,7 +64,7 @@ public class cIsoServer : Singleton < cIsoServer >
         Dictionary<string, string> post = new Dictionary<string, string>();
         post.Add("player_name", userName);
         post.Add("uid", Singleton<cData>.Instance.GameData.UniqueId);
-        Singleton<cServer>.Instance.SendPostRequest(url, post, GetUserInventorySuccessful);
+        Singleton<cServer>.Instance.SendPostRequest(url, post, GetUserInventorySuccessful, null);
     }
 
     private void GetUserInventorySuccessful(Dictionary<string, object> responseDict)

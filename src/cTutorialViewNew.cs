@@ -373,7 +373,7 @@ public class cTutorialViewNew : Singleton<cTutorialViewNew>
 		StartCoroutine(SmoothFadeUISpriteCoroutine(targetValue, sprite, time, startDelay));
 	}
 	
-	public void SmoothLabelFading(float targetValue, UILabel label, float fadeTime, float startDelay)
+	public void SmoothLabelFading(float targetValue, UILabel label, float fadeTime, float startDelay = 0f)
 	{
 		StartCoroutine(SmoothFadeUILabelCoroutine(targetValue, label, fadeTime, startDelay));
 	}
@@ -449,7 +449,7 @@ public class cTutorialViewNew : Singleton<cTutorialViewNew>
 		Destroy(tutorial);
 	}
 
-	public delegate void CallBackMessageCompleteDelegate(MasterAudio.SoundGroupVariation.SoundFinishedEventHandler action);
+	public delegate void CallBackMessageCompleteDelegate(SoundGroupVariation.SoundFinishedEventHandler action);
 
 	/// <summary>
 	/// Holds a localization key, a completion callback for a Master Audio sound and a variation key

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using DG.Tweening;
 
 public class cUpdateView : Singleton<cUpdateView>
 {
