@@ -204,4 +204,104 @@ public class cInventoryView : Singleton<cInventoryView> {
 		}
 	}
 	#endregion
+	
+	#region ====== TABS ======
+	
+	/// <summary>
+	/// Shows the weapon and armour grids and hides the storage grids. The inventory grids are
+	/// emptied first, so the reload does not add a second set of cells.
+	/// </summary>
+	public void OnInventoryTabClicked()
+	{
+		rInventory refs = Singleton<cInventory>.Instance.inventoryRefs;
+		NGUITools.SetActive(refs.storageScrollPanel.gameObject, false);
+		NGUITools.SetActive(refs.inventoryScrollPanel.gameObject, true);
+		ClearGrid(refs.inventoryUpperGrid);
+		ClearGrid(refs.inventoryLowerGrid);
+		LoadInventory();
+	}
+	
+	/// <summary>
+	/// Shows the storage grids and hides the weapon and armour grids, then lists the stored items:
+	/// vehicles in the lower grid, everything else in the upper grid. A stored cell restores its
+	/// item when clicked (eInventoryItem).
+	/// </summary>
+	public void OnStorageTabClicked()
+	{
+		rInventory refs = Singleton<cInventory>.Instance.inventoryRefs;
+		NGUITools.SetActive(refs.inventoryScrollPanel.gameObject, false);
+		NGUITools.SetActive(refs.storageScrollPanel.gameObject, true);
+		ClearGrid(refs.storageUpperGrid);
+		ClearGrid(refs.storageLowerGrid);
+		Singleton<SNSLoader>.Instance.Show(false);
+		StartCoroutine(LoadStorageNextFrame());
+	}
+	
+	/// <summary>
+	/// Builds one cell per stored instance, starting a frame later like LoadInventoryNextFrame. The
+	/// "no items" panel stays shown when nothing is stored.
+	/// </summary>
+	public IEnumerator LoadStorageNextFrame()
+	{
+		yield return null;
+		rInventory refs = Singleton<cInventory>.Instance.inventoryRefs;
+		NGUITools.SetActive(refs.noItems, true);
+		Singleton<cLocale>.Instance.SetLabelString("KEY_NO_INVENTORY_ITEMS", refs.noItemsLbl);
+		
+		float posXUpperGrid = 0;
+		float posXLowerGrid = 0;
+		foreach(KeyValuePair<string, object> objDict in Singleton<cInventory>.Instance.inventoryObjectsDictionary)
+		{
+			foreach(KeyValuePair<string, object> obj in (Dictionary<string,object>)objDict.Value)
+			{
+				mIsoObjectExt item = (mIsoObjectExt)obj.Value;
+				if(!item.IsStored)
+				{
+					continue;
+				}
+				NGUITools.SetActive(refs.noItems, false);
+				
+				GameObject cell = (GameObject)GameObject.Instantiate (Resources.Load ("inventoryItem"));
+				cell.name = "item";
+				if(item.ItemType == kIso.ITEM_VEHICLE)
+				{
+					cell.transform.parent = refs.storageLowerGrid.transform;
+					cell.transform.localPosition = new Vector3(posXLowerGrid, 0, 0);
+					posXLowerGrid += cellWidth;
+				}
+				else
+				{
+					cell.transform.parent = refs.storageUpperGrid.transform;
+					cell.transform.localPosition = new Vector3(posXUpperGrid, 0, 0);
+					posXUpperGrid += cellWidth;
+				}
+				cell.transform.localScale = Vector3.one;
+				
+				rInventoryItem itemRef = cell.GetComponent<rInventoryItem>();
+				itemRef.itemCount.text = Singleton<cInventory>.Instance.GetInventorytemCount(item.ItemID,item.ItemType,item.InstanceId).ToString();
+				itemRef.itemName.text = Singleton<cLocale>.Instance.GetLocalizedDynamicString(item.MultiLingualItemName, item.ItemName);
+				itemRef.itemId = item.ItemID;
+				itemRef.instanceId = item.InstanceId;
+				itemRef.itemType = item.ItemType;
+				itemRef.attackCount.text = item.Attack.ToString();
+				itemRef.defenceCount.text = item.Defense.ToString();
+				itemRef.isStored = true;
+				itemRef.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage(item, itemRef.image);
+				itemRef.image.transform.localScale *= GenericHelper.GetImageScale(boxX, boxY, itemRef.image.width, itemRef.image.height, true);
+			}
+		}
+		Singleton<SNSLoader>.Instance.Hide();
+	}
+	
+	/// <summary>
+	/// Destroys every cell under the grid; Destroy takes effect at the end of the frame.
+	/// </summary>
+	private void ClearGrid(UIGrid grid)
+	{
+		foreach(Transform child in grid.transform)
+		{
+			GameObject.Destroy(child.gameObject);
+		}
+	}
+	#endregion
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds scene references for the armory prefab. The storage panel and grids are not used by
-/// cInventoryView.
+/// Holds scene references for the armory prefab. The storage panel and grids are filled by
+/// cInventoryView's storage tab.
 /// </summary>
 public class rInventory : MonoBehaviour {
 	public UIPanel inventoryScrollPanel;
