@@ -241,7 +241,7 @@ public class cInventoryView : Singleton<cInventoryView> {
 	/// Builds one cell per stored instance, starting a frame later like LoadInventoryNextFrame. The
 	/// "no items" panel stays shown when nothing is stored.
 	/// </summary>
-	public IEnumerator LoadStorageNextFrame()
+	private IEnumerator LoadStorageNextFrame()
 	{
 		yield return null;
 		rInventory refs = Singleton<cInventory>.Instance.inventoryRefs;
