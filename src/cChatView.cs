@@ -316,7 +316,7 @@ public class cChatView : Singleton<cChatView>
       this._userToIgnore = username;
       string confirmationMessage = GenericHelper.FormatIgnoreConfirmationString(username);
 
-      this.chatRef.actionCellController.Show(confirmationMessage, "KEY_NO", "KEY_YES", this.IgnoreUserConfirmed);
+      this.StartCoroutine(this.chatRef.basicInfoCellController.Show(confirmationMessage, Singleton<cData>.Instance.GameData.ChatDisplayTime, callback: this.IgnoreUserConfirmed));
    }
 
    /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using BRIVAVIKGenericComponents.Helpers;
 
 public class cHubMapPanelView : Singleton<cHubMapPanelView> {
 
@@ -234,7 +233,7 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView> {
 					Singleton<cHubMapPanel>.Instance.IsCharacterMoving = true;
 					KillAnimation("CHARACTER_WALKING_ANIMATION");
 					SetUpPath(endingTile);
-					Singleton<cHubMapPanel>.Instance.LoadLowerHUD(false);
+					Singleton<cHubMapPanel>.Instance.LoadLowerHUD(false, 0);
 					MoveCharacter(endingTile);
 				}
 			}
