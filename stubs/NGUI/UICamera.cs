@@ -1,0 +1,68 @@
+// Stand-in for NGUI's UICamera: the camera that sends input to the UI. No input is read here:
+// Notify sends an event to an object as a touch would (Notify(go, "OnClick", null) is a click).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public enum EventType { World_3D, UI_3D, World_2D, UI_2D }
+
+	public delegate void VoidDelegate(GameObject go);
+
+	static List<UICamera> list = new List<UICamera>();
+	static Camera mCurrentCamera;
+
+	/// <summary>Raised for every click, with the clicked object.</summary>
+	public static VoidDelegate onClick;
+
+	public EventType eventType = EventType.UI_3D;
+	public bool allowMultiTouch = true;
+
+	/// <summary>The camera of the first UI camera in the scene.</summary>
+	public static Camera mainCamera
+	{
+		get
+		{
+			foreach (UICamera cam in list)
+				if (cam != null) return cam.GetComponent<Camera>();
+			return null;
+		}
+	}
+
+	/// <summary>The camera of the last event; the main UI camera before any.</summary>
+	public static Camera currentCamera
+	{
+		get { return mCurrentCamera != null ? mCurrentCamera : mainCamera; }
+		set { mCurrentCamera = value; }
+	}
+
+	void Awake()
+	{
+		if (!list.Contains(this)) list.Add(this);
+	}
+
+	void OnDestroy()
+	{
+		list.Remove(this);
+	}
+
+	/// <summary>Sends funcName to the components of an active object, as a touch would
+	/// (SendMessage); a click also raises onClick first.</summary>
+	public static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go == null || !go.activeInHierarchy) return;
+		if (funcName == "OnClick" && onClick != null)
+		{
+			try
+			{
+				onClick(go);
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
+		}
+		go.SendMessage(funcName, obj);
+	}
+}
