@@ -2,6 +2,7 @@
 // Notify sends an event to an object as a touch would (Notify(go, "OnClick", null) is a click).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -19,14 +20,14 @@ public class UICamera : MonoBehaviour
 	public EventType eventType = EventType.UI_3D;
 	public bool allowMultiTouch = true;
 
-	/// <summary>The camera of the first UI camera in the scene.</summary>
+	/// <summary>The camera of the first UI camera in the scene (the main camera while there is none).</summary>
 	public static Camera mainCamera
 	{
 		get
 		{
 			foreach (UICamera cam in list)
 				if (cam != null) return cam.GetComponent<Camera>();
-			return null;
+			return Camera.main;
 		}
 	}
 
@@ -47,8 +48,8 @@ public class UICamera : MonoBehaviour
 		list.Remove(this);
 	}
 
-	/// <summary>Sends funcName to the components of an active object, as a touch would
-	/// (SendMessage); a click also raises onClick first.</summary>
+	/// <summary>Sends funcName to the components of an active object that have such a method, as a
+	/// touch would; a click also raises onClick first. A handler's exception is logged.</summary>
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go == null || !go.activeInHierarchy) return;
@@ -63,6 +64,28 @@ public class UICamera : MonoBehaviour
 				Debug.LogException(e);
 			}
 		}
-		go.SendMessage(funcName, obj);
+
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+		{
+			if (mb == null) continue;
+			MethodInfo method = null;
+			for (Type t = mb.GetType(); t != null && method == null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Name == funcName && m.GetParameters().Length <= 1) { method = m; break; }
+			if (method == null) continue;
+			try
+			{
+				object result = method.Invoke(mb, method.GetParameters().Length == 0 ? null : new object[] { obj });
+				if (result is System.Collections.IEnumerator) mb.StartCoroutine((System.Collections.IEnumerator)result);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
+		}
 	}
 }
