@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Boomlagoon.JSON;
 /// <summary>
 /// Singleton that builds path-style server requests for sell, store, restore, edit and inventory,
 /// and applies the responses.
@@ -64,7 +63,7 @@ public class cIsoServer : Singleton < cIsoServer >
         Dictionary<string, string> post = new Dictionary<string, string>();
         post.Add("player_name", userName);
         post.Add("uid", Singleton<cData>.Instance.GameData.UniqueId);
-        Singleton<cServer>.Instance.SendPostRequest(url, post, GetUserInventorySuccessful);
+        Singleton<cServer>.Instance.SendPostRequest(url, post, GetUserInventorySuccessful, null);
     }
 
     private void GetUserInventorySuccessful(Dictionary<string, object> responseDict)

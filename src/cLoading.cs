@@ -4,12 +4,8 @@ using System;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
-using Alsanor.UnityFramework;
 using LitJson;
-using Crittercism;
 using System.Text;
-using Alsanor.SocialGraph;
-using Alsanor.UnityFramework.Foundation;
 
 public class cLoading : Singleton<cLoading>
 {
@@ -591,9 +587,9 @@ public class cLoading : Singleton<cLoading>
 		// falls back to 86400.
 		int dranoNexPopupTimeHrs = GenericHelper.GetInt("i660", serverDataDictionary) * 60 * 60;
 		if(dranoNexPopupTimeHrs > 0){
-			gameData.DranoNexPopupTime = dranoNexPopupTimeHrs;
+			gameData.SixWavesPopupTime = dranoNexPopupTimeHrs;
 		} else {
-			gameData.DranoNexPopupTime = 24*60*60;//default.. 24 hrs.
+			gameData.SixWavesPopupTime = 24*60*60;//default.. 24 hrs.
 		}
 		
 		//OPSDATA
