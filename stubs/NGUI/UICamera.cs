@@ -1,0 +1,91 @@
+// Stand-in for NGUI's UICamera: the camera that sends input to the UI. No input is read here:
+// Notify sends an event to an object as a touch would (Notify(go, "OnClick", null) is a click).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public enum EventType { World_3D, UI_3D, World_2D, UI_2D }
+
+	public delegate void VoidDelegate(GameObject go);
+
+	static List<UICamera> list = new List<UICamera>();
+	static Camera mCurrentCamera;
+
+	/// <summary>Raised for every click, with the clicked object.</summary>
+	public static VoidDelegate onClick;
+
+	public EventType eventType = EventType.UI_3D;
+	public bool allowMultiTouch = true;
+
+	/// <summary>The camera of the first UI camera in the scene (the main camera while there is none).</summary>
+	public static Camera mainCamera
+	{
+		get
+		{
+			foreach (UICamera cam in list)
+				if (cam != null) return cam.GetComponent<Camera>();
+			return Camera.main;
+		}
+	}
+
+	/// <summary>The camera of the last event; the main UI camera before any.</summary>
+	public static Camera currentCamera
+	{
+		get { return mCurrentCamera != null ? mCurrentCamera : mainCamera; }
+		set { mCurrentCamera = value; }
+	}
+
+	void Awake()
+	{
+		if (!list.Contains(this)) list.Add(this);
+	}
+
+	void OnDestroy()
+	{
+		list.Remove(this);
+	}
+
+	/// <summary>Sends funcName to the components of an active object that have such a method, as a
+	/// touch would; a click also raises onClick first. A handler's exception is logged.</summary>
+	public static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go == null || !go.activeInHierarchy) return;
+		if (funcName == "OnClick" && onClick != null)
+		{
+			try
+			{
+				onClick(go);
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
+		}
+
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+		{
+			if (mb == null) continue;
+			MethodInfo method = null;
+			for (Type t = mb.GetType(); t != null && method == null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Name == funcName && m.GetParameters().Length <= 1) { method = m; break; }
+			if (method == null) continue;
+			try
+			{
+				object result = method.Invoke(mb, method.GetParameters().Length == 0 ? null : new object[] { obj });
+				if (result is System.Collections.IEnumerator) mb.StartCoroutine((System.Collections.IEnumerator)result);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
+		}
+	}
+}
