@@ -204,7 +204,8 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Cloner.Fields(c.GetType()))
             {
-                if (!Serialized(f)) continue;
+                // the project's own fields; the stand-ins of libraries keep their own defaults
+                if (!Serialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
                 try
                 {
                     if (f.GetValue(c) != null) continue;
