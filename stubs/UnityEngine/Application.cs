@@ -120,8 +120,6 @@ namespace UnityEngine
 
         public static bool isEditor { get { return false; } }
 
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-
         public static string version { get; set; } = "1.0";
 
         /// <summary>Every URL that OpenURL was asked to open, oldest first.</summary>
@@ -187,16 +185,6 @@ namespace UnityEngine
         }
 
         public static void LogException(Exception exception, Object context) { LogException(exception); }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition) Application.RaiseLog("Assertion failed", Trace(), LogType.Assert);
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition) Application.RaiseLog(Text(message), Trace(), LogType.Assert);
-        }
     }
 
     public static class Time
@@ -256,8 +244,6 @@ namespace UnityEngine
     {
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
         public static string deviceModel { get { return "Headless"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static string deviceUniqueIdentifier { get; set; } = "headless-device";
     }
 
     public static class Caching

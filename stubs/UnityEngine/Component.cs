@@ -78,8 +78,6 @@ namespace UnityEngine
         internal bool started;
         internal bool onEnableCalled;
 
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Coroutines.Start(this, routine, null);
@@ -116,7 +114,5 @@ namespace UnityEngine
         public bool IsInvoking() { return Invokes.IsInvoking(this, null); }
 
         public bool IsInvoking(string methodName) { return Invokes.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

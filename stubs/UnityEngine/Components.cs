@@ -68,11 +68,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras
-        {
-            get { return Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray(); }
-        }
-
         // viewport (0..1) to the camera's local space at distance z
         private Vector3 ViewportToLocal(Vector3 v)
         {
@@ -116,20 +111,11 @@ namespace UnityEngine
             Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
             return new Ray(origin, transform.forward);
         }
-
-        public Ray ViewportPointToRay(Vector3 position)
-        {
-            return new Ray(ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane)), transform.forward);
-        }
     }
 
     public class Animator : Behaviour
     {
         private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
-        private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-        private readonly Dictionary<int, int> ints = new Dictionary<int, int>();
-
-        public float speed { get; set; } = 1f;
 
         public static int StringToHash(string name)
         {
@@ -145,19 +131,6 @@ namespace UnityEngine
         public bool GetBool(string name) { return GetBool(StringToHash(name)); }
         public void SetBool(int id, bool value) { bools[id] = value; }
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
-        public float GetFloat(int id) { float v; return floats.TryGetValue(id, out v) ? v : 0f; }
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
-        public void SetFloat(int id, float value) { floats[id] = value; }
-        public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
-        public int GetInteger(int id) { int v; return ints.TryGetValue(id, out v) ? v : 0; }
-        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
-        public void SetInteger(int id, int value) { ints[id] = value; }
-        public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
-        public void SetTrigger(int id) { }
-        public void SetTrigger(string name) { }
-        public void ResetTrigger(string name) { }
-        public void Play(string stateName) { }
-        public void Play(string stateName, int layer) { }
     }
 
     public class Collider : Component
@@ -178,12 +151,6 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
     }
 
-    public class BoxCollider2D : Collider2D
-    {
-        public Vector2 size { get; set; } = Vector2.one;
-        public Vector2 offset { get; set; }
-    }
-
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
@@ -200,23 +167,6 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             return false;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
-        {
-            return new RaycastHit[0];
         }
     }
 }

@@ -7,11 +7,4 @@ namespace UnityEngine.EventSystems
         public bool used { get; private set; }
         public void Use() { used = true; }
     }
-
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public GameObject pointerPress { get; set; }
-    }
 }

@@ -87,8 +87,6 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return _tag == tag; }
 
-        public bool isStatic { get; set; }
-
         // ---- components ----
 
         public T AddComponent<T>() where T : Component
@@ -260,21 +258,6 @@ namespace UnityEngine
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineLoop.SceneObjects().Where(g => g.activeInHierarchy && g._tag == tag).ToArray();
         }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine.SceneManagement
         public string name { get { return sceneName; } }
         public bool isLoaded { get { return handle != 0 && SceneManager.IsLoaded(handle); } }
         public bool IsValid() { return handle != 0; }
-        public int buildIndex { get { return -1; } }
 
         public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
         public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
@@ -43,21 +42,11 @@ namespace UnityEngine.SceneManagement
         private static Scene active;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
         /// <summary>Every scene load asked for, oldest first (for the host and tests).</summary>
         public static readonly List<string> LoadHistory = new List<string>();
 
-        public static int sceneCount { get { return loaded.Count; } }
-
         public static Scene GetActiveScene() { return active; }
-
-        public static Scene GetSceneByName(string name)
-        {
-            foreach (Scene s in loaded) if (s.name == name) return s;
-            return new Scene();
-        }
 
         internal static bool IsLoaded(int handle)
         {
@@ -103,19 +92,14 @@ namespace UnityEngine.SceneManagement
             if (p.mode == LoadSceneMode.Single)
             {
                 EngineLoop.DestroySceneObjects();
-                Scene[] old = loaded.ToArray();
                 loaded.Clear();
-                foreach (Scene s in old)
-                    if (sceneUnloaded != null) EngineLoop.Guard(() => sceneUnloaded(s));
             }
             Scene scene = new Scene { handle = nextHandle++, sceneName = p.name };
             loaded.Add(scene);
             if (p.mode == LoadSceneMode.Single || active.handle == 0)
             {
-                Scene previous = active;
                 active = scene;
                 Time.LevelLoaded();
-                if (activeSceneChanged != null) EngineLoop.Guard(() => activeSceneChanged(previous, scene));
             }
             if (sceneLoaded != null) EngineLoop.Guard(() => sceneLoaded(scene, p.mode));
             p.op.isDone = true;

@@ -15,8 +15,6 @@ namespace UnityEngine.UI
     {
         public virtual Color color { get; set; } = Color.white;
 
-        public bool raycastTarget { get; set; } = true;
-
         public RectTransform rectTransform
         {
             get
@@ -35,8 +33,6 @@ namespace UnityEngine.UI
         [SerializeField] private string m_Text = "";
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
