@@ -116,6 +116,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
+        private readonly Dictionary<int, int> ints = new Dictionary<int, int>();
 
         public static int StringToHash(string name)
         {
@@ -131,6 +132,10 @@ namespace UnityEngine
         public bool GetBool(string name) { return GetBool(StringToHash(name)); }
         public void SetBool(int id, bool value) { bools[id] = value; }
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
+        public int GetInteger(int id) { int v; return ints.TryGetValue(id, out v) ? v : 0; }
+        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
+        public void SetInteger(int id, int value) { ints[id] = value; }
+        public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
     }
 
     public class Collider : Component
