@@ -147,11 +147,11 @@ public class mGoalQuest: mGoal{
 		
 		//set count based on area type
         Dictionary<string, object> areaDictionary = GenericHelper.GetDictionary(""+this.areaToCompleteQuests, Singleton<cData>.Instance.GameData.LiveCatalogDictionary);
-		if(GenericHelper.GetInt("itemType", areaDictionary) == (int)Category.FARMING_LAND){
+		if(GenericHelper.GetInt("itemType", areaDictionary) == (int)kServer.TYPE_HUB){
 			this.completionCount = 10;
-		}else if(GenericHelper.GetInt("itemType", areaDictionary) == (int)Category.FOREST){
+		}else if(GenericHelper.GetInt("itemType", areaDictionary) == (int)kServer.TYPE_ZONE){
 			this.completionCount = 3;
-		}else if(GenericHelper.GetInt("itemType", areaDictionary) == (int)Category.MINE){
+		}else if(GenericHelper.GetInt("itemType", areaDictionary) == (int)kServer.TYPE_CITY){
 			this.completionCount = 4;
 		}
 		

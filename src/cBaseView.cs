@@ -407,7 +407,7 @@ public class cBaseView : Singleton<cBaseView> {
 
         NGUITools.SetActive(itemRefs.sold, false);
 
-        if (item.ItemType == (int)cInfo.ItemType.EXTENDABLE) // farm
+        if (item.ItemType == (int)kServer.TYPE_FARM_PLOTS) // farm
         {
 
             // The farm is locked once the owned count reaches FarmPlotLimit. The locked card shows
@@ -620,7 +620,7 @@ public class cBaseView : Singleton<cBaseView> {
                 // This farm branch is only reached when the outer check has already routed
                 // EXTENDABLE items elsewhere. It sets the description text and then replaces it
                 // with the localised KEY_FARM_PLOT_DESC.
-                if (item.ItemType == (int)cInfo.ItemType.EXTENDABLE) { // farm has plots description
+                if (item.ItemType == (int)kServer.TYPE_FARM_PLOTS) { // farm has plots description
 
                     NGUITools.SetActive(itemRefs.reputation, false); 
                     NGUITools.SetActive(itemRefs.description.gameObject, true);
@@ -632,7 +632,7 @@ public class cBaseView : Singleton<cBaseView> {
 
                     // MaxCount 0 means no cap. Once the owned count reaches the cap, the card
                     // shows sold out and is marked locked while still looking unlocked.
-                    if (item.MaxCount > 0 && item.MaxCount <= Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID) && item.ItemType != (int)cInfo.ItemType.EXTENDABLE)
+                    if (item.MaxCount > 0 && item.MaxCount <= Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID) && item.ItemType != (int)kServer.TYPE_FARM_PLOTS)
                     {
                         NGUITools.SetActive(itemRefs.sold, true);
                         Singleton<cLocale>.Instance.SetLabelString("KEY_SOLD_OUT", itemRefs.soldLbl);
@@ -673,7 +673,7 @@ public class cBaseView : Singleton<cBaseView> {
 
         // DEFENSAGE cards move the price and defence widgets into fixed spots before the lock
         // check, so the moves apply whether or not the card ends up locked.
-        if (item.ItemType == (int)cInfo.ItemType.DEFENSAGE) {
+        if (item.ItemType == (int)kServer.TYPE_DEFENSE) {
 
             var pos =  new Vector2(-44, -25);
 

@@ -533,7 +533,7 @@ public class cGiftsView : Singleton<cGiftsView> {
         itemMakeObj.OwnedCount = ownedCount;
         itemMakeObj.TimeStamp = timestanp;
 
-        if(itemMakeObj.ItemType == ItemType.EDITOR_ING || itemMakeObj.ItemType == ItemType.GAME_ING ) 
+        if(itemMakeObj.ItemType == kServer.TYPE_WEAPONS || itemMakeObj.ItemType == kServer.TYPE_ARMOR ) 
         {
             Singleton<cInventory>.Instance.AddItemToInventory(itemMakeObj);
             SetGiftImage(itemMakeObj, giftItemRef);
@@ -546,7 +546,7 @@ public class cGiftsView : Singleton<cGiftsView> {
         }
 
         // A quantity label is shown only for consumables and ingredients.
-        if(itemMakeObj.ItemType == ItemType.CONSUMABLE || itemMakeObj.ItemType == ItemType.EDITOR_ING || itemMakeObj.ItemType == ItemType.GAME_ING)
+        if(itemMakeObj.ItemType == kServer.TYPE_VEHICLE || itemMakeObj.ItemType == kServer.TYPE_WEAPONS || itemMakeObj.ItemType == kServer.TYPE_ARMOR)
         {
             giftItemRef.giftCountLbl.gameObject.SetActive(true);
             var quantity = GenericHelper.GetInt("i3478", responseDict);

@@ -108,7 +108,7 @@ public class cGoalServer : Singleton<cGoalServer>
             itemMakeObj.TimeStamp = GenericHelper.GetInt("i59", responseDict);
             itemMakeObj.OwnedCount = GenericHelper.GetInt("i67", responseDict);
 
-            if(itemMakeObj.ItemType == ItemType.EDITOR_ING || itemMakeObj.ItemType == ItemType.GAME_ING ) 
+            if(itemMakeObj.ItemType == kServer.TYPE_WEAPONS || itemMakeObj.ItemType == kServer.TYPE_ARMOR ) 
             {
                 Singleton<cInventory>.Instance.AddItemToInventory(itemMakeObj);
             }
@@ -119,7 +119,7 @@ public class cGoalServer : Singleton<cGoalServer>
                 Singleton<cIso>.Instance.addToCurrentPlayerInventory(itemMakeObj);
                 // Consumables add their owned count to the item counter; other stored items add
                 // one.
-                if (itemMakeObj.ItemType == ItemType.CONSUMABLE)
+                if (itemMakeObj.ItemType == kServer.TYPE_VEHICLE)
                 {
                     Singleton<cData>.Instance.PlayerData.ItemCounterDic.Increment(itemMakeObj.ItemID,itemMakeObj.OwnedCount);
                 }

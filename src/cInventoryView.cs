@@ -69,11 +69,11 @@ public class cInventoryView : Singleton<cInventoryView> {
 		{
 			foreach(KeyValuePair<string, object> obj in (Dictionary<string,object>)objDict.Value)
 			{
-				if(((mIsoObjectExt)obj.Value).ItemType == (int)ItemType.Weapon)
+				if(((mIsoObjectExt)obj.Value).ItemType == (int)kServer.TYPE_WEAPONS)
 				{
 					myList.Add((mIsoObjectExt)obj.Value);
 				}
-				else if(((mIsoObjectExt)obj.Value).ItemType == (int)ItemType.Armour)
+				else if(((mIsoObjectExt)obj.Value).ItemType == (int)kServer.TYPE_ARMOR)
 				{
 					armourList.Add((mIsoObjectExt)obj.Value);
 				}
@@ -96,7 +96,7 @@ public class cInventoryView : Singleton<cInventoryView> {
 			{
 				yield return null;
 			}
-			if(item.ItemType == (int)ItemType.Weapon)
+			if(item.ItemType == (int)kServer.TYPE_WEAPONS)
 			{
 				NGUITools.SetActive(Singleton<cInventory>.Instance.inventoryRefs.noItems, false);
 				// The first cell is loaded from the "inventoryItem" resource. Every later cell is
@@ -135,7 +135,7 @@ public class cInventoryView : Singleton<cInventoryView> {
 				// already-scaled cell, the factor stacks on top of that earlier scale.
 				itemRef.image.transform.localScale *= GenericHelper.GetImageScale(boxX, boxY, itemRef.image.width, itemRef.image.height, true);
 			}
-			else if(item.ItemType == (int)ItemType.Armour)
+			else if(item.ItemType == (int)kServer.TYPE_ARMOR)
 			{
 				NGUITools.SetActive(Singleton<cInventory>.Instance.inventoryRefs.noItems, false);
 				if(inventoryCell == null)

@@ -74,7 +74,7 @@ public class cIsoIcons : Singleton < cIsoIcons >
     /// </summary>
     private IconType GetTypeOfIcon(mIsoObjectExt obj)
     {
-        if(obj.ItemType == (ushort) ITEM_TYPE.ITEM_TYPE_FARMVILLE_PLOT)
+        if(obj.ItemType == (ushort) kServer.TYPE_FARM_PLOTS)
         {
             if (Singleton<cFarming>.Instance.IsFarmPlotOnMap(obj) && !Singleton<cIsoUI>.Instance.IsBusy(obj.InstanceId))
             {
@@ -93,7 +93,7 @@ public class cIsoIcons : Singleton < cIsoIcons >
             }
             return IconType.None;
         }
-        else if (obj.ItemType == (ushort)ITEM_TYPE.ITEM_TYPE_CROPS && obj.MaturityTime > 0)
+        else if (obj.ItemType == (ushort)kServer.TYPE_CROPS && obj.MaturityTime > 0)
         {
             // Elapsed game time since the crop's timestamp; with GameTimer 500, TimeStamp 300 and
             // MaturityTime 150 the difference is 200, which reaches maturity.

@@ -62,7 +62,7 @@ public class cIsoInfoView {
         }
 
 
-        if (item.itemType == (int)ItemType.Vehicle)
+        if (item.itemType == (int)kServer.TYPE_VEHICLE)
         {
             // Vehicles show the owned count in the title, and UpdateSlotInfo also appends it to
             // the values in slots 1 and 2.
@@ -88,7 +88,7 @@ public class cIsoInfoView {
 
         // A resource building with income shows the collect box instead of stat slots. A zero
         // income falls through to the stat slots.
-        if (item.itemType == (int)ItemType.ResourceCollection && item.income > 0)
+        if (item.itemType == (int)kServer.TYPE_REAL_ESTATE && item.income > 0)
         {
             UpdateIncomeUI();
         }
@@ -104,11 +104,11 @@ public class cIsoInfoView {
             }
             if (item.defense > 0)
             {
-                if (item.itemType == (int)ItemType.Vehicle || item.itemType == (int)ItemType.Weapon || item.itemType == (int)ItemType.Armour)
+                if (item.itemType == (int)kServer.TYPE_VEHICLE || item.itemType == (int)kServer.TYPE_WEAPONS || item.itemType == (int)kServer.TYPE_ARMOR)
                 {
                     UpdateSlotInfo(slotIndex, ICON_DEFENSE, Singleton<cLocale>.Instance.GetString("KEY_DEFENSE"), item.defense.ToString());
                 }
-                else if (item.itemType == (int)ItemType.DefensiveBuilding)
+                else if (item.itemType == (int)kServer.TYPE_DEFENSE)
                 {
                     // A defensive building's base defense is its per-level defense times its
                     // level; defense 15 at level 3 shows 45. It uses two slots, defense and level.
@@ -197,23 +197,23 @@ public class cIsoInfoView {
         }
         refs.sellLbl.text = Singleton<cLocale>.Instance.GetString("KEY_SELL");
 
-        if (item.itemType == (int)ItemType.Vehicle)
+        if (item.itemType == (int)kServer.TYPE_VEHICLE)
         {
             refs.description.text = Singleton<cLocale>.Instance.GetString("KEY_INFO_VEHICLE"); ;
         }
-        else if (item.itemType == (int)ItemType.DefensiveBuilding)
+        else if (item.itemType == (int)kServer.TYPE_DEFENSE)
         {
             refs.description.text = Singleton<cLocale>.Instance.GetString("KEY_INFO_GENERAL_DEFENSE");
         }
-        else if (item.itemType == (int)ItemType.Decor)
+        else if (item.itemType == (int)kServer.TYPE_DECOR)
         {
             refs.description.text = Singleton<cLocale>.Instance.GetString("KEY_INFO_DECOR");
         }
-        else if (item.itemType == (int)ItemType.Floor)
+        else if (item.itemType == (int)kServer.TYPE_GROUNDS)
         {
             refs.description.text = Singleton<cLocale>.Instance.GetString("KEY_INFO_FLOOR");
         }
-        else if (item.itemType == (int)ItemType.ResourceCollection)
+        else if (item.itemType == (int)kServer.TYPE_REAL_ESTATE)
         {
             // Only the first non-zero stat, in the order income, army, energy, stamina, picks the
             // description. If none applies, the prefab text is kept.
@@ -237,7 +237,7 @@ public class cIsoInfoView {
             {
             }
         }
-        else if (item.itemType == (int)ItemType.CropFarming)
+        else if (item.itemType == (int)kServer.TYPE_FARM_PLOTS)
         {
             refs.description.text = Singleton<cLocale>.Instance.GetString("KEY_INFO_CROPS");
         }
@@ -271,7 +271,7 @@ public class cIsoInfoView {
             refs.attIcon1.spriteName = spriteName;
             refs.attCaption1.text = caption;
             refs.attValue1.text = value;
-            if (item.itemType == (int)ItemType.Vehicle)
+            if (item.itemType == (int)kServer.TYPE_VEHICLE)
             {
                 refs.attValue1.text = value + " (x" + item.ownedCount.ToString() + ")";
             }
@@ -282,7 +282,7 @@ public class cIsoInfoView {
             refs.attIcon2.spriteName = spriteName;
             refs.attCaption2.text = caption;
             refs.attValue2.text = value;
-            if (item.itemType == (int)ItemType.Vehicle)
+            if (item.itemType == (int)kServer.TYPE_VEHICLE)
             {
                 refs.attValue2.text = value + " (x" + item.ownedCount.ToString() + ")";
             }

@@ -211,7 +211,7 @@ public class cIsoServer : Singleton < cIsoServer >
             rObject.OwnedCount = GenericHelper.GetInt(kServer.TAG_NEW_OWNED_COUNT, responseDict);
         }
         // Only crops take a new timestamp from the response, which restarts their growth timing.
-        if (rObject.ItemType == (ushort)ITEM_TYPE.ITEM_TYPE_CROPS)
+        if (rObject.ItemType == (ushort)kServer.TYPE_CROPS)
         {
             rObject.TimeStamp = GenericHelper.GetInt(kServer.TAG_TIMESTAMP, responseDict);
         }

@@ -174,7 +174,7 @@ public class cIsoUIView : Singleton<cIsoUIView>
         bool shouldDisableUpgrade = false;
 
         // Farm plots never show sell; an empty plot shows an animated plant button instead.
-        if (selectedObject.ItemType == StaticItem.FARM_PLOT_ID)
+        if (selectedObject.ItemType == kServer.TYPE_FARM_PLOTS)
         {
             this.sellBtn.SetActive(false);
             if (Singleton<cFarming>.Instance.IsFarmPlotEmpty(selectedObject))
@@ -190,7 +190,7 @@ public class cIsoUIView : Singleton<cIsoUIView>
                 isFarmPlotEmpty = true;
             }
         }
-        if (selectedObject.ItemType == StaticItem.DEFENCE_BUILDING_ID)
+        if (selectedObject.ItemType == kServer.TYPE_DEFENSE)
         {
             // Defence buildings shift the whole dialog right to make room for the upgrade button,
             // and the x stays shifted for later taps.
@@ -309,7 +309,7 @@ public class cIsoUIView : Singleton<cIsoUIView>
         string[] iconValues = { string.Empty, string.Empty };
 
         // Farm plots with custom icons never animate, overriding the caller's skipAnimation.
-        if (targetItem.itemType == StaticItem.FARM_PLOT_ID && !attributeBasedIcon)
+        if (targetItem.itemType == kServer.TYPE_FARM_PLOTS && !attributeBasedIcon)
         {
             skipAnimation = true;
         }
@@ -492,7 +492,7 @@ public class cIsoUIView : Singleton<cIsoUIView>
 
     public void ShowDefenceUpgradeLevel(mIsoObjectExt selectedObject)
     {
-        if (selectedObject.ItemType == StaticItem.DEFENCE_BUILDING_ID)
+        if (selectedObject.ItemType == kServer.TYPE_DEFENSE)
         {
             this.defenceUpgradeLevel = CreateGameObjectFromPrefab("DefenceUpgradeLevel");
             // The label is placed at the same pivot the progress bars use above the object.

@@ -95,7 +95,7 @@ public class cItemPack : Singleton<cItemPack>
 	            // Stackable items count only if they are offense, defense or type 12. Any other
 	            // stackable type is dropped without notice.
 	            if (GenericHelper.IsStackableobject(obj)) {
-					if (obj.ItemType == (int)eItemType.OFFENSE || obj.ItemType == (int)eItemType.DEFENSE) {
+					if (obj.ItemType == (int)kServer.TYPE_WEAPONS || obj.ItemType == (int)kServer.TYPE_ARMOR) {
 						rewardItems.Add(obj);	
 						Singleton<cInventory>.Instance.AddItemToInventory(obj);
 					}

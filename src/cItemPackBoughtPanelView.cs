@@ -363,7 +363,7 @@ public class cItemPackBoughtPanelView : Singleton<cItemPackBoughtPanelView> {
 
 				// Accelerated buildings show their owned count in the amount field and hide the
 				// count and the attack and defense stats. Other items do the opposite.
-				if(rewardedItemList[rewardItemNumber].ItemType == CatalogType.AcceleratedBuilding) {
+				if(rewardedItemList[rewardItemNumber].ItemType == kServer.TYPE_BOOSTS) {
 					NGUITools.SetActive(itemPackBoughtPanelRef.rewardItemContainer.itemCountLabel.gameObject,false);
 					NGUITools.SetActive(itemPackBoughtPanelRef.rewardItemContainer.attackPlaceholder.gameObject,false);
 					NGUITools.SetActive(itemPackBoughtPanelRef.rewardItemContainer.defensePlaceholder.gameObject,false);

@@ -125,7 +125,7 @@ public class cItemPackView : Singleton<cItemPackView>
         itemCardReferences.itemNameLabel.text = Singleton<cLocale>.Instance.GetLocalizedDynamicString(isoObjectExt.MultiLingualItemName, isoObjectExt.ItemName);
 
         //Dont Display Item Count,Attack/Defense for Scrolls
-        if (isoObjectExt.ItemType == eGridObjectType.SCROLL)
+        if (isoObjectExt.ItemType == kServer.TYPE_BOOSTS)
         {
             NGUITools.SetActive(itemCardReferences.itemCountLabel.gameObject, false);
             NGUITools.SetActive(itemCardReferences.attackPlaceholder.gameObject, false);

@@ -103,7 +103,7 @@ public class cLevelUp : Singleton<cLevelUp>
         foreach (KeyValuePair<string, object> item in realEstateItems)
         {
             mIsoObjectExt isoObject = (mIsoObjectExt)item.Value;
-			if (isoObject.ItemType == (int) ISOITEM_TYPES.FARMPLOT)
+			if (isoObject.ItemType == (int) kServer.TYPE_FARM_PLOTS)
             {
                 viewData.unlockedItems.Add(isoObject);
                 break;

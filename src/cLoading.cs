@@ -940,23 +940,23 @@ public class cLoading : Singleton<cLoading>
 				} else {//object could be any iso-object..
 					mIsoObjectExt isoExt = new mIsoObjectExt(assetDict, GenericHelper.IntValue(DictionaryKeyOfAssetItem));
 					
-					if(isoExt.ItemType == kIsoItemType.DECORATION){
+					if(isoExt.ItemType == kServer.TYPE_DECOR){
 						gameData.DecorItems.Add(isoExt.ItemID.ToString(), isoExt);	
-					} else if(isoExt.ItemType == kIsoItemType.DEFENSE){
+					} else if(isoExt.ItemType == kServer.TYPE_DEFENSE){
 						gameData.DefenseItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.GROUNDS){
+					} else if(isoExt.ItemType == kServer.TYPE_GROUNDS){
 						gameData.GroundsItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.REAL_ESTATE){
+					} else if(isoExt.ItemType == kServer.TYPE_REAL_ESTATE){
 						gameData.RealEstateItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.WEAPON){
+					} else if(isoExt.ItemType == kServer.TYPE_WEAPONS){
 						gameData.WeaponItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.ARMOR){
+					} else if(isoExt.ItemType == kServer.TYPE_ARMOR){
 						gameData.ArmorItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.VEHICLE){
+					} else if(isoExt.ItemType == kServer.TYPE_VEHICLE){
 						gameData.VehicleItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.EXPANSION){
+					} else if(isoExt.ItemType == kServer.TYPE_EXPAND){
 						gameData.ExpansionItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.BOOST){
+					} else if(isoExt.ItemType == kServer.TYPE_BOOSTS){
 						//separate out each boost item..
 						if(isoExt.BoostCode == kBoostType.INSTASAB){
 							gameData.InstaGrowthBoostObject = isoExt;
@@ -969,18 +969,18 @@ public class cLoading : Singleton<cLoading>
 						}
 						
 						gameData.BoostItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.CROP_ITEM){
+					} else if(isoExt.ItemType == kServer.TYPE_CROPS){
 						gameData.CropItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.LAUNDER_ITEM){
+					} else if(isoExt.ItemType == kServer.TYPE_LAUNDERING){
 						gameData.LaunderingItems.Add(isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.FARM_REGION) {
+					} else if(isoExt.ItemType == kServer.TYPE_REGION) {
 						gameData.FarmRegions.Add(isoExt);
 					}
 					
 					//for hq, farm, arena objects.
-					if(isoExt.ItemType == kIsoItemType.HQ_OBJECT){
+					if(isoExt.ItemType == kServer.TYPE_FARM_PLOTS){
 						gameData.RealEstateItems.Add(isoExt.ItemID.ToString(), isoExt);
-					} else if(isoExt.ItemType == kIsoItemType.UNIT){
+					} else if(isoExt.ItemType == kServer.TYPE_THUG_UNIT){
 						Singleton<cData>.Instance.PlayerData.SoldierUnit = isoExt;
 					}
 					

@@ -257,7 +257,7 @@ public class cMultiPurchaseDialog : Singleton<cMultiPurchaseDialog> {
 
 		// For boosters, the shown quantity is the number of purchases times BoostCount per
 		// purchase.
-		if (selectedItem.ItemType == ObjectType.BOOSTER) {
+		if (selectedItem.ItemType == kServer.TYPE_BOOSTS) {
 			refs.itemQuantity.text = (selectedCount * selectedItem.BoostCount).ToString ();
 		} else {
 			refs.itemQuantity.text = selectedCount.ToString ();

@@ -28,13 +28,13 @@ public class cMultiSellDlg : Singleton<cMultiSellDlg> {
 		selectedItem = new mIsoObjectExt();
 		selectedItem = item;
 
-		if(item.ItemType == ObjectType.WEAPON)
+		if(item.ItemType == kServer.TYPE_WEAPONS)
 		{
 			// Weapons and armour are re-read from the catalog by id. The instance id is then
 			// copied back so the sale still targets the owned copy.
 			selectedItem = (mIsoObjectExt)GenericHelper.GetObject(item.ItemID.ToString(),Singleton<cData>.Instance.GameData.WeaponItems);
 		}
-		else if(item.ItemType == ObjectType.ARMOUR)
+		else if(item.ItemType == kServer.TYPE_ARMOR)
 		{
 			selectedItem = (mIsoObjectExt)GenericHelper.GetObject(item.ItemID.ToString(),Singleton<cData>.Instance.GameData.ArmorItems);
 		}
@@ -75,7 +75,7 @@ public class cMultiSellDlg : Singleton<cMultiSellDlg> {
 		int itemCount = 0;
 		// Vehicles track their count on the item. Other types are counted in the inventory per
 		// instance.
-		if (item.ItemType == ObjectType.VEHICLE) {
+		if (item.ItemType == kServer.TYPE_VEHICLE) {
 			itemCount = item.OwnedCount;
 		} else {
 			itemCount = Singleton<cInventory>.Instance.GetInventorytemCount(item.ItemID, item.ItemType, item.InstanceId);

@@ -23,11 +23,11 @@ public class eMarketBaseItemClick : MonoBehaviour
 		// During the tutorial's purchase steps, only items of the type that step asks for can be
 		// bought.
 		if (Singleton<cTutorialNew>.Instance.IsTutorialMode()) {
-			if (Singleton<cTutorialNew>.Instance.tutorialStep == cTutorialNew.TUTORIAL_STEP.PurchaseArmour && itemRef.ItemType != ObjectType.ARMOUR) {
+			if (Singleton<cTutorialNew>.Instance.tutorialStep == cTutorialNew.TUTORIAL_STEP.PurchaseArmour && itemRef.ItemType != kServer.TYPE_ARMOR) {
 				return;
-			} else if (Singleton<cTutorialNew>.Instance.tutorialStep == cTutorialNew.TUTORIAL_STEP.PurchaseWeapon && itemRef.ItemType != ObjectType.WEAPON) {
+			} else if (Singleton<cTutorialNew>.Instance.tutorialStep == cTutorialNew.TUTORIAL_STEP.PurchaseWeapon && itemRef.ItemType != kServer.TYPE_WEAPONS) {
 				return;
-			} else if (Singleton<cTutorialNew>.Instance.tutorialStep == cTutorialNew.TUTORIAL_STEP.PurchaseMount && itemRef.ItemType != ObjectType.VEHICLE) {
+			} else if (Singleton<cTutorialNew>.Instance.tutorialStep == cTutorialNew.TUTORIAL_STEP.PurchaseMount && itemRef.ItemType != kServer.TYPE_VEHICLE) {
 				return;
 			}
 		}

@@ -249,8 +249,8 @@ public class kIso
 	/// </summary>
 	public static readonly System.Collections.Generic.Dictionary<int, string> ISO_TYPES = new System.Collections.Generic.Dictionary<int, string>(){
 		{ 1, ISO_GENERAL_COLLECTION_DATA },  
-		{ (int)ITEM_TYPE.ITEM_TYPE_BUILDING, ISO_GENERAL_COLLECTION_DATA },
-		{ (int)ITEM_TYPE.ITEM_TYPE_FARMVILLE_PLOT, ISO_GENERAL_COLLECTION_DATA },
+		{ (int)kServer.TYPE_REAL_ESTATE, ISO_GENERAL_COLLECTION_DATA },
+		{ (int)kServer.TYPE_FARM_PLOTS, ISO_GENERAL_COLLECTION_DATA },
 	};
 
     /// <summary>

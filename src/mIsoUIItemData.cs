@@ -131,7 +131,7 @@ public class mIsoUIItemData
         {
             this.sellValue = this.sellValue * ownedCount;
         }
-        else if (isoObject.ItemType == StaticItem.DEFENCE_BUILDING_ID)
+        else if (isoObject.ItemType == kServer.TYPE_DEFENSE)
         {
             // A defence building at level 0 sells for 0.
             this.sellValue = this.sellValue * currentUpgradeLevel;
