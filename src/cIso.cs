@@ -105,8 +105,10 @@ public class cIso : Singleton<cIso>
 			if (displayInfo != null)
 			{
 				// The map grows to hold objects lying beyond its default size.
-				columns = Mathf.Max(columns, GenericHelper.GetInt(kIso.ISO_OBJ_X, displayInfo) + Mathf.Max(item.MapSize, 1) + 1);
-				rows = Mathf.Max(rows, GenericHelper.GetInt(kIso.ISO_OBJ_Y, displayInfo) + Mathf.Max(item.MapSize, 1) + 1);
+				IsoObject footprint = new IsoObject(item);
+				int side = (int)Mathf.Max(footprint.size.x, footprint.size.y);
+				columns = Mathf.Max(columns, GenericHelper.GetInt(kIso.ISO_OBJ_X, displayInfo) + side);
+				rows = Mathf.Max(rows, GenericHelper.GetInt(kIso.ISO_OBJ_Y, displayInfo) + side);
 			}
 		}
 
