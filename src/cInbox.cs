@@ -1,10 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using JsonFx.Json;
 using System.Linq;
 
-using kServer;
+using static kServer;
 
 using UnityEngine;
 using UnityEngine.Events;
