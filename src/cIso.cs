@@ -38,6 +38,8 @@ public class cIso : Singleton<cIso>
 	private int ownRegion;
 	private bool isGiftIconShown = false;
 	private Dictionary<string, mIsoIcon> icons = new Dictionary<string, mIsoIcon>();
+	// Instance ids of the farm plots cFarming knows; a bought plot joins once it has its id.
+	private HashSet<string> farmPlotIds = new HashSet<string>();
 
 	// The object being placed, and what to do once the player confirms its place.
 	private mIsoObjectExt addingObject;
@@ -84,6 +86,7 @@ public class cIso : Singleton<cIso>
 		updateObjectsList = new List<mIsoObjectExt>();
 		icons = new Dictionary<string, mIsoIcon>();
 		Singleton<cFarming>.Instance.Init();
+		farmPlotIds = new HashSet<string>();
 		Singleton<cInventory>.Instance.InitIventoryObjectsArray();
 		if (!gameData.IsSpyMode)
 		{
@@ -124,7 +127,7 @@ public class cIso : Singleton<cIso>
 			}
 			if (item.ItemType == kServer.TYPE_FARM_PLOTS)
 			{
-				Singleton<cFarming>.Instance.AddFarmPlot(item);
+				RegisterFarmPlot(item);
 			}
 
 			Dictionary<string, object> displayInfo = GetObjectDisplayInfo(item);
@@ -294,6 +297,30 @@ public class cIso : Singleton<cIso>
 	}
 
 	/// <summary>
+	/// Hands the farm plot to cFarming, which keys its growth state by instance id.
+	/// </summary>
+	private void RegisterFarmPlot(mIsoObjectExt farmPlot)
+	{
+		if (farmPlot.InstanceId != null && farmPlotIds.Add(farmPlot.InstanceId))
+		{
+			Singleton<cFarming>.Instance.AddFarmPlot(farmPlot);
+		}
+	}
+
+	private void UnregisterFarmPlot(mIsoObjectExt farmPlot)
+	{
+		if (farmPlot.InstanceId != null && farmPlotIds.Remove(farmPlot.InstanceId))
+		{
+			Singleton<cFarming>.Instance.RemoveFarmPlot(farmPlot);
+		}
+	}
+
+	private bool IsFarmPlotRegistered(mIsoObjectExt item)
+	{
+		return item.ItemType == kServer.TYPE_FARM_PLOTS && item.InstanceId != null && farmPlotIds.Contains(item.InstanceId);
+	}
+
+	/// <summary>
 	/// The placed object with this instance id, or null.
 	/// </summary>
 	private mIsoObjectExt FindObject(string instanceId)
@@ -416,10 +443,17 @@ public class cIso : Singleton<cIso>
 		{
 			return;
 		}
+		foreach (mIsoObjectExt item in updateObjectsList)
+		{
+			if (item.ItemType == kServer.TYPE_FARM_PLOTS)
+			{
+				RegisterFarmPlot(item);
+			}
+		}
 		Singleton<cFarming>.Instance.UpdateFarmPlotStates();
 		foreach (mIsoObjectExt item in updateObjectsList)
 		{
-			if (item.ItemType == kServer.TYPE_FARM_PLOTS && Singleton<cFarming>.Instance.IsFarmPlotDirtyFlagSet(item))
+			if (IsFarmPlotRegistered(item) && Singleton<cFarming>.Instance.IsFarmPlotDirtyFlagSet(item))
 			{
 				RefreshFarmPlotSprite(item);
 				Singleton<cFarming>.Instance.ClearFarmPlotDirtyFlag(item);
@@ -449,7 +483,7 @@ public class cIso : Singleton<cIso>
 	private Dictionary<string, object> FarmPlotImage(mIsoObjectExt farmPlot)
 	{
 		cFarming farming = Singleton<cFarming>.Instance;
-		if (farmPlot.CropItemID == GenericHelper.IntValue(EMPTY_CROP_ID) || !farming.IsFarmPlotOnMap(farmPlot))
+		if (farmPlot.CropItemID == GenericHelper.IntValue(EMPTY_CROP_ID) || !IsFarmPlotRegistered(farmPlot) || !farming.IsFarmPlotOnMap(farmPlot))
 		{
 			return farmPlot.DisplayImage;
 		}
@@ -584,6 +618,10 @@ public class cIso : Singleton<cIso>
 		}
 		if (item.ItemType == kServer.TYPE_FARM_PLOTS)
 		{
+			if (!IsFarmPlotRegistered(item))
+			{
+				return IconType.None;
+			}
 			if (Singleton<cFarming>.Instance.IsFarmPlotEmpty(item))
 			{
 				return IconType.Plant;
@@ -893,7 +931,7 @@ public class cIso : Singleton<cIso>
 		}
 		if (isoObject.ItemType == kServer.TYPE_FARM_PLOTS)
 		{
-			Singleton<cFarming>.Instance.RemoveFarmPlot(isoObject);
+			UnregisterFarmPlot(isoObject);
 		}
 		Singleton<cInventory>.Instance.RemoveItemFromInventoryObjectsDict(isoObject);
 	}
@@ -920,8 +958,8 @@ public class cIso : Singleton<cIso>
 		if (isoObject.ItemType == kServer.TYPE_FARM_PLOTS)
 		{
 			// Registered again so the plot is known with the stored (invalid) phase.
-			Singleton<cFarming>.Instance.RemoveFarmPlot(isoObject);
-			Singleton<cFarming>.Instance.AddFarmPlot(isoObject);
+			UnregisterFarmPlot(isoObject);
+			RegisterFarmPlot(isoObject);
 		}
 		Singleton<cInventory>.Instance.AddItemToInventoryObjectsDict(isoObject);
 		addToCurrentPlayerInventory(isoObject);
@@ -938,6 +976,14 @@ public class cIso : Singleton<cIso>
 
 		Dictionary<string, object> inventory = Singleton<cData>.Instance.GameData.CurrentPlayerInventory;
 		string storedId = FindStoredInstanceId(isoObject);
+		if (isoObject.ItemType == kServer.TYPE_FARM_PLOTS && storedId != null)
+		{
+			// Known to cFarming under the id it was stored with, with the stored phase.
+			mIsoObjectExt storedPlot = new mIsoObjectExt();
+			storedPlot.ItemType = isoObject.ItemType;
+			storedPlot.InstanceId = storedId;
+			UnregisterFarmPlot(storedPlot);
+		}
 		if (storedId != null && storedId != isoObject.InstanceId)
 		{
 			inventory.Remove(storedId);
@@ -945,7 +991,8 @@ public class cIso : Singleton<cIso>
 		Singleton<cInventory>.Instance.RemoveItemFromInventoryObjectsDict(isoObject);
 		if (isoObject.ItemType == kServer.TYPE_FARM_PLOTS)
 		{
-			Singleton<cFarming>.Instance.AddFarmPlot(isoObject);
+			UnregisterFarmPlot(isoObject);
+			RegisterFarmPlot(isoObject);
 		}
 		addToCurrentPlayerInventory(isoObject);
 		Tick();
