@@ -2,15 +2,13 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Turns gestures on the iso world into map actions: taps select or place on a tile, drags scroll
-/// the map. CameraScaleAnimation zooms the world in from afar when the base is shown.
+/// Gesture handling of the iso world. CameraScaleAnimation zooms the world in from afar when the
+/// base is shown; a tap on a map tile goes to cIso.TileTapped.
 /// </summary>
 public class IsoGestureController : MonoBehaviour
 {
 	private const float START_SCALE = 0.5f;
 	private const float SCALE_DURATION = 1.5f;
-
-	private bool isDragging;
 
 	/// <summary>
 	/// Zooms the iso view from START_SCALE to its normal size, then calls onComplete (which may be
@@ -43,28 +41,5 @@ public class IsoGestureController : MonoBehaviour
 		{
 			onComplete();
 		}
-	}
-
-	/// <summary>
-	/// A tap on the map tile (x, y).
-	/// </summary>
-	public void TapOnTile(int x, int y)
-	{
-		Singleton<cIso>.Instance.TileTapped(x, y);
-	}
-
-	public void DragBegin()
-	{
-		if (!isDragging)
-		{
-			isDragging = true;
-			Singleton<cIsoUI>.Instance.Dragging();
-		}
-	}
-
-	public void DragEnd()
-	{
-		isDragging = false;
-		Singleton<cIsoUI>.Instance.DraggingEnd();
 	}
 }
