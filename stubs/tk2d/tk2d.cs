@@ -28,6 +28,15 @@ public class tk2dSpriteDefinition
 
 public class tk2dCamera : MonoBehaviour
 {
+    // The Unity camera this one renders through: the camera on the same object.
+    public Camera ScreenCamera
+    {
+        get
+        {
+            Camera camera = GetComponent<Camera>();
+            return camera != null ? camera : gameObject.AddComponent<Camera>();
+        }
+    }
 }
 
 public class tk2dCameraAnchor : MonoBehaviour
