@@ -151,7 +151,7 @@ namespace Tacticsoft
 			float bottom = scrollPosition + height;
 
 			int from = 0;
-			while (from < rows && m_rowTops[from] + m_rowHeights[from] < top)
+			while (from < rows && (m_rowTops[from] + m_rowHeights[from] < top || (m_rowTops[from] + m_rowHeights[from] == top && m_rowHeights[from] > 0)))
 			{
 				from++;
 			}
