@@ -16,6 +16,11 @@ public class cAllianceManager : Singleton<cAllianceManager>
 	public bool showdisbandOrkickNotification = true;
 
 	GameObject allianceManager;
+	/// <summary>
+	/// Leaderboard when the screen was opened for an alliance's info over the leaderboard, which
+	/// is shown again on Close.
+	/// </summary>
+	cAllianceInfoUpdated.PreviousView openedFrom = cAllianceInfoUpdated.PreviousView.None;
 
 	enum Tab
 	{
@@ -39,6 +44,7 @@ public class cAllianceManager : Singleton<cAllianceManager>
 		{
 			return;
 		}
+		openedFrom = cAllianceInfoUpdated.PreviousView.None;
 
 		if (HasAlliance())
 		{
@@ -55,7 +61,10 @@ public class cAllianceManager : Singleton<cAllianceManager>
 	/// </summary>
 	public void OpenAllianceInfo(string allianceId, cAllianceInfoUpdated.PreviousView previousView)
 	{
-		OpenScreen();
+		if (OpenScreen())
+		{
+			openedFrom = previousView;
+		}
 		SetTabsGroup();
 		Singleton<cAllianceInfoUpdated>.Instance.Open(allianceId, previousView);
 	}
@@ -220,8 +229,17 @@ public class cAllianceManager : Singleton<cAllianceManager>
 		allianceManager = null;
 		refs = null;
 
-		Singleton<cHUD>.Instance.EnableHud();
-		Singleton<cAudioUtilities>.Instance.PlayBgmIsomap();
+		// Over the leaderboard the HUD stays hidden until the leaderboard closes.
+		if (openedFrom == cAllianceInfoUpdated.PreviousView.Leaderboard)
+		{
+			Singleton<cAudioUtilities>.Instance.PlayBgmLeaderboard();
+		}
+		else
+		{
+			Singleton<cHUD>.Instance.EnableHud();
+			Singleton<cAudioUtilities>.Instance.PlayBgmIsomap();
+		}
+		openedFrom = cAllianceInfoUpdated.PreviousView.None;
 	}
 
 	void CloseCurrentTab()
