@@ -1,0 +1,82 @@
+// Plain stand-in of the game's server: EC, GET
+// ec/f/{uid}/{deviceType}/{catalogVersion}/{appVersion}/5002/{deviceId}/0/0/{deviceToken}/{language}/{store}.
+// Answers a new session id (i3312), the player's block (i4) from its state, an empty inventory (i62),
+// the game settings the loading reads, and keeps the catalog version the client has (i1 "5003": no
+// catalog updates). The error-log (i3426) and download (i7) addresses point at this server.
+using System;
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	private Reply EstablishConnection(string[] s)
+	{
+		GameServerPlayer player;
+		if (!players.TryGetValue(s[2], out player))
+		{
+			// E-3: user not found.
+			return Error("E-3");
+		}
+		if (player.DeviceId != s[7])
+		{
+			// E-239: the device is not the one the player registered.
+			return Error("E-239");
+		}
+
+		int catalogVersion;
+		if (int.TryParse(s[4], out catalogVersion))
+		{
+			player.CatalogVersion = catalogVersion;
+		}
+		player.Language = s.Length > 11 ? s[11] : null;
+		player.SessionId = Guid.NewGuid().ToString("N");
+
+		Dictionary<string, object> reply = new Dictionary<string, object>
+		{
+			{ "i1", "5003" },
+			{ "i3312", player.SessionId },
+			{ "i4", player.ToDictionary() },
+			{ "i62", new Dictionary<string, object>() },
+			{ "i330", new List<object>() },
+			{ "i3418", new Dictionary<string, object>() },
+			{ "i2013", new Dictionary<string, object>() },
+			{ "i2011", new Dictionary<string, object>() },
+			{ "i3438", new Dictionary<string, object> { { "i3440", 0 }, { "i3442", 1 }, { "i3443", 0 } } },
+			{ "i2014", new Dictionary<string, object> { { "1", new Dictionary<string, object> { { "i5007", 0 } } } } },
+			{ "i3469", new Dictionary<string, object>() },
+			{ "i3465", Leagues() },
+			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },
+			{ "i270", 30 },
+			{ "i182", 60 },
+			{ "i373", 10 },
+			{ "i803", 10 },
+			{ "i7", Url + DownloadPath },
+			{ "i3426", Url + ErrorLogPath },
+		};
+		if (player.CatalogVersion > 0)
+		{
+			reply["i5"] = player.CatalogVersion;
+		}
+		return Success(reply);
+	}
+
+	// The league table (i3465): the one league new players are in.
+	private static Dictionary<string, object> Leagues()
+	{
+		return new Dictionary<string, object>
+		{
+			{ "1", new Dictionary<string, object>
+				{
+					{ "i3454", 1 },
+					{ "i3455", 1 },
+					{ "i3427", 0 },
+					{ "i3428", 1000 },
+					{ "i3449", new Dictionary<string, object> { { "i208", 0 } } },
+					{ "i3434", new Dictionary<string, object>() },
+					{ "i3435", new Dictionary<string, object>() },
+					{ "i3456", new Dictionary<string, object> { { "bundle_name", "leagues" }, { "prefab_name", "league_1" } } },
+					{ "i3453", new Dictionary<string, object>() },
+				}
+			},
+		};
+	}
+}
