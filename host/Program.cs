@@ -1,0 +1,164 @@
+// The start (`dotnet run --project host`): does Unity's part and no more. It starts the game-server
+// stand-in on 127.0.0.1, points the client's server setting at it, loads the first scene as Unity
+// would (eStartLoading, which loads "Loading"), places the project's own scene scripts when a scene
+// loads, steps frames until the loading completes (or a frame limit), and prints the phases, the
+// requests sent and any exception logged. It exits 0 only when loading completed with no exception.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		int frameLimit = GameHost.DefaultFrameLimit;
+		if (args.Length > 0 && !int.TryParse(args[0], out frameLimit))
+		{
+			Console.Error.WriteLine("usage: dotnet run --project host [frame limit]");
+			return 2;
+		}
+
+		// Each run is a first launch on a fresh device: the stand-in's players live in its memory only.
+		string dataPath = Path.Combine(Path.GetTempPath(), "game-host-" + Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = Path.Combine(dataPath, "persistent");
+		Application.temporaryCachePath = Path.Combine(dataPath, "cache");
+
+		using (GameServer server = new GameServer(kServer.SERVER_SECURITY_KEY))
+		{
+			server.Start();
+			Console.WriteLine("game server stand-in: " + server.Url);
+
+			GameHost.Start(server);
+			bool completed = GameHost.RunUntilLoaded(frameLimit, phase => Console.WriteLine("phase: " + phase));
+
+			Console.WriteLine("requests:");
+			foreach (string request in server.Requests)
+			{
+				Console.WriteLine("  " + request);
+			}
+			foreach (string error in EngineLoop.Errors)
+			{
+				Console.WriteLine("logged: " + error);
+			}
+			Console.WriteLine("frames: " + Time.frameCount + ", game time: " + Time.time.ToString("0.0") + " s, exceptions: "
+				+ EngineLoop.ExceptionCount + ", errors: " + EngineLoop.ErrorCount);
+			Console.WriteLine(completed ? "loading completed" : "loading did not complete");
+
+			try { Directory.Delete(dataPath, true); } catch (IOException) { }
+			return completed && EngineLoop.ExceptionCount == 0 ? 0 : 1;
+		}
+	}
+}
+
+/// <summary>
+/// Unity's part of a start, used by the program and by the tests: the first scene, and the project's
+/// own scene scripts placed when a scene loads. The scenes' art is not shipped, so each scene object is
+/// a blank placeholder (Resources.Load of a missing prefab) whose components are given with their
+/// fields filled by blank children, as the engine stand-in does for missing art.
+/// </summary>
+public static class GameHost
+{
+	public const int DefaultFrameLimit = 3000;
+
+	/// <summary>
+	/// Points the client at the server, starts listening to scene loads and places the first scene
+	/// (eStartLoading, which loads "Loading" on its first frame).
+	/// </summary>
+	public static void Start(GameServer server)
+	{
+		cServerHelper.ServerAddress = server.Url;
+		SceneManager.sceneLoaded -= OnSceneLoaded;
+		SceneManager.sceneLoaded += OnSceneLoaded;
+		new GameObject("StartLoading").AddComponent<eStartLoading>();
+	}
+
+	/// <summary>
+	/// The loading phase, or null while no cLoading exists yet (read without making one).
+	/// </summary>
+	public static kLoading.LOADING_PHASE? Phase
+	{
+		get
+		{
+			cLoading loading = UnityEngine.Object.FindObjectOfType<cLoading>();
+			return loading != null ? loading.loadingPhase : (kLoading.LOADING_PHASE?)null;
+		}
+	}
+
+	/// <summary>
+	/// Steps frames until the loading completes, the game quits, or frameLimit frames ran; tells each
+	/// new phase to onPhase. True when the loading completed.
+	/// </summary>
+	public static bool RunUntilLoaded(int frameLimit, Action<kLoading.LOADING_PHASE> onPhase)
+	{
+		kLoading.LOADING_PHASE? last = null;
+		EngineLoop.RunUntil(() =>
+		{
+			kLoading.LOADING_PHASE? phase = Phase;
+			if (phase != null && phase != last)
+			{
+				last = phase;
+				if (onPhase != null) onPhase(phase.Value);
+			}
+			return phase == kLoading.LOADING_PHASE.LoadingCompleted || EngineLoop.QuitRequested;
+		}, frameLimit);
+		return Phase == kLoading.LOADING_PHASE.LoadingCompleted;
+	}
+
+	private static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+	{
+		if (scene.name == "Loading")
+		{
+			PlaceLoading();
+		}
+		else if (scene.name == "ISO")
+		{
+			PlaceIso();
+		}
+	}
+
+	// "Loading": the object named "Loading" with rLoading and eLoading, the splash tweens wired to
+	// eLoading's handlers as the scene wired their On Finished, and eAppState.
+	private static void PlaceLoading()
+	{
+		GameObject loading = SceneObject("Loading");
+		rLoading refLoading = loading.GetComponent<rLoading>();
+		eLoading handlers = loading.GetComponent<eLoading>();
+
+		SplashTween(refLoading.ExtendedSplash, handlers, "ExtendedSplashFadedOut");
+		SplashTween(refLoading.GameFixedSplash, handlers, "FixedSplashFadedOut");
+		SplashTween(refLoading.PromoSplash, handlers, "PromoSplashFadedOut");
+		SplashTween(refLoading.LoadingBarBackground.gameObject, null, null);
+		SplashTween(refLoading.logo, null, null);
+		// The bar starts empty.
+		refLoading.LoadingBar.fillAmount = 0f;
+
+		SceneObject("AppState").GetComponent<eAppState>();
+	}
+
+	// "ISO": eLoadingIso, and the HUD's references that cHUD looks up.
+	private static void PlaceIso()
+	{
+		SceneObject("HUD").GetComponent<rHUD>();
+		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// A scene's tween waits, disabled, until the code enables it; its On Finished calls the handler.
+	private static void SplashTween(GameObject go, MonoBehaviour target, string handler)
+	{
+		TweenColor tween = go.GetComponent<TweenColor>();
+		tween.enabled = false;
+		if (target != null)
+		{
+			tween.onFinished.Add(new EventDelegate(target, handler));
+		}
+	}
+
+	private static GameObject SceneObject(string name)
+	{
+		GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(name));
+		go.name = name;
+		return go;
+	}
+}
