@@ -271,7 +271,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                     Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goal);
                     Singleton<cGoalServer>.Instance.saveGoalData(goal);
 				}				
-				if((goalEnhancement.feederCardRequiredSkill == PostItemSpecialSkill.SPECIAL_SKILL_PURITY) && isFeederWithPuritySkill)
+				if((goalEnhancement.feederCardRequiredSkill == HeroSkill.Purity) && isFeederWithPuritySkill)
 				{
 					goal.isCompleted = true;
                     Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goal);

@@ -353,22 +353,22 @@ public class cBattleParser :  Singleton<cBattleParser>
 		
 		switch(slotID)
 		{
-			case (int)kCards.CARD_TYPES.LEADER:
+			case kHero.GSV_USER_BATTLE_LEADER:
 						return (int)kBattle.BATTLE_TYPE.ATTACKING_LEADER;
 				
-			case (int)kCards.CARD_TYPES.LEFT_HAND:
+			case kHero.GSV_USER_LEFT_HAND:
 						return (int)kBattle.BATTLE_TYPE.ATTACKING_LEFT_HAND;
 			
-			case (int)kCards.CARD_TYPES.LEFT_GUARDIAN:
+			case kHero.GSV_USER_LEFT_GUARDIAN:
 						return (int)kBattle.BATTLE_TYPE.ATTACKING_LEFT_GUARD;
 				
-			case (int)kCards.CARD_TYPES.RIGHT_HAND:
+			case kHero.GSV_USER_RIGHT_HAND:
 						return (int)kBattle.BATTLE_TYPE.ATTACKING_RIGHT_HAND;
 			
-			case (int)kCards.CARD_TYPES.RIGHT_GUARDIAN:
+			case kHero.GSV_USER_RIGHT_GUARDIAN:
 						return (int)kBattle.BATTLE_TYPE.ATTACKING_RIGHT_GUARD;
 			
-			case (int)kCards.CARD_TYPES.EQUIPMENT:
+			case kHero.GSV_USER_BATTLE_ARMY:
 						return (int)kBattle.BATTLE_TYPE.ATTACKING_EQUIPMENT;
 		}
 		

@@ -164,7 +164,7 @@ public class cEnhancePanel : Singleton<cEnhancePanel>
 		foreach (mHero hero in enhancementFeederList) {
 			// The purity flag is only ever set here and reset on Open or Close, so it stays true
 			// across repeated enhancements until the panel is reopened.
-			if (hero.GetHeroSkillType() == kHero_SkillType.PURITY) {
+			if (hero.GetHeroSkillType() == kHeroSkill.Purity) {
 				isFeederWithPuritySkill = true;
 			}
 

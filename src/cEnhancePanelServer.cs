@@ -109,27 +109,27 @@ public class cEnhancePanelServer : Singleton<cEnhancePanelServer>
 						// an id absent from the dictionary could leave a null slot before
 						// AssignChampion is called.
 						Singleton<cData>.Instance.PlayerData.LeftGuardian = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, left_guardian_id);
-						Singleton<cData>.Instance.PlayerData.LeftGuardian.AssignChampion(kPositions.PositionLeftGuardian);
+						Singleton<cData>.Instance.PlayerData.LeftGuardian.AssignChampion(kHero.GSV_USER_LEFT_GUARDIAN);
 					}
 					
 					if(left_hand_id != null) {
 						Singleton<cData>.Instance.PlayerData.LeftHand = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, left_hand_id);
-						Singleton<cData>.Instance.PlayerData.LeftHand.AssignChampion(kPositions.PositionLeftHand);
+						Singleton<cData>.Instance.PlayerData.LeftHand.AssignChampion(kHero.GSV_USER_LEFT_HAND);
 					}
 					
 					if(leader_id != null) {
 						Singleton<cData>.Instance.PlayerData.Leader = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, leader_id);
-						Singleton<cData>.Instance.PlayerData.Leader.AssignChampion(kPositions.PositionLeftLeader);
+						Singleton<cData>.Instance.PlayerData.Leader.AssignChampion(kHero.GSV_USER_BATTLE_LEADER);
 					}
 					
 					if(right_hand_id != null) {
 						Singleton<cData>.Instance.PlayerData.RightHand = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, right_hand_id);
-						Singleton<cData>.Instance.PlayerData.RightHand.AssignChampion(kPositions.PositionRightHand);
+						Singleton<cData>.Instance.PlayerData.RightHand.AssignChampion(kHero.GSV_USER_RIGHT_HAND);
 					}
 					
 					if(right_guardian_id != null) {
 						Singleton<cData>.Instance.PlayerData.RightGuardian = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, right_guardian_id);
-						Singleton<cData>.Instance.PlayerData.RightGuardian.AssignChampion(kPositions.PositionRightGuardian);
+						Singleton<cData>.Instance.PlayerData.RightGuardian.AssignChampion(kHero.GSV_USER_RIGHT_GUARDIAN);
 					}
 				}
 				

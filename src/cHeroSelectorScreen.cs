@@ -243,27 +243,27 @@ public class cHeroSelectorScreen : Singleton<cHeroSelectorScreen>
 
 		// These codes must match the slot keys that cHeroSelectorScreenServer reads back from the
 		// server reply.
-		if (championType == (int)kChampionHero.ChampionType.LeftGuardian)
+		if (championType == kHero.GSV_USER_LEFT_GUARDIAN)
 		{
 			designation = "i2003";
 		}
 
-		else if (championType == (int)kChampionHero.ChampionType.LeftHand)
+		else if (championType == kHero.GSV_USER_LEFT_HAND)
 		{
 			designation = "i2001";
 		}
 
-		else if (championType == (int)kChampionHero.ChampionType.Leader)
+		else if (championType == kHero.GSV_USER_BATTLE_LEADER)
 		{
 			designation = "i2005";
 		}
 
-		else if (championType == (int)kChampionHero.ChampionType.RightHand)
+		else if (championType == kHero.GSV_USER_RIGHT_HAND)
 		{
 			designation = "i2002";
 		}
 
-		else if (championType == (int)kChampionHero.ChampionType.RightGuardian)
+		else if (championType == kHero.GSV_USER_RIGHT_GUARDIAN)
 		{
 			designation = "i2004";
 		}

@@ -98,7 +98,7 @@ public class cHeroSelectorScreenServer : Singleton<cHeroSelectorScreenServer>
 			if (leftGuardianInstanceID != null)
 			{
 				Singleton<cData>.Instance.PlayerData.LeftGuardian = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, leftGuardianInstanceID);
-				Singleton<cData>.Instance.PlayerData.LeftGuardian.AssignChampion((int)kChampionHero.ChampionType.LeftGuardian);
+				Singleton<cData>.Instance.PlayerData.LeftGuardian.AssignChampion(kHero.GSV_USER_LEFT_GUARDIAN);
 
 				if (instanceID.Equals(leftGuardianInstanceID))
 				{
@@ -109,7 +109,7 @@ public class cHeroSelectorScreenServer : Singleton<cHeroSelectorScreenServer>
 			if (leftHandInstanceID != null)
 			{
 				Singleton<cData>.Instance.PlayerData.LeftHand = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, leftHandInstanceID);
-				Singleton<cData>.Instance.PlayerData.LeftHand.AssignChampion((int)kChampionHero.ChampionType.LeftHand);
+				Singleton<cData>.Instance.PlayerData.LeftHand.AssignChampion(kHero.GSV_USER_LEFT_HAND);
 
 				if (instanceID.Equals(leftHandInstanceID))
 				{
@@ -120,7 +120,7 @@ public class cHeroSelectorScreenServer : Singleton<cHeroSelectorScreenServer>
 			if (leaderInstanceID != null)
 			{
 				Singleton<cData>.Instance.PlayerData.Leader = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, leaderInstanceID);
-				Singleton<cData>.Instance.PlayerData.Leader.AssignChampion((int)kChampionHero.ChampionType.Leader);
+				Singleton<cData>.Instance.PlayerData.Leader.AssignChampion(kHero.GSV_USER_BATTLE_LEADER);
 
 				if (instanceID.Equals(leaderInstanceID))
 				{
@@ -131,7 +131,7 @@ public class cHeroSelectorScreenServer : Singleton<cHeroSelectorScreenServer>
 			if (rightHandInstanceID != null)
 			{
 				Singleton<cData>.Instance.PlayerData.RightHand = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, rightHandInstanceID);
-				Singleton<cData>.Instance.PlayerData.RightHand.AssignChampion((int)kChampionHero.ChampionType.RightHand);
+				Singleton<cData>.Instance.PlayerData.RightHand.AssignChampion(kHero.GSV_USER_RIGHT_HAND);
 
 				if (instanceID.Equals(rightHandInstanceID))
 				{
@@ -142,7 +142,7 @@ public class cHeroSelectorScreenServer : Singleton<cHeroSelectorScreenServer>
 			if (rightGuardianInstanceID != null)
 			{
 				Singleton<cData>.Instance.PlayerData.RightGuardian = GenericHelper.GetValue<string, mHero>(Singleton<cData>.Instance.PlayerData.HeroDictionary, rightGuardianInstanceID);
-				Singleton<cData>.Instance.PlayerData.RightGuardian.AssignChampion((int)kChampionHero.ChampionType.RightGuardian);
+				Singleton<cData>.Instance.PlayerData.RightGuardian.AssignChampion(kHero.GSV_USER_RIGHT_GUARDIAN);
 
 				if (instanceID.Equals(rightGuardianInstanceID))
 				{

@@ -922,10 +922,10 @@ public class cLoading : Singleton<cLoading>
 				} else if(itemType == kAssetType.CRATES){
 					mCrate crateItem = new mCrate(assetDict, GenericHelper.IntValue(DictionaryKeyOfAssetItem));
 					// Crates that are neither SUMMON nor SPECIAL are not kept.
-					if(crateItem.CrateType == kCrateType.SUMMON){
+					if(crateItem.CrateType == kServer.CRATE_HERO){
 						gameData.SummonCrateItems.Add(crateItem.CrateId.ToString(), crateItem);
 					}
-					else if (crateItem.CrateType == kCrateType.SPECIAL){
+					else if (crateItem.CrateType == kServer.CRATE_SPECIAL){
 						gameData.SpecialsCrateItems.Add(crateItem.CrateId.ToString(), crateItem);
 					}
 				} else if (cGoals.IsGoal(itemType)) {

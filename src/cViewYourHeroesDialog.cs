@@ -218,7 +218,7 @@ public class cViewYourHeroesDialog : Singleton<cViewYourHeroesDialog>
 		
 		// Insertion order sets section order in PopulateHeroesScrollView, which matches sections
 		// to UI lists by position.
-		allUserHeroesDataStructure.Add (((int)eHeroGrade.a_Common).ToString (), commonHeroDataDictionary);
+		allUserHeroesDataStructure.Add (kHero.COMMON_HERO.ToString (), commonHeroDataDictionary);
 		
 		
 		
@@ -232,7 +232,7 @@ public class cViewYourHeroesDialog : Singleton<cViewYourHeroesDialog>
 		uncommonHeroDataDictionary.Add ("name", "KEY_UNCOMMON");
 		uncommonHeroDataDictionary.Add ("champions", uncommonChampionHeroList);
 		
-		allUserHeroesDataStructure.Add (((int)eHeroGrade.b_Uncommon).ToString (), uncommonHeroDataDictionary);
+		allUserHeroesDataStructure.Add (kHero.UNCOMMON_HERO.ToString (), uncommonHeroDataDictionary);
 		
 		
 		
@@ -246,7 +246,7 @@ public class cViewYourHeroesDialog : Singleton<cViewYourHeroesDialog>
 		rareHeroDataDictionary.Add ("name", "KEY_RARE");
 		rareHeroDataDictionary.Add ("champions", rareChampionHeroList);
 		
-		allUserHeroesDataStructure.Add (((int)eHeroGrade.c_Rare).ToString (), rareHeroDataDictionary);
+		allUserHeroesDataStructure.Add (kHero.RARE_HERO.ToString (), rareHeroDataDictionary);
 		
 		
 		List <mHero> epicHeroList = new List<mHero> ();
@@ -260,7 +260,7 @@ public class cViewYourHeroesDialog : Singleton<cViewYourHeroesDialog>
 		epicHeroDataDictionary.Add ("name", "KEY_EPIC");
 		epicHeroDataDictionary.Add ("champions", epicChampionHeroList);
 		
-		allUserHeroesDataStructure.Add (((int)eHeroGrade.d_Epic).ToString (), epicHeroDataDictionary);
+		allUserHeroesDataStructure.Add (kHero.EPIC_HERO.ToString (), epicHeroDataDictionary);
 		
 		
 		List <mHero> legendaryHeroList = new List<mHero> ();
@@ -274,7 +274,7 @@ public class cViewYourHeroesDialog : Singleton<cViewYourHeroesDialog>
 		legendaryHeroDataDictionary.Add ("name", "KEY_LEGENDARY");
 		legendaryHeroDataDictionary.Add ("champions", legendaryChampionHeroList);
 		
-		allUserHeroesDataStructure.Add (((int)eHeroGrade.e_Legendary).ToString (), legendaryHeroDataDictionary);
+		allUserHeroesDataStructure.Add (kHero.LEGENDARY_HERO.ToString (), legendaryHeroDataDictionary);
 	}
 	
 	

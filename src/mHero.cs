@@ -462,13 +462,13 @@ public class mHero
 	/// </summary>
 	public string GetChampionName ()
 	{
-		if (championType == (int)WBConstant.ChampionType.LEFT_GUARDIAN) {
+		if (championType == kHero.GSV_USER_LEFT_GUARDIAN) {
 			return Singleton<cLocale>.Instance.GetString("KEY_LEFT_GUARDIAN");
-		} else if (championType == (int)WBConstant.ChampionType.LEFT) { 
+		} else if (championType == kHero.GSV_USER_LEFT_HAND) { 
 			return Singleton<cLocale>.Instance.GetString("KEY_LEFT_HAND");
-		} else if (championType == (int)WBConstant.ChampionType.LEADER) { 
+		} else if (championType == kHero.GSV_USER_BATTLE_LEADER) { 
 			return Singleton<cLocale>.Instance.GetString("KEY_LEADER");
-		} else if (championType == (int)WBConstant.ChampionType.RIGHT) { 
+		} else if (championType == kHero.GSV_USER_RIGHT_HAND) { 
 			return Singleton<cLocale>.Instance.GetString("KEY_RIGHT_HAND");
 		} else {
 			return Singleton<cLocale>.Instance.GetString("KEY_RIGHT_GUARDIAN");
