@@ -99,7 +99,7 @@ public class cGifts : Singleton<cGifts>
                 supplyObj = supplyPair.Value as mGiftSupply;
                 // The scan stops at the first VIP-typed entry, so any supplies enumerated after it
                 // are not checked for expiry in this pass.
-                if (supplyObj.Type == ((int)IcsEnums.giftType.VIP_GIFT).ToString ())
+                if (supplyObj.Type == ((int)kServer.GIFT_TYPE.VIP_GIFT).ToString ())
                     break;
                 // Expiry and the game timer are compared as strings with ordinal CompareTo, so
                 // this ordering matches numeric order only while both have the same digit count,
@@ -260,7 +260,7 @@ public class cGifts : Singleton<cGifts>
         int typeOfGift = GenericHelper.IntValue(gift.Type);
         Singleton<SNSLoader>.Instance.Show(false);
         CloseGiftOpened();
-        if (typeOfGift == (int)IcsEnums.giftType.SUPPLY) // Supply type
+        if (typeOfGift == (int)kServer.GIFT_TYPE.SUPPLY) // Supply type
             SendSupply(receiverName);
         else
             SendGift(receiverName);
@@ -516,7 +516,7 @@ public class cGifts : Singleton<cGifts>
 
             // Both the dictionary and the declared type must agree; otherwise the package is
             // reported as expired.
-            if (giftDictionary.ContainsKey(giftSupplyId) && giftSupplyType == (int)IcsEnums.giftType.GIFT)
+            if (giftDictionary.ContainsKey(giftSupplyId) && giftSupplyType == (int)kServer.GIFT_TYPE.GIFT)
             {
                 // Remaining opens are clamped at zero, so going over the limit is treated the same
                 // as reaching it.
@@ -535,7 +535,7 @@ public class cGifts : Singleton<cGifts>
                 }
 
             }
-            else if (supplyDictionary.ContainsKey(giftSupplyId) && giftSupplyType == (int)IcsEnums.giftType.SUPPLY)
+            else if (supplyDictionary.ContainsKey(giftSupplyId) && giftSupplyType == (int)kServer.GIFT_TYPE.SUPPLY)
             {
                 // The supply open limit depends on alliance rank and honour points, unlike the
                 // fixed daily gift limit.
@@ -554,11 +554,11 @@ public class cGifts : Singleton<cGifts>
                     Singleton<cCommonDialog>.Instance.Show("KEY_SUPPLY_LIMIT_REACHED_HEADER", "KEY_GIFT_OPEN_LIMIT_REACHED", cCommonDialog.dialogButtonType.Ok, null);
                 }
             }
-            else if (vipGiftDictionary.ContainsKey(giftSupplyId) && giftSupplyType == (int)IcsEnums.giftType.VIP_GIFT) // VIP gift type
+            else if (vipGiftDictionary.ContainsKey(giftSupplyId) && giftSupplyType == (int)kServer.GIFT_TYPE.VIP_GIFT) // VIP gift type
                 {
                 OpenPackage(giftSupplyId);
             }
-            else if (comeBackGiftDictionary.ContainsKey(giftSupplyId) && giftSupplyType == (int)IcsEnums.giftType.COMEBACK_GIFT)
+            else if (comeBackGiftDictionary.ContainsKey(giftSupplyId) && giftSupplyType == (int)kServer.GIFT_TYPE.COMEBACK_GIFT)
             {
                     OpenPackage(giftSupplyId);
             }

@@ -2202,14 +2202,15 @@ public class kServer {
 	};
 
     /// <summary>
-    /// Gift types count from 0, but the GSV_SUPPLY_TYPE_* values count from 1 and put gift at 2.
-    /// GIFT_TYPE.GIFT is 0 while GSV_SUPPLY_TYPE_GIFT is 2, so don't cast one into the other.
+    /// Gift types as the server sends them in GSI_SUPPLY_TYPE (mGiftSupply.Type): the same codes as
+    /// the GSV_SUPPLY_TYPE_* values, so supply is 1, gift 2, VIP gift 4 and comeback gift 5.
     /// </summary>
     public enum GIFT_TYPE
     {
-        GIFT = 0,
-        SUPPLY = 1,
-        VIP_GIFT = 2
+        GIFT = GSV_SUPPLY_TYPE_GIFT,
+        SUPPLY = GSV_SUPPLY_TYPE_REGULAR,
+        VIP_GIFT = GSV_SUPPLY_TYPE_GIFT_FOR_VIP,
+        COMEBACK_GIFT = GSV_SUPPLY_TYPE_GIFT_RETENTION_INCENTIVE
     };
    	/// <summary>
    	/// The values are implicit and follow declaration order: None is 0 and ServerDown is 9.
