@@ -137,10 +137,13 @@ public static class GameHost
 		SceneObject("AppState").GetComponent<eAppState>();
 	}
 
-	// "ISO": eLoadingIso, and the HUD's references that cHUD looks up.
+	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, and the
+	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat.
 	private static void PlaceIso()
 	{
 		SceneObject("HUD").GetComponent<rHUD>();
+		GameObject chat = SceneObject("Chat");
+		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
