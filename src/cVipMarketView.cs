@@ -23,7 +23,6 @@ public class cVipMarketView : Singleton<cVipMarketView>
 	{
 		rVipMarket refs = Singleton<cVip>.Instance.vipMarketRefs;
 		NGUITools.SetActive(refs.marketView, true);
-		Singleton<cLocale>.Instance.SetLabelString("KEY_VIP_MARKET", refs.vipMarketTabLabel);
 		LoadItems();
 		refs.marketGrid.Reposition();
 		refs.marketScroll.ResetPosition();
