@@ -5,6 +5,7 @@ public class UITexture : UIBasicSprite
 {
 	[SerializeField] Texture mTexture;
 	[SerializeField] Shader mShader;
+	[SerializeField] Material mMat;
 	[SerializeField] Rect mRect = new Rect(0f, 0f, 1f, 1f);
 
 	public Texture mainTexture
@@ -17,6 +18,12 @@ public class UITexture : UIBasicSprite
 	{
 		get { return mShader; }
 		set { mShader = value; }
+	}
+
+	public Material material
+	{
+		get { return mMat; }
+		set { mMat = value; }
 	}
 
 	public Rect uvRect
