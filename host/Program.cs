@@ -31,7 +31,10 @@ public static class Program
 			Console.WriteLine("game server stand-in: " + server.Url);
 
 			GameHost.Start(server);
-			bool completed = GameHost.RunUntilLoaded(frameLimit, phase => Console.WriteLine("phase: " + phase));
+			// A phase is printed as the frame that ends in it shows it; phases that chain within one
+			// call (ProcessUpdates to LoadIso, when nothing is downloaded) pass inside a single frame.
+			bool completed = GameHost.RunUntilLoaded(frameLimit, phase =>
+				Console.WriteLine("phase: " + phase + " (frame " + Time.frameCount + ", " + Time.time.ToString("0.0") + " s)"));
 
 			Console.WriteLine("requests:");
 			foreach (string request in server.Requests)
