@@ -129,11 +129,11 @@ public static class GameHost
 		rLoading refLoading = loading.GetComponent<rLoading>();
 		eLoading handlers = loading.GetComponent<eLoading>();
 
-		SplashTween(refLoading.ExtendedSplash, handlers, "ExtendedSplashFadedOut");
-		SplashTween(refLoading.GameFixedSplash, handlers, "FixedSplashFadedOut");
-		SplashTween(refLoading.PromoSplash, handlers, "PromoSplashFadedOut");
-		SplashTween(refLoading.LoadingBarBackground.gameObject, null, null);
-		SplashTween(refLoading.logo, null, null);
+		SceneTween(refLoading.ExtendedSplash, handlers, "ExtendedSplashFadedOut");
+		SceneTween(refLoading.GameFixedSplash, handlers, "FixedSplashFadedOut");
+		SceneTween(refLoading.PromoSplash, handlers, "PromoSplashFadedOut");
+		SceneTween(refLoading.LoadingBarBackground.gameObject, null, null);
+		SceneTween(refLoading.logo, null, null);
 		// The bar starts empty.
 		refLoading.LoadingBar.fillAmount = 0f;
 
@@ -151,7 +151,7 @@ public static class GameHost
 	}
 
 	// A scene's tween waits, disabled, until the code enables it; its On Finished calls the handler.
-	private static void SplashTween(GameObject go, MonoBehaviour target, string handler)
+	private static void SceneTween(GameObject go, MonoBehaviour target, string handler)
 	{
 		TweenColor tween = go.GetComponent<TweenColor>();
 		tween.enabled = false;
