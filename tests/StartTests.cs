@@ -1,43 +1,10 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Tests that start the game share one engine world: they run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 // J01: the start, as the host does it, against the game-server stand-in on a free port.
-public class StartTests : IDisposable
+public class StartTests : GameTest
 {
-	private readonly string dataPath;
-	private readonly GameServer server;
-
-	public StartTests()
-	{
-		EngineLoop.Reset();
-		dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-		Application.persistentDataPath = Path.Combine(dataPath, "persistent");
-		Application.temporaryCachePath = Path.Combine(dataPath, "cache");
-		server = new GameServer(kServer.SERVER_SECURITY_KEY);
-		server.Start();
-	}
-
-	public void Dispose()
-	{
-		EngineLoop.Reset();
-		server.Dispose();
-		try { Directory.Delete(dataPath, true); } catch (IOException) { }
-	}
-
-	private void Load()
-	{
-		GameHost.Start(server);
-		bool completed = GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null);
-		Assert.True(completed, "phase " + GameHost.Phase + "\n" + string.Join("\n", EngineLoop.Errors));
-		Assert.True(EngineLoop.ExceptionCount == 0, string.Join("\n", EngineLoop.Errors));
-	}
-
 	[Fact]
 	public void FirstStartRegistersAndLoadsThePlayerFromTheServer()
 	{

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Tests that start the game share one engine world: they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The base of the tests that start the game as the host does it, each with its own persistentDataPath and
+// the game-server stand-in on a free port.
+public abstract class GameTest : IDisposable
+{
+	protected readonly string dataPath;
+	protected readonly GameServer server;
+
+	protected GameTest()
+	{
+		EngineLoop.Reset();
+		dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = Path.Combine(dataPath, "persistent");
+		Application.temporaryCachePath = Path.Combine(dataPath, "cache");
+		server = new GameServer(kServer.SERVER_SECURITY_KEY);
+		server.Start();
+	}
+
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+		server.Dispose();
+		try { Directory.Delete(dataPath, true); } catch (IOException) { }
+	}
+
+	// Starts the game and steps frames until the loading completes, with no exception logged.
+	protected void Load()
+	{
+		GameHost.Start(server);
+		bool completed = GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null);
+		Assert.True(completed, "phase " + GameHost.Phase + "\n" + string.Join("\n", EngineLoop.Errors));
+		AssertNoException();
+	}
+
+	// Steps frames until the condition holds (or the limit), then asserts it.
+	protected void RunUntil(Func<bool> condition, int maxFrames = 600)
+	{
+		Assert.True(EngineLoop.RunUntil(condition, maxFrames), "condition not reached\n" + string.Join("\n", EngineLoop.Errors));
+	}
+
+	protected static void AssertNoException()
+	{
+		Assert.True(EngineLoop.ExceptionCount == 0, string.Join("\n", EngineLoop.Errors));
+	}
+}
