@@ -140,14 +140,19 @@ public static class GameHost
 		SceneObject("AppState").GetComponent<eAppState>();
 	}
 
-	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, and the
-	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat.
+	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
+	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat, and the
+	// dialogs' prefab references (rDialogs).
 	private static void PlaceIso()
 	{
 		SceneObject("HUD").GetComponent<rHUD>();
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
+		// The need-currency dialog's prefab holds the rNeedCurrency that cNeedCurrency finds on its copy.
+		dialogs.needCurrencyDlg = (GameObject)Resources.Load("needCurrencyDlg");
+		dialogs.needCurrencyDlg.GetComponent<rNeedCurrency>();
 	}
 
 	// A scene's tween waits, disabled, until the code enables it; its On Finished calls the handler.

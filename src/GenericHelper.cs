@@ -128,10 +128,12 @@ public static partial class GenericHelper
 	}
 
 	/// <summary>
-	/// Numbers and numeric strings as int; null gives 0.
+	/// Numbers and numeric strings as int; null and other strings (the catalog's named lists) give 0.
 	/// </summary>
 	public static int IntValue(object value)
 	{
+		int number;
+		if (value is string) return int.TryParse((string)value, NumberStyles.Integer, CultureInfo.InvariantCulture, out number) ? number : 0;
 		return Convert.ToInt32(value, CultureInfo.InvariantCulture);
 	}
 

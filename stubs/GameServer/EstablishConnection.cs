@@ -52,6 +52,7 @@ public partial class GameServer
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
+		AddArmySettings(reply, player);
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;

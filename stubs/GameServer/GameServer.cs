@@ -205,6 +205,18 @@ public partial class GameServer : IDisposable
 		{
 			return Chat(s, form);
 		}
+		if (s.Length >= 3 && s[0] == "lu" && s[1] == "f")
+		{
+			return LevelUp(s);
+		}
+		if (s.Length >= 8 && s[0] == "sk" && s[1] == "f")
+		{
+			return AssignSkillPoints(s);
+		}
+		if (s.Length >= 3 && s[0] == "sr" && s[1] == "f")
+		{
+			return ReallocateSkillPoints(s);
+		}
 		return Reply.NotFound();
 	}
 

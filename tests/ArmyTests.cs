@@ -1,0 +1,146 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J27–J32: soldiers, weapons, armours and vehicles, the armory, skills and the level-up, each from its
+// handler as the click calls it, against the game-server stand-in.
+public class ArmyTests : GameTest
+{
+	private GameServerPlayer player;
+
+	// Starts a player past the tutorial (a second launch on the same device), with the server-side state
+	// that setup gives it before the second launch.
+	private void LoadPastTutorial(Action<GameServerPlayer> setup = null)
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		if (setup != null) setup(player);
+		EngineLoop.Reset();
+		Load();
+	}
+
+	private int RequestCount(string prefix)
+	{
+		return server.Requests.Count(r => r.StartsWith(prefix));
+	}
+
+	private static mPlayer Data
+	{
+		get { return Singleton<cData>.Instance.PlayerData; }
+	}
+
+	[Fact]
+	public void J32_LevelUpWhenTheExperienceReachesTheThreshold()
+	{
+		LoadPastTutorial(p => p.Experience = 10);
+		Assert.Equal(10, Singleton<cData>.Instance.GameData.ExpToNextLevel);
+
+		new GameObject().AddComponent<eHUDClick>().GiftBtnClicked();
+		RunUntil(() => Data.Level == 2);
+
+		Assert.Equal(22, Data.Gems);
+		Assert.Equal(3, Data.SkillPoints);
+		Assert.Equal(25, Singleton<cData>.Instance.GameData.ExpToNextLevel);
+		Assert.Equal(2, player.Level);
+		new GameObject().AddComponent<eCloseLevelUp>().CloseTapped();
+		EngineLoop.RunFrames(5);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J32_NoLevelUpBelowTheThresholdOrAtTheCap()
+	{
+		LoadPastTutorial(p => p.Experience = 9);
+		Singleton<cLevelUp>.Instance.CheckForLevelUp();
+		EngineLoop.RunFrames(30);
+		Assert.Equal(0, RequestCount("GET lu/f/"));
+
+		// At the last level of the catalog's table the experience no longer counts.
+		Data.Level = Singleton<cData>.Instance.GameData.MaxLevelCap;
+		Data.Experience = 1000;
+		Singleton<cLevelUp>.Instance.CheckForLevelUp();
+		EngineLoop.RunFrames(30);
+		Assert.Equal(0, RequestCount("GET lu/f/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J30_SpendSkillPointsThenUndoAndSave()
+	{
+		LoadPastTutorial(p => p.SkillPoints = 3);
+		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		eSkills skills = new GameObject().AddComponent<eSkills>();
+		new GameObject().AddComponent<eStats>().OpenSkillsTab();
+
+		skills.AddAttackSkill();
+		skills.UndoChanges();
+		Assert.False(Singleton<cSkills>.Instance.HasUpdatedSkills());
+		skills.AddAttackSkill();
+		skills.AddDefenceSkill();
+		skills.AssignSkills();
+		RunUntil(() => Data.SkillAttack == 1);
+
+		Assert.Equal(1, Data.SkillDefense);
+		Assert.Equal(1, Data.SkillPoints);
+		Assert.Contains(server.Requests, r => r.EndsWith("/1/1/0/0/0") && r.StartsWith("GET sk/f/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J30_ClosingWithUnsavedPointsAsksAndYesSaves()
+	{
+		LoadPastTutorial(p => p.SkillPoints = 2);
+		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		new GameObject().AddComponent<eStats>().OpenSkillsTab();
+		new GameObject().AddComponent<eSkills>().AddEnergySkill();
+
+		new GameObject().AddComponent<eStats>().Close();
+		Assert.True(Singleton<cStats>.Instance.isOpen);
+		Singleton<cStats>.Instance.SaveSkillsBeforeClose();
+		RunUntil(() => Data.SkillEnergy == 1);
+		Assert.Equal(11, Data.EnergyCap);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J31_ReallocateSkillPointsForGems()
+	{
+		LoadPastTutorial(p => { p.SkillAttack = 2; p.SkillHealth = 1; p.HealthCap = 110; p.Gems = 15; });
+		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		new GameObject().AddComponent<eStats>().OpenSkillsTab();
+
+		new GameObject().AddComponent<eSkills>().ReallocateSkills();
+		Singleton<cSkills>.Instance.ReallocateSkills();
+		RunUntil(() => Data.SkillPoints == 3);
+
+		Assert.Equal(0, Data.SkillAttack);
+		Assert.Equal(5, Data.Gems);
+		Assert.Equal(100, Data.HealthCap);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J31_TooFewGemsAsksForGemsOnTheClientAndTheServer()
+	{
+		LoadPastTutorial(p => { p.SkillAttack = 2; p.Gems = 5; });
+		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		new GameObject().AddComponent<eStats>().OpenSkillsTab();
+
+		new GameObject().AddComponent<eSkills>().ReallocateSkills();
+		EngineLoop.RunFrames(10);
+		Assert.Equal(0, RequestCount("GET sr/f/"));
+		Assert.Equal("KEY_NEED_MORE_GEMS", Singleton<rNeedCurrency>.Instance.title.text);
+		Singleton<cNeedCurrency>.Instance.CloseDlg();
+
+		// The gems spent elsewhere before the server saw the request: the server refuses.
+		Data.Gems = 50;
+		Singleton<cSkills>.Instance.ReallocateSkills();
+		RunUntil(() => Singleton<rNeedCurrency>.Instance.title.text == "KEY_NEED_MORE_GEMS");
+		Assert.Equal(2, Data.SkillAttack);
+		Assert.Equal(2, player.SkillAttack);
+		AssertNoException();
+	}
+}
