@@ -21,7 +21,12 @@ public class cZone : Singleton<cZone>
 		currentZone = zone;
 		// Hubs depend on currentZone, so this must come after it is set.
 		LoadZoneSpecificHubs();
-		Singleton<cContinent>.Instance.CloseContinentView();
+		// The continent view is showing only when the zone was tapped on it; a reopened quest map
+		// comes straight here.
+		if(FindObjectOfType<rContinent>() != null)
+		{
+			Singleton<cContinent>.Instance.CloseContinentView();
+		}
 
 		//Open the hub directly while in TUTORIAL or when the hub map was left open last time
 		if(Singleton<cTutorialNew>.Instance.IsTutorialMode() ||

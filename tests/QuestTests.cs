@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J33–J38: the quest map, quests, the hub chest, raids, battles and fleeing, each from its handler as the
+// click calls it, against the game-server stand-in.
+public class QuestTests : GameTest
+{
+	private GameServerPlayer player;
+	private readonly System.Collections.Generic.List<GameObject> tiles = new System.Collections.Generic.List<GameObject>();
+
+	// Starts a player past the tutorial (a second launch on the same device), with the server-side state
+	// that setup gives it before the second launch.
+	private void LoadPastTutorial(Action<GameServerPlayer> setup = null)
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		if (setup != null) setup(player);
+		EngineLoop.Reset();
+		Load();
+	}
+
+	private static mPlayer Data
+	{
+		get { return Singleton<cData>.Instance.PlayerData; }
+	}
+
+	// The hub map's path of tiles, which its prefab holds (the project lacks the art): plain path tiles
+	// and the tiles of the hub's quests (job numbers from 1).
+	private void HubMapPrefab(params int[] jobNumbers)
+	{
+		rHubMapPanel hubMap = ((GameObject)Resources.Load(kQuests.THE_LONELY_DESERT_HUB_NAME)).GetComponent<rHubMapPanel>();
+		hubMap.completePathList.Clear();
+		for (int i = 0; i < jobNumbers.Length; i++)
+		{
+			GameObject tile = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Tile"));
+			tile.GetComponent<rTile>().jobNumber = jobNumbers[i];
+			tile.GetComponent<rTile>().tileCoordinates = new Vector2(i, 0);
+			tile.transform.localPosition = new Vector3(100 * i, 0, 0);
+			hubMap.completePathList.Add(tile);
+			tiles.Add(tile);
+		}
+	}
+
+	// The quest map reopened where it was left: the first hub of the first zone.
+	private void OpenFirstHub()
+	{
+		HubMapPrefab(0, 1, 0, 2);
+		Data.Gender = 1;
+		Singleton<cPlayerPrefs>.Instance.IsHubMapOpenedPreviously = true;
+		new GameObject().AddComponent<eHUDClick>().JobsClicked();
+		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+	}
+
+	[Fact]
+	public void J33_TravelFromTheContinentToAHubKeepsTheChoiceInThePrefs()
+	{
+		LoadPastTutorial();
+		OpenFirstHub();
+
+		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentContinent);
+		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentZone);
+		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentHub);
+		Assert.True(Singleton<cPlayerPrefs>.Instance.IsHubMapOpenedPreviously);
+
+		// The avatar walks to the last tile, and the hub keeps where it stands when the map closes.
+		tiles[3].AddComponent<eTile>().TileTapped();
+		EngineLoop.RunFrames(300);
+		new GameObject().AddComponent<eHubHUD>().CloseButtonTapped();
+		EngineLoop.RunFrames(5);
+		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		Assert.Equal("3", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
+		AssertNoException();
+	}
+}
