@@ -45,21 +45,24 @@ public class QuestTests : GameTest
 		}
 	}
 
-	// The quest map reopened where it was left: the first hub of the first zone.
-	private void OpenFirstHub()
+	// The quest map reopened where it was left: the first hub of the first zone, the avatar on the
+	// first tile of the path.
+	private void OpenFirstHub(params int[] jobNumbers)
 	{
-		HubMapPrefab(0, 1, 0, 2);
+		HubMapPrefab(jobNumbers);
 		Data.Gender = 1;
 		Singleton<cPlayerPrefs>.Instance.IsHubMapOpenedPreviously = true;
 		new GameObject().AddComponent<eHUDClick>().JobsClicked();
 		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		// The lower HUD follows half a second later.
+		EngineLoop.RunFrames(60);
 	}
 
 	[Fact]
 	public void J33_TravelFromTheContinentToAHubKeepsTheChoiceInThePrefs()
 	{
 		LoadPastTutorial();
-		OpenFirstHub();
+		OpenFirstHub(0, 1, 0, 2);
 
 		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentContinent);
 		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentZone);
@@ -73,6 +76,28 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("3", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
+		AssertNoException();
+	}
+
+	private static mQuest Quest(int id)
+	{
+		return Singleton<cData>.Instance.GameData.QuestItems[id.ToString()];
+	}
+
+	[Fact]
+	public void J34_PerformAQuestSpendsEnergyAndEarnsGoldExperienceAndProgress()
+	{
+		LoadPastTutorial();
+		OpenFirstHub(1, 0, 2);
+
+		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
+		RunUntil(() => Quest(1301).UserAttempts == 1);
+
+		Assert.Equal(9, Data.Energy);
+		Assert.Equal(1050, Data.Gold);
+		Assert.Equal(2, Data.Experience);
+		Assert.Contains("GET job/do_job/" + player.UniqueId + "/1301/5003/5003", server.Requests);
+		EngineLoop.RunFrames(300);
 		AssertNoException();
 	}
 }

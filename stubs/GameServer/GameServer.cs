@@ -217,6 +217,10 @@ public partial class GameServer : IDisposable
 		{
 			return ReallocateSkillPoints(s);
 		}
+		if (s.Length >= 6 && s[0] == "job" && s[1] == "do_job")
+		{
+			return PerformQuest(s);
+		}
 		return Reply.NotFound();
 	}
 

@@ -1,0 +1,84 @@
+// Plain stand-in of the game's server: a quest (job), GET job/do_job/{uid}/{questId}/{tutorial}/{autoPotion}.
+// The quest's energy, coins and experience come from the catalog (reqEnergy, coins, experience); each
+// attempt counts towards the quest's attemptCount1, and the last one completes a round (i3137 attempts,
+// i3138 completions). When every quest of the hub has been completed once, the hub is done (i3150
+// "5002") and its reward (the hub's rewardDiamonds in the catalog) is paid in gems (i3430). Too little
+// energy is refused with E-45, as the server does when the player can't pay.
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	private Reply PerformQuest(string[] s)
+	{
+		GameServerPlayer player;
+		if (!players.TryGetValue(s[2], out player))
+		{
+			return Error("E-3");
+		}
+		Dictionary<string, object> quest = CatalogEntry(ArmyCatalog, s[3]);
+		if (quest == null || CatalogInt(quest, "itemType") != 23)
+		{
+			return Error("E-3");
+		}
+		int energy = CatalogInt(quest, "reqEnergy");
+		if (player.Energy < energy)
+		{
+			return Error("E-45");
+		}
+
+		int[] progress;
+		if (!player.Quests.TryGetValue(s[3], out progress))
+		{
+			progress = new int[2];
+			player.Quests[s[3]] = progress;
+		}
+		// A new round starts after a completed one.
+		if (progress[0] >= CatalogInt(quest, "attemptCount1"))
+		{
+			progress[0] = 0;
+		}
+		bool hubWasDone = HubDone(player, CatalogInt(quest, "hubId"));
+		player.Energy -= energy;
+		player.Coins += CatalogInt(quest, "coins");
+		player.Experience += CatalogInt(quest, "experience");
+		progress[0]++;
+		if (progress[0] >= CatalogInt(quest, "attemptCount1"))
+		{
+			progress[1]++;
+		}
+
+		Dictionary<string, object> reply = new Dictionary<string, object>
+		{
+			{ "i3139", new Dictionary<string, object> { { s[3], new Dictionary<string, object> { { "i3137", progress[0] }, { "i3138", progress[1] } } } } },
+			{ "i3150", "5003" },
+		};
+		int hubId = CatalogInt(quest, "hubId");
+		if (!hubWasDone && HubDone(player, hubId))
+		{
+			int gems = CatalogInt(CatalogEntry(ArmyCatalog, hubId.ToString()), "rewardDiamonds");
+			player.Gems += gems;
+			reply["i3150"] = "5002";
+			reply["i3430"] = new Dictionary<string, object> { { "i17", gems.ToString() } };
+		}
+		reply["i4"] = player.ToDictionary();
+		return Success(reply);
+	}
+
+	// Every quest of the hub completed at least once.
+	private static bool HubDone(GameServerPlayer player, int hubId)
+	{
+		foreach (KeyValuePair<string, object> entry in ArmyCatalog)
+		{
+			Dictionary<string, object> quest = entry.Value as Dictionary<string, object>;
+			if (CatalogInt(quest, "itemType") == 23 && CatalogInt(quest, "hubId") == hubId)
+			{
+				int[] progress;
+				if (!player.Quests.TryGetValue(entry.Key, out progress) || progress[1] < 1)
+				{
+					return false;
+				}
+			}
+		}
+		return true;
+	}
+}
