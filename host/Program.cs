@@ -122,7 +122,7 @@ public static class GameHost
 	}
 
 	// "Loading": the object named "Loading" with rLoading and eLoading, the splash tweens wired to
-	// eLoading's handlers as the scene wired their On Finished, and eAppState.
+	// eLoading's handlers as the scene wired their On Finished, eAppState and the UI camera.
 	private static void PlaceLoading()
 	{
 		GameObject loading = SceneObject("Loading");
@@ -138,6 +138,8 @@ public static class GameHost
 		refLoading.LoadingBar.fillAmount = 0f;
 
 		SceneObject("AppState").GetComponent<eAppState>();
+		// The scene's UI camera, which dialogs (the update prompt, maintenance) are placed under.
+		SceneObject("UICamera").GetComponent<UICamera>();
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, and the

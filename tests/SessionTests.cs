@@ -67,4 +67,48 @@ public class SessionTests : GameTest
 		Assert.Equal(server.Player(uid).SessionId, Singleton<cData>.Instance.GameData.SessionId);
 		AssertNoException();
 	}
+
+	// J03: an optional update (i37) holds the loading while its prompt is open; Update opens the store
+	// address from i53 and the loading completes. The prompt is not offered again within a day.
+	[Fact]
+	public void OptionalUpdateHoldsTheLoadingUntilAnswered()
+	{
+		server.LatestAppVersion = "2.0";
+		GameHost.Start(server);
+		RunUntil(() => Singleton<cUpdateView>.Instance.askingForUpdate, 900);
+		EngineLoop.RunFrames(600);
+		Assert.Equal(kLoading.LOADING_PHASE.FinalizeLoading, GameHost.Phase);
+
+		new GameObject("UpdateDialog").AddComponent<eUpdateDialog>().DoUgrade();
+		Assert.True(GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null));
+		Assert.Equal(server.Url + "store", Application.OpenedUrls.Last());
+		Assert.True((DateTime.Now - Convert.ToDateTime(Singleton<cPlayerPrefs>.Instance.OptionalUpdateShownEpochTime)).TotalMinutes < 1);
+		AssertNoException();
+
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		EngineLoop.Reset();
+		Load();
+		Assert.False(Singleton<cUpdateView>.Instance.askingForUpdate);
+	}
+
+	// J03: a mandatory update (i36) never completes the loading; Update opens the store and the prompt
+	// stays, Quit ends the game.
+	[Fact]
+	public void MandatoryUpdateNeverCompletesTheLoading()
+	{
+		server.RequiredAppVersion = "2.0";
+		GameHost.Start(server);
+		RunUntil(() => Singleton<cUpdateView>.Instance.askingForUpdate, 900);
+		EngineLoop.RunFrames(600);
+		Assert.NotEqual(kLoading.LOADING_PHASE.LoadingCompleted, GameHost.Phase);
+
+		eUpdateDialog dialog = new GameObject("UpdateDialog").AddComponent<eUpdateDialog>();
+		dialog.DoUgrade();
+		Assert.Equal(server.Url + "store", Application.OpenedUrls.Last());
+		Assert.True(Singleton<cUpdateView>.Instance.askingForUpdate);
+		dialog.Cancel();
+		Assert.True(EngineLoop.QuitRequested);
+		AssertNoException();
+	}
 }

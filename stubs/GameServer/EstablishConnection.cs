@@ -56,6 +56,7 @@ public partial class GameServer
 		{
 			reply["i5"] = player.CatalogVersion;
 		}
+		AppUpdate(reply, s[5]);
 		return Success(reply);
 	}
 
