@@ -111,4 +111,112 @@ public class SessionTests : GameTest
 		Assert.True(EngineLoop.QuitRequested);
 		AssertNoException();
 	}
+
+	// Sends a poll as the game tick does, once the one in flight (if any) is answered.
+	private void Poll()
+	{
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cPoller>.Instance.PollServer();
+	}
+
+	private static string Text(string key)
+	{
+		return Singleton<cLocale>.Instance.GetString(key);
+	}
+
+	// J04: a server error (E-3, user not found) opens its dialog with its code, stops the requests and
+	// is reported to the error-log address the EC gave; the dialog's button reconnects (the start again).
+	[Fact]
+	public void ServerErrorOpensItsDialogReportsItAndReconnects()
+	{
+		Load();
+		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		server.FailNext("pl/f", "E-3");
+		Poll();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rErrorDialog>() != null);
+
+		rErrorDialog dialog = UnityEngine.Object.FindObjectOfType<rErrorDialog>();
+		Assert.Equal(Text("KEY_PROFILE_PROBLEM"), dialog.title.text);
+		Assert.Equal(Text("KEY_CODE") + ": E-3", dialog.errorCode.text);
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+		Assert.False(Singleton<cData>.Instance.GameData.StartGameTicker);
+		RunUntil(() => server.ErrorReports.Count > 0);
+		Assert.Contains("\"ErrorCode\":\"S_InvalidUser\"", server.ErrorReports[0]);
+		Assert.Contains("\"UserID\":\"" + uid + "\"", server.ErrorReports[0]);
+
+		int requests = server.Requests.Count;
+		dialog.GetComponent<eErrorDialog>().ErrorDialogBtnClick();
+		RunUntil(() => GameHost.Phase != kLoading.LOADING_PHASE.LoadingCompleted, 5);
+		Assert.True(GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null));
+		Assert.Contains(server.Requests.Skip(requests), r => r.StartsWith("GET ec/f/" + uid + "/"));
+		Assert.False(Singleton<cErrorHandler>.Instance.connectionError);
+		AssertNoException();
+	}
+
+	// J04: each server code opens the dialog the handler gives it; an unknown one is a transaction error (C-8).
+	[Theory]
+	[InlineData("E-166", "KEY_DETECTED_AN_ERROR", "E-166")]
+	[InlineData("E-121", "KEY_CANNOT_LOAD_PROFILE", "E-121")]
+	[InlineData("E-45", "KEY_NOT_ENOUGH_CRYSTALS", "E-45")]
+	[InlineData("E-999", "KEY_DETECTED_AN_ERROR", "C-8")]
+	public void ServerErrorCodesOpenTheirDialogs(string code, string message, string shown)
+	{
+		Load();
+		server.FailNext("pl/f", code);
+		Poll();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rErrorDialog>() != null);
+
+		rErrorDialog dialog = UnityEngine.Object.FindObjectOfType<rErrorDialog>();
+		Assert.Equal(Text(message), dialog.text.text);
+		Assert.Equal(Text("KEY_CODE") + ": " + shown, dialog.errorCode.text);
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+		AssertNoException();
+	}
+
+	// J04: a "smart" error (5023) shows the server's own text; its "continue" action is Ok, which clears
+	// the error without reloading.
+	[Fact]
+	public void SmartErrorShowsTheServersTextAndOkClearsTheError()
+	{
+		Load();
+		server.FailNext("pl/f", "5023", "Try again later", "continue");
+		Poll();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rErrorDialog>() != null);
+
+		rErrorDialog dialog = UnityEngine.Object.FindObjectOfType<rErrorDialog>();
+		Assert.Equal("Try again later", dialog.text.text);
+		Assert.Equal(Text("KEY_OK"), dialog.buttonText.text);
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+
+		int requests = server.Requests.Count;
+		dialog.GetComponent<eErrorDialog>().ErrorDialogBtnClick();
+		EngineLoop.RunFrames(5);
+		Assert.False(Singleton<cErrorHandler>.Instance.connectionError);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rErrorDialog>());
+		Assert.Equal(kLoading.LOADING_PHASE.LoadingCompleted, GameHost.Phase);
+		Assert.DoesNotContain(server.Requests.Skip(requests), r => r.StartsWith("GET ec/f/"));
+		AssertNoException();
+	}
+
+	// J04: maintenance (E-187) opens its own dialog, is not reported, and its button quits.
+	[Fact]
+	public void MaintenanceOpensItsDialogAndQuits()
+	{
+		Load();
+		server.FailNext("pl/f", "E-187");
+		Poll();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rMaintenanceDialog>() != null);
+
+		rMaintenanceDialog dialog = UnityEngine.Object.FindObjectOfType<rMaintenanceDialog>();
+		Assert.Equal(Text("KEY_UNDER_MAINTENANCE"), dialog.textLbl.text);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rErrorDialog>());
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+		EngineLoop.RunFrames(5);
+		Assert.Empty(server.ErrorReports);
+
+		dialog.GetComponent<eMaintenanceDialog>().Quit();
+		Assert.True(EngineLoop.QuitRequested);
+		AssertNoException();
+	}
 }

@@ -189,6 +189,11 @@ public partial class GameServer : IDisposable
 
 	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId)
 	{
+		Reply failed;
+		if (FailedReply(s, out failed))
+		{
+			return failed;
+		}
 		if (s.Length >= 3 && s[0] == "rd" && s[1] == "f")
 		{
 			return RegisterDevice(s[2]);
