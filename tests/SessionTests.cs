@@ -219,4 +219,56 @@ public class SessionTests : GameTest
 		Assert.True(EngineLoop.QuitRequested);
 		AssertNoException();
 	}
+
+	// A second launch on the same device, past the tutorial (the back key is the game's again).
+	private void LoadPastTheTutorial()
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		EngineLoop.Reset();
+		Load();
+	}
+
+	// J05: the back key with no view open asks to quit; back again cancels (the dialog is the top view);
+	// Yes schedules the reminders, saves the state (hub reset) and ends the host's loop.
+	[Fact]
+	public void BackKeyAsksAndQuitSavesTheState()
+	{
+		LoadPastTheTutorial();
+		Singleton<cPlayerPrefs>.Instance.CurrentHub = 3;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		rYesNoDialog dialog = UnityEngine.Object.FindObjectOfType<rYesNoDialog>();
+		Assert.Equal(Text("KEY_QUIT_CONFIRMATION"), dialog.text.text);
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		Assert.False(Singleton<cYesNoDialog>.Instance.IsOpen);
+		Assert.False(EngineLoop.QuitRequested);
+
+		LocalNotifications.CancelAll();
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		UnityEngine.Object.FindObjectOfType<rYesNoDialog>().GetComponent<eYesNoDialog>().YesButtonTapped();
+		Assert.True(EngineLoop.QuitRequested);
+		Assert.NotEmpty(LocalNotifications.Scheduled);
+		AssertNoException();
+		EngineLoop.Reset();
+		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.CURRENT_HUB, -1));
+	}
+
+	// J05: while the game is still loading, the back key quits at once.
+	[Fact]
+	public void BackKeyWhileLoadingQuitsAtOnce()
+	{
+		GameHost.Start(server);
+		RunUntil(() => GameHost.Phase != null);
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		Assert.True(EngineLoop.QuitRequested);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rYesNoDialog>());
+		AssertNoException();
+	}
 }
