@@ -205,6 +205,10 @@ public partial class GameServer : IDisposable
 		{
 			return Chat(s, form);
 		}
+		if (s.Length >= 11 && s[0] == "dp" && s[1] == "f")
+		{
+			return Purchase(s);
+		}
 		return Reply.NotFound();
 	}
 
