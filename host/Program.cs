@@ -140,14 +140,27 @@ public static class GameHost
 		SceneObject("AppState").GetComponent<eAppState>();
 	}
 
-	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, and the
-	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat.
+	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
+	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat, and the
+	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to.
 	private static void PlaceIso()
 	{
 		SceneObject("HUD").GetComponent<rHUD>();
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
+		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
+		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
+		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
+		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// A dialog prefab the scene refers to, with the references script its code looks up in the copy.
+	private static GameObject DialogPrefab<T>(string name) where T : Component
+	{
+		GameObject prefab = (GameObject)Resources.Load(name);
+		prefab.GetComponent<T>();
+		return prefab;
 	}
 
 	// A scene's tween waits, disabled, until the code enables it; its On Finished calls the handler.
