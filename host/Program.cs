@@ -140,11 +140,13 @@ public static class GameHost
 		SceneObject("AppState").GetComponent<eAppState>();
 	}
 
-	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, and the
-	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat.
+	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
+	// dialogs' prefab holder (rDialogs), and the chat panel's eChat, which makes the chat's tab event
+	// and refers to the panel's rChat.
 	private static void PlaceIso()
 	{
 		SceneObject("HUD").GetComponent<rHUD>();
+		SceneObject("Dialogs").GetComponent<rDialogs>();
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();

@@ -56,6 +56,8 @@ public partial class GameServer
 		{
 			reply["i5"] = player.CatalogVersion;
 		}
+		AddInAppStore(reply, player);
+		reply["i3292"] = VipSettings();
 		return Success(reply);
 	}
 

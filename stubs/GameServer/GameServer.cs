@@ -209,6 +209,18 @@ public partial class GameServer : IDisposable
 		{
 			return Purchase(s);
 		}
+		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
+		{
+			return InAppPurchase(form);
+		}
+		if (s.Length >= 4 && s[0] == "lc" && s[1] == "f")
+		{
+			return Laundering(s);
+		}
+		if (s.Length >= 5 && s[0] == "dph" && s[1] == "f")
+		{
+			return PurchaseVipHero(s);
+		}
 		return Reply.NotFound();
 	}
 
