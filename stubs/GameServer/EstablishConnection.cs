@@ -58,6 +58,8 @@ public partial class GameServer
 			reply["i5"] = player.CatalogVersion;
 		}
 		AppUpdate(reply, s[5]);
+		AddInAppStore(reply, player);
+		reply["i3292"] = VipSettings();
 		return Success(reply);
 	}
 
