@@ -141,12 +141,14 @@ public static class GameHost
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, and the
-	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat.
+	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat, and its
+	// ChatTableViewController, which starts the chat (cChat) and gives it the message table.
 	private static void PlaceIso()
 	{
 		SceneObject("HUD").GetComponent<rHUD>();
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
+		chat.GetComponent<ChatTableViewController>();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 

@@ -34,7 +34,7 @@ public partial class GameServer
 		{
 			{ "i1", "5003" },
 			{ "i3312", player.SessionId },
-			{ "i4", player.ToDictionary() },
+			{ "i4", PlayerBlock(player) },
 			{ "i62", new Dictionary<string, object>() },
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
@@ -56,6 +56,8 @@ public partial class GameServer
 		{
 			reply["i5"] = player.CatalogVersion;
 		}
+		AddAllianceSettings(reply);
+		AddChatSettings(reply);
 		return Success(reply);
 	}
 

@@ -205,6 +205,10 @@ public partial class GameServer : IDisposable
 		{
 			return Chat(s, form);
 		}
+		if (s.Length >= 2 && (s[0] == "guild_info" || s[0] == "guild_manage" || s[0] == "guild_requests" || (s[0] == "guild_supplies" && s[1] == "send_supply")))
+		{
+			return Alliances(s, form);
+		}
 		return Reply.NotFound();
 	}
 
