@@ -143,13 +143,15 @@ public static class GameHost
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
-	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat, and the
+	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat, and its
+	// ChatTableViewController, which starts the chat (cChat) and gives it the message table, and the
 	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to.
 	private static void PlaceIso()
 	{
 		SceneObject("HUD").GetComponent<rHUD>();
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
+		chat.GetComponent<ChatTableViewController>();
 		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
