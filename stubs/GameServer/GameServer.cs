@@ -205,6 +205,26 @@ public partial class GameServer : IDisposable
 		{
 			return Chat(s, form);
 		}
+		if (s.Length >= 3 && s[0] == "lb" && s[1] == "f")
+		{
+			return Leaderboards(s);
+		}
+		if (s.Length >= 4 && s[0] == "claim_reward" && s[1] == "f")
+		{
+			return ClaimLeagueReward(s);
+		}
+		if (s.Length >= 4 && s[0] == "claim_reward" && s[1] == "f2")
+		{
+			return ClaimEventReward(s);
+		}
+		if (s.Length >= 2 && s[0] == "pm")
+		{
+			return Inbox(s, form);
+		}
+		if (s.Length >= 2 && s[0] == "guild_supplies")
+		{
+			return GuildSupplies(s, form);
+		}
 		return Reply.NotFound();
 	}
 
