@@ -34,10 +34,22 @@ public class SocialTests : GameTest
 		}
 	}
 
-	// A view the code opened under the HUD camera.
-	private static T View<T>() where T : Component
+	// The view the code opened from the prefab under the HUD camera, or null.
+	private static T View<T>(string prefab) where T : Component
 	{
-		return Singleton<cHUD>.Instance.hudRefs.camera.GetComponentInChildren<T>(true);
+		Transform found = Find(Singleton<cHUD>.Instance.hudRefs.camera.transform, prefab + "(Clone)");
+		return found == null ? null : found.GetComponent<T>();
+	}
+
+	private static Transform Find(Transform parent, string name)
+	{
+		for (int i = 0; i < parent.childCount; i++)
+		{
+			Transform child = parent.GetChild(i);
+			Transform found = child.name == name ? child : Find(child, name);
+			if (found != null) return found;
+		}
+		return null;
 	}
 
 	private int Answered(string request)
@@ -61,9 +73,50 @@ public class SocialTests : GameTest
 		Assert.Equal(1, Answered("GET lb/f/" + uid));
 
 		new GameObject().AddComponent<eLeaderboard>().TopPlayersTabTapped();
-		rLeaderboard view = View<rLeaderboard>();
+		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
 		string[] names = view.topPlayersLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.text).ToArray();
 		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void LeagueRewardIsClaimedAndTheLeaguePanelsOpen()
+	{
+		LoadAndClick();
+		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
+		Fill(art.tabList, "LeaderboardTab", 4);
+		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
+		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
+		server.Player(uid).TournamentLeague = "1";
+		server.Player(uid).TournamentGroup = "1";
+		server.AddLeagueReward(uid, "t7", 1, 25, 3);
+		int gems = Singleton<cData>.Instance.PlayerData.Gems;
+
+		Hud().LeaderboardClicked();
+		RunUntil(() => View<rChampionshipRewardPanel>("ChampionshipRewardPanel") != null);
+		Assert.Equal("25 " + Singleton<cLocale>.Instance.GetString("KEY_GEMS"), View<rChampionshipRewardPanel>("ChampionshipRewardPanel").gemRewardLabel.text);
+
+		new GameObject().AddComponent<eChampionshipRewardPanel>().ClaimButtonTapped();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gems == gems + 25);
+		Assert.Equal(1, Answered("GET claim_reward/f/" + uid + "/t7"));
+		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.LeagueStars);
+		Assert.Empty(server.Player(uid).LeagueRewards);
+
+		rLeagueInfo card = Art<rLeagueInfo>("LeagueInfoCard");
+		Fill(card.divisionsLabelList, "LeagueInfoDivision", 1);
+		Fill(card.honorLimitLabelList, "LeagueInfoHonor", 1);
+		Fill(card.bonusLabelList, "LeagueInfoBonus", 1);
+		rLeaguesInfoPanel info = Art<rLeaguesInfoPanel>("LeaguesInfoPanel");
+		info.leagueInfoList = new[] { card };
+		Fill(info.divNumberingList, "LeagueInfoNumber", 3);
+		Fill(info.divNumberingGlowList, "LeagueInfoGlow", 3);
+		eLeaderboard tabs = new GameObject().AddComponent<eLeaderboard>();
+		tabs.PreviousWinnersButtonTapped();
+		tabs.LeaguesInfoButtonTapped();
+		EngineLoop.RunFrames(2);
+		string league = Singleton<cData>.Instance.GameData.LeaguesData["1"].Name;
+		Assert.Equal(league + " " + Singleton<cLocale>.Instance.GetString("KEY_CHAMPIONSHIP"), View<rChampionshipWinnersPanel>("ChampionshipWinnersPanel").leagueTypeLabel.text);
+		Assert.Equal(league.Split(' ')[0], View<rLeaguesInfoPanel>("LeaguesInfoPanel").leagueInfoList[0].leagueNameLabel.text);
 		AssertNoException();
 	}
 }

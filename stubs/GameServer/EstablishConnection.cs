@@ -75,7 +75,7 @@ public partial class GameServer
 					{ "i3427", 0 },
 					{ "i3428", 1000 },
 					{ "i3449", new Dictionary<string, object> { { "i208", 0 } } },
-					{ "i3434", new Dictionary<string, object>() },
+					{ "i3434", new Dictionary<string, object> { { "lang_english", "Bronze I" } } },
 					{ "i3435", new Dictionary<string, object>() },
 					{ "i3456", new Dictionary<string, object> { { "bundle_name", "leagues" }, { "prefab_name", "league_1" } } },
 					{ "i3453", new Dictionary<string, object>() },

@@ -29,8 +29,8 @@ public partial class GameServer
 			{
 				{ "i5011", startTime },
 				{ "i5012", endTime },
-				{ "i3434", new Dictionary<string, object> { { "en", title } } },
-				{ "i3435", new Dictionary<string, object> { { "en", title } } },
+				{ "i3434", new Dictionary<string, object> { { "lang_english", title } } },
+				{ "i3435", new Dictionary<string, object> { { "lang_english", title } } },
 				{ "i3362", "https://events.example/" + eventId },
 				{ "i3369", new Dictionary<string, object>
 					{
@@ -96,7 +96,7 @@ public partial class GameServer
 			players[uid].EventRewards[eventId] = new Dictionary<string, object>
 			{
 				{ "i3376", rank },
-				{ "i3434", new Dictionary<string, object> { { "en", title } } },
+				{ "i3434", new Dictionary<string, object> { { "lang_english", title } } },
 				{ "i17", gems },
 			};
 		}
@@ -105,18 +105,18 @@ public partial class GameServer
 	private Reply ClaimEventReward(string[] s)
 	{
 		GameServerPlayer player;
-		if (!players.TryGetValue(s[3], out player))
+		if (!players.TryGetValue(s[2], out player))
 		{
 			return Error("E-3");
 		}
 		object pending;
-		if (s.Length < 5 || !player.EventRewards.TryGetValue(s[4], out pending))
+		if (!player.EventRewards.TryGetValue(s[3], out pending))
 		{
 			return Error("E-4");
 		}
 		int gems = (int)((Dictionary<string, object>)pending)["i17"];
 		player.Gems += gems;
-		player.EventRewards.Remove(s[4]);
+		player.EventRewards.Remove(s[3]);
 		return Success(new Dictionary<string, object>
 		{
 			{ "i3373", new Dictionary<string, object> { { "i17", gems } } },

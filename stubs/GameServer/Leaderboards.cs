@@ -1,7 +1,7 @@
 // Plain stand-in of the game's server: the leaderboards. GET lb/f/{uid} answers the lists (i322) built from
 // the players this server knows: the championship group of the player (i811, same tournament league and
-// group), league stars (i812), top players by honour points (i810), no alliances and no previous winners
-// (i814, i813), the player's first pending league reward (i3470) and the events the player qualified for
+// group), league stars (i812), top players by honour points (i810), no alliances (i814), the winners the
+// last tournament paid (i813), the player's first pending league reward (i3470) and the events the player qualified for
 // (i3378). GET claim_reward/f/{uid}/{tournamentId} pays the pending league reward (gems and league stars)
 // and answers the player block (i4).
 using System.Collections.Generic;
@@ -9,6 +9,8 @@ using System.Linq;
 
 public partial class GameServer
 {
+	private readonly List<object> previousWinners = new List<object>();
+
 	private Reply Leaderboards(string[] s)
 	{
 		GameServerPlayer player;
@@ -28,7 +30,7 @@ public partial class GameServer
 			{ "i812", all.OrderByDescending(p => p.LeagueStars).Select(LeaderboardRow).ToList() },
 			{ "i810", all.OrderByDescending(p => p.HonourPoints).Select(LeaderboardRow).ToList() },
 			{ "i814", new List<object>() },
-			{ "i813", new List<object>() },
+			{ "i813", previousWinners },
 		};
 		Dictionary<string, object> reply = new Dictionary<string, object>
 		{
@@ -65,12 +67,12 @@ public partial class GameServer
 	private Reply ClaimLeagueReward(string[] s)
 	{
 		GameServerPlayer player;
-		if (!players.TryGetValue(s[3], out player))
+		if (!players.TryGetValue(s[2], out player))
 		{
 			return Error("E-3");
 		}
 		object pending;
-		if (s.Length < 5 || !player.LeagueRewards.TryGetValue(s[4], out pending))
+		if (!player.LeagueRewards.TryGetValue(s[3], out pending))
 		{
 			// E-4: nothing to claim under this tournament id.
 			return Error("E-4");
@@ -78,22 +80,31 @@ public partial class GameServer
 		Dictionary<string, object> resources = (Dictionary<string, object>)((Dictionary<string, object>)pending)["i3453"];
 		player.Gems += (int)resources["i333"];
 		player.LeagueStars += (int)resources["i3468"];
-		player.LeagueRewards.Remove(s[4]);
+		player.LeagueRewards.Remove(s[3]);
 		return Success(new Dictionary<string, object> { { "i4", player.ToDictionary() } });
 	}
 
 	/// <summary>
-	/// A pending league reward for the player: the tournament id, the position won, the gems and stars.
+	/// A pending league reward for the player: the tournament id, the position won, the gems and stars. The
+	/// player is among the previous tournament's winners from then on.
 	/// </summary>
 	public void AddLeagueReward(string uid, string tournamentId, int position, int gems, int stars)
 	{
 		lock (gate)
 		{
-			players[uid].LeagueRewards[tournamentId] = new Dictionary<string, object>
+			GameServerPlayer player = players[uid];
+			Dictionary<string, object> reward = new Dictionary<string, object>
 			{
 				{ "i3471", position },
 				{ "i3453", new Dictionary<string, object> { { "i333", gems }, { "i3468", stars } } },
 			};
+			player.LeagueRewards[tournamentId] = reward;
+			Dictionary<string, object> winner = (Dictionary<string, object>)LeaderboardRow(player);
+			foreach (KeyValuePair<string, object> entry in reward)
+			{
+				winner[entry.Key] = entry.Value;
+			}
+			previousWinners.Add(winner);
 		}
 	}
 
