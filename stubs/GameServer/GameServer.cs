@@ -189,6 +189,11 @@ public partial class GameServer : IDisposable
 
 	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId)
 	{
+		Reply failed;
+		if (FailedReply(s, out failed))
+		{
+			return failed;
+		}
 		if (s.Length >= 3 && s[0] == "rd" && s[1] == "f")
 		{
 			return RegisterDevice(s[2]);
@@ -205,6 +210,10 @@ public partial class GameServer : IDisposable
 		{
 			return Chat(s, form);
 		}
+		if (s.Length >= 11 && s[0] == "dp" && s[1] == "f")
+		{
+			return Purchase(s);
+		}
 		if (s.Length >= 3 && s[0] == "lu" && s[1] == "f")
 		{
 			return LevelUp(s);
@@ -220,6 +229,42 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 6 && s[0] == "job" && s[1] == "do_job")
 		{
 			return PerformQuest(s);
+		}
+		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
+		{
+			return InAppPurchase(form);
+		}
+		if (s.Length >= 4 && s[0] == "lc" && s[1] == "f")
+		{
+			return Laundering(s);
+		}
+		if (s.Length >= 5 && s[0] == "dph" && s[1] == "f")
+		{
+			return PurchaseVipHero(s);
+		}
+		if (s.Length >= 2 && (s[0] == "guild_info" || s[0] == "guild_manage" || s[0] == "guild_requests" || (s[0] == "guild_supplies" && s[1] == "send_supply")))
+		{
+			return Alliances(s, form);
+		}
+		if (s.Length >= 3 && s[0] == "lb" && s[1] == "f")
+		{
+			return Leaderboards(s);
+		}
+		if (s.Length >= 4 && s[0] == "claim_reward" && s[1] == "f")
+		{
+			return ClaimLeagueReward(s);
+		}
+		if (s.Length >= 4 && s[0] == "claim_reward" && s[1] == "f2")
+		{
+			return ClaimEventReward(s);
+		}
+		if (s.Length >= 2 && s[0] == "pm")
+		{
+			return Inbox(s, form);
+		}
+		if (s.Length >= 2 && s[0] == "guild_supplies")
+		{
+			return GuildSupplies(s, form);
 		}
 		return Reply.NotFound();
 	}
