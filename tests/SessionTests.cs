@@ -271,4 +271,42 @@ public class SessionTests : GameTest
 		Assert.Null(UnityEngine.Object.FindObjectOfType<rYesNoDialog>());
 		AssertNoException();
 	}
+
+	// J06: what was sent to the player since the last poll (a gift, a private message, a news entry,
+	// new coins) reaches cGifts, cInbox and cData with the next poll, and the HUD shows it; the
+	// messages are acknowledged (pm/clear), so the poll after carries them no more.
+	[Fact]
+	public void PollBringsGiftsMessagesNewsAndPlayerData()
+	{
+		Load();
+		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		GameServerPlayer player = server.Player(uid);
+		server.SendGift(uid, "Ally");
+		server.SendMessage(uid, "Ally", "Hi", "Hello there");
+		server.SendNews(uid, "Raider", 1);
+		player.Coins = 1234;
+
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cGameTick>.Instance.TrigerPoll();
+		RunUntil(() => server.Requests.Any(r => r.StartsWith("GET pm/clear/")));
+		RunUntil(() => player.Messages.Count == 0);
+
+		Assert.Equal(1, Singleton<cGifts>.Instance.LocalGiftCount);
+		Assert.Equal(1, Singleton<cInbox>.Instance.GetMessageUnreadCount());
+		Assert.Equal(1, Singleton<cInbox>.Instance.GetNewsUnreadCount());
+		Assert.Equal(1234, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal("1234", Singleton<cHUD>.Instance.hudRefs.coins.text);
+		Assert.Equal("2", Singleton<cHUD>.Instance.hudRefs.newsNotificationCount.text);
+		Assert.Equal("GET pm/clear/" + uid + "/0000000001", server.Requests.Last(r => r.StartsWith("GET pm/clear/")));
+
+		// The next poll asks from the newest gift and news it holds: nothing is given twice.
+		Singleton<cGameTick>.Instance.TrigerPoll();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Assert.Equal("GET pl/f/" + uid + "/0/" + Singleton<cGifts>.Instance.LatestGiftTimeStamp + "/19/" + Singleton<cPlayerPrefs>.Instance.LatestNewsTimestamp,
+			server.Requests.Last(r => r.StartsWith("GET pl/f/")));
+		Assert.Equal(1, Singleton<cGifts>.Instance.LocalGiftCount);
+		Assert.Equal(1, Singleton<cInbox>.Instance.GetNewsUnreadCount());
+		Assert.Equal(1, Singleton<cInbox>.Instance.GetMessageUnreadCount());
+		AssertNoException();
+	}
 }

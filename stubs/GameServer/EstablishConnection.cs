@@ -49,6 +49,7 @@ public partial class GameServer
 			{ "i182", 60 },
 			{ "i373", 10 },
 			{ "i803", 10 },
+			{ "i553", 20 },
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};

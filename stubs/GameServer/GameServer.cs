@@ -206,6 +206,10 @@ public partial class GameServer : IDisposable
 		{
 			return Poll(s);
 		}
+		if (s.Length >= 4 && s[0] == "pm" && s[1] == "clear")
+		{
+			return ClearMessages(s);
+		}
 		if (s.Length >= 2 && s[0] == "chat")
 		{
 			return Chat(s, form);
