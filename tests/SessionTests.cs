@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -307,6 +308,80 @@ public class SessionTests : GameTest
 		Assert.Equal(1, Singleton<cGifts>.Instance.LocalGiftCount);
 		Assert.Equal(1, Singleton<cInbox>.Instance.GetNewsUnreadCount());
 		Assert.Equal(1, Singleton<cInbox>.Instance.GetMessageUnreadCount());
+		AssertNoException();
+	}
+
+	// The register-name screen of the tutorial, opened as the tutorial's last step opens it.
+	private rRegisterNameDialog OpenRegisterName()
+	{
+		RunUntil(() => Singleton<cTutorialViewNew>.Instance.refTutorial != null);
+		Singleton<cTutorialNew>.Instance.RegisterPlayer();
+		return Singleton<cTutorialViewNew>.Instance.refTutorial.registerName.GetComponent<rRegisterNameDialog>();
+	}
+
+	// Types the name and taps OK; true when a request went out (and its reply was processed).
+	private bool TypeNameAndTapOk(rRegisterNameDialog dialog, string name)
+	{
+		UIInput input = dialog.usernameInputField.GetComponent<UIInput>();
+		input.value = "";
+		input.Insert(name);
+		int requests = server.Requests.Count;
+		dialog.GetComponent<eRegisterNameDialog>().OkTapped();
+		EngineLoop.RunFrames(1);
+		if (server.Requests.Count == requests) return false;
+		RunUntil(() => !Singleton<SNSLoader>.Instance.isShowing);
+		return true;
+	}
+
+	// J07: the name typed at the end of the tutorial is registered (rn/f), stored and shown, and the
+	// tutorial is completed.
+	[Fact]
+	public void RegisteredNameIsStoredShownAndCompletesTheTutorial()
+	{
+		Load();
+		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		rRegisterNameDialog dialog = OpenRegisterName();
+
+		Assert.True(TypeNameAndTapOk(dialog, "Aria"));
+		Assert.Equal("POST rn/f/GooglePlay", server.Requests.Last());
+		Assert.Equal("Aria", server.Player(uid).Name);
+		Assert.Equal("Aria", Singleton<cData>.Instance.PlayerData.PlayerName);
+		Assert.Equal("Aria", Singleton<cHUD>.Instance.hudRefs.playerNameLbl.text);
+		Assert.True(Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted);
+		AssertNoException();
+	}
+
+	// J07: an empty, all-numeric or too short name is refused on the device (no request); a name
+	// another player holds, or one the server finds invalid (no letter), is refused by the server. The
+	// name and the tutorial stay as they were.
+	[Fact]
+	public void RefusedNamesShowWhyAndKeepTheName()
+	{
+		Load();
+		string taken = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Name;
+		// A second device: a new player.
+		Application.persistentDataPath = Path.Combine(dataPath, "second-device");
+		EngineLoop.Reset();
+		Load();
+		string name = Singleton<cData>.Instance.PlayerData.PlayerName;
+		rRegisterNameDialog dialog = OpenRegisterName();
+
+		Assert.False(TypeNameAndTapOk(dialog, ""));
+		Assert.Equal(Text("KEY_PLAYERNAME_NOT_ENTERED"), dialog.invalidUsernameLabel.text);
+		Assert.False(TypeNameAndTapOk(dialog, "12345"));
+		Assert.Equal(Text("KEY_INVALID_NAME_ALL_NUMERIC"), dialog.invalidUsernameLabel.text);
+		Assert.False(TypeNameAndTapOk(dialog, "Al"));
+		Assert.Equal(Text("KEY_PLAYERNAME_CHARACTER_LIMIT"), dialog.invalidUsernameLabel.text);
+
+		Assert.True(TypeNameAndTapOk(dialog, taken.ToLowerInvariant()));
+		Assert.Equal(Text("KEY_NAME_ALREADY_TAKEN"), dialog.invalidUsernameLabel.text);
+		Assert.True(TypeNameAndTapOk(dialog, "___"));
+		Assert.Equal(Text("KEY_INVALID_NAME"), dialog.invalidUsernameLabel.text);
+		Assert.True(dialog.invalidUsernameLabel.gameObject.activeSelf);
+
+		Assert.Equal(name, Singleton<cData>.Instance.PlayerData.PlayerName);
+		Assert.Equal(name, server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Name);
+		Assert.False(Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted);
 		AssertNoException();
 	}
 }

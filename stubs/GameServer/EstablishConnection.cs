@@ -50,6 +50,8 @@ public partial class GameServer
 			{ "i373", 10 },
 			{ "i803", 10 },
 			{ "i553", 20 },
+			{ "i786", MinimumNameLength },
+			{ "i787", MaximumNameLength },
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};

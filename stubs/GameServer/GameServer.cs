@@ -206,6 +206,10 @@ public partial class GameServer : IDisposable
 		{
 			return Poll(s);
 		}
+		if (s.Length >= 3 && s[0] == "rn" && s[1] == "f")
+		{
+			return RegisterName(form);
+		}
 		if (s.Length >= 4 && s[0] == "pm" && s[1] == "clear")
 		{
 			return ClearMessages(s);

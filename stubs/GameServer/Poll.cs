@@ -125,11 +125,6 @@ public partial class GameServer
 		return gift;
 	}
 
-	private static int Now()
-	{
-		return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
-	}
-
 	private static int Number(string[] s, int index)
 	{
 		return s.Length > index ? Number(s[index]) : 0;

@@ -1,0 +1,36 @@
+// Plain stand-in of the game's server: the name request, POST rn/f/{store} {player_name, uid}. A name
+// another player holds (in any case) is taken (i10 "5002"); one out of the length limits
+// the EC gives (i786..i787), one with no letter or one with other than letters, digits and '_' is
+// invalid (i3401 "5002"); otherwise the player's name is set and its block (i4) answered.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public partial class GameServer
+{
+	private const int MinimumNameLength = 3;
+	private const int MaximumNameLength = 12;
+
+	private Reply RegisterName(Dictionary<string, string> form)
+	{
+		GameServerPlayer player;
+		string uid, name;
+		if (!form.TryGetValue("uid", out uid) || !players.TryGetValue(uid, out player))
+		{
+			return Error("E-3");
+		}
+		form.TryGetValue("player_name", out name);
+		name = name ?? string.Empty;
+		if (players.Values.Any(p => p != player && string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)))
+		{
+			return Success(new Dictionary<string, object> { { "i10", "5002" } });
+		}
+		if (name.Length < MinimumNameLength || name.Length > MaximumNameLength
+			|| !name.Any(char.IsLetter) || !name.All(c => char.IsLetterOrDigit(c) || c == '_'))
+		{
+			return Success(new Dictionary<string, object> { { "i3401", "5002" } });
+		}
+		player.Name = name;
+		return Success(new Dictionary<string, object> { { "i4", player.ToDictionary() } });
+	}
+}
