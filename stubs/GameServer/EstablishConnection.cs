@@ -34,7 +34,7 @@ public partial class GameServer
 		{
 			{ "i1", "5003" },
 			{ "i3312", player.SessionId },
-			{ "i4", player.ToDictionary() },
+			{ "i4", PlayerBlock(player) },
 			{ "i62", player.InventoryDictionary() },
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
@@ -55,11 +55,16 @@ public partial class GameServer
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
+		AddArmySettings(reply, player);
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;
 		}
 		AppUpdate(reply, s[5]);
+		AddInAppStore(reply, player);
+		reply["i3292"] = VipSettings();
+		AddAllianceSettings(reply);
+		AddChatSettings(reply);
 		return Success(reply);
 	}
 

@@ -31,6 +31,6 @@ public partial class GameServer
 			return Success(new Dictionary<string, object> { { "i3401", "5002" } });
 		}
 		player.Name = name;
-		return Success(new Dictionary<string, object> { { "i4", player.ToDictionary() } });
+		return Success(new Dictionary<string, object> { { "i4", PlayerBlock(player) } });
 	}
 }
