@@ -59,7 +59,7 @@ public partial class GameServer
 			long key = ++lastMessageKey;
 			string giftId = "g" + key;
 			long now = Now();
-			to.Gifts[giftId] = new Dictionary<string, object>
+			to.Gifts.Add(new Dictionary<string, object>
 			{
 				{ "i562", giftId },
 				{ "i548", sender },
@@ -68,7 +68,7 @@ public partial class GameServer
 				{ "i496", "1" },
 				{ "i789", (now + 86400).ToString() },
 				{ "i208", gold },
-			};
+			});
 			return giftId;
 		}
 	}
@@ -117,8 +117,8 @@ public partial class GameServer
 			{
 				return Error("E-3");
 			}
-			object held;
-			if (!opener.Gifts.TryGetValue(s[3], out held))
+			Dictionary<string, object> held = opener.Gifts.FirstOrDefault(g => (string)g["i562"] == s[3]);
+			if (held == null)
 			{
 				return Success(new Dictionary<string, object> { { "i560", "5002" } });
 			}
@@ -126,8 +126,8 @@ public partial class GameServer
 			{
 				return Success(new Dictionary<string, object> { { "i559", "5002" } });
 			}
-			int gold = (int)((Dictionary<string, object>)held)["i208"];
-			opener.Gifts.Remove(s[3]);
+			int gold = (int)held["i208"];
+			opener.Gifts.Remove(held);
 			opener.OpenGiftCount++;
 			opener.Coins += gold;
 			return Success(new Dictionary<string, object>
