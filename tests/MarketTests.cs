@@ -153,4 +153,137 @@ public class MarketTests : GameTest
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PURCHASED_GOLD"), DialogText());
 		AssertNoException();
 	}
+
+	[Fact]
+	public void J39_TheMarketMenuOpensEachSectionAndBackReturnsToIt()
+	{
+		LoadPastTutorial();
+		// The item pack on offer, which would open over the market, was removed from it: its panel's
+		// reward cards are not in the blank placeholder of its prefab.
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		cMarket market = Singleton<cMarket>.Instance;
+		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
+		Assert.True(market.marketRef.marketMenu.activeSelf);
+
+		eMarketClick click = new GameObject("menu").AddComponent<eMarketClick>();
+		click.ArmyClicked();
+		Assert.Equal(cMarket.MarketType.armyMarket, market.currentMarket);
+		Assert.False(market.marketRef.marketMenu.activeSelf);
+		new GameObject("army").AddComponent<eArmyMarketClick>().Back();
+		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
+		Assert.True(market.marketRef.marketMenu.activeSelf);
+
+		click.BaseClicked();
+		Assert.Equal(cMarket.MarketType.baseMarket, market.currentMarket);
+		new GameObject("base").AddComponent<eBaseClick>().Back();
+		click.BoostsClicked();
+		Assert.Equal(cMarket.MarketType.expansionMarket, market.currentMarket);
+		new GameObject("boosts").AddComponent<eExpansionClick>().Back();
+		click.VipClicked();
+		Assert.Equal(cMarket.MarketType.vipMarket, market.currentMarket);
+		Assert.True(Singleton<cVip>.Instance.isOpen);
+		market.EnableMarketMainDialog();
+		click.DiamondsClicked();
+		Assert.True(Singleton<cPremiumMarketView>.Instance.isOpen);
+
+		click.Close();
+		EngineLoop.RunFrames(2);
+		Assert.False(market.isOpen);
+		Assert.Equal(cMarket.MarketType.none, market.currentMarket);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J43_AnItemPackBoughtInTheStoreBringsItsGemsItemsAndHero()
+	{
+		LoadPastTutorial();
+		Assert.Equal(7001, Singleton<cData>.Instance.GameData.CurrentlyEnabledItemPack.ItemID);
+		// The panel's buy button (the panel itself does not open headless: its reward cards are not in
+		// the blank placeholder of its prefab).
+		eItemPackView view = new GameObject("pack").AddComponent<eItemPackView>();
+
+		// Unpaid: nothing is sent.
+		view.BuyButtonTapped();
+		EngineLoop.RunFrames(5);
+		Assert.Equal(0, RequestCount("POST dap/f"));
+
+		view.BuyButtonTapped();
+		Unibiller.CompletePurchase("itempack.7001", "receipt-5", "tran-5");
+		RunUntil(() => Data.Gems == 70);
+
+		Assert.Contains(7001, player.ItemPacksBought);
+		Assert.Contains(Data.HeroDictionary.Values, h => h.HeroID == 2002);
+		Assert.Equal(2, Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount);
+		Assert.Equal(1, Data.VipTier);
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J43_AnExpiredItemPackIsRefusedAndGrantsNothing()
+	{
+		LoadPastTutorial();
+		player.ItemPackEnds[7001] = 0;
+
+		new GameObject("pack").AddComponent<eItemPackView>().BuyButtonTapped();
+		Unibiller.CompletePurchase("itempack.7001", "receipt-6", "tran-6");
+		RunUntil(() => RequestCount("POST dap/f") == 1 && !Singleton<cInAppServer>.Instance.dapInProgress);
+
+		Assert.False(Singleton<cData>.Instance.GameData.CurrentlyEnabledItemPack.EnableItemPack);
+		Assert.Equal(20, Data.Gems);
+		Assert.Empty(player.Heroes);
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+		AssertNoException();
+	}
+
+	// The VIP market's card of a VIP item or hero, its tap handler started as when the card shows.
+	private static eMarketBaseItemClick VipCard(int itemId)
+	{
+		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "item" && g.GetComponent<rMarketItem>().ItemId == itemId);
+		eMarketBaseItemClick click = card.GetComponent<eMarketBaseItemClick>();
+		click.Start();
+		return click;
+	}
+
+	[Fact]
+	public void J44_AVipHeroIsBoughtWithGemsOnceTheTierIsReached()
+	{
+		LoadPastTutorial();
+		// Tier 1 and 140 gems, from the store.
+		Unibiller.CompletePurchase("gems.pack3", "receipt-7", "tran-7");
+		RunUntil(() => Data.VipTier == 1);
+
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
+		Assert.Equal(5, GenericHelper.GetInt("i3249", Singleton<cVip>.Instance.vipCurrentTierDict));
+		Singleton<cVip>.Instance.OpenVipMarket();
+
+		VipCard(2004).OnClick();
+		RunUntil(() => Data.Gems == 110);
+
+		Assert.Contains("GET dph/f/" + player.UniqueId + "/2004/1", server.Requests);
+		Assert.Contains(Data.HeroDictionary.Values, h => h.HeroID == 2004);
+		Assert.Equal(1, Data.VipHeroCountDictionary[2004]);
+		Assert.Equal(cVip.CurrentTab.vipMarket, Singleton<cVip>.Instance.currentTab);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J44_AVipHeroAboveThePlayersTierIsLocked()
+	{
+		LoadPastTutorial();
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
+		Singleton<cVip>.Instance.OpenVipMarket();
+
+		VipCard(2004).OnClick();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(0, RequestCount("GET dph/f"));
+		Assert.Equal(20, Data.Gems);
+		AssertNoException();
+	}
 }
