@@ -286,4 +286,66 @@ public class MarketTests : GameTest
 		Assert.Equal(20, Data.Gems);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void J45_AnEnergyPotionBoughtInTheBoostsMarketIsOwnedAndRefillsOn()
+	{
+		LoadPastTutorial();
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().BoostsClicked();
+
+		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "marketExpansionItem(Clone)" && g.GetComponent<rMarketItem>().ItemId == 5003);
+		eMarketBoostExpandItemClick click = card.GetComponent<eMarketBoostExpandItemClick>();
+		click.Start();
+		click.OnClick();
+		new GameObject("count").AddComponent<eMultiPurchaseDlg>().Buy();
+		RunUntil(() => Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount == 1);
+
+		Assert.Equal(1, RequestCount("GET dp/f/" + player.UniqueId + "/5003/1/"));
+		Assert.Equal(15, Data.Gems);
+		Assert.Equal(15, player.Gems);
+
+		// Out of energy: the refill dialog offers the potion owned, and refilling turns on drinking it.
+		Singleton<cRefillDialogView>.Instance.Open(cRefillDialogView.BoostType.Energy, true);
+		Singleton<cRefillDialogView>.Instance.RefillTapped();
+		Assert.True(Singleton<cData>.Instance.GameData.IsAutoDrinkEnable);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J46_TheVaultShowsItsGoldAndPaysWhatTheGoldAtHandLacks()
+	{
+		LoadPastTutorial();
+		// The next start: 100 gold at hand and 1000 in the vault.
+		player.Coins = 100;
+		player.BankCoins = 1000;
+		EngineLoop.Reset();
+		Load();
+		Singleton<cTutorialNew>.Instance.isTutorialCompleted = true;
+
+		new GameObject("hud").AddComponent<eHUDClick>().VaultClicked();
+		rVaultGold vault = Opened("vaultDlg").GetComponent<rVaultGold>();
+		Assert.Equal("100", vault.goldCount.text);
+		Assert.Equal("1000", vault.vaultedGoldCount.text);
+		Singleton<cVaultGold>.Instance.Close();
+
+		// A weapon of 300 gold from the army market: the vault pays the 200 missing, once the player
+		// says yes.
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().ArmyClicked();
+		new GameObject("army").AddComponent<eArmyMarketClick>().WeaponsTabClicked();
+		Singleton<cMarketPurchase>.Instance.BeginPurchase(4002, kServer.TYPE_WEAPONS);
+		new GameObject("count").AddComponent<eMultiPurchaseDlg>().Buy();
+		Assert.Equal(0, RequestCount("GET dp/f"));
+		new GameObject("yes").AddComponent<eYesNoDialog>().YesButtonTapped();
+		RunUntil(() => Data.BankCoins == 800);
+
+		Assert.Equal(1, RequestCount("GET dp/f/" + player.UniqueId + "/4002/1/"));
+		Assert.EndsWith("/1", server.Requests.Last(r => r.StartsWith("GET dp/f")));
+		Assert.Equal(0, Data.Gold);
+		Assert.Equal(800, player.BankCoins);
+		AssertNoException();
+	}
 }
