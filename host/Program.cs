@@ -122,7 +122,7 @@ public static class GameHost
 	}
 
 	// "Loading": the object named "Loading" with rLoading and eLoading, the splash tweens wired to
-	// eLoading's handlers as the scene wired their On Finished, and eAppState.
+	// eLoading's handlers as the scene wired their On Finished, eAppState and the UI camera.
 	private static void PlaceLoading()
 	{
 		GameObject loading = SceneObject("Loading");
@@ -138,18 +138,33 @@ public static class GameHost
 		refLoading.LoadingBar.fillAmount = 0f;
 
 		SceneObject("AppState").GetComponent<eAppState>();
+		// The scene's UI camera, which dialogs (the update prompt, maintenance) are placed under.
+		SceneObject("UICamera").GetComponent<UICamera>();
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
-	// dialogs' prefab holder (rDialogs), and the chat panel's eChat, which makes the chat's tab event
-	// and refers to the panel's rChat.
+	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat, and its
+	// ChatTableViewController, which starts the chat (cChat) and gives it the message table, and the
+	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to.
 	private static void PlaceIso()
 	{
 		SceneObject("HUD").GetComponent<rHUD>();
-		SceneObject("Dialogs").GetComponent<rDialogs>();
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
+		chat.GetComponent<ChatTableViewController>();
+		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
+		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
+		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
+		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// A dialog prefab the scene refers to, with the references script its code looks up in the copy.
+	private static GameObject DialogPrefab<T>(string name) where T : Component
+	{
+		GameObject prefab = (GameObject)Resources.Load(name);
+		prefab.GetComponent<T>();
+		return prefab;
 	}
 
 	// A scene's tween waits, disabled, until the code enables it; its On Finished calls the handler.

@@ -189,6 +189,11 @@ public partial class GameServer : IDisposable
 
 	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId)
 	{
+		Reply failed;
+		if (FailedReply(s, out failed))
+		{
+			return failed;
+		}
 		if (s.Length >= 3 && s[0] == "rd" && s[1] == "f")
 		{
 			return RegisterDevice(s[2]);
@@ -209,6 +214,18 @@ public partial class GameServer : IDisposable
 		{
 			return Purchase(s);
 		}
+		if (s.Length >= 3 && s[0] == "lu" && s[1] == "f")
+		{
+			return LevelUp(s);
+		}
+		if (s.Length >= 8 && s[0] == "sk" && s[1] == "f")
+		{
+			return AssignSkillPoints(s);
+		}
+		if (s.Length >= 3 && s[0] == "sr" && s[1] == "f")
+		{
+			return ReallocateSkillPoints(s);
+		}
 		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
 		{
 			return InAppPurchase(form);
@@ -220,6 +237,10 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 5 && s[0] == "dph" && s[1] == "f")
 		{
 			return PurchaseVipHero(s);
+		}
+		if (s.Length >= 2 && (s[0] == "guild_info" || s[0] == "guild_manage" || s[0] == "guild_requests" || (s[0] == "guild_supplies" && s[1] == "send_supply")))
+		{
+			return Alliances(s, form);
 		}
 		return Reply.NotFound();
 	}

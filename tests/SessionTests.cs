@@ -1,0 +1,274 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// J02–J07: pause and resume, the update prompt, error recovery, quit, the background poll, the first name.
+public class SessionTests : GameTest
+{
+	// The device's clock while the game slept: the pause is dated back by the given seconds.
+	private static void SleepFor(double seconds)
+	{
+		FieldInfo pauseTime = typeof(cLoading).GetField("gamePauseTime", BindingFlags.Instance | BindingFlags.NonPublic);
+		pauseTime.SetValue(Singleton<cLoading>.Instance, DateTime.Now.AddSeconds(-seconds));
+	}
+
+	private static int Field(object owner, string name)
+	{
+		return (int)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+	}
+
+	private static void SetField(object owner, string name, int value)
+	{
+		owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
+	}
+
+	// J02: a pause saves the state and schedules the reminders; a short sleep only advances the timers.
+	[Fact]
+	public void ShortPauseSavesStateAndOnlyAdvancesTheTimers()
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.CurrentHub = 3;
+		SetField(Singleton<cAltarMainPanel>.Instance, "freeSummonRemainingtime", 500);
+		int requests = server.Requests.Count;
+
+		EngineLoop.Broadcast("OnApplicationPause", true);
+		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentHub);
+		Assert.NotEmpty(LocalNotifications.Scheduled);
+
+		SleepFor(120);
+		EngineLoop.Broadcast("OnApplicationPause", false);
+		EngineLoop.RunFrames(30);
+
+		Assert.Equal(380, Field(Singleton<cAltarMainPanel>.Instance, "freeSummonRemainingtime"));
+		Assert.Empty(LocalNotifications.Scheduled);
+		Assert.Equal(kLoading.LOADING_PHASE.LoadingCompleted, GameHost.Phase);
+		Assert.DoesNotContain(server.Requests.Skip(requests), r => r.StartsWith("GET ec/f/"));
+		AssertNoException();
+	}
+
+	// J02: a sleep past AppBackgroundRuntime (i803 minutes) reloads "Loading" and runs the start again.
+	[Fact]
+	public void LongPauseReloadsAndConnectsAgain()
+	{
+		Load();
+		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		int requests = server.Requests.Count;
+
+		EngineLoop.Broadcast("OnApplicationPause", true);
+		SleepFor(11 * 60);
+		EngineLoop.Broadcast("OnApplicationPause", false);
+		RunUntil(() => GameHost.Phase != kLoading.LOADING_PHASE.LoadingCompleted, 5);
+		Assert.True(GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null));
+
+		Assert.Contains(server.Requests.Skip(requests), r => r.StartsWith("GET ec/f/" + uid + "/"));
+		Assert.Equal(server.Player(uid).SessionId, Singleton<cData>.Instance.GameData.SessionId);
+		AssertNoException();
+	}
+
+	// J03: an optional update (i37) holds the loading while its prompt is open; Update opens the store
+	// address from i53 and the loading completes. The prompt is not offered again within a day.
+	[Fact]
+	public void OptionalUpdateHoldsTheLoadingUntilAnswered()
+	{
+		server.LatestAppVersion = "2.0";
+		GameHost.Start(server);
+		RunUntil(() => Singleton<cUpdateView>.Instance.askingForUpdate, 900);
+		EngineLoop.RunFrames(600);
+		Assert.Equal(kLoading.LOADING_PHASE.FinalizeLoading, GameHost.Phase);
+
+		new GameObject("UpdateDialog").AddComponent<eUpdateDialog>().DoUgrade();
+		Assert.True(GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null));
+		Assert.Equal(server.Url + "store", Application.OpenedUrls.Last());
+		Assert.True((DateTime.Now - Convert.ToDateTime(Singleton<cPlayerPrefs>.Instance.OptionalUpdateShownEpochTime)).TotalMinutes < 1);
+		AssertNoException();
+
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		EngineLoop.Reset();
+		Load();
+		Assert.False(Singleton<cUpdateView>.Instance.askingForUpdate);
+	}
+
+	// J03: a mandatory update (i36) never completes the loading; Update opens the store and the prompt
+	// stays, Quit ends the game.
+	[Fact]
+	public void MandatoryUpdateNeverCompletesTheLoading()
+	{
+		server.RequiredAppVersion = "2.0";
+		GameHost.Start(server);
+		RunUntil(() => Singleton<cUpdateView>.Instance.askingForUpdate, 900);
+		EngineLoop.RunFrames(600);
+		Assert.NotEqual(kLoading.LOADING_PHASE.LoadingCompleted, GameHost.Phase);
+
+		eUpdateDialog dialog = new GameObject("UpdateDialog").AddComponent<eUpdateDialog>();
+		dialog.DoUgrade();
+		Assert.Equal(server.Url + "store", Application.OpenedUrls.Last());
+		Assert.True(Singleton<cUpdateView>.Instance.askingForUpdate);
+		dialog.Cancel();
+		Assert.True(EngineLoop.QuitRequested);
+		AssertNoException();
+	}
+
+	// Sends a poll as the game tick does, once the one in flight (if any) is answered.
+	private void Poll()
+	{
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cPoller>.Instance.PollServer();
+	}
+
+	private static string Text(string key)
+	{
+		return Singleton<cLocale>.Instance.GetString(key);
+	}
+
+	// J04: a server error (E-3, user not found) opens its dialog with its code, stops the requests and
+	// is reported to the error-log address the EC gave; the dialog's button reconnects (the start again).
+	[Fact]
+	public void ServerErrorOpensItsDialogReportsItAndReconnects()
+	{
+		Load();
+		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		server.FailNext("pl/f", "E-3");
+		Poll();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rErrorDialog>() != null);
+
+		rErrorDialog dialog = UnityEngine.Object.FindObjectOfType<rErrorDialog>();
+		Assert.Equal(Text("KEY_PROFILE_PROBLEM"), dialog.title.text);
+		Assert.Equal(Text("KEY_CODE") + ": E-3", dialog.errorCode.text);
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+		Assert.False(Singleton<cData>.Instance.GameData.StartGameTicker);
+		RunUntil(() => server.ErrorReports.Count > 0);
+		Assert.Contains("\"ErrorCode\":\"S_InvalidUser\"", server.ErrorReports[0]);
+		Assert.Contains("\"UserID\":\"" + uid + "\"", server.ErrorReports[0]);
+
+		int requests = server.Requests.Count;
+		dialog.GetComponent<eErrorDialog>().ErrorDialogBtnClick();
+		RunUntil(() => GameHost.Phase != kLoading.LOADING_PHASE.LoadingCompleted, 5);
+		Assert.True(GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null));
+		Assert.Contains(server.Requests.Skip(requests), r => r.StartsWith("GET ec/f/" + uid + "/"));
+		Assert.False(Singleton<cErrorHandler>.Instance.connectionError);
+		AssertNoException();
+	}
+
+	// J04: each server code opens the dialog the handler gives it; an unknown one is a transaction error (C-8).
+	[Theory]
+	[InlineData("E-166", "KEY_DETECTED_AN_ERROR", "E-166")]
+	[InlineData("E-121", "KEY_CANNOT_LOAD_PROFILE", "E-121")]
+	[InlineData("E-45", "KEY_NOT_ENOUGH_CRYSTALS", "E-45")]
+	[InlineData("E-999", "KEY_DETECTED_AN_ERROR", "C-8")]
+	public void ServerErrorCodesOpenTheirDialogs(string code, string message, string shown)
+	{
+		Load();
+		server.FailNext("pl/f", code);
+		Poll();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rErrorDialog>() != null);
+
+		rErrorDialog dialog = UnityEngine.Object.FindObjectOfType<rErrorDialog>();
+		Assert.Equal(Text(message), dialog.text.text);
+		Assert.Equal(Text("KEY_CODE") + ": " + shown, dialog.errorCode.text);
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+		AssertNoException();
+	}
+
+	// J04: a "smart" error (5023) shows the server's own text; its "continue" action is Ok, which clears
+	// the error without reloading.
+	[Fact]
+	public void SmartErrorShowsTheServersTextAndOkClearsTheError()
+	{
+		Load();
+		server.FailNext("pl/f", "5023", "Try again later", "continue");
+		Poll();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rErrorDialog>() != null);
+
+		rErrorDialog dialog = UnityEngine.Object.FindObjectOfType<rErrorDialog>();
+		Assert.Equal("Try again later", dialog.text.text);
+		Assert.Equal(Text("KEY_OK"), dialog.buttonText.text);
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+
+		int requests = server.Requests.Count;
+		dialog.GetComponent<eErrorDialog>().ErrorDialogBtnClick();
+		EngineLoop.RunFrames(5);
+		Assert.False(Singleton<cErrorHandler>.Instance.connectionError);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rErrorDialog>());
+		Assert.Equal(kLoading.LOADING_PHASE.LoadingCompleted, GameHost.Phase);
+		Assert.DoesNotContain(server.Requests.Skip(requests), r => r.StartsWith("GET ec/f/"));
+		AssertNoException();
+	}
+
+	// J04: maintenance (E-187) opens its own dialog, is not reported, and its button quits.
+	[Fact]
+	public void MaintenanceOpensItsDialogAndQuits()
+	{
+		Load();
+		server.FailNext("pl/f", "E-187");
+		Poll();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rMaintenanceDialog>() != null);
+
+		rMaintenanceDialog dialog = UnityEngine.Object.FindObjectOfType<rMaintenanceDialog>();
+		Assert.Equal(Text("KEY_UNDER_MAINTENANCE"), dialog.textLbl.text);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rErrorDialog>());
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+		EngineLoop.RunFrames(5);
+		Assert.Empty(server.ErrorReports);
+
+		dialog.GetComponent<eMaintenanceDialog>().Quit();
+		Assert.True(EngineLoop.QuitRequested);
+		AssertNoException();
+	}
+
+	// A second launch on the same device, past the tutorial (the back key is the game's again).
+	private void LoadPastTheTutorial()
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		EngineLoop.Reset();
+		Load();
+	}
+
+	// J05: the back key with no view open asks to quit; back again cancels (the dialog is the top view);
+	// Yes schedules the reminders, saves the state (hub reset) and ends the host's loop.
+	[Fact]
+	public void BackKeyAsksAndQuitSavesTheState()
+	{
+		LoadPastTheTutorial();
+		Singleton<cPlayerPrefs>.Instance.CurrentHub = 3;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		rYesNoDialog dialog = UnityEngine.Object.FindObjectOfType<rYesNoDialog>();
+		Assert.Equal(Text("KEY_QUIT_CONFIRMATION"), dialog.text.text);
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		Assert.False(Singleton<cYesNoDialog>.Instance.IsOpen);
+		Assert.False(EngineLoop.QuitRequested);
+
+		LocalNotifications.CancelAll();
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		UnityEngine.Object.FindObjectOfType<rYesNoDialog>().GetComponent<eYesNoDialog>().YesButtonTapped();
+		Assert.True(EngineLoop.QuitRequested);
+		Assert.NotEmpty(LocalNotifications.Scheduled);
+		AssertNoException();
+		EngineLoop.Reset();
+		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.CURRENT_HUB, -1));
+	}
+
+	// J05: while the game is still loading, the back key quits at once.
+	[Fact]
+	public void BackKeyWhileLoadingQuitsAtOnce()
+	{
+		GameHost.Start(server);
+		RunUntil(() => GameHost.Phase != null);
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		Assert.True(EngineLoop.QuitRequested);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rYesNoDialog>());
+		AssertNoException();
+	}
+}
