@@ -325,7 +325,7 @@ public class MarketTests : GameTest
 		Singleton<cTutorialNew>.Instance.isTutorialCompleted = true;
 
 		new GameObject("hud").AddComponent<eHUDClick>().VaultClicked();
-		rVaultGold vault = Opened("vaultDlg").GetComponent<rVaultGold>();
+		rVaultGold vault = Opened("VaultDlg").GetComponent<rVaultGold>();
 		Assert.Equal("100", vault.goldCount.text);
 		Assert.Equal("1000", vault.vaultedGoldCount.text);
 		Singleton<cVaultGold>.Instance.Close();
