@@ -205,6 +205,18 @@ public partial class GameServer : IDisposable
 		{
 			return Chat(s, form);
 		}
+		if (s.Length >= 3 && s[0] == "gu" && s[1] == "f")
+		{
+			return RecoverAccount(s[2], form);
+		}
+		if (s.Length >= 4 && s[0] == "recover_email" && s[1] == "f")
+		{
+			return EmailPin(s[3]);
+		}
+		if (s.Length >= 5 && s[0] == "register_email" && s[1] == "f")
+		{
+			return RegisterEmail(s);
+		}
 		return Reply.NotFound();
 	}
 

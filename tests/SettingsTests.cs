@@ -1,0 +1,323 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J68–J77: the settings screen and the jobs it opens, from the HUD as the clicks call them.
+public class SettingsTests : GameTest
+{
+	// The view's prefab is not shipped: its placeholder is given the list entries the prefab holds
+	// (n of each), as blank children.
+	internal static T Prefab<T>(string name, int n) where T : Component
+	{
+		GameObject prefab = (GameObject)Resources.Load(name);
+		T refs = prefab.GetComponent<T>();
+		foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
+		{
+			System.Type t = f.FieldType;
+			if (!t.IsGenericType || t.GetGenericTypeDefinition() != typeof(List<>)) continue;
+			System.Type e = t.GetGenericArguments()[0];
+			if (e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e)) continue;
+			System.Collections.IList list = (System.Collections.IList)f.GetValue(refs);
+			for (int i = list.Count; i < n; i++)
+			{
+				GameObject child = (GameObject)Resources.Load(name + "/" + f.Name + i);
+				child.transform.parent = prefab.transform;
+				list.Add(e == typeof(GameObject) ? (object)child : child.GetComponent(e));
+			}
+		}
+		return refs;
+	}
+
+	// The first start of a player whose device already finished the tutorial (as a recovered account's
+	// does), so that the first start does not wipe the prefs.
+	internal void LoadPastTutorial()
+	{
+		PlayerPrefs.SetInt(kPlayerPrefs.DELETED_PLAYER, 1);
+		PlayerPrefs.SetInt(kPlayerPrefs.IS_TUTORIAL_COMPLETED, 1);
+		Load();
+	}
+
+	// A returning player past the tutorial, with the settings screen open on its General tab.
+	internal rSettings OpenSettings()
+	{
+		LoadPastTutorial();
+		Prefab<rSettings>("Settings", 3);
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		EngineLoop.RunFrames(2);
+		return View<rSettings>();
+	}
+
+	// The view last opened under the HUD camera or the loading camera.
+	internal static T View<T>() where T : Component
+	{
+		GameObject loading = Singleton<cLoadingView>.Instance.refLoading != null ? Singleton<cLoadingView>.Instance.refLoading.camera : null;
+		return Singleton<cHUD>.Instance.hudRefs.camera.GetComponentsInChildren<T>(true)
+			.Concat(loading != null ? loading.GetComponentsInChildren<T>(true) : new T[0]).LastOrDefault();
+	}
+
+	// Steps frames until the game has connected again (a new ec/f) and loaded.
+	internal void RunUntilReloaded(int requestsBefore)
+	{
+		RunUntil(() => server.Requests.Skip(requestsBefore).Any(r => r.StartsWith("GET ec/f/")), 3000);
+		Assert.True(GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null), string.Join("\n", EngineLoop.Errors));
+		cLoading.retringConnection = false;
+	}
+
+	internal static T Handler<T>() where T : MonoBehaviour
+	{
+		return new GameObject(typeof(T).Name).AddComponent<T>();
+	}
+
+	// The texts of the common dialogs on screen.
+	internal static string[] DialogTexts()
+	{
+		GameObject loading = Singleton<cLoadingView>.Instance.refLoading != null ? Singleton<cLoadingView>.Instance.refLoading.camera : null;
+		return Singleton<cHUD>.Instance.hudRefs.camera.GetComponentsInChildren<rCommonDlg>(true)
+			.Concat(loading != null ? loading.GetComponentsInChildren<rCommonDlg>(true) : new rCommonDlg[0]).Select(d => d.text.text).ToArray();
+	}
+
+	internal static string Text(string key)
+	{
+		return cLocale.Instance.GetString(key);
+	}
+
+	[Fact]
+	public void J68_SettingsOpenOnGeneralAndSwitchTabs()
+	{
+		rSettings settings = OpenSettings();
+		Assert.Equal("v" + config.DISPLAY_BUILD_VERSION, settings.buildVersionLabel.text);
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, settings.usernameLabel.text);
+		Assert.False(settings.devPanelButton.gameObject.activeSelf);
+		Assert.True(settings.tabsItemsContainer[0].gameObject.activeSelf);
+
+		eSettings tabs = Handler<eSettings>();
+		tabs.NotificationsTabTapped();
+		Assert.False(settings.tabsItemsContainer[0].gameObject.activeSelf);
+		Assert.True(settings.tabsItemsContainer[1].gameObject.activeSelf);
+		Assert.Equal("tabSelected", settings.tabList[1].normalSprite);
+		Assert.Equal("tabUnselected", settings.tabList[0].normalSprite);
+		tabs.LanguagesTabTapped();
+		Assert.True(settings.tabsItemsContainer[2].gameObject.activeSelf);
+		Assert.Equal(Text("KEY_ENGLISH"), settings.englishButtonLabel.text);
+
+		tabs.CloseTapped();
+		EngineLoop.RunFrames(2);
+		Assert.True(settings == null);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J69_SoundAndMusicTogglesAreKeptAndReachTheMixer()
+	{
+		OpenSettings();
+		Assert.True(Singleton<cData>.Instance.GameData.IsSfxEnable);
+		eGeneralSettings general = Handler<eGeneralSettings>();
+
+		general.SoundFXToggleTapped();
+		general.MusicToggleTapped();
+		EngineLoop.RunFrames(60);
+		Assert.True(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
+		Assert.Equal(0f, DarkTonic.MasterAudio.PlaylistController.InstanceByName("PlaylistController").Volume);
+		Handler<eSettings>().CloseTapped();
+		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_SOUND_FX, 1));
+		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_MUSIC, 1));
+
+		// Opened again, the screen starts from the kept state: one tap turns the effects back on.
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		general.SoundFXToggleTapped();
+		Assert.False(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
+		Assert.True(Singleton<cPlayerPrefs>.Instance.IsSfxEnable);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J70_OnlyTheChosenRemindersAreScheduledOnPause()
+	{
+		rSettings settings = OpenSettings();
+		Handler<eSettings>().NotificationsTabTapped();
+		Assert.True(settings.energyToggleButton.value);
+		mPlayer player = Singleton<cData>.Instance.PlayerData;
+		player.Energy = player.EnergyCap - 3;
+		Singleton<cData>.Instance.GameData.NextEnergySec = 100;
+
+		// The toggle flips as the click reaches it, then its handler reads it.
+		settings.energyToggleButton.value = false;
+		Handler<eLocalNotificationSettings>().EnergyToggleClicked();
+		EngineLoop.Broadcast("OnApplicationPause", true);
+		Assert.Contains(LocalNotifications.Scheduled, n => n.Key.StartsWith("INACTIVE_USER_NOTIFICATION_KEY"));
+		Assert.DoesNotContain(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
+		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.ENERGY_NOTIFICATION_ENABLED, 1));
+
+		settings.energyToggleButton.value = true;
+		Handler<eLocalNotificationSettings>().EnergyToggleClicked();
+		Assert.True(cLocalNotification.Instance.settings.EnergyNotificationEnable);
+		player.Energy = player.EnergyCap - 3;
+		Singleton<cData>.Instance.GameData.NextEnergySec = 100;
+		EngineLoop.Broadcast("OnApplicationPause", true);
+		Assert.Contains(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J71_ChineseIsKeptSentOnTheNextConnectionAndLabelsFollowIt()
+	{
+		rSettings settings = OpenSettings();
+		Handler<eSettings>().LanguagesTabTapped();
+		Assert.Equal("English", settings.englishButtonLabel.text);
+		int before = server.Requests.Count;
+
+		Handler<eLanguageSelect>().ChineseButtonClicked();
+		RunUntilReloaded(before);
+
+		Assert.Equal((int)SystemLanguage.Chinese, PlayerPrefs.GetInt(kPlayerPrefs.LANGUAGE));
+		Assert.EndsWith("/lang_chinese/GooglePlay", server.Requests.Skip(before).First(r => r.StartsWith("GET ec/f/")));
+		Assert.Equal("lang_chinese", server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Language);
+		settings = Prefab<rSettings>("Settings", 3);
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		Handler<eSettings>().LanguagesTabTapped();
+		Assert.Equal("英语", View<rSettings>().englishButtonLabel.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J73_RecoveryEmailIsRegisteredAndAnotherAsksToOverride()
+	{
+		OpenSettings();
+		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		eGeneralSettings general = Handler<eGeneralSettings>();
+		general.SetRecoveryEmailTapped();
+		View<rSetRecoveryEmailDialog>().emailInputField.text = "not-an-address";
+		Handler<eSetRecoveryEmailDialog>().OkTapped();
+		Assert.Contains(Text("KEY_INVALID_EMAIL"), DialogTexts());
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET register_email/"));
+
+		View<rSetRecoveryEmailDialog>().emailInputField.text = "first@mail.test";
+		Handler<eSetRecoveryEmailDialog>().OkTapped();
+		RunUntil(() => player.RecoveryEmail != null);
+		RunUntil(() => DialogTexts().Contains(Text("KEY_EMAIL_SUCCESSFULLY_REGISTERED")));
+
+		// Another address: the server asks first, the dialog's Continue overrides.
+		general.SetRecoveryEmailTapped();
+		View<rSetRecoveryEmailDialog>().emailInputField.text = "second@mail.test";
+		Handler<eSetRecoveryEmailDialog>().OkTapped();
+		RunUntil(() => View<rEmailAlreadyExistsDialog>() != null);
+		Assert.Equal("first@mail.test", player.RecoveryEmail);
+		Handler<eEmailAlreadyExistsDialog>().ContinueButtonTapped();
+		RunUntil(() => player.RecoveryEmail == "second@mail.test");
+		Assert.EndsWith("/second@mail.test/5002/lang_english", server.Requests.Last(r => r.StartsWith("GET register_email/")));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J74_AnAccountIsRecoveredOnAnotherDeviceByNameAndPin()
+	{
+		LoadPastTutorial();
+		GameServerPlayer first = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+
+		// A new device: the engine starts afresh with no prefs, and registers a new player.
+		EngineLoop.Reset();
+		PlayerPrefs.DeleteAll();
+		LoadPastTutorial();
+		Assert.NotEqual(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		Prefab<rSettings>("Settings", 3);
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		Handler<eGeneralSettings>().RecoverAccountTapped();
+		rRecoverAccountDialog dialog = View<rRecoverAccountDialog>();
+		eRecoverAccountDialog buttons = Handler<eRecoverAccountDialog>();
+
+		// A PIN of the wrong length is refused before any request; a wrong PIN by the server.
+		dialog.usernameInputField.text = first.Name;
+		dialog.recoveryPinInputField.text = "12345";
+		buttons.RecoverAccountTapped();
+		Assert.False(dialog.confirmationDialog.activeSelf);
+		Assert.Contains(Text("KEY_INVALID_PLAYER_NAME"), DialogTexts());
+		dialog.recoveryPinInputField.text = first.RecoveryPin == "123456789" ? "987654321" : "123456789";
+		buttons.RecoverAccountTapped();
+		buttons.ConfirmationDialogOkButtonTapped();
+		RunUntil(() => DialogTexts().Count(t => t == Text("KEY_INVALID_PLAYER_NAME")) == 2);
+		Assert.NotEqual(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+
+		dialog.recoveryPinInputField.text = first.RecoveryPin;
+		buttons.RecoverAccountTapped();
+		Assert.True(dialog.confirmationDialog.activeSelf);
+		int before = server.Requests.Count;
+		buttons.ConfirmationDialogOkButtonTapped();
+		RunUntilReloaded(before);
+
+		Assert.Equal(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		Assert.Equal(first.DeviceId, PlayerPrefs.GetString(kPlayerPrefs.DEVICE_ID));
+		Assert.Equal("POST gu/f/" + first.RecoveryPin, server.Requests[before]);
+		Assert.Equal(first.Name, Singleton<cData>.Instance.PlayerData.PlayerName);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J75_IgnoredPlayersAreListedAndSelectable()
+	{
+		LoadPastTutorial();
+		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Loud");
+		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Rude");
+		Prefab<rSettings>("Settings", 3);
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		Handler<eGeneralSettings>().ShowIgnoredUserList();
+
+		rIgnoredUserList list = View<rIgnoredUserList>();
+		rIgnoredName[] cells = list.ignoredUserGrid.GetComponentsInChildren<rIgnoredName>(true);
+		Assert.Equal(new[] { "Loud", "Rude" }, cells.Select(c => c.nameLbl.text).ToArray());
+		UIButton unignore = list.ignoreBtn.GetComponent<UIButton>();
+		Assert.False(unignore.isEnabled);
+
+		cells[1].gameObject.AddComponent<eIgnoredUserList>().SelectIgnoredUser();
+		Assert.True(unignore.isEnabled);
+		Assert.True(cells[1].checkMark.gameObject.activeSelf);
+		Handler<eIgnoredUserList>().CloseButtonTapped();
+		EngineLoop.RunFrames(2);
+		Assert.True(list == null);
+		AssertNoException();
+	}
+
+	// The quests that OK opens next are left out: the quest map's view is not joined yet (see the report).
+	[Fact]
+	public void J76_APlayerWithoutGenderPicksAnAvatarBeforeTheQuests()
+	{
+		LoadPastTutorial();
+		Singleton<cData>.Instance.PlayerData.Gender = (int)GenderEnum.Unknown;
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().JobsClicked();
+		Assert.NotNull(View<rAvatarSelection>());
+
+		eAvatarSelection taps = Handler<eAvatarSelection>();
+		taps.OkTap();
+		Assert.NotNull(View<rAvatarSelection>());
+		taps.MaleAvatarTap();
+		taps.FemaleAvatarTap();
+		Assert.Equal(cAvatarSelection.Avatar.Female, Singleton<cAvatarSelection>.Instance.selectedAvatar);
+		Assert.True(View<rAvatarSelection>().femaleAvatarGlow.activeSelf);
+		Assert.False(View<rAvatarSelection>().maleAvatarGlow.activeSelf);
+		Assert.Equal((int)GenderEnum.Unknown, Singleton<cData>.Instance.PlayerData.Gender);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J77_SupportOpensTheConversationAndTheHudShowsUnreadReplies()
+	{
+		LoadPastTutorial();
+		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		int shown = UserSupport.conversationsShown;
+		rHUD hud = Singleton<cHUD>.Instance.hudRefs;
+
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().UserFeedbackClicked();
+		Assert.Equal(uid, UserSupport.userId);
+		Assert.Equal(shown + 1, UserSupport.conversationsShown);
+		Assert.False(hud.userFeedbackNotificationBubble.activeSelf);
+
+		// Support answers: the next count (as the HUD asks for it when it shows) lights the badge.
+		UserSupport.Reply("We are on it");
+		Singleton<cUserFeedback>.Instance.FetchNotificationCount();
+		Assert.True(hud.userFeedbackNotificationBubble.activeSelf);
+		Assert.Equal("1", hud.userFeedbackNotificationCount.text);
+		Handler<eGeneralSettings>().FeedbackTapped();
+		Assert.False(hud.userFeedbackNotificationBubble.activeSelf);
+		AssertNoException();
+	}
+}
