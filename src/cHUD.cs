@@ -771,10 +771,12 @@ public class cHUD : Singleton<cHUD>
 	//Iso Editor
 	public void EnableIsoEditor()
 	{
+		hudRefs.isoScaler.SetActive(true);
 	}	
 	
 	public void DisableIsoEditor()
 	{
+		hudRefs.isoScaler.SetActive(false);
 	}
 	
 	//Inbox Clicked

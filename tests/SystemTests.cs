@@ -1,8 +1,103 @@
 using System.Linq;
+using DarkTonic.MasterAudio;
 using UnityEngine;
 using Xunit;
 
-// J66, J67, J78–J80 and the developer panel: the system jobs, from the tick or callback that starts them.
+// J78–J80 and the developer panel: the system jobs, from the callback or screen that starts them.
 public class SystemTests : GameTest
 {
+	[Fact]
+	public void J78_EachScreenPlaysItsMusicAndEffectsReachTheMixer()
+	{
+		PlayerPrefs.SetInt(kPlayerPrefs.DELETED_PLAYER, 1);
+		PlayerPrefs.SetInt(kPlayerPrefs.IS_TUTORIAL_COMPLETED, 1);
+		Load();
+		PlaylistController music = PlaylistController.InstanceByName("PlaylistController");
+		Assert.Equal("Isomap", music.PlaylistName);
+
+		Singleton<cAudioUtilities>.Instance.PlayBgmBattle();
+		Assert.Equal("Battle", music.PlaylistName);
+		Assert.True(music.IsPlaying);
+		int played = MasterAudio.SoundsPlayed.Count;
+		Singleton<cAudioUtilities>.Instance.PlaySfxButtonPress();
+		Assert.Equal(played + 1, MasterAudio.SoundsPlayed.Count);
+
+		// Music off (J69 fades it out): a screen's fade back up leaves it silent.
+		Singleton<cData>.Instance.GameData.IsMusicEnable = false;
+		Singleton<cAudioUtilities>.Instance.FadeBgmToVolume(0f, 0f);
+		Singleton<cAudioUtilities>.Instance.FadeBgmToVolumeIfEnabled(1f, 0f);
+		EngineLoop.RunFrames(2);
+		Assert.Equal(0f, music.Volume);
+		Singleton<cAudioUtilities>.Instance.StopBgm();
+		Assert.False(music.IsPlaying);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J79_LaunchLoadAndTutorialStepsAreRecorded()
+	{
+		int design = GameAnalyticsSDK.GameAnalytics.designEvents.Count;
+		int unity = UnityEngine.Analytics.Analytics.Recorded.Count;
+		Load();
+		string[] events = GameAnalyticsSDK.GameAnalytics.designEvents.Skip(design).ToArray();
+		Assert.Equal("GAME_LAUNCH", events[0]);
+		Assert.Contains("DOMINION_LOAD", events);
+		Assert.Contains("CustomEvent DOMINION_LOAD", UnityEngine.Analytics.Analytics.Recorded.Skip(unity));
+
+		Singleton<cAnalytics>.Instance.LogTutorialStepEnd(3);
+		Assert.Equal("tutorial:step03:end", GameAnalyticsSDK.GameAnalytics.designEvents.Last());
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J80_TheFirstExceptionIsReportedOnceAndOpensTheCrashDialog()
+	{
+		Load();
+		cAppCrashes.isExceptionProcessed = false;
+		EngineLoop.Guard(() => { throw new System.InvalidOperationException("first fault"); });
+		EngineLoop.Guard(() => { throw new System.InvalidOperationException("second fault"); });
+		RunUntil(() => server.ErrorReports.Count > 0);
+		EngineLoop.RunFrames(30);
+
+		Assert.Single(server.ErrorReports);
+		Assert.Contains("first fault", server.ErrorReports[0]);
+		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
+		Assert.False(Singleton<cData>.Instance.GameData.StartGameTicker);
+		rCrashDialog dialog = SettingsTests.View<rCrashDialog>();
+		Assert.Equal(cLocale.Instance.GetString("KEY_UNITY_CRASH"), dialog.text.text);
+
+		dialog.gameObject.AddComponent<eCrashDialog>().ReportButtonClicked();
+		Assert.Equal("https://game-support.example", Application.OpenedUrls.Last());
+		Assert.True(EngineLoop.QuitRequested);
+		Assert.Equal(2, EngineLoop.ExceptionCount);
+		cAppCrashes.isExceptionProcessed = false;
+	}
+
+	[Fact]
+	public void DevPanelButtonIsHiddenAndEachButtonReachesItsController()
+	{
+		Load();
+		SettingsTests.Prefab<rSettings>("Settings", 3);
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		Assert.False(SettingsTests.View<rSettings>().devPanelButton.gameObject.activeSelf);
+
+		SettingsTests.Handler<eSettings>().DevPanelButtonTapped();
+		rDevFunctionalityPanel panel = SettingsTests.View<rDevFunctionalityPanel>();
+		eDevFunctionalityPanel buttons = SettingsTests.Handler<eDevFunctionalityPanel>();
+		panel.battleAttackPlayerLbl.text = "Rival";
+		buttons.EnableDebugModeInBattle();
+		Assert.True(cDevFunctionalityPanel.Instance.debugMode);
+		Assert.Equal("Rival", cDevFunctionalityPanel.Instance.playerToAttackName);
+		Assert.Equal("ON", panel.battleToggleLbl.text);
+		buttons.DisabeDebugModeInBattle();
+		Assert.False(cDevFunctionalityPanel.Instance.debugMode);
+
+		bool editor = Singleton<cHUD>.Instance.hudRefs.isoScaler.activeSelf;
+		buttons.IsoEditorEnableDisable();
+		Assert.NotEqual(editor, Singleton<cHUD>.Instance.hudRefs.isoScaler.activeSelf);
+		buttons.CloseButtonTapped();
+		EngineLoop.RunFrames(2);
+		Assert.True(panel == null);
+		AssertNoException();
+	}
 }
