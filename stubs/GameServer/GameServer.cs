@@ -189,6 +189,11 @@ public partial class GameServer : IDisposable
 
 	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId)
 	{
+		Reply failed;
+		if (FailedReply(s, out failed))
+		{
+			return failed;
+		}
 		if (s.Length >= 3 && s[0] == "rd" && s[1] == "f")
 		{
 			return RegisterDevice(s[2]);
@@ -216,6 +221,34 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 5 && s[0] == "register_email" && s[1] == "f")
 		{
 			return RegisterEmail(s);
+		}
+		if (s.Length >= 11 && s[0] == "dp" && s[1] == "f")
+		{
+			return Purchase(s);
+		}
+		if (s.Length >= 3 && s[0] == "lu" && s[1] == "f")
+		{
+			return LevelUp(s);
+		}
+		if (s.Length >= 8 && s[0] == "sk" && s[1] == "f")
+		{
+			return AssignSkillPoints(s);
+		}
+		if (s.Length >= 3 && s[0] == "sr" && s[1] == "f")
+		{
+			return ReallocateSkillPoints(s);
+		}
+		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
+		{
+			return InAppPurchase(form);
+		}
+		if (s.Length >= 4 && s[0] == "lc" && s[1] == "f")
+		{
+			return Laundering(s);
+		}
+		if (s.Length >= 5 && s[0] == "dph" && s[1] == "f")
+		{
+			return PurchaseVipHero(s);
 		}
 		return Reply.NotFound();
 	}
