@@ -100,4 +100,33 @@ public class SystemTests : GameTest
 		Assert.True(panel == null);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void J66_AGoalCountsTheHarvestsItTracksAndPaysItsRewardOnce()
+	{
+		PlayerPrefs.SetInt(kPlayerPrefs.DELETED_PLAYER, 1);
+		PlayerPrefs.SetInt(kPlayerPrefs.IS_TUTORIAL_COMPLETED, 1);
+		Load();
+		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().GoalsButtonClicked();
+		mGoal goal = Singleton<cGoals>.Instance.goalsModel.activeGoals.Single(g => g.itemId == 6001);
+		int gold = Singleton<cData>.Instance.PlayerData.Gold;
+
+		for (int i = 0; i < 5; i++)
+		{
+			Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
+		}
+		RunUntil(() => player.GoalsPaid.Contains(6001) && Singleton<cData>.Instance.PlayerData.Gold == gold + 100);
+		Assert.Equal(5, goal.currentCount);
+		Assert.Contains(goal, Singleton<cGoals>.Instance.goalsModel.completedGoals);
+		Assert.StartsWith("GET sq/f/" + player.UniqueId + "/6001/5/5002/", server.Requests.Last(r => r.StartsWith("GET sq/f/")));
+
+		// Reported again, the goal pays nothing more.
+		Singleton<cGoalServer>.Instance.saveGoalData(goal);
+		RunUntil(() => server.Requests.Count(r => r.StartsWith("GET sq/f/")) == 6);
+		EngineLoop.RunFrames(30);
+		Assert.Equal(gold + 100, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(gold + 100, player.Coins);
+		AssertNoException();
+	}
 }

@@ -222,6 +222,10 @@ public partial class GameServer : IDisposable
 		{
 			return RegisterEmail(s);
 		}
+		if (s.Length >= 7 && s[0] == "sq" && s[1] == "f")
+		{
+			return SaveGoal(s);
+		}
 		if (s.Length >= 11 && s[0] == "dp" && s[1] == "f")
 		{
 			return Purchase(s);
