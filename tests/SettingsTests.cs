@@ -181,6 +181,32 @@ public class SettingsTests : GameTest
 	}
 
 	[Fact]
+	public void J72_ThePlayerIsRenamedAndATakenNameIsRefused()
+	{
+		rSettings settings = OpenSettings();
+		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		Handler<eGeneralSettings>().RenameUserTapped();
+		rRenameDialog dialog = View<rRenameDialog>();
+		eRenameDialog buttons = Handler<eRenameDialog>();
+
+		// All digits: refused before any request.
+		dialog.usernameInputField.text = "12345";
+		buttons.OkTapped();
+		EngineLoop.RunFrames(2);
+		Assert.Equal(Text("KEY_INVALID_NAME_ALL_NUMERIC"), dialog.invalidUsernameLabel.text);
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("POST rn/f/"));
+
+		dialog.usernameInputField.text = "Warden";
+		buttons.OkTapped();
+		RunUntil(() => player.Name == "Warden");
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.PlayerName == "Warden");
+		Assert.Equal("Warden", settings.usernameLabel.text);
+		Assert.False(Singleton<cData>.Instance.PlayerData.IsFreeRenameAvailable);
+		Assert.True(dialog == null);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void J73_RecoveryEmailIsRegisteredAndAnotherAsksToOverride()
 	{
 		OpenSettings();
