@@ -34,7 +34,7 @@ public partial class GameServer
 		{
 			{ "i1", "5003" },
 			{ "i3312", player.SessionId },
-			{ "i4", player.ToDictionary() },
+			{ "i4", PlayerBlock(player) },
 			{ "i62", player.InventoryDictionary() },
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
@@ -63,6 +63,8 @@ public partial class GameServer
 		AppUpdate(reply, s[5]);
 		AddInAppStore(reply, player);
 		reply["i3292"] = VipSettings();
+		AddAllianceSettings(reply);
+		AddChatSettings(reply);
 		return Success(reply);
 	}
 
