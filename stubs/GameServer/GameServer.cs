@@ -206,9 +206,33 @@ public partial class GameServer : IDisposable
 		{
 			return Poll(s);
 		}
+		if (s.Length >= 3 && s[0] == "rn" && s[1] == "f")
+		{
+			return RegisterName(form);
+		}
+		if (s.Length >= 4 && s[0] == "pm" && s[1] == "clear")
+		{
+			return ClearMessages(s);
+		}
 		if (s.Length >= 2 && s[0] == "chat")
 		{
 			return Chat(s, form);
+		}
+		if (s.Length >= 3 && s[0] == "gu" && s[1] == "f")
+		{
+			return RecoverAccount(s[2], form);
+		}
+		if (s.Length >= 4 && s[0] == "recover_email" && s[1] == "f")
+		{
+			return EmailPin(s[3]);
+		}
+		if (s.Length >= 5 && s[0] == "register_email" && s[1] == "f")
+		{
+			return RegisterEmail(s);
+		}
+		if (s.Length >= 7 && s[0] == "sq" && s[1] == "f")
+		{
+			return SaveGoal(s);
 		}
 		if (s.Length >= 11 && s[0] == "dp" && s[1] == "f")
 		{
