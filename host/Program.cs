@@ -138,8 +138,11 @@ public static class GameHost
 		refLoading.LoadingBar.fillAmount = 0f;
 
 		SceneObject("AppState").GetComponent<eAppState>();
-		// The scene's UI camera, which dialogs (the update prompt, maintenance) are placed under.
-		SceneObject("UICamera").GetComponent<UICamera>();
+		// The scene's UI camera, under its UI Root, which dialogs (the update prompt, maintenance) are
+		// placed under.
+		GameObject uiCamera = SceneObject("UICamera");
+		uiCamera.transform.parent = SceneObject("UI Root").transform;
+		uiCamera.GetComponent<UICamera>();
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
