@@ -151,7 +151,10 @@ public static class GameHost
 	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to.
 	private static void PlaceIso()
 	{
-		SceneObject("HUD").GetComponent<rHUD>();
+		rHUD hud = SceneObject("HUD").GetComponent<rHUD>();
+		// The leader's image sits in a holder of its own, which the HUD hides while there is no leader.
+		hud.heroImage.transform.parent = new GameObject("HeroImageHolder").transform;
+		hud.heroImage.transform.parent.parent = hud.transform;
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
 		chat.GetComponent<ChatTableViewController>();

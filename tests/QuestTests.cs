@@ -100,4 +100,31 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(300);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void J35_TheLastQuestOfAHubOpensTheCompletionChestWithItsGems()
+	{
+		// Quest 2 of the hub is done and quest 1 is one attempt short.
+		LoadPastTutorial(p => { p.Quests["1301"] = new[] { 2, 0 }; p.Quests["1302"] = new[] { 3, 1 }; });
+		OpenFirstHub(1, 0, 2);
+
+		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
+		RunUntil(() => Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef != null, 1200);
+		new GameObject().AddComponent<eQuestRewardPanel>().CloseTapped();
+		rHubCompletionView view = UnityEngine.Object.FindObjectOfType<rHubCompletionView>();
+		Assert.Equal(25, Data.Gems);
+		Assert.True(Singleton<cData>.Instance.GameData.HubsItems["722"].IsCompleted);
+		// The hub's quest goal is counted.
+		Assert.Contains(server.Requests, r => r.StartsWith("GET sq/f/" + player.UniqueId + "/6002/"));
+
+		RunUntil(() => view.chestButton.enabled);
+		eHubCompletionView handlers = new GameObject().AddComponent<eHubCompletionView>();
+		handlers.ChestTapped();
+		EngineLoop.RunFrames(5);
+		Assert.Equal("5 gems", view.rewardLabel.text);
+		handlers.Close();
+		EngineLoop.RunFrames(5);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rHubCompletionView>());
+		AssertNoException();
+	}
 }
