@@ -127,4 +127,49 @@ public class QuestTests : GameTest
 		Assert.Null(UnityEngine.Object.FindObjectOfType<rHubCompletionView>());
 		AssertNoException();
 	}
+
+	// A leader for the player's army, as the champions' assignment leaves it.
+	private static void AssignLeader()
+	{
+		Data.Leader = new mHero(new System.Collections.Generic.Dictionary<string, object> { { "i57", "2001" } }, Singleton<cData>.Instance.GameData.HeroBaseItems["2001"], "9001");
+	}
+
+	[Fact]
+	public void J36_RaidTargetsAreTheServersOtherPlayers()
+	{
+		LoadPastTutorial();
+		server.AddPlayer("Rival", 3).ArmyCount = 5;
+		server.AddPlayer("Deserter", 1).ArmyCount = 0;
+		AssignLeader();
+
+		new GameObject().AddComponent<eHUDClick>().AttackClicked();
+		RunUntil(() => Singleton<cRaids>.Instance.RaidsListDict != null && Singleton<cRaids>.Instance.RaidsListDict.Count > 0);
+
+		mRaidsListItem rival = Singleton<cRaids>.Instance.RaidsListDict["Rival"];
+		Assert.Single(Singleton<cRaids>.Instance.RaidsListDict);
+		Assert.Equal(5, rival.ArmySize);
+		Assert.Equal(3, rival.Level);
+		Assert.Equal(12, rival.HonorPointsGain);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET gr/f/" + player.UniqueId + "/") && r.EndsWith("/5003"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J36_RaidsAreRefusedWithoutReputationArmyOrLeader()
+	{
+		LoadPastTutorial(p => p.Reputation = 0);
+		eHUDClick hud = new GameObject().AddComponent<eHUDClick>();
+		hud.AttackClicked();
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rLowRepDialog>());
+
+		Data.Reputation = Data.ReputationCap;
+		Data.ArmyCount = 0;
+		hud.AttackClicked();
+		Data.ArmyCount = 1;
+		hud.AttackClicked();
+		EngineLoop.RunFrames(30);
+		Assert.False(Singleton<cRaids>.Instance.isOpen);
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET gr/f/"));
+		AssertNoException();
+	}
 }

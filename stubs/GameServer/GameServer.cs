@@ -254,6 +254,10 @@ public partial class GameServer : IDisposable
 		{
 			return PerformQuest(s);
 		}
+		if (s.Length >= 5 && s[0] == "gr" && s[1] == "f")
+		{
+			return RaidList(s);
+		}
 		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
 		{
 			return InAppPurchase(form);
