@@ -143,4 +143,36 @@ public class ArmyTests : GameTest
 		Assert.Equal(2, player.SkillAttack);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void J27_RecruitSoldiersPaysCoinsAndGrowsTheArmy()
+	{
+		LoadPastTutorial();
+		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
+		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
+		market.SoldiersTabClicked();
+		market.PurchaseSoldiers();
+		new GameObject().AddComponent<eBuySoldiersDlg>().Buy();
+		RunUntil(() => Data.ArmyCount == 2);
+
+		Assert.Equal(950, Data.Gold);
+		Assert.Equal(2, player.ArmyCount);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET dp/f/" + player.UniqueId + "/4301/1/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J27_AtCapacityTheLowCapacityDialogOpensInstead()
+	{
+		LoadPastTutorial(p => p.ArmyCount = p.ArmyCapacity);
+		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
+		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
+		market.SoldiersTabClicked();
+		market.PurchaseSoldiers();
+		EngineLoop.RunFrames(10);
+
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rLowArmyCapacityDlg>());
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET dp/f/"));
+		AssertNoException();
+	}
 }

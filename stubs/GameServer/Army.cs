@@ -157,4 +157,29 @@ public partial class GameServer
 		player.SkillAttack = player.SkillDefense = player.SkillStamina = player.SkillEnergy = player.SkillHealth = 0;
 		return Success(new Dictionary<string, object> { { "i4", player.ToDictionary() } });
 	}
+
+	/// <summary>
+	/// The attack and defence scores (i3333, i3334): each soldier carries the best weapon, armour and
+	/// mount still free, so for each kind the ArmyCount best units count; each skill point of attack or
+	/// defence adds one per soldier.
+	/// </summary>
+	private static void UpdateArmyScores(GameServerPlayer player)
+	{
+		player.AttackScore = player.SkillAttack * player.ArmyCount;
+		player.DefenseScore = player.SkillDefense * player.ArmyCount;
+		foreach (int itemType in new[] { 6, 7, 20 })
+		{
+			List<Dictionary<string, object>> units = new List<Dictionary<string, object>>();
+			foreach (GameServerItem owned in player.Inventory.Values)
+			{
+				Dictionary<string, object> entry = CatalogEntry(ArmyCatalog, owned.ItemId.ToString());
+				if (CatalogInt(entry, "itemType") != itemType || owned.Stored) continue;
+				for (int i = 0; i < owned.Count; i++) units.Add(entry);
+			}
+			units.Sort((a, b) => CatalogInt(b, "attack").CompareTo(CatalogInt(a, "attack")));
+			for (int i = 0; i < units.Count && i < player.ArmyCount; i++) player.AttackScore += CatalogInt(units[i], "attack");
+			units.Sort((a, b) => CatalogInt(b, "defense").CompareTo(CatalogInt(a, "defense")));
+			for (int i = 0; i < units.Count && i < player.ArmyCount; i++) player.DefenseScore += CatalogInt(units[i], "defense");
+		}
+	}
 }

@@ -38,6 +38,14 @@ public partial class GameServer
 		}
 
 		int itemType = CatalogInt(item, "itemType");
+		if (itemType == 21)
+		{
+			// Soldiers join the army, up to its capacity.
+			player.ArmyCount = Math.Min(player.ArmyCapacity, player.ArmyCount + count);
+			UpdateArmyScores(player);
+			reply["i4"] = player.ToDictionary();
+			return Success(reply);
+		}
 		bool stacks = itemType == 6 || itemType == 7 || itemType == 12 || itemType == 20;
 		string instanceId = stacks ? FindStack(player, itemId) : null;
 		GameServerItem owned;
@@ -55,6 +63,7 @@ public partial class GameServer
 		}
 		owned.TimeStamp = Now();
 
+		UpdateArmyScores(player);
 		reply["i58"] = instanceId;
 		reply["i59"] = owned.TimeStamp;
 		if (stacks)
