@@ -175,4 +175,59 @@ public class ArmyTests : GameTest
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET dp/f/"));
 		AssertNoException();
 	}
+
+	// The card of a catalog item in the market tab that is open, tapped as the player taps it.
+	private void TapMarketCard(int itemId)
+	{
+		rMarketItem card = UnityEngine.Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId);
+		eMarketBaseItemClick click = card.gameObject.GetComponent<eMarketBaseItemClick>();
+		EngineLoop.RunFrames(1);
+		click.OnClick();
+	}
+
+	[Fact]
+	public void J28_BuyWeaponsAndArmoursRaisesCountsAttackAndDefence()
+	{
+		LoadPastTutorial();
+		// The market's main dialog, as the HUD's market button opens it.
+		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
+		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
+		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
+		market.WeaponsTabClicked();
+		EngineLoop.RunFrames(2);
+		TapMarketCard(4001);
+		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		RunUntil(() => Data.AttackScore == 3);
+		Assert.Equal(900, Data.Gold);
+		Assert.Equal(1, Data.DefenseScore);
+
+		market.ArmoursTabClicked();
+		EngineLoop.RunFrames(2);
+		TapMarketCard(4101);
+		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		RunUntil(() => Data.DefenseScore == 4);
+		Assert.Equal(800, Data.Gold);
+		Assert.Equal(1, Data.ItemCounterDic.GetValue(4101));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J28_ALockedOrUnaffordableItemIsRefused()
+	{
+		LoadPastTutorial(p => p.Coins = 50);
+		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
+		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
+		new GameObject().AddComponent<eArmyMarketClick>().WeaponsTabClicked();
+		EngineLoop.RunFrames(10);
+
+		// Weapon 3 unlocks at level 3.
+		TapMarketCard(4003);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>());
+		TapMarketCard(4001);
+		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		EngineLoop.RunFrames(10);
+		Assert.Equal("KEY_NEED_MORE_GOLD", Singleton<rNeedCurrency>.Instance.title.text);
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET dp/f/"));
+		AssertNoException();
+	}
 }
