@@ -144,7 +144,16 @@ public static class GameHost
 	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat.
 	private static void PlaceIso()
 	{
-		SceneObject("HUD").GetComponent<rHUD>();
+		rHUD hud = SceneObject("HUD").GetComponent<rHUD>();
+		// The leader's picture sits in a frame of its own, which cHUD.SetHeroImage shows or hides.
+		GameObject heroFrame = new GameObject("heroFrame");
+		heroFrame.transform.parent = hud.transform;
+		hud.heroImage.transform.parent = heroFrame.transform;
+		// The dialogs' holder; the need-currency dialog's prefab carries the rNeedCurrency that cNeedCurrency
+		// looks up in the copy it shows.
+		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
+		dialogs.needCurrencyDlg = (GameObject)Resources.Load("NeedCurrencyDlg");
+		dialogs.needCurrencyDlg.GetComponent<rNeedCurrency>();
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();

@@ -1,10 +1,11 @@
 // Plain stand-in of the game's server: EC, GET
 // ec/f/{uid}/{deviceType}/{catalogVersion}/{appVersion}/5002/{deviceId}/0/0/{deviceToken}/{language}/{store}.
-// Answers a new session id (i3312), the player's block (i4) from its state, an empty inventory (i62),
+// Answers a new session id (i3312), the player's block (i4) and inventory (i62) from its state,
 // the game settings the loading reads, and keeps the catalog version the client has (i1 "5003": no
 // catalog updates). The error-log (i3426) and download (i7) addresses point at this server.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 public partial class GameServer
 {
@@ -35,7 +36,7 @@ public partial class GameServer
 			{ "i1", "5003" },
 			{ "i3312", player.SessionId },
 			{ "i4", player.ToDictionary() },
-			{ "i62", new Dictionary<string, object>() },
+			{ "i62", new Dictionary<string, object>(player.Inventory.ToDictionary(item => item.Key, item => (object)item.Value)) },
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
 			{ "i2013", new Dictionary<string, object>() },

@@ -205,6 +205,10 @@ public partial class GameServer : IDisposable
 		{
 			return Chat(s, form);
 		}
+		if (s.Length >= 3 && s[1] == "f" && (s[0] == "dbpc103" || s[0] == "dbsc103" || s[0] == "cnc103" || s[0] == "revive_crop"))
+		{
+			return Farming(s[0], form);
+		}
 		return Reply.NotFound();
 	}
 

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// J17–J19: planting, harvesting and wilted crops on the farm plots of the player's inventory (plots "1"–"4").
+public class FarmingTests : GameTest
+{
+	private string Uid
+	{
+		get { return PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID); }
+	}
+
+	// Starts the game once (the player registers and is past the tutorial), changes the player's state on
+	// the server, then starts the game again as the player would.
+	private void LoadAfter(Action<GameServerPlayer> change)
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		change(server.Player(Uid));
+		EngineLoop.Reset();
+		Load();
+	}
+
+	// Crop 3201 (grown after 300 s, wilted 3600 s later) planted on the plot the given seconds ago.
+	private static void Plant(GameServerPlayer player, string plot, int secondsAgo)
+	{
+		player.Inventory[plot]["i628"] = 3201;
+		player.Inventory[plot]["i667"] = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds - secondsAgo;
+	}
+
+	private static mIsoObjectExt Plot(string instanceId)
+	{
+		return Singleton<cFarming>.Instance.GetEmptyFarmPlots().Concat(Singleton<cFarming>.Instance.GetGrownFarmPlots())
+			.Concat(Singleton<cFarming>.Instance.GetWiltedFarmPlots()).First(plot => plot.InstanceId == instanceId);
+	}
+
+	// The plot menu's Plant, the market's seed of crop 3201, and (with more than one empty plot) the plant
+	// dialog's slider at the given count of plots and its Plant.
+	private static void PlantFromMenu(mIsoObjectExt plot, int count)
+	{
+		// Dialogs closed before are gone at the end of the frame.
+		EngineLoop.RunFrames(1);
+		Singleton<cIsoUI>.Instance.ObjectTapped(plot);
+		Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<eIsoDlgTaps>().PlantTap();
+		Object.FindObjectsOfType<eCropTapped>().First(seed => seed.itemData.catalogItem.ItemID == 3201).SeedTapped();
+		rPlantDlg dialog = Object.FindObjectOfType<rPlantDlg>();
+		if (dialog != null)
+		{
+			int steps = Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count;
+			dialog.slider.value = (count - 1f) / (steps - 1);
+			dialog.GetComponent<ePlantSlider>().SliderValueChanged();
+			dialog.GetComponent<ePlantTapped>().PlantTapped();
+		}
+	}
+
+	[Fact]
+	public void PlantingSeedsOnTwoPlotsPaysAndPlantsThem()
+	{
+		LoadAfter(player => { });
+		mIsoObjectExt selected = Plot("3");
+
+		PlantFromMenu(selected, 2);
+		RunUntil(() => Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count == 2);
+
+		string request = server.Requests.Single(r => r.StartsWith("POST dbpc103/f/"));
+		Assert.Equal("POST dbpc103/f/" + Uid, request);
+		GameServerPlayer player = server.Player(Uid);
+		Assert.Equal(1000 - 2 * 20, player.Coins);
+		Assert.Equal(player.Coins, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(3201, selected.CropItemID);
+		Assert.Equal(3201, player.Inventory["3"]["i628"]);
+		Assert.Equal(player.Inventory["3"]["i667"], selected.CropTimeStamp);
+		Assert.Equal(2, Singleton<cFarming>.Instance.GetOwnedCrops(3201));
+		Assert.Equal(10 - 2, player.SeedStock["3201"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TooFewCoinsOpenTheNeedCoinsDialogAndTheVaultPaysWhatItCovers()
+	{
+		LoadAfter(player => { player.Coins = 10; player.BankCoins = 20; });
+
+		// Two seeds cost 40: more than the 10 coins and the vault's 20.
+		mIsoObjectExt plot = Plot("1");
+		PlantFromMenu(plot, 2);
+
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GOLD"), Singleton<rNeedCurrency>.Instance.title.text);
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("POST dbpc103/f/"));
+
+		// One seed costs 20: the vault pays the 10 the coins lack, once the player agrees.
+		Singleton<cNeedCurrency>.Instance.CloseDlg();
+		PlantFromMenu(plot, 1);
+		Singleton<cVaultDialogView>.Instance.PurchaseConfirmed();
+		RunUntil(() => plot.CropItemID == 3201);
+
+		Assert.Equal(0, server.Player(Uid).Coins);
+		Assert.Equal(10, server.Player(Uid).BankCoins);
+		Assert.Equal(10, Singleton<cData>.Instance.PlayerData.BankCoins);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheServersNotEnoughCoinsCancelsThePlanting()
+	{
+		LoadAfter(player => { });
+		// The server knows of a spend the client has not seen yet.
+		server.Player(Uid).Coins = 30;
+
+		mIsoObjectExt plot = Plot("1");
+		PlantFromMenu(plot, 2);
+		RunUntil(() => Singleton<cCommonDialog>.Instance.IsOpen);
+
+		Assert.Equal(4, Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count);
+		Assert.Equal(30, server.Player(Uid).Coins);
+		Assert.False(server.Player(Uid).Inventory["1"].ContainsKey("i667"));
+
+		// The cancelled planting no longer holds the market: one seed (20) can be planted.
+		Singleton<cCommonDialog>.Instance.BackButtonPressed();
+		PlantFromMenu(plot, 1);
+		RunUntil(() => plot.CropItemID == 3201);
+		Assert.Equal(10, server.Player(Uid).Coins);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void HarvestingAllGrownPlotsEmptiesThemForTheirIncome()
+	{
+		LoadAfter(player => { Plant(player, "1", 400); Plant(player, "2", 1000); Plant(player, "3", 5000); });
+
+		Assert.Equal(2, Singleton<cFarming>.Instance.GetGrownFarmPlots().Count);
+		int experience = Singleton<cData>.Instance.PlayerData.Experience;
+
+		// More than one grown plot: the harvest dialog offers this crop or all.
+		Singleton<cIsoUI>.Instance.ObjectTapped(Plot("1"));
+		Object.FindObjectOfType<eHarvestTaps>().AllCropsTapped();
+		RunUntil(() => Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count == 3);
+
+		Assert.Equal("POST dbsc103/f/" + Uid, server.Requests.Single(r => r.StartsWith("POST dbsc103/f/")));
+		Assert.Equal(1000 + 2 * 60, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(experience + 2 * 1, Singleton<cData>.Instance.PlayerData.Experience);
+		Assert.Equal(5010, server.Player(Uid).Inventory["2"]["i628"]);
+		// The wilted plot keeps its crop.
+		Assert.Single(Singleton<cFarming>.Instance.GetWiltedFarmPlots());
+		Assert.Equal(3201, server.Player(Uid).Inventory["3"]["i628"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AWiltedPlotIsRevivedWithAPotionAndCleanedWithoutOne()
+	{
+		LoadAfter(player =>
+		{
+			Plant(player, "3", 5000);
+			Plant(player, "4", 5000);
+			player.Inventory["9"] = new Dictionary<string, object> { { "i57", 5002 }, { "i59", 0 }, { "i67", 1 } };
+		});
+		Assert.Equal(1, Singleton<cData>.Instance.GameData.ReGrowthBoostObject.OwnedCount);
+
+		// Revive: two wilted plots, the dialog offers this crop or all; this one takes the one potion.
+		mIsoObjectExt revived = Plot("3");
+		Singleton<cIsoUI>.Instance.ObjectTapped(revived);
+		Object.FindObjectOfType<rReviveDlg>().GetComponent<eReviveTaps>().ReviveTapped();
+		Object.FindObjectOfType<eReviveCropTaps>().ThisCropTapped();
+		RunUntil(() => server.Requests.Any(r => r.StartsWith("POST revive_crop/f/")));
+		RunUntil(() => !Singleton<cFarming>.Instance.IsFarmPlotWilted(revived));
+		Assert.Equal(server.Player(Uid).Inventory["3"]["i667"], revived.CropTimeStamp);
+		Assert.Equal(0, server.Player(Uid).Inventory["9"]["i67"]);
+		Assert.Equal(0, Singleton<cData>.Instance.GameData.ReGrowthBoostObject.OwnedCount);
+
+		// No potion left: the dialog stays and says so; cleaning empties the plot.
+		mIsoObjectExt cleaned = Plot("4");
+		Singleton<cIsoUI>.Instance.ObjectTapped(cleaned);
+		eReviveTaps taps = Object.FindObjectOfType<rReviveDlg>().GetComponent<eReviveTaps>();
+		taps.ReviveTapped();
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_OUT_OF_POTIONS"), taps.GetComponent<rReviveDlg>().instructionsLbl.text);
+		taps.CleanTapped();
+		RunUntil(() => Singleton<cFarming>.Instance.IsFarmPlotEmpty(cleaned));
+		Assert.Equal("POST cnc103/f/" + Uid, server.Requests.Single(r => r.StartsWith("POST cnc103/f/")));
+		Assert.Equal(5010, server.Player(Uid).Inventory["4"]["i628"]);
+		Assert.Single(server.Requests, r => r.StartsWith("POST revive_crop/f/"));
+		AssertNoException();
+	}
+}
