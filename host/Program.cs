@@ -154,9 +154,43 @@ public static class GameHost
 		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
 		dialogs.needCurrencyDlg = (GameObject)Resources.Load("NeedCurrencyDlg");
 		dialogs.needCurrencyDlg.GetComponent<rNeedCurrency>();
+		// The hero views' prefabs hold one card, label or sprite per slot (five), per rarity (five) and per
+		// summon tier (five) in their lists.
+		PrefabLists(((GameObject)Resources.Load("ChampionsPanel")).GetComponent<rChampionsPanel>(), 5);
+		PrefabLists(((GameObject)Resources.Load("ViewYourHeroesDialog")).GetComponent<rViewYourHeroesDialog>(), 5);
+		PrefabLists(((GameObject)Resources.Load("ViewHeroesHeroCell")).GetComponent<rViewHeroesHeroCell>(), 5);
+		PrefabLists(((GameObject)Resources.Load("SummonTier")).GetComponent<rSummon>(), 5);
+		PrefabLists(((GameObject)Resources.Load("SummonHeroViewPanel")).GetComponent<rHeroDetailView>(), 5);
+		PrefabLists(((GameObject)Resources.Load("HeroDetailViewPanel")).GetComponent<rHeroDetailView>(), 5);
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// Fills each empty list or array of GameObjects or components of a prefab's references with count blank
+	// entries, children of the prefab.
+	private static void PrefabLists(Component refs, int count)
+	{
+		foreach (System.Reflection.FieldInfo field in refs.GetType().GetFields())
+		{
+			System.Collections.IList list = field.GetValue(refs) as System.Collections.IList;
+			if (list == null || list.Count > 0) continue;
+			Type entry = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : null;
+			if (entry == null || (entry != typeof(GameObject) && !typeof(Component).IsAssignableFrom(entry))) continue;
+			if (field.FieldType.IsArray)
+			{
+				list = Array.CreateInstance(entry, count);
+				field.SetValue(refs, list);
+			}
+			for (int i = 0; i < count; i++)
+			{
+				GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(field.Name));
+				go.transform.parent = refs.transform;
+				object value = entry == typeof(GameObject) ? (object)go : go.GetComponent(entry);
+				if (field.FieldType.IsArray) list[i] = value;
+				else list.Add(value);
+			}
+		}
 	}
 
 	// A scene's tween waits, disabled, until the code enables it; its On Finished calls the handler.

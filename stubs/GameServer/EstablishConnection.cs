@@ -1,8 +1,8 @@
 // Plain stand-in of the game's server: EC, GET
 // ec/f/{uid}/{deviceType}/{catalogVersion}/{appVersion}/5002/{deviceId}/0/0/{deviceToken}/{language}/{store}.
-// Answers a new session id (i3312), the player's block (i4) and inventory (i62) from its state,
-// the game settings the loading reads, and keeps the catalog version the client has (i1 "5003": no
-// catalog updates). The error-log (i3426) and download (i7) addresses point at this server.
+// Answers a new session id (i3312), the player's block (i4), inventory (i62), heroes (i2008), champions
+// (i2007) and summon state (i3438) from its state, the game settings the loading reads, and keeps the
+// catalog version the client has (i1 "5003": no catalog updates). The error-log (i3426) and download (i7) addresses point at this server.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,9 +40,12 @@ public partial class GameServer
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
 			{ "i2013", new Dictionary<string, object>() },
-			{ "i2011", new Dictionary<string, object>() },
-			{ "i3438", new Dictionary<string, object> { { "i3440", 0 }, { "i3442", 1 }, { "i3443", 0 } } },
-			{ "i2014", new Dictionary<string, object> { { "1", new Dictionary<string, object> { { "i5007", 0 } } } } },
+			{ "i2011", EnhancementSettings() },
+			{ "i2012", EvolutionSettings() },
+			{ "i3438", SummonState(player) },
+			{ "i2014", SummonTiers() },
+			{ "i2008", HeroInventory(player) },
+			{ "i2007", Champions(player) },
 			{ "i3469", new Dictionary<string, object>() },
 			{ "i3465", Leagues() },
 			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// J20–J26: the Altar of Heroes, summons, champions, evolve, enhance and the hero lists.
+public class HeroTests : GameTest
+{
+	private string Uid
+	{
+		get { return PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID); }
+	}
+
+	// Starts the game once (the player registers and is past the tutorial), changes the player's state on
+	// the server, then starts the game again as the player would.
+	private void LoadAfter(Action<GameServerPlayer> change)
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		change(server.Player(Uid));
+		EngineLoop.Reset();
+		Load();
+		// The HUD's entry (1.7 s) fills its icon queues.
+		EngineLoop.RunFrames(90);
+	}
+
+	// Opens the altar on the tab, as the HUD's and the market's taps do, and lets its views build.
+	private static eAltarMainPanel OpenAltar(cAltarMainPanel.CurrentTab tab)
+	{
+		Singleton<cAltarMainPanel>.Instance.OpenAltarOfHeroes(false, tab);
+		EngineLoop.RunFrames(5);
+		return Singleton<cAltarMainPanelView>.Instance.altarOfHeroes.GetComponent<eAltarMainPanel>();
+	}
+
+	[Fact]
+	public void TheAltarOpensOnItsTabsAndCloses()
+	{
+		LoadAfter(player => { });
+
+		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		Assert.Equal(DG.Tweening.AutoPlay.None, DG.Tweening.DOTween.defaultAutoPlay);
+		Assert.True(Singleton<cIso>.Instance.isUIOpen);
+		altar.SummonButtonTapped();
+		EngineLoop.RunFrames(5);
+		Assert.NotNull(Singleton<cSummonView>.Instance.summonTier);
+		altar.EnhanceButtonTapped();
+		altar.EvolveButtonTapped();
+		altar.AssignButtonTapped();
+		altar.CloseButtonTapped();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(DG.Tweening.AutoPlay.All, DG.Tweening.DOTween.defaultAutoPlay);
+		Assert.False(Singleton<cIso>.Instance.isUIOpen);
+		Assert.True(UICamera.mainCamera.GetComponent<UICamera>().allowMultiTouch);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void SummoningAtTheFirstTierPaysItsGemsForAHeroAndRaisesTheTier()
+	{
+		LoadAfter(player => { });
+		OpenAltar(cAltarMainPanel.CurrentTab.Summon);
+
+		Singleton<cSummonView>.Instance.summonTier.GetComponent<eSummon>().SummonTier1Tapped();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.HeroDictionary.Count == 1);
+
+		Assert.Equal("GET hero_summon/summon_tier/" + Uid + "/1", server.Requests.Last(r => r.StartsWith("GET hero_summon/")));
+		GameServerPlayer player = server.Player(Uid);
+		Assert.Equal(20 - 10, player.Gems);
+		Assert.Equal(player.Gems, Singleton<cData>.Instance.PlayerData.Gems);
+		string heroId = player.Heroes.Keys.Single();
+		mHero hero = Singleton<cData>.Instance.PlayerData.HeroDictionary[heroId];
+		Assert.Equal(player.Heroes[heroId]["i57"], hero.HeroID);
+		Dictionary<string, object> summon = GenericHelper.GetDictionary("i3438", Singleton<cLoading>.Instance.ecResponseDict);
+		Assert.Equal(2, summon["i3442"]);
+		Assert.Equal(600, summon["i3443"]);
+		Assert.True(Singleton<cSummon>.Instance.CheckForSummon());
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TooFewGemsForTheTierOpenTheNeedGemsDialog()
+	{
+		LoadAfter(player => { player.Gems = 9; });
+		OpenAltar(cAltarMainPanel.CurrentTab.Summon);
+
+		Singleton<cSummonView>.Instance.summonTier.GetComponent<eSummon>().SummonTier1Tapped();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GEMS"), Singleton<rNeedCurrency>.Instance.title.text);
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET hero_summon/"));
+		Assert.Empty(Singleton<cData>.Instance.PlayerData.HeroDictionary);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheFreeDailySummonGivesAHeroAndWaitsADay()
+	{
+		LoadAfter(player => { });
+		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		Assert.True(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
+
+		altar.FreeSummonButtonTapped();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.HeroDictionary.Count == 1);
+
+		Assert.Equal("GET hero_summon/summon_daily/" + Uid, server.Requests.Last(r => r.StartsWith("GET hero_summon/")));
+		AssertNoException();
+		Assert.Equal(24 * 60 * 60, Singleton<cData>.Instance.GameData.DailySummonRemainingTime);
+		Assert.False(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
+		Assert.False(Singleton<cSummon>.Instance.CheckForFreeSummon());
+		Assert.Equal(server.Player(Uid).Gems, Singleton<cData>.Instance.PlayerData.Gems);
+
+		// The next start, before the day is out: the free summon stays off.
+		altar.CloseButtonTapped();
+		EngineLoop.Reset();
+		Load();
+		OpenAltar(cAltarMainPanel.CurrentTab.None);
+		Assert.False(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
+		Assert.Single(Singleton<cData>.Instance.PlayerData.HeroDictionary);
+		AssertNoException();
+	}
+}
