@@ -156,9 +156,16 @@ public static class GameHost
 		dialogs.needCurrencyDlg.GetComponent<rNeedCurrency>();
 		// The hero views' prefabs hold one card, label or sprite per slot (five), per rarity (five) and per
 		// summon tier (five) in their lists.
+		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rChampionCard>(), 5);
+		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rViewChampionsCell>(), 5);
+		PrefabLists(((GameObject)Resources.Load("ViewChampionsDialog")).GetComponent<rViewChampionsDialog>(), 5);
 		PrefabLists(((GameObject)Resources.Load("ChampionsPanel")).GetComponent<rChampionsPanel>(), 5);
+		PrefabLists(((GameObject)Resources.Load("HeroSelectorScreen")).GetComponent<rHeroSelectorScreen>(), 5);
+		PrefabLists(((GameObject)Resources.Load("HeroSelectorScreenCard")).GetComponent<rHeroSelectorScreenCard>(), 5);
 		PrefabLists(((GameObject)Resources.Load("ViewYourHeroesDialog")).GetComponent<rViewYourHeroesDialog>(), 5);
-		PrefabLists(((GameObject)Resources.Load("ViewHeroesHeroCell")).GetComponent<rViewHeroesHeroCell>(), 5);
+		GameObject heroCell = (GameObject)Resources.Load("ViewHeroesHeroCell");
+		PrefabLists(heroCell.GetComponent<rViewHeroesHeroCell>(), 5);
+		heroCell.GetComponent<eViewHeroesHeroCell>().viewHeroesHeroCellRef = heroCell.GetComponent<rViewHeroesHeroCell>();
 		PrefabLists(((GameObject)Resources.Load("SummonTier")).GetComponent<rSummon>(), 5);
 		PrefabLists(((GameObject)Resources.Load("SummonHeroViewPanel")).GetComponent<rHeroDetailView>(), 5);
 		PrefabLists(((GameObject)Resources.Load("HeroDetailViewPanel")).GetComponent<rHeroDetailView>(), 5);

@@ -27,6 +27,15 @@ public class HeroTests : GameTest
 		EngineLoop.RunFrames(90);
 	}
 
+	// A hero of the catalog's hero base at the level, as the server keeps it.
+	private static void GiveHero(GameServerPlayer player, string heroId, int baseId, int level)
+	{
+		player.Heroes[heroId] = new Dictionary<string, object>
+		{
+			{ "i57", baseId }, { "f13", 10 }, { "f12", 8 }, { "f200", 10 }, { "f201", 8 }, { "f131", level }, { "f134", 0 }, { "f136", 0 }, { "f135", 1 },
+		};
+	}
+
 	// Opens the altar on the tab, as the HUD's and the market's taps do, and lets its views build.
 	private static eAltarMainPanel OpenAltar(cAltarMainPanel.CurrentTab tab)
 	{
@@ -120,6 +129,54 @@ public class HeroTests : GameTest
 		OpenAltar(cAltarMainPanel.CurrentTab.None);
 		Assert.False(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
 		Assert.Single(Singleton<cData>.Instance.PlayerData.HeroDictionary);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AHeroPickedForTheLeaderSlotBecomesTheLeader()
+	{
+		LoadAfter(player => { GiveHero(player, "500", 2001, 1); GiveHero(player, "501", 2002, 1); });
+		OpenAltar(cAltarMainPanel.CurrentTab.Assign);
+		rChampionCard leaderCard = Object.FindObjectOfType<rChampionsPanel>().championCardList[kHero.GSV_USER_BATTLE_LEADER].GetComponent<rChampionCard>();
+
+		leaderCard.GetComponent<eChampionCard>().ChampionTapped();
+		rHeroSelectorScreenCard heroCard = Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "501");
+		heroCard.GetComponent<eHeroSelectorScreenCard>().OnClick();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Leader != null);
+
+		Assert.Equal("GET altar_of_heroes/assign_champion/" + Uid + "/i2005/501", server.Requests.Last(r => r.StartsWith("GET altar_of_heroes/")));
+		Assert.Equal("501", server.Player(Uid).Champions["i2005"]);
+		mHero leader = Singleton<cData>.Instance.PlayerData.Leader;
+		Assert.Equal("501", leader.HeroInstanceID);
+		Assert.True(leader.IsChampion);
+		Assert.Same(leader, leaderCard.champion);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheHeroListsShowThePlayersHeroesAndChampions()
+	{
+		LoadAfter(player => { GiveHero(player, "500", 2001, 1); GiveHero(player, "501", 2002, 1); player.Champions["i2005"] = "500"; });
+
+		// Your heroes, from the altar; a hero's card opens its detail.
+		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		altar.ViewHeroesButtonTapped();
+		rViewHeroesHeroCell[] cells = Object.FindObjectsOfType<rViewHeroesHeroCell>().Where(cell => cell.hero != null).ToArray();
+		Assert.Equal(new[] { "500", "501" }, cells.Select(cell => cell.hero.HeroInstanceID).OrderBy(id => id));
+		rViewHeroesHeroCell champion = cells.Single(cell => cell.hero.HeroInstanceID == "500");
+		Assert.Equal("10", champion.heroAttack.text);
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.Leader.GetChampionName(), champion.championTypeLabel.text);
+		champion.GetComponent<eViewHeroesHeroCell>().OnClick();
+		Assert.NotNull(Object.FindObjectOfType<rHeroDetailView>());
+
+		// Your champions, from the stats.
+		Singleton<cViewYourHeroesDialog>.Instance.Close();
+		altar.CloseButtonTapped();
+		new GameObject("stats").AddComponent<eStats>().ViewChampions();
+		EngineLoop.RunFrames(5);
+		rViewChampionsDialog champions = Object.FindObjectOfType<rViewChampionsDialog>();
+		Assert.Equal("500", champions.championCardList[2].GetComponent<rViewChampionsCell>().hero.HeroInstanceID);
+		Assert.Null(champions.championCardList[0].GetComponent<rViewChampionsCell>().hero);
 		AssertNoException();
 	}
 }
