@@ -154,8 +154,8 @@ public static class GameHost
 		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
 		dialogs.needCurrencyDlg = (GameObject)Resources.Load("NeedCurrencyDlg");
 		dialogs.needCurrencyDlg.GetComponent<rNeedCurrency>();
-		// The hero views' prefabs hold one card, label or sprite per slot (five), per rarity (five) and per
-		// summon tier (five) in their lists.
+		// The hero views' prefabs hold one card, label or sprite per slot (five), per rarity (five), per
+		// summon tier (five) and per evolution star (four) in their lists.
 		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rChampionCard>(), 5);
 		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rViewChampionsCell>(), 5);
 		PrefabLists(((GameObject)Resources.Load("ViewChampionsDialog")).GetComponent<rViewChampionsDialog>(), 5);
@@ -168,6 +168,14 @@ public static class GameHost
 		heroCell.GetComponent<eViewHeroesHeroCell>().viewHeroesHeroCellRef = heroCell.GetComponent<rViewHeroesHeroCell>();
 		PrefabLists(((GameObject)Resources.Load("SummonTier")).GetComponent<rSummon>(), 5);
 		PrefabLists(((GameObject)Resources.Load("SummonHeroViewPanel")).GetComponent<rHeroDetailView>(), 5);
+		PrefabLists(((GameObject)Resources.Load("EvolvePanel")).GetComponent<rEvolvePanel>(), 5);
+		PrefabLists(((GameObject)Resources.Load("EvolutionFeederSelectorScreen")).GetComponent<rEvolutionFeederSelectorScreen>(), 5);
+		PrefabLists(((GameObject)Resources.Load("EvolutionResultPanel")).GetComponent<rEvolutionResultPanel>(), 5);
+		PrefabLists(((GameObject)Resources.Load("FeederSelectorScreen")).GetComponent<rFeederSelectorScreen>(), 5);
+		PrefabLists(((GameObject)Resources.Load("FeederSelectorScreenCard")).GetComponent<rFeederSelectorScreenCard>(), 5);
+		PrefabLists(((GameObject)Resources.Load("EnhancementResultPanel")).GetComponent<rEnhancementResultPanel>(), 5);
+		// The enhance panel holds ten feeder places.
+		PrefabLists(((GameObject)Resources.Load("EnhancePanel")).GetComponent<rEnhancePanel>(), 10);
 		PrefabLists(((GameObject)Resources.Load("HeroDetailViewPanel")).GetComponent<rHeroDetailView>(), 5);
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();

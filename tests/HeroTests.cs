@@ -179,4 +179,29 @@ public class HeroTests : GameTest
 		Assert.Null(champions.championCardList[0].GetComponent<rViewChampionsCell>().hero);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void EvolvingAHeroWithAFeederOfItsKindPaysAndRemovesTheFeeder()
+	{
+		LoadAfter(player => { GiveHero(player, "600", 2001, 1); GiveHero(player, "601", 2001, 1); });
+		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
+		eEvolvePanel evolve = Object.FindObjectOfType<rEvolvePanel>().GetComponent<eEvolvePanel>();
+
+		evolve.HeroToBeEvolvedTapped();
+		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "600").GetComponent<eHeroSelectorScreenCard>().OnClick();
+		EngineLoop.RunFrames(1);
+		evolve.FeederTapped();
+		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "601").GetComponent<eHeroSelectorScreenCard>().OnClick();
+		evolve.EvolveButtonTapped();
+		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("601"));
+
+		Assert.Equal("GET hero_evolution/evolve/" + Uid + "/600/601/0", server.Requests.Last(r => r.StartsWith("GET hero_evolution/")));
+		// Grade 1: 100, and 10 for each level of the two heroes.
+		Assert.Equal(1000 - 120, server.Player(Uid).Coins);
+		Assert.Equal(1000 - 120, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.HeroDictionary["600"].Evolution);
+		Assert.Equal(new[] { "600" }, server.Player(Uid).Heroes.Keys);
+		EngineLoop.RunFrames(300);
+		AssertNoException();
+	}
 }

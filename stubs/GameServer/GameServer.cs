@@ -209,7 +209,7 @@ public partial class GameServer : IDisposable
 		{
 			return Farming(s[0], form);
 		}
-		if (s.Length >= 3 && ((s[0] == "hero_summon" && (s[1] == "summon_tier" || s[1] == "summon_daily")) || (s[0] == "altar_of_heroes" && s[1] == "assign_champion")))
+		if (s.Length >= 3 && ((s[0] == "hero_summon" && (s[1] == "summon_tier" || s[1] == "summon_daily")) || (s[0] == "altar_of_heroes" && s[1] == "assign_champion") || (s[0] == "hero_evolution" && s[1] == "evolve")))
 		{
 			return Heroes(s);
 		}
