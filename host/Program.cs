@@ -172,7 +172,9 @@ public static class GameHost
 		PrefabLists(((GameObject)Resources.Load("EvolutionFeederSelectorScreen")).GetComponent<rEvolutionFeederSelectorScreen>(), 5);
 		PrefabLists(((GameObject)Resources.Load("EvolutionResultPanel")).GetComponent<rEvolutionResultPanel>(), 5);
 		PrefabLists(((GameObject)Resources.Load("FeederSelectorScreen")).GetComponent<rFeederSelectorScreen>(), 5);
-		PrefabLists(((GameObject)Resources.Load("FeederSelectorScreenCard")).GetComponent<rFeederSelectorScreenCard>(), 5);
+		GameObject feederCard = (GameObject)Resources.Load("FeederSelectorScreenCard");
+		PrefabLists(feederCard.GetComponent<rFeederSelectorScreenCard>(), 5);
+		feederCard.GetComponent<eFeederSelectorScreenCard>().feederSelectorCardRef = feederCard.GetComponent<rFeederSelectorScreenCard>();
 		PrefabLists(((GameObject)Resources.Load("EnhancementResultPanel")).GetComponent<rEnhancementResultPanel>(), 5);
 		// The enhance panel holds ten feeder places.
 		PrefabLists(((GameObject)Resources.Load("EnhancePanel")).GetComponent<rEnhancePanel>(), 10);

@@ -204,4 +204,42 @@ public class HeroTests : GameTest
 		EngineLoop.RunFrames(300);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void EnhancingAHeroWithTwoFeedersGivesItTheirExperience()
+	{
+		LoadAfter(player =>
+		{
+			GiveHero(player, "700", 2002, 1);
+			GiveHero(player, "701", 2001, 1);
+			// Not alike (other experience), so each has a card of its own.
+			GiveHero(player, "702", 2001, 1);
+			player.Heroes["702"]["f134"] = 5;
+		});
+		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
+		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
+
+		enhance.HeroToBeEnhancedTapped();
+		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "700").GetComponent<eHeroSelectorScreenCard>().OnClick();
+		EngineLoop.RunFrames(1);
+		enhance.FeederTapped();
+		foreach (rFeederSelectorScreenCard card in Object.FindObjectsOfType<rFeederSelectorScreenCard>().Where(card => card.feeders != null && card.feeders.Count > 0))
+		{
+			card.GetComponent<eFeederSelectorScreenCard>().OnClick();
+		}
+		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().DoneButtonTapped();
+		enhance.EnhanceButtonTapped();
+		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("701"));
+
+		Assert.Equal("POST hero_enhancement/enhance/" + Uid + "/700/0", server.Requests.Last(r => r.StartsWith("POST hero_enhancement/")));
+		// 50, and 10 for each feeder at the hero's level 1.
+		Assert.Equal(1000 - 70, Singleton<cData>.Instance.PlayerData.Gold);
+		mHero hero = Singleton<cData>.Instance.PlayerData.HeroDictionary["700"];
+		// Two feeders of 10 experience each: 20, under the grade 2 cap of level 1.
+		Assert.Equal(20, hero.Exp);
+		Assert.Equal(1, hero.Level);
+		Assert.Equal(new[] { "700" }, server.Player(Uid).Heroes.Keys);
+		EngineLoop.RunFrames(300);
+		AssertNoException();
+	}
 }

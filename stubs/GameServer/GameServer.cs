@@ -27,6 +27,7 @@ public partial class GameServer : IDisposable
 	private HttpListener listener;
 	private Thread thread;
 	private int nextUid = 100001;
+	private string requestBody = string.Empty;
 
 	/// <summary>
 	/// securityKey is the key the client signs with (kServer.SERVER_SECURITY_KEY).
@@ -175,6 +176,7 @@ public partial class GameServer : IDisposable
 		{
 			lock (gate)
 			{
+				requestBody = body;
 				reply = Route(segments, Form(body), Parameter(relative, DEVICE_ID_PARAMETER));
 			}
 		}
@@ -209,7 +211,7 @@ public partial class GameServer : IDisposable
 		{
 			return Farming(s[0], form);
 		}
-		if (s.Length >= 3 && ((s[0] == "hero_summon" && (s[1] == "summon_tier" || s[1] == "summon_daily")) || (s[0] == "altar_of_heroes" && s[1] == "assign_champion") || (s[0] == "hero_evolution" && s[1] == "evolve")))
+		if (s.Length >= 3 && ((s[0] == "hero_summon" && (s[1] == "summon_tier" || s[1] == "summon_daily")) || (s[0] == "altar_of_heroes" && s[1] == "assign_champion") || (s[0] == "hero_evolution" && s[1] == "evolve") || (s[0] == "hero_enhancement" && s[1] == "enhance")))
 		{
 			return Heroes(s);
 		}
