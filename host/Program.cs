@@ -147,7 +147,11 @@ public static class GameHost
 	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to.
 	private static void PlaceIso()
 	{
-		SceneObject("HUD").GetComponent<rHUD>();
+		rHUD hud = SceneObject("HUD").GetComponent<rHUD>();
+		// The hero portrait stands in a frame of its own, which cHUD shows or hides.
+		GameObject heroFrame = new GameObject("heroFrame");
+		heroFrame.transform.parent = hud.transform;
+		hud.heroImage.transform.parent = heroFrame.transform;
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
 		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();

@@ -11,10 +11,15 @@ public class BaseTests : GameTest
 	private string uid;
 	private GameServerPlayer player;
 
-	// Starts the game for a player past the tutorial: a second launch once the first has registered.
-	private void LoadPastTutorial()
+	// Starts the game for a player past the tutorial: a second launch once the first has registered,
+	// with the server's state of the player seeded in between.
+	private void LoadPastTutorial(System.Action<GameServerPlayer> seed = null)
 	{
 		Load();
+		if (seed != null)
+		{
+			seed(server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)));
+		}
 		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
 		Singleton<cPlayerPrefs>.Instance.SavePrefs();
 		EngineLoop.Reset();
@@ -40,6 +45,29 @@ public class BaseTests : GameTest
 	private static eIsoDlgTaps IsoDlg()
 	{
 		return new GameObject("IsoDlg").AddComponent<eIsoDlgTaps>();
+	}
+
+	// A building the player owns at (10, 10), collected ago seconds ago.
+	private static void SeedBuilding(GameServerPlayer p, int ago)
+	{
+		p.Inventory["b1"] = new GameServerItem { ItemId = BUILDING, X = 10, Y = 10, TimeStamp = Now() - ago };
+	}
+
+	private static int Now()
+	{
+		return (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+	}
+
+	private static mIsoObjectExt Placed(string instanceId)
+	{
+		return Singleton<cIso>.Instance.objectsArray.FirstOrDefault(o => o.InstanceId == instanceId);
+	}
+
+	// A tap on the tile the object stands on, as the gesture controller hands it on.
+	private static void Tap(mIsoObjectExt item)
+	{
+		Vector3 at = (item.IsoUserData as IsoObject).locationOnMap;
+		Singleton<cIso>.Instance.TileTapped((int)at.x, (int)at.y);
 	}
 
 	private int ServerRequests(string prefix)
@@ -103,6 +131,89 @@ public class BaseTests : GameTest
 
 		Assert.Empty(player.Inventory);
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_LOST_COINS"), Object.FindObjectOfType<rCommonDlg>().text.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J09_TappingABuildingAndInfoShowsItsData()
+	{
+		LoadPastTutorial();
+		mIsoObjectExt building = BuyBuilding();
+
+		// Not matured yet: the tap opens the object's dialog, no income is collected.
+		Tap(building);
+		IsoDlg().InfoTap();
+
+		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
+		Assert.Equal(0, ServerRequests("cp/f/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J10_TappingAMaturedBuildingCollectsItsIncome()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 7200));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1100);
+
+		Assert.Equal(1100, player.Coins);
+		Assert.True(building.TimeStamp >= Now() - 60);
+		Assert.True(player.Inventory["b1"].TimeStamp >= Now() - 60);
+		Assert.False(Singleton<cIncome>.Instance.IsReadyForCollection(building));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J11_UpgradingABuildingRaisesItsLevelForItsPrice()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().UpgradeTap();
+		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		RunUntil(() => building.CurrentUpgradeLevel == 2);
+
+		Assert.Equal(2, player.Inventory["b1"].UpgradeLevel);
+		Assert.Equal(500, player.Coins);
+		Assert.Equal(500, Singleton<cData>.Instance.PlayerData.Gold);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J11_AnUpgradeTheGoldCannotCoverIsPaidFromTheVault()
+	{
+		LoadPastTutorial(p => { SeedBuilding(p, 0); p.Coins = 300; p.BankCoins = 400; });
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().UpgradeTap();
+		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		new GameObject("YesNo").AddComponent<eYesNoDialog>().YesButtonTapped();
+		RunUntil(() => building.CurrentUpgradeLevel == 2);
+
+		Assert.EndsWith("/1", server.Requests.Last(r => r.StartsWith("GET ugi/f/")));
+		Assert.Equal(0, player.Coins);
+		Assert.Equal(200, player.BankCoins);
+		Assert.Equal(200, Singleton<cData>.Instance.PlayerData.BankCoins);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J12_SellingABuildingRemovesItAndPaysHalfItsPrice()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().SellTap();
+		new GameObject("SellDlg").AddComponent<eSellObjectDlg>().OkClicked();
+		RunUntil(() => Placed("b1") == null && Singleton<cData>.Instance.PlayerData.Gold == 1250);
+
+		Assert.Equal(1250, player.Coins);
+		Assert.False(player.Inventory.ContainsKey("b1"));
 		AssertNoException();
 	}
 }

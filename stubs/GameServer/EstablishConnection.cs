@@ -45,6 +45,7 @@ public partial class GameServer
 			{ "i3469", new Dictionary<string, object>() },
 			{ "i3465", Leagues() },
 			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },
+			{ "i123", SELL_BUY_RATIO },
 			{ "i270", 30 },
 			{ "i182", 60 },
 			{ "i373", 10 },

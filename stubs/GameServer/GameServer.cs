@@ -175,7 +175,7 @@ public partial class GameServer : IDisposable
 		{
 			lock (gate)
 			{
-				reply = Route(segments, Form(body), Parameter(relative, DEVICE_ID_PARAMETER));
+				reply = Route(segments, Form(body), Parameter(relative, DEVICE_ID_PARAMETER), body);
 			}
 		}
 
@@ -187,7 +187,7 @@ public partial class GameServer : IDisposable
 		context.Response.Close();
 	}
 
-	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId)
+	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId, string body)
 	{
 		Reply failed;
 		if (FailedReply(s, out failed))
@@ -213,6 +213,34 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 11 && s[0] == "dp" && s[1] == "f")
 		{
 			return Purchase(s);
+		}
+		if (s.Length >= 5 && s[0] == "cp" && s[1] == "f")
+		{
+			return CollectIncome(s);
+		}
+		if (s.Length >= 7 && s[0] == "ugi" && s[1] == "f")
+		{
+			return UpgradeItem(s);
+		}
+		if (s.Length >= 7 && s[0] == "ds" && s[1] == "f")
+		{
+			return SellObject(s);
+		}
+		if (s.Length >= 5 && s[0] == "si" && s[1] == "f")
+		{
+			return StoreObject(s);
+		}
+		if (s.Length >= 10 && s[0] == "ui" && s[1] == "f")
+		{
+			return RestoreObject(s);
+		}
+		if (s.Length >= 3 && s[0] == "eib" && s[1] == "f")
+		{
+			return EditObjects(s, body);
+		}
+		if (s.Length >= 2 && s[0] == "gi" && s[1] == "f")
+		{
+			return PlayerInventory(form);
 		}
 		return Reply.NotFound();
 	}
