@@ -86,7 +86,7 @@ public class cInventory : Singleton<cInventory>
 		// again.
 		Singleton<cIso>.Instance.isUIOpen = true;
 		Singleton<cHUD>.Instance.DisableHud();
-		currentTab = CurrentTab.storage;
+		currentTab = CurrentTab.inventory;
 		isOpen = true;
 		Singleton<cInventoryView>.Instance.Open();
 	}

@@ -70,6 +70,14 @@ public class BaseTests : GameTest
 		Singleton<cIso>.Instance.TileTapped((int)at.x, (int)at.y);
 	}
 
+	// A click on an inventory cell, which the cell's eInventoryItem takes.
+	private static void Click(GameObject cell)
+	{
+		eInventoryItem click = cell.GetComponent<eInventoryItem>() ?? cell.AddComponent<eInventoryItem>();
+		click.Start();
+		click.OnClick();
+	}
+
 	private int ServerRequests(string prefix)
 	{
 		return server.Requests.Count(r => r.StartsWith("GET " + prefix) || r.StartsWith("POST " + prefix));
@@ -214,6 +222,49 @@ public class BaseTests : GameTest
 
 		Assert.Equal(1250, player.Coins);
 		Assert.False(player.Inventory.ContainsKey("b1"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J13_AStoredBuildingLeavesTheMapAndIsRestoredFromTheInventory()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().StoreTap();
+		RunUntil(() => building.IsStored && Placed("b1") == null);
+		Assert.True(player.Inventory["b1"].Stored);
+
+		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		Singleton<cInventory>.Instance.OnStorageTabClicked();
+		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
+		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
+		IsoDlg().PlaceTap();
+		RunUntil(() => ServerRequests("ui/f/") == 1 && !building.IsStored);
+
+		Assert.Same(building, Placed("b1"));
+		Assert.False(player.Inventory["b1"].Stored);
+		Assert.True(player.Inventory["b1"].X >= 0);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J13_AMoveIsKeptOnPauseAndFlushedByTheTick()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		Tap(Placed("b1"));
+		Singleton<cIso>.Instance.MoveSelectedObject(20, 22);
+
+		EngineLoop.Broadcast("OnApplicationPause", true);
+		Assert.True(Singleton<cPlayerPrefs>.Instance.BatchEditObjects.ContainsKey("b1"));
+		EngineLoop.Broadcast("OnApplicationPause", false);
+
+		RunUntil(() => ServerRequests("eib/f/") > 0, 3000);
+		EngineLoop.RunFrames(30);
+		Assert.Equal(20, player.Inventory["b1"].X);
+		Assert.Equal(22, player.Inventory["b1"].Y);
+		Assert.Empty(Singleton<cIso>.Instance.updateObjectsDictionary);
 		AssertNoException();
 	}
 }
