@@ -406,6 +406,11 @@ public class cArmory : Singleton<cArmory>
 		{
 			Singleton<cInventory>.Instance.UpdateInventoryItemCount(obj);
 		}
+		if (reloadInventory && Singleton<cInventory>.Instance.isOpen)
+		{
+			Singleton<cInventory>.Instance.ReloadInventory();
+			return;
+		}
 		this.ReloadOnSellComplete(obj);
 		Singleton<cArmoryView>.Instance.RefreshLabels();
 	}

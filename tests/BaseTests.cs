@@ -267,4 +267,46 @@ public class BaseTests : GameTest
 		Assert.Empty(Singleton<cIso>.Instance.updateObjectsDictionary);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void J15_SellingAWeaponFromTheInventoryLowersItsCountAndPays()
+	{
+		LoadPastTutorial(p => p.Inventory["w1"] = new GameServerItem { ItemId = 4001, Count = 3 });
+
+		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.instanceId == "w1"));
+		rInventoryItem cell = Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "w1");
+		Assert.False(cell.isStored);
+		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
+
+		Click(cell.gameObject);
+		new GameObject("MultiSellDlg").AddComponent<eMultiSellDlg>().Sell();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1050);
+
+		Assert.Equal(2, player.Inventory["w1"].Count);
+		Assert.Equal(1050, player.Coins);
+		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J16_ScoutingAPlayerShowsTheirBaseAndBackBringsTheOwnBase()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		GameServerPlayer rival = server.NewPlayer("Rival");
+		rival.Inventory["r1"] = new GameServerItem { ItemId = 3301, X = 5, Y = 5 };
+
+		Singleton<cLeaderboard>.Instance.ScoutPlayer("Rival");
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
+		// The spy HUD's opening animation.
+		EngineLoop.RunFrames(30);
+		Assert.Null(Placed("b1"));
+		Assert.Equal("Rival", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
+		Assert.True(Singleton<cSpyHUD>.Instance.isOpen);
+
+		new GameObject("SpyHUD").AddComponent<eSpyHUD>().BackClicked();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);
+		Assert.Null(Placed("r1"));
+		AssertNoException();
+	}
 }

@@ -166,10 +166,21 @@ public partial class GameServer
 		{
 			if (spied.Name != null && spied.Name == name)
 			{
+				// The visited player's block also names the alliance ("5010": none), the fights won and
+				// lost, the army and the honour points a battle against them wins or loses; the server
+				// keeps none of these, so they are a new player's.
+				Dictionary<string, object> block = spied.ToDictionary();
+				block["i452"] = "5010";
+				block["i3245"] = 0;
+				block["i12"] = 0;
+				block["i27"] = 0;
+				block["i15"] = 0;
+				block["i3283"] = 0;
+				block["i3284"] = 0;
 				return Success(new Dictionary<string, object>
 				{
 					{ "i62", spied.InventoryDictionary() },
-					{ "i4", spied.ToDictionary() },
+					{ "i4", block },
 					{ "i2008", spied.Heroes },
 					{ "i2007", spied.Champions },
 				});
@@ -177,6 +188,19 @@ public partial class GameServer
 		}
 		// E-3: user not found.
 		return Error("E-3");
+	}
+
+	/// <summary>
+	/// A player the server knows besides the device's own, named name: an opponent to visit.
+	/// </summary>
+	public GameServerPlayer NewPlayer(string name)
+	{
+		lock (gate)
+		{
+			GameServerPlayer opponent = new GameServerPlayer { UniqueId = (nextUid++).ToString(), Name = name };
+			players[opponent.UniqueId] = opponent;
+			return opponent;
+		}
 	}
 
 	// The player of s[2] and its object s[3]; else the error reply.
