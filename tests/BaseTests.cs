@@ -295,6 +295,8 @@ public class BaseTests : GameTest
 		LoadPastTutorial(p => SeedBuilding(p, 0));
 		GameServerPlayer rival = server.NewPlayer("Rival");
 		rival.Inventory["r1"] = new GameServerItem { ItemId = 3301, X = 5, Y = 5 };
+		rival.Heroes["h1"] = 2001;
+		rival.Champions["i2005"] = "h1";
 
 		Singleton<cLeaderboard>.Instance.ScoutPlayer("Rival");
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
@@ -303,6 +305,7 @@ public class BaseTests : GameTest
 		Assert.Null(Placed("b1"));
 		Assert.Equal("Rival", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
 		Assert.True(Singleton<cSpyHUD>.Instance.isOpen);
+		Assert.Equal("h1", Singleton<cData>.Instance.GameData.EnemyHeroDictionary["i2005"].HeroInstanceID);
 
 		new GameObject("SpyHUD").AddComponent<eSpyHUD>().BackClicked();
 		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);

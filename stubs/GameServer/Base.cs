@@ -177,11 +177,17 @@ public partial class GameServer
 				block["i15"] = 0;
 				block["i3283"] = 0;
 				block["i3284"] = 0;
+				// The heroes ("i2008"): each by instance id, with its base id (i57).
+				Dictionary<string, object> heroes = new Dictionary<string, object>();
+				foreach (KeyValuePair<string, int> hero in spied.Heroes)
+				{
+					heroes[hero.Key] = new Dictionary<string, object> { { "i57", hero.Value.ToString() } };
+				}
 				return Success(new Dictionary<string, object>
 				{
 					{ "i62", spied.InventoryDictionary() },
 					{ "i4", block },
-					{ "i2008", spied.Heroes },
+					{ "i2008", heroes },
 					{ "i2007", spied.Champions },
 				});
 			}

@@ -34,7 +34,7 @@ public partial class GameServer
 		{
 			{ "i1", "5003" },
 			{ "i3312", player.SessionId },
-			{ "i4", player.ToDictionary() },
+			{ "i4", PlayerBlock(player) },
 			{ "i62", player.InventoryDictionary() },
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
@@ -44,20 +44,32 @@ public partial class GameServer
 			{ "i2014", new Dictionary<string, object> { { "1", new Dictionary<string, object> { { "i5007", 0 } } } } },
 			{ "i3469", new Dictionary<string, object>() },
 			{ "i3465", Leagues() },
+			{ "i3355", LiveOpsEvents() },
+			{ "i3375", EventRewards(player) },
+			{ "i539", MaxGiftSendAllowed },
+			{ "i555", MaxGiftOpenAllowed },
 			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },
 			{ "i123", SELL_BUY_RATIO },
 			{ "i270", 30 },
 			{ "i182", 60 },
 			{ "i373", 10 },
 			{ "i803", 10 },
+			{ "i553", 20 },
+			{ "i786", MinimumNameLength },
+			{ "i787", MaximumNameLength },
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
+		AddArmySettings(reply, player);
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;
 		}
 		AppUpdate(reply, s[5]);
+		AddInAppStore(reply, player);
+		reply["i3292"] = VipSettings();
+		AddAllianceSettings(reply);
+		AddChatSettings(reply);
 		return Success(reply);
 	}
 
@@ -73,7 +85,7 @@ public partial class GameServer
 					{ "i3427", 0 },
 					{ "i3428", 1000 },
 					{ "i3449", new Dictionary<string, object> { { "i208", 0 } } },
-					{ "i3434", new Dictionary<string, object>() },
+					{ "i3434", new Dictionary<string, object> { { "lang_english", "Bronze I" } } },
 					{ "i3435", new Dictionary<string, object>() },
 					{ "i3456", new Dictionary<string, object> { { "bundle_name", "leagues" }, { "prefab_name", "league_1" } } },
 					{ "i3453", new Dictionary<string, object>() },
