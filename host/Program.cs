@@ -122,7 +122,7 @@ public static class GameHost
 	}
 
 	// "Loading": the object named "Loading" with rLoading and eLoading, the splash tweens wired to
-	// eLoading's handlers as the scene wired their On Finished, and eAppState.
+	// eLoading's handlers as the scene wired their On Finished, eAppState and the UI camera.
 	private static void PlaceLoading()
 	{
 		GameObject loading = SceneObject("Loading");
@@ -138,22 +138,22 @@ public static class GameHost
 		refLoading.LoadingBar.fillAmount = 0f;
 
 		SceneObject("AppState").GetComponent<eAppState>();
+		// The scene's UI camera, which dialogs (the update prompt, maintenance) are placed under.
+		SceneObject("UICamera").GetComponent<UICamera>();
 	}
 
-	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, and the
-	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat.
+	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
+	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat, and its
+	// ChatTableViewController, which starts the chat (cChat) and gives it the message table, and the
+	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to; the hero views' prefabs hold
+	// the entries of their lists.
 	private static void PlaceIso()
 	{
 		rHUD hud = SceneObject("HUD").GetComponent<rHUD>();
-		// The leader's picture sits in a frame of its own, which cHUD.SetHeroImage shows or hides.
+		// The hero portrait stands in a frame of its own, which cHUD shows or hides.
 		GameObject heroFrame = new GameObject("heroFrame");
 		heroFrame.transform.parent = hud.transform;
 		hud.heroImage.transform.parent = heroFrame.transform;
-		// The dialogs' holder; the need-currency dialog's prefab carries the rNeedCurrency that cNeedCurrency
-		// looks up in the copy it shows.
-		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
-		dialogs.needCurrencyDlg = (GameObject)Resources.Load("NeedCurrencyDlg");
-		dialogs.needCurrencyDlg.GetComponent<rNeedCurrency>();
 		// The hero views' prefabs hold one card, label or sprite per slot (five), per rarity (five), per
 		// summon tier (five) and per evolution star (four) in their lists.
 		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rChampionCard>(), 5);
@@ -181,6 +181,11 @@ public static class GameHost
 		PrefabLists(((GameObject)Resources.Load("HeroDetailViewPanel")).GetComponent<rHeroDetailView>(), 5);
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
+		chat.GetComponent<ChatTableViewController>();
+		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
+		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
+		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
+		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -208,6 +213,14 @@ public static class GameHost
 				else list.Add(value);
 			}
 		}
+	}
+
+	// A dialog prefab the scene refers to, with the references script its code looks up in the copy.
+	private static GameObject DialogPrefab<T>(string name) where T : Component
+	{
+		GameObject prefab = (GameObject)Resources.Load(name);
+		prefab.GetComponent<T>();
+		return prefab;
 	}
 
 	// A scene's tween waits, disabled, until the code enables it; its On Finished calls the handler.

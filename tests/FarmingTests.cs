@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// J17–J19: planting, harvesting and wilted crops on the farm plots of the player's inventory (plots "1"–"4").
+// J17–J19: planting, harvesting and wilted crops on the player's four farm plots ("1"–"4").
 public class FarmingTests : GameTest
 {
 	private string Uid
@@ -13,14 +13,19 @@ public class FarmingTests : GameTest
 		get { return PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID); }
 	}
 
-	// Starts the game once (the player registers and is past the tutorial), changes the player's state on
-	// the server, then starts the game again as the player would.
+	// Starts the game once (the player registers and is past the tutorial), gives the player four empty farm
+	// plots on the server and changes its state, then starts the game again as the player would.
 	private void LoadAfter(Action<GameServerPlayer> change)
 	{
 		Load();
 		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
 		Singleton<cPlayerPrefs>.Instance.SavePrefs();
-		change(server.Player(Uid));
+		GameServerPlayer player = server.Player(Uid);
+		player.Inventory["1"] = GameServer.FarmPlot(10, 10);
+		player.Inventory["2"] = GameServer.FarmPlot(12, 10);
+		player.Inventory["3"] = GameServer.FarmPlot(10, 12);
+		player.Inventory["4"] = GameServer.FarmPlot(12, 12);
+		change(player);
 		EngineLoop.Reset();
 		Load();
 	}
@@ -28,8 +33,8 @@ public class FarmingTests : GameTest
 	// Crop 3201 (grown after 300 s, wilted 3600 s later) planted on the plot the given seconds ago.
 	private static void Plant(GameServerPlayer player, string plot, int secondsAgo)
 	{
-		player.Inventory[plot]["i628"] = 3201;
-		player.Inventory[plot]["i667"] = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds - secondsAgo;
+		player.Inventory[plot].CropItemId = 3201;
+		player.Inventory[plot].CropTimeStamp = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds - secondsAgo;
 	}
 
 	private static mIsoObjectExt Plot(string instanceId)
@@ -72,8 +77,8 @@ public class FarmingTests : GameTest
 		Assert.Equal(1000 - 2 * 20, player.Coins);
 		Assert.Equal(player.Coins, Singleton<cData>.Instance.PlayerData.Gold);
 		Assert.Equal(3201, selected.CropItemID);
-		Assert.Equal(3201, player.Inventory["3"]["i628"]);
-		Assert.Equal(player.Inventory["3"]["i667"], selected.CropTimeStamp);
+		Assert.Equal(3201, player.Inventory["3"].CropItemId);
+		Assert.Equal(player.Inventory["3"].CropTimeStamp, selected.CropTimeStamp);
 		Assert.Equal(2, Singleton<cFarming>.Instance.GetOwnedCrops(3201));
 		Assert.Equal(10 - 2, player.SeedStock["3201"]);
 		AssertNoException();
@@ -116,7 +121,7 @@ public class FarmingTests : GameTest
 
 		Assert.Equal(4, Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count);
 		Assert.Equal(30, server.Player(Uid).Coins);
-		Assert.False(server.Player(Uid).Inventory["1"].ContainsKey("i667"));
+		Assert.Equal(5010, server.Player(Uid).Inventory["1"].CropItemId);
 
 		// The cancelled planting no longer holds the market: one seed (20) can be planted.
 		Singleton<cCommonDialog>.Instance.BackButtonPressed();
@@ -142,10 +147,10 @@ public class FarmingTests : GameTest
 		Assert.Equal("POST dbsc103/f/" + Uid, server.Requests.Single(r => r.StartsWith("POST dbsc103/f/")));
 		Assert.Equal(1000 + 2 * 60, Singleton<cData>.Instance.PlayerData.Gold);
 		Assert.Equal(experience + 2 * 1, Singleton<cData>.Instance.PlayerData.Experience);
-		Assert.Equal(5010, server.Player(Uid).Inventory["2"]["i628"]);
+		Assert.Equal(5010, server.Player(Uid).Inventory["2"].CropItemId);
 		// The wilted plot keeps its crop.
 		Assert.Single(Singleton<cFarming>.Instance.GetWiltedFarmPlots());
-		Assert.Equal(3201, server.Player(Uid).Inventory["3"]["i628"]);
+		Assert.Equal(3201, server.Player(Uid).Inventory["3"].CropItemId);
 		AssertNoException();
 	}
 
@@ -156,7 +161,7 @@ public class FarmingTests : GameTest
 		{
 			Plant(player, "3", 5000);
 			Plant(player, "4", 5000);
-			player.Inventory["9"] = new Dictionary<string, object> { { "i57", 5002 }, { "i59", 0 }, { "i67", 1 } };
+			player.Inventory["9"] = new GameServerItem { ItemId = 5002, Count = 1 };
 		});
 		Assert.Equal(1, Singleton<cData>.Instance.GameData.ReGrowthBoostObject.OwnedCount);
 
@@ -167,8 +172,8 @@ public class FarmingTests : GameTest
 		Object.FindObjectOfType<eReviveCropTaps>().ThisCropTapped();
 		RunUntil(() => server.Requests.Any(r => r.StartsWith("POST revive_crop/f/")));
 		RunUntil(() => !Singleton<cFarming>.Instance.IsFarmPlotWilted(revived));
-		Assert.Equal(server.Player(Uid).Inventory["3"]["i667"], revived.CropTimeStamp);
-		Assert.Equal(0, server.Player(Uid).Inventory["9"]["i67"]);
+		Assert.Equal(server.Player(Uid).Inventory["3"].CropTimeStamp, revived.CropTimeStamp);
+		Assert.Equal(0, server.Player(Uid).Inventory["9"].Count);
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.ReGrowthBoostObject.OwnedCount);
 
 		// No potion left: the dialog stays and says so; cleaning empties the plot.
@@ -180,7 +185,7 @@ public class FarmingTests : GameTest
 		taps.CleanTapped();
 		RunUntil(() => Singleton<cFarming>.Instance.IsFarmPlotEmpty(cleaned));
 		Assert.Equal("POST cnc103/f/" + Uid, server.Requests.Single(r => r.StartsWith("POST cnc103/f/")));
-		Assert.Equal(5010, server.Player(Uid).Inventory["4"]["i628"]);
+		Assert.Equal(5010, server.Player(Uid).Inventory["4"].CropItemId);
 		Assert.Single(server.Requests, r => r.StartsWith("POST revive_crop/f/"));
 		AssertNoException();
 	}

@@ -27,15 +27,6 @@ public class HeroTests : GameTest
 		EngineLoop.RunFrames(90);
 	}
 
-	// A hero of the catalog's hero base at the level, as the server keeps it.
-	private static void GiveHero(GameServerPlayer player, string heroId, int baseId, int level)
-	{
-		player.Heroes[heroId] = new Dictionary<string, object>
-		{
-			{ "i57", baseId }, { "f13", 10 }, { "f12", 8 }, { "f200", 10 }, { "f201", 8 }, { "f131", level }, { "f134", 0 }, { "f136", 0 }, { "f135", 1 },
-		};
-	}
-
 	// Opens the altar on the tab, as the HUD's and the market's taps do, and lets its views build.
 	private static eAltarMainPanel OpenAltar(cAltarMainPanel.CurrentTab tab)
 	{
@@ -82,7 +73,7 @@ public class HeroTests : GameTest
 		Assert.Equal(player.Gems, Singleton<cData>.Instance.PlayerData.Gems);
 		string heroId = player.Heroes.Keys.Single();
 		mHero hero = Singleton<cData>.Instance.PlayerData.HeroDictionary[heroId];
-		Assert.Equal(player.Heroes[heroId]["i57"], hero.HeroID);
+		Assert.Equal(player.Heroes[heroId], hero.HeroID);
 		Dictionary<string, object> summon = GenericHelper.GetDictionary("i3438", Singleton<cLoading>.Instance.ecResponseDict);
 		Assert.Equal(2, summon["i3442"]);
 		Assert.Equal(600, summon["i3443"]);
@@ -135,7 +126,7 @@ public class HeroTests : GameTest
 	[Fact]
 	public void AHeroPickedForTheLeaderSlotBecomesTheLeader()
 	{
-		LoadAfter(player => { GiveHero(player, "500", 2001, 1); GiveHero(player, "501", 2002, 1); });
+		LoadAfter(player => { player.Heroes["500"] = 2001; player.Heroes["501"] = 2002; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Assign);
 		rChampionCard leaderCard = Object.FindObjectOfType<rChampionsPanel>().championCardList[kHero.GSV_USER_BATTLE_LEADER].GetComponent<rChampionCard>();
 
@@ -145,7 +136,7 @@ public class HeroTests : GameTest
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Leader != null);
 
 		Assert.Equal("GET altar_of_heroes/assign_champion/" + Uid + "/i2005/501", server.Requests.Last(r => r.StartsWith("GET altar_of_heroes/")));
-		Assert.Equal("501", server.Player(Uid).Champions["i2005"]);
+		Assert.Equal("501", (string)server.Player(Uid).Champions["i2005"]);
 		mHero leader = Singleton<cData>.Instance.PlayerData.Leader;
 		Assert.Equal("501", leader.HeroInstanceID);
 		Assert.True(leader.IsChampion);
@@ -156,7 +147,7 @@ public class HeroTests : GameTest
 	[Fact]
 	public void TheHeroListsShowThePlayersHeroesAndChampions()
 	{
-		LoadAfter(player => { GiveHero(player, "500", 2001, 1); GiveHero(player, "501", 2002, 1); player.Champions["i2005"] = "500"; });
+		LoadAfter(player => { player.Heroes["500"] = 2001; player.Heroes["501"] = 2002; player.Champions["i2005"] = "500"; });
 
 		// Your heroes, from the altar; a hero's card opens its detail.
 		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
@@ -183,7 +174,7 @@ public class HeroTests : GameTest
 	[Fact]
 	public void EvolvingAHeroWithAFeederOfItsKindPaysAndRemovesTheFeeder()
 	{
-		LoadAfter(player => { GiveHero(player, "600", 2001, 1); GiveHero(player, "601", 2001, 1); });
+		LoadAfter(player => { player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
 		eEvolvePanel evolve = Object.FindObjectOfType<rEvolvePanel>().GetComponent<eEvolvePanel>();
 
@@ -210,11 +201,11 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player =>
 		{
-			GiveHero(player, "700", 2002, 1);
-			GiveHero(player, "701", 2001, 1);
+			player.Heroes["700"] = 2002;
+			player.Heroes["701"] = 2001;
 			// Not alike (other experience), so each has a card of its own.
-			GiveHero(player, "702", 2001, 1);
-			player.Heroes["702"]["f134"] = 5;
+			player.Heroes["702"] = 2001;
+			player.HeroProgress["702"] = new Dictionary<string, int> { { "f134", 5 } };
 		});
 		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
 		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();

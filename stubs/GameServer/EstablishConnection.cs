@@ -1,11 +1,10 @@
 // Plain stand-in of the game's server: EC, GET
 // ec/f/{uid}/{deviceType}/{catalogVersion}/{appVersion}/5002/{deviceId}/0/0/{deviceToken}/{language}/{store}.
 // Answers a new session id (i3312), the player's block (i4), inventory (i62), heroes (i2008), champions
-// (i2007) and summon state (i3438) from its state, the game settings the loading reads, and keeps the
-// catalog version the client has (i1 "5003": no catalog updates). The error-log (i3426) and download (i7) addresses point at this server.
+// (i2007) and summon state (i3438) from its state, the game settings the loading reads, and keeps the catalog version the client has (i1 "5003": no
+// catalog updates). The error-log (i3426) and download (i7) addresses point at this server.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 public partial class GameServer
 {
@@ -35,8 +34,8 @@ public partial class GameServer
 		{
 			{ "i1", "5003" },
 			{ "i3312", player.SessionId },
-			{ "i4", player.ToDictionary() },
-			{ "i62", new Dictionary<string, object>(player.Inventory.ToDictionary(item => item.Key, item => (object)item.Value)) },
+			{ "i4", PlayerBlock(player) },
+			{ "i62", player.InventoryDictionary() },
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
 			{ "i2013", new Dictionary<string, object>() },
@@ -45,21 +44,35 @@ public partial class GameServer
 			{ "i3438", SummonState(player) },
 			{ "i2014", SummonTiers() },
 			{ "i2008", HeroInventory(player) },
-			{ "i2007", Champions(player) },
+			{ "i2007", player.Champions },
 			{ "i3469", new Dictionary<string, object>() },
 			{ "i3465", Leagues() },
+			{ "i3355", LiveOpsEvents() },
+			{ "i3375", EventRewards(player) },
+			{ "i539", MaxGiftSendAllowed },
+			{ "i555", MaxGiftOpenAllowed },
 			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },
+			{ "i123", SELL_BUY_RATIO },
 			{ "i270", 30 },
 			{ "i182", 60 },
 			{ "i373", 10 },
 			{ "i803", 10 },
+			{ "i553", 20 },
+			{ "i786", MinimumNameLength },
+			{ "i787", MaximumNameLength },
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
+		AddArmySettings(reply, player);
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;
 		}
+		AppUpdate(reply, s[5]);
+		AddInAppStore(reply, player);
+		reply["i3292"] = VipSettings();
+		AddAllianceSettings(reply);
+		AddChatSettings(reply);
 		return Success(reply);
 	}
 
@@ -75,7 +88,7 @@ public partial class GameServer
 					{ "i3427", 0 },
 					{ "i3428", 1000 },
 					{ "i3449", new Dictionary<string, object> { { "i208", 0 } } },
-					{ "i3434", new Dictionary<string, object>() },
+					{ "i3434", new Dictionary<string, object> { { "lang_english", "Bronze I" } } },
 					{ "i3435", new Dictionary<string, object>() },
 					{ "i3456", new Dictionary<string, object> { { "bundle_name", "leagues" }, { "prefab_name", "league_1" } } },
 					{ "i3453", new Dictionary<string, object>() },

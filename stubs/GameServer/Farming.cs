@@ -11,53 +11,18 @@
 // Every reply echoes the transaction id (i55).
 using System;
 using System.Collections.Generic;
+using Claunia.PropertyList;
 
 public partial class GameServer
 {
 	private const int EMPTY_CROP = 5010;
 
-	private Dictionary<string, object> liveCatalog;
-
 	/// <summary>
-	/// A farm plot's inventory entry at x, y: empty, on the map of region 0.
+	/// An empty farm plot at x, y, on the map of region 0.
 	/// </summary>
-	public static Dictionary<string, object> FarmPlot(int x, int y)
+	public static GameServerItem FarmPlot(int x, int y)
 	{
-		return new Dictionary<string, object>
-		{
-			{ "i57", 3101 },
-			{ "i59", 0 },
-			{ "i60", new Dictionary<string, object> { { "i63", x }, { "i64", y }, { "i65", "0" } } },
-			{ "i628", EMPTY_CROP },
-		};
-	}
-
-	/// <summary>
-	/// Now, in the seconds since 1970 that the game's clock (i68) counts.
-	/// </summary>
-	private static int Now()
-	{
-		return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
-	}
-
-	/// <summary>
-	/// The bundled catalog's item (src/StreamingAssets/LiveCatalog.plist), or null.
-	/// </summary>
-	private Dictionary<string, object> CatalogItem(object itemId)
-	{
-		if (liveCatalog == null)
-		{
-			string path = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "LiveCatalog.plist");
-			liveCatalog = (Dictionary<string, object>)PlistCS.Plist.readPlist(path);
-		}
-		object item;
-		return liveCatalog.TryGetValue(Convert.ToString(itemId), out item) ? item as Dictionary<string, object> : null;
-	}
-
-	private static int CatalogInt(Dictionary<string, object> item, string key)
-	{
-		object value;
-		return item != null && item.TryGetValue(key, out value) ? Convert.ToInt32(value) : 0;
+		return new GameServerItem { ItemId = 3101, X = x, Y = y, CropItemId = EMPTY_CROP };
 	}
 
 	private Reply Farming(string action, Dictionary<string, string> form)
@@ -70,12 +35,12 @@ public partial class GameServer
 		}
 		string plotIds;
 		form.TryGetValue("plot_instance_ids", out plotIds);
-		List<Dictionary<string, object>> plots = new List<Dictionary<string, object>>();
+		List<GameServerItem> plots = new List<GameServerItem>();
 		List<string> ids = new List<string>();
 		foreach (string id in (plotIds ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 		{
-			Dictionary<string, object> plot;
-			if (!player.Inventory.TryGetValue(id, out plot) || CatalogInt(CatalogItem(plot["i57"]), "itemType") != 19)
+			GameServerItem plot;
+			if (!player.Inventory.TryGetValue(id, out plot) || CatalogInt(CatalogItem(plot.ItemId), "itemType") != 19)
 			{
 				return Error("E-3");
 			}
@@ -91,27 +56,24 @@ public partial class GameServer
 		if (action == "dbpc103")
 		{
 			string cropId;
+			int cropItemId;
 			form.TryGetValue("item_id", out cropId);
-			Dictionary<string, object> crop = CatalogItem(cropId);
+			NSDictionary crop = int.TryParse(cropId, out cropItemId) ? CatalogItem(cropItemId) : null;
 			if (crop == null || CatalogInt(crop, "itemType") != 15)
 			{
 				return Error("E-3");
 			}
-			int price = CatalogInt(crop, "coins") * plots.Count;
 			string vault;
-			int fromVault = form.TryGetValue("vault_purchase_flag", out vault) && vault == "1" ? Math.Max(0, Math.Min(player.BankCoins, price - player.Coins)) : 0;
-			if (price > player.Coins + fromVault)
+			if (!Pay(player, CatalogInt(crop, "coins") * plots.Count, form.TryGetValue("vault_purchase_flag", out vault) && vault == "1"))
 			{
 				// Not enough coins: the planting is cancelled.
 				reply["i161"] = "5002";
 				return Success(reply);
 			}
-			player.BankCoins -= fromVault;
-			player.Coins -= price - fromVault;
-			foreach (Dictionary<string, object> plot in plots)
+			foreach (GameServerItem plot in plots)
 			{
-				plot["i628"] = Convert.ToInt32(cropId);
-				plot["i667"] = now;
+				plot.CropItemId = cropItemId;
+				plot.CropTimeStamp = now;
 			}
 			int stock;
 			if (!player.SeedStock.TryGetValue(cropId, out stock))
@@ -131,10 +93,9 @@ public partial class GameServer
 			List<object> wilted = new List<object>();
 			for (int i = 0; i < plots.Count; i++)
 			{
-				Dictionary<string, object> crop = CatalogItem(plots[i]["i628"]);
-				object planted;
-				int grownFor = now - (plots[i].TryGetValue("i667", out planted) ? Convert.ToInt32(planted) : now) - CatalogInt(crop, "maturityTime");
-				if (crop == null || grownFor < 0)
+				NSDictionary crop = CatalogItem(plots[i].CropItemId);
+				int grownFor = now - plots[i].CropTimeStamp - CatalogInt(crop, "maturityTime");
+				if (plots[i].CropItemId == EMPTY_CROP || crop == null || grownFor < 0)
 				{
 					continue;
 				}
@@ -145,8 +106,8 @@ public partial class GameServer
 				}
 				player.Coins += CatalogInt(crop, "income");
 				player.Experience += CatalogInt(crop, "experience");
-				plots[i]["i628"] = EMPTY_CROP;
-				plots[i].Remove("i667");
+				plots[i].CropItemId = EMPTY_CROP;
+				plots[i].CropTimeStamp = 0;
 			}
 			reply["i66"] = player.ToDictionary();
 			reply["i703"] = wilted;
@@ -155,27 +116,27 @@ public partial class GameServer
 
 		if (action == "cnc103")
 		{
-			foreach (Dictionary<string, object> plot in plots)
+			foreach (GameServerItem plot in plots)
 			{
-				plot["i628"] = EMPTY_CROP;
-				plot.Remove("i667");
+				plot.CropItemId = EMPTY_CROP;
+				plot.CropTimeStamp = 0;
 			}
 			return Success(reply);
 		}
 
 		// revive_crop
 		string boostId;
-		Dictionary<string, object> boost;
+		GameServerItem boost;
 		if (!form.TryGetValue("boost_instance_id", out boostId) || boostId == null || !player.Inventory.TryGetValue(boostId, out boost)
-			|| CatalogInt(CatalogItem(boost["i57"]), "boostCode") != 2 || CatalogInt(boost, "i67") < 1)
+			|| CatalogInt(CatalogItem(boost.ItemId), "boostCode") != 2 || boost.Count < 1)
 		{
 			return Error("E-45");
 		}
-		boost["i67"] = CatalogInt(boost, "i67") - 1;
+		boost.Count--;
 		Dictionary<string, object> revived = new Dictionary<string, object>();
 		for (int i = 0; i < plots.Count; i++)
 		{
-			plots[i]["i667"] = now;
+			plots[i].CropTimeStamp = now;
 			revived[ids[i]] = new Dictionary<string, object> { { "i667", now } };
 		}
 		reply["i3181"] = revived;

@@ -1,0 +1,315 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J08-J16: the player's base (buy and place, inspect, income, upgrade, sell, rearrange, dominions,
+// inventory, spying), from the start against the game-server stand-in.
+public class BaseTests : GameTest
+{
+	private const int BUILDING = 3001;
+
+	private string uid;
+	private GameServerPlayer player;
+
+	// Starts the game for a player past the tutorial: a second launch once the first has registered,
+	// with the server's state of the player seeded in between.
+	private void LoadPastTutorial(System.Action<GameServerPlayer> seed = null)
+	{
+		Load();
+		if (seed != null)
+		{
+			seed(server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)));
+		}
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		EngineLoop.Reset();
+		Load();
+		Assert.False(Singleton<cTutorialNew>.Instance.IsTutorialMode());
+		uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		player = server.Player(uid);
+	}
+
+	// Taps the market card of itemId, as eMarketBaseItemClick does.
+	private static void TapMarketItem(int itemId, int itemType, bool locked = false)
+	{
+		GameObject card = new GameObject("card");
+		rMarketItem item = card.AddComponent<rMarketItem>();
+		item.ItemId = itemId;
+		item.ItemType = itemType;
+		item.isLocked = locked;
+		eMarketBaseItemClick click = card.AddComponent<eMarketBaseItemClick>();
+		click.Start();
+		click.OnClick();
+	}
+
+	private static eIsoDlgTaps IsoDlg()
+	{
+		return new GameObject("IsoDlg").AddComponent<eIsoDlgTaps>();
+	}
+
+	// A building the player owns at (10, 10), collected ago seconds ago.
+	private static void SeedBuilding(GameServerPlayer p, int ago)
+	{
+		p.Inventory["b1"] = new GameServerItem { ItemId = BUILDING, X = 10, Y = 10, TimeStamp = Now() - ago };
+	}
+
+	private static int Now()
+	{
+		return (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+	}
+
+	private static mIsoObjectExt Placed(string instanceId)
+	{
+		return Singleton<cIso>.Instance.objectsArray.FirstOrDefault(o => o.InstanceId == instanceId);
+	}
+
+	// A tap on the tile the object stands on, as the gesture controller hands it on.
+	private static void Tap(mIsoObjectExt item)
+	{
+		Vector3 at = (item.IsoUserData as IsoObject).locationOnMap;
+		Singleton<cIso>.Instance.TileTapped((int)at.x, (int)at.y);
+	}
+
+	// A click on an inventory cell, which the cell's eInventoryItem takes.
+	private static void Click(GameObject cell)
+	{
+		eInventoryItem click = cell.GetComponent<eInventoryItem>() ?? cell.AddComponent<eInventoryItem>();
+		click.Start();
+		click.OnClick();
+	}
+
+	private int ServerRequests(string prefix)
+	{
+		return server.Requests.Count(r => r.StartsWith("GET " + prefix) || r.StartsWith("POST " + prefix));
+	}
+
+	// Buys a building and places it where cIso put it; returns it once the server's reply is in.
+	private mIsoObjectExt BuyBuilding()
+	{
+		TapMarketItem(BUILDING, kServer.TYPE_REAL_ESTATE);
+		IsoDlg().PlaceTap();
+		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == BUILDING && o.InstanceId != null));
+		return Singleton<cIso>.Instance.objectsArray.First(o => o.ItemID == BUILDING);
+	}
+
+	[Fact]
+	public void J08_BuyingABuildingPlacesItOnTheMapAndPaysThePrice()
+	{
+		LoadPastTutorial();
+		int gold = Singleton<cData>.Instance.PlayerData.Gold;
+
+		mIsoObjectExt building = BuyBuilding();
+
+		Assert.Equal(gold - 500, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(gold - 500, player.Coins);
+		Assert.Equal(BUILDING, player.Inventory[building.InstanceId].ItemId);
+		Assert.True(Singleton<cData>.Instance.GameData.CurrentPlayerInventory.ContainsKey(building.InstanceId));
+		Assert.NotNull(building.IsoUserData);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J08_ALockedOrUnaffordableItemIsNotBought()
+	{
+		LoadPastTutorial();
+		int objects = Singleton<cIso>.Instance.objectsArray.Count;
+
+		TapMarketItem(BUILDING, kServer.TYPE_REAL_ESTATE, true);
+		// 1500 coins against the 1000 a new player has, and nothing in the vault.
+		TapMarketItem(3002, kServer.TYPE_REAL_ESTATE);
+		IsoDlg().PlaceTap();
+		EngineLoop.RunFrames(10);
+
+		Assert.Equal(objects, Singleton<cIso>.Instance.objectsArray.Count);
+		Assert.Equal(0, ServerRequests("dp/f/"));
+		Assert.Equal(1000, player.Coins);
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GOLD"), Object.FindObjectOfType<rNeedCurrency>().title.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J08_TheServerRefusesAPurchaseThePlayerCannotPay()
+	{
+		LoadPastTutorial();
+		player.Coins = 100;
+
+		TapMarketItem(BUILDING, kServer.TYPE_REAL_ESTATE);
+		IsoDlg().PlaceTap();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 100);
+
+		Assert.Empty(player.Inventory);
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_LOST_COINS"), Object.FindObjectOfType<rCommonDlg>().text.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J09_TappingABuildingAndInfoShowsItsData()
+	{
+		LoadPastTutorial();
+		mIsoObjectExt building = BuyBuilding();
+
+		// Not matured yet: the tap opens the object's dialog, no income is collected.
+		Tap(building);
+		IsoDlg().InfoTap();
+
+		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
+		Assert.Equal(0, ServerRequests("cp/f/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J10_TappingAMaturedBuildingCollectsItsIncome()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 7200));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1100);
+
+		Assert.Equal(1100, player.Coins);
+		Assert.True(building.TimeStamp >= Now() - 60);
+		Assert.True(player.Inventory["b1"].TimeStamp >= Now() - 60);
+		Assert.False(Singleton<cIncome>.Instance.IsReadyForCollection(building));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J11_UpgradingABuildingRaisesItsLevelForItsPrice()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().UpgradeTap();
+		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		RunUntil(() => building.CurrentUpgradeLevel == 2);
+
+		Assert.Equal(2, player.Inventory["b1"].UpgradeLevel);
+		Assert.Equal(500, player.Coins);
+		Assert.Equal(500, Singleton<cData>.Instance.PlayerData.Gold);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J11_AnUpgradeTheGoldCannotCoverIsPaidFromTheVault()
+	{
+		LoadPastTutorial(p => { SeedBuilding(p, 0); p.Coins = 300; p.BankCoins = 400; });
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().UpgradeTap();
+		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		new GameObject("YesNo").AddComponent<eYesNoDialog>().YesButtonTapped();
+		RunUntil(() => building.CurrentUpgradeLevel == 2);
+
+		Assert.EndsWith("/1", server.Requests.Last(r => r.StartsWith("GET ugi/f/")));
+		Assert.Equal(0, player.Coins);
+		Assert.Equal(200, player.BankCoins);
+		Assert.Equal(200, Singleton<cData>.Instance.PlayerData.BankCoins);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J12_SellingABuildingRemovesItAndPaysHalfItsPrice()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().SellTap();
+		new GameObject("SellDlg").AddComponent<eSellObjectDlg>().OkClicked();
+		RunUntil(() => Placed("b1") == null && Singleton<cData>.Instance.PlayerData.Gold == 1250);
+
+		Assert.Equal(1250, player.Coins);
+		Assert.False(player.Inventory.ContainsKey("b1"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J13_AStoredBuildingLeavesTheMapAndIsRestoredFromTheInventory()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().StoreTap();
+		RunUntil(() => building.IsStored && Placed("b1") == null);
+		Assert.True(player.Inventory["b1"].Stored);
+
+		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		Singleton<cInventory>.Instance.OnStorageTabClicked();
+		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
+		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
+		IsoDlg().PlaceTap();
+		RunUntil(() => ServerRequests("ui/f/") == 1 && !building.IsStored);
+
+		Assert.Same(building, Placed("b1"));
+		Assert.False(player.Inventory["b1"].Stored);
+		Assert.True(player.Inventory["b1"].X >= 0);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J13_AMoveIsKeptOnPauseAndFlushedByTheTick()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		Tap(Placed("b1"));
+		Singleton<cIso>.Instance.MoveSelectedObject(20, 22);
+
+		EngineLoop.Broadcast("OnApplicationPause", true);
+		Assert.True(Singleton<cPlayerPrefs>.Instance.BatchEditObjects.ContainsKey("b1"));
+		EngineLoop.Broadcast("OnApplicationPause", false);
+
+		RunUntil(() => ServerRequests("eib/f/") > 0, 3000);
+		EngineLoop.RunFrames(30);
+		Assert.Equal(20, player.Inventory["b1"].X);
+		Assert.Equal(22, player.Inventory["b1"].Y);
+		Assert.Empty(Singleton<cIso>.Instance.updateObjectsDictionary);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J15_SellingAWeaponFromTheInventoryLowersItsCountAndPays()
+	{
+		LoadPastTutorial(p => p.Inventory["w1"] = new GameServerItem { ItemId = 4001, Count = 3 });
+
+		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.instanceId == "w1"));
+		rInventoryItem cell = Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "w1");
+		Assert.False(cell.isStored);
+		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
+
+		Click(cell.gameObject);
+		new GameObject("MultiSellDlg").AddComponent<eMultiSellDlg>().Sell();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1050);
+
+		Assert.Equal(2, player.Inventory["w1"].Count);
+		Assert.Equal(1050, player.Coins);
+		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J16_ScoutingAPlayerShowsTheirBaseAndBackBringsTheOwnBase()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		GameServerPlayer rival = server.NewPlayer("Rival");
+		rival.Inventory["r1"] = new GameServerItem { ItemId = 3301, X = 5, Y = 5 };
+		rival.Heroes["h1"] = 2001;
+		rival.Champions["i2005"] = "h1";
+
+		Singleton<cLeaderboard>.Instance.ScoutPlayer("Rival");
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
+		// The spy HUD's opening animation.
+		EngineLoop.RunFrames(30);
+		Assert.Null(Placed("b1"));
+		Assert.Equal("Rival", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
+		Assert.True(Singleton<cSpyHUD>.Instance.isOpen);
+		Assert.Equal("h1", Singleton<cData>.Instance.GameData.EnemyHeroDictionary["i2005"].HeroInstanceID);
+
+		new GameObject("SpyHUD").AddComponent<eSpyHUD>().BackClicked();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);
+		Assert.Null(Placed("r1"));
+		AssertNoException();
+	}
+}
