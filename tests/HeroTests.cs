@@ -35,6 +35,13 @@ public class HeroTests : GameTest
 		return Singleton<cAltarMainPanelView>.Instance.altarOfHeroes.GetComponent<eAltarMainPanel>();
 	}
 
+	// The hero selector's card of the hero, as tapped.
+	private static void TapHeroCard(string heroId)
+	{
+		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == heroId).GetComponent<eHeroSelectorScreenCard>().OnClick();
+		EngineLoop.RunFrames(1);
+	}
+
 	[Fact]
 	public void TheAltarOpensOnItsTabsAndCloses()
 	{
@@ -179,10 +186,9 @@ public class HeroTests : GameTest
 		eEvolvePanel evolve = Object.FindObjectOfType<rEvolvePanel>().GetComponent<eEvolvePanel>();
 
 		evolve.HeroToBeEvolvedTapped();
-		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "600").GetComponent<eHeroSelectorScreenCard>().OnClick();
-		EngineLoop.RunFrames(1);
+		TapHeroCard("600");
 		evolve.FeederTapped();
-		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "601").GetComponent<eHeroSelectorScreenCard>().OnClick();
+		TapHeroCard("601");
 		evolve.EvolveButtonTapped();
 		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("601"));
 
@@ -211,8 +217,7 @@ public class HeroTests : GameTest
 		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
 
 		enhance.HeroToBeEnhancedTapped();
-		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "700").GetComponent<eHeroSelectorScreenCard>().OnClick();
-		EngineLoop.RunFrames(1);
+		TapHeroCard("700");
 		enhance.FeederTapped();
 		foreach (rFeederSelectorScreenCard card in Object.FindObjectsOfType<rFeederSelectorScreenCard>().Where(card => card.feeders != null && card.feeders.Count > 0))
 		{
@@ -231,6 +236,54 @@ public class HeroTests : GameTest
 		Assert.Equal(1, hero.Level);
 		Assert.Equal(new[] { "700" }, server.Player(Uid).Heroes.Keys);
 		EngineLoop.RunFrames(300);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void EvolvingShortOfCoinsIsPaidFromTheVaultOnceThePlayerAgrees()
+	{
+		LoadAfter(player => { player.Coins = 50; player.BankCoins = 100; player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
+		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
+		eEvolvePanel evolve = Object.FindObjectOfType<rEvolvePanel>().GetComponent<eEvolvePanel>();
+		evolve.HeroToBeEvolvedTapped();
+		TapHeroCard("600");
+		evolve.FeederTapped();
+		TapHeroCard("601");
+
+		evolve.EvolveButtonTapped();
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET hero_evolution/"));
+		Singleton<cVaultDialogView>.Instance.PurchaseConfirmed();
+		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("601"));
+
+		Assert.Equal("GET hero_evolution/evolve/" + Uid + "/600/601/1", server.Requests.Last(r => r.StartsWith("GET hero_evolution/")));
+		Assert.Equal(0, server.Player(Uid).Coins);
+		Assert.Equal(100 - 70, Singleton<cData>.Instance.PlayerData.BankCoins);
+		EngineLoop.RunFrames(300);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheServersNotEnoughGoldLeavesTheHeroAndItsFeeders()
+	{
+		LoadAfter(player => { player.Heroes["700"] = 2002; player.Heroes["701"] = 2001; });
+		// The server knows of a spend the client has not seen yet.
+		server.Player(Uid).Coins = 10;
+		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
+		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
+		enhance.HeroToBeEnhancedTapped();
+		TapHeroCard("700");
+		enhance.FeederTapped();
+		Object.FindObjectsOfType<rFeederSelectorScreenCard>().Single(card => card.feeders != null && card.feeders.Count > 0).GetComponent<eFeederSelectorScreenCard>().OnClick();
+		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().DoneButtonTapped();
+
+		enhance.EnhanceButtonTapped();
+		RunUntil(() => Singleton<cCommonDialog>.Instance.IsOpen);
+
+		Assert.Contains(server.Requests, r => r.StartsWith("POST hero_enhancement/"));
+		Assert.Equal(new[] { "700", "701" }, server.Player(Uid).Heroes.Keys.OrderBy(id => id));
+		Assert.True(Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("701"));
+		Assert.Equal(0, Singleton<cData>.Instance.PlayerData.HeroDictionary["700"].Exp);
+		Assert.Equal(10, server.Player(Uid).Coins);
 		AssertNoException();
 	}
 }
