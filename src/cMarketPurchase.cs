@@ -234,6 +234,7 @@ public class cMarketPurchase : Singleton<cMarketPurchase>
 		else if (itemType == kServer.TYPE_REGION)
 		{
 			Singleton<cAudioUtilities>.Instance.PlaySfxCoins();
+			Singleton<cIso>.Instance.addToCurrentPlayerInventory(item);
 			Singleton<cData>.Instance.PlayerData.ItemCounterDic.Increment(item.ItemID, 1);
 			Singleton<cDominion>.Instance.CancelDialogClicked();
 			// Open again refreshes the panel, and the bought region is then switched to.

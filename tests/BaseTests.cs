@@ -268,6 +268,76 @@ public class BaseTests : GameTest
 		AssertNoException();
 	}
 
+	private const int REGION = 5202;
+
+	// The region panel as the HUD's dominion button opens it; its prefab is not shipped, so its
+	// placeholder gets the five regions' entries (and the six labels).
+	private static void OpenDominion()
+	{
+		SettingsTests.Prefab<rDominion>("Dominion", 6);
+		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
+	}
+
+	[Fact]
+	public void J14_SwitchingToAnOwnedRegionRebuildsTheWorldForIt()
+	{
+		LoadPastTutorial(p =>
+		{
+			SeedBuilding(p, 0);
+			p.Inventory["r1"] = new GameServerItem { ItemId = REGION };
+			p.Inventory["b2"] = new GameServerItem { ItemId = BUILDING, X = 12, Y = 12, Region = 1 };
+		});
+		Assert.NotNull(Placed("b1"));
+		Assert.Null(Placed("b2"));
+
+		OpenDominion();
+		Assert.Equal("Region 2", Singleton<rDominion>.Instance.selectDominionLabel[2].text);
+		new GameObject("Dominion").AddComponent<eDominionClick>().Dominion1BtnClicked();
+		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && Placed("b2") != null && !Singleton<cDominion>.Instance.isOpen);
+
+		Assert.Null(Placed("b1"));
+		Assert.Equal(20, player.Gems);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J14_BuyingALockedRegionPaysItsGemsAndSwitchesToIt()
+	{
+		LoadPastTutorial();
+
+		OpenDominion();
+		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
+		click.Dominion1BtnClicked();
+		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
+		Assert.True(Singleton<rDominion>.Instance.dominionDialog.activeSelf);
+		click.DominionBuyClicked();
+		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && !Singleton<cDominion>.Instance.isOpen);
+
+		Assert.Equal(0, player.Gems);
+		Assert.Equal(0, Singleton<cData>.Instance.PlayerData.Gems);
+		Assert.Contains(player.Inventory.Values, i => i.ItemId == REGION);
+		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(REGION));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J14_ALockedRegionIsNotBoughtWithTooFewGems()
+	{
+		LoadPastTutorial(p => p.Gems = 19);
+
+		OpenDominion();
+		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
+		click.Dominion1BtnClicked();
+		click.DominionBuyClicked();
+		EngineLoop.RunFrames(10);
+
+		Assert.Equal(0, ServerRequests("dp/f/"));
+		Assert.Equal(19, player.Gems);
+		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GEMS"), Object.FindObjectOfType<rNeedCurrency>().title.text);
+		AssertNoException();
+	}
+
 	[Fact]
 	public void J15_SellingAWeaponFromTheInventoryLowersItsCountAndPays()
 	{

@@ -6,8 +6,8 @@ using Xunit;
 // J68–J77: the settings screen and the jobs it opens, from the HUD as the clicks call them.
 public class SettingsTests : GameTest
 {
-	// The view's prefab is not shipped: its placeholder is given the list entries the prefab holds
-	// (n of each), as blank children.
+	// The view's prefab is not shipped: its placeholder is given the list and array entries the
+	// prefab holds (n of each), as blank children.
 	internal static T Prefab<T>(string name, int n) where T : Component
 	{
 		GameObject prefab = (GameObject)Resources.Load(name);
@@ -15,15 +15,24 @@ public class SettingsTests : GameTest
 		foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
 		{
 			System.Type t = f.FieldType;
-			if (!t.IsGenericType || t.GetGenericTypeDefinition() != typeof(List<>)) continue;
-			System.Type e = t.GetGenericArguments()[0];
+			bool array = t.IsArray;
+			if (!array && (!t.IsGenericType || t.GetGenericTypeDefinition() != typeof(List<>))) continue;
+			System.Type e = array ? t.GetElementType() : t.GetGenericArguments()[0];
 			if (e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e)) continue;
 			System.Collections.IList list = (System.Collections.IList)f.GetValue(refs);
-			for (int i = list.Count; i < n; i++)
+			if (array && list.Count < n)
 			{
+				System.Array entries = System.Array.CreateInstance(e, n);
+				list.CopyTo(entries, 0);
+				f.SetValue(refs, list = entries);
+			}
+			for (int i = 0; i < n; i++)
+			{
+				if (i < list.Count && list[i] != null) continue;
 				GameObject child = (GameObject)Resources.Load(name + "/" + f.Name + i);
 				child.transform.parent = prefab.transform;
-				list.Add(e == typeof(GameObject) ? (object)child : child.GetComponent(e));
+				object entry = e == typeof(GameObject) ? (object)child : child.GetComponent(e);
+				if (i < list.Count) list[i] = entry; else list.Add(entry);
 			}
 		}
 		return refs;
