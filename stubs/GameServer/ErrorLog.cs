@@ -1,6 +1,6 @@
 // Plain stand-in of the game's server: the addresses the EC reply gives for error reports (i3426) and
-// downloads (i7). An error report (form Action=SendMessage, Version, MessageBody) is kept; a download
-// is not served (nothing here ships files to download).
+// downloads (i7). An error report (form Action=SendMessage, Version, MessageBody) is kept; downloads
+// are answered in Downloads.cs.
 using System.Collections.Generic;
 
 public partial class GameServer

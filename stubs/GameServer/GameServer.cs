@@ -164,7 +164,7 @@ public partial class GameServer : IDisposable
 		}
 		else if (group == DownloadPath)
 		{
-			reply = Reply.NotFound();
+			reply = Download(segments);
 		}
 		else if (!SignatureMatches(relative, body))
 		{
@@ -313,6 +313,14 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 2 && s[0] == "guild_supplies")
 		{
 			return GuildSupplies(s, form);
+		}
+		if (s.Length >= 4 && s[0] == "altar_of_heroes" && s[1] == "hero_buyer")
+		{
+			return BuyHero(s);
+		}
+		if (s.Length >= 2 && s[0] == "opponent" && s[1] == "opponent_champions")
+		{
+			return OpponentChampions(form);
 		}
 		return Reply.NotFound();
 	}
