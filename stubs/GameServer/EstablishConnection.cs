@@ -1,8 +1,9 @@
 // Plain stand-in of the game's server: EC, GET
 // ec/f/{uid}/{deviceType}/{catalogVersion}/{appVersion}/5002/{deviceId}/0/0/{deviceToken}/{language}/{store}.
 // Answers a new session id (i3312), the player's block (i4), inventory (i62), heroes (i2008), champions
-// (i2007) and summon state (i3438) from its state, the game settings the loading reads, and keeps the catalog version the client has (i1 "5003": no
-// catalog updates). The error-log (i3426) and download (i7) addresses point at this server.
+// (i2007) and summon state (i3438) from its state, the game settings the loading reads, and keeps the
+// catalog version the client has (i1 "5003": no catalog updates). The error-log (i3426) and download
+// (i7) addresses point at this server.
 using System;
 using System.Collections.Generic;
 
