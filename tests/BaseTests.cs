@@ -11,10 +11,15 @@ public class BaseTests : GameTest
 	private string uid;
 	private GameServerPlayer player;
 
-	// Starts the game for a player past the tutorial: a second launch once the first has registered.
-	private void LoadPastTutorial()
+	// Starts the game for a player past the tutorial: a second launch once the first has registered,
+	// with the server's state of the player seeded in between.
+	private void LoadPastTutorial(System.Action<GameServerPlayer> seed = null)
 	{
 		Load();
+		if (seed != null)
+		{
+			seed(server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)));
+		}
 		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
 		Singleton<cPlayerPrefs>.Instance.SavePrefs();
 		EngineLoop.Reset();
@@ -40,6 +45,37 @@ public class BaseTests : GameTest
 	private static eIsoDlgTaps IsoDlg()
 	{
 		return new GameObject("IsoDlg").AddComponent<eIsoDlgTaps>();
+	}
+
+	// A building the player owns at (10, 10), collected ago seconds ago.
+	private static void SeedBuilding(GameServerPlayer p, int ago)
+	{
+		p.Inventory["b1"] = new GameServerItem { ItemId = BUILDING, X = 10, Y = 10, TimeStamp = Now() - ago };
+	}
+
+	private static int Now()
+	{
+		return (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+	}
+
+	private static mIsoObjectExt Placed(string instanceId)
+	{
+		return Singleton<cIso>.Instance.objectsArray.FirstOrDefault(o => o.InstanceId == instanceId);
+	}
+
+	// A tap on the tile the object stands on, as the gesture controller hands it on.
+	private static void Tap(mIsoObjectExt item)
+	{
+		Vector3 at = (item.IsoUserData as IsoObject).locationOnMap;
+		Singleton<cIso>.Instance.TileTapped((int)at.x, (int)at.y);
+	}
+
+	// A click on an inventory cell, which the cell's eInventoryItem takes.
+	private static void Click(GameObject cell)
+	{
+		eInventoryItem click = cell.GetComponent<eInventoryItem>() ?? cell.AddComponent<eInventoryItem>();
+		click.Start();
+		click.OnClick();
 	}
 
 	private int ServerRequests(string prefix)
@@ -103,6 +139,247 @@ public class BaseTests : GameTest
 
 		Assert.Empty(player.Inventory);
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_LOST_COINS"), Object.FindObjectOfType<rCommonDlg>().text.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J09_TappingABuildingAndInfoShowsItsData()
+	{
+		LoadPastTutorial();
+		mIsoObjectExt building = BuyBuilding();
+
+		// Not matured yet: the tap opens the object's dialog, no income is collected.
+		Tap(building);
+		IsoDlg().InfoTap();
+
+		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
+		Assert.Equal(0, ServerRequests("cp/f/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J10_TappingAMaturedBuildingCollectsItsIncome()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 7200));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1100);
+
+		Assert.Equal(1100, player.Coins);
+		Assert.True(building.TimeStamp >= Now() - 60);
+		Assert.True(player.Inventory["b1"].TimeStamp >= Now() - 60);
+		Assert.False(Singleton<cIncome>.Instance.IsReadyForCollection(building));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J11_UpgradingABuildingRaisesItsLevelForItsPrice()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().UpgradeTap();
+		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		RunUntil(() => building.CurrentUpgradeLevel == 2);
+
+		Assert.Equal(2, player.Inventory["b1"].UpgradeLevel);
+		Assert.Equal(500, player.Coins);
+		Assert.Equal(500, Singleton<cData>.Instance.PlayerData.Gold);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J11_AnUpgradeTheGoldCannotCoverIsPaidFromTheVault()
+	{
+		LoadPastTutorial(p => { SeedBuilding(p, 0); p.Coins = 300; p.BankCoins = 400; });
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().UpgradeTap();
+		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		new GameObject("YesNo").AddComponent<eYesNoDialog>().YesButtonTapped();
+		RunUntil(() => building.CurrentUpgradeLevel == 2);
+
+		Assert.EndsWith("/1", server.Requests.Last(r => r.StartsWith("GET ugi/f/")));
+		Assert.Equal(0, player.Coins);
+		Assert.Equal(200, player.BankCoins);
+		Assert.Equal(200, Singleton<cData>.Instance.PlayerData.BankCoins);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J12_SellingABuildingRemovesItAndPaysHalfItsPrice()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().SellTap();
+		new GameObject("SellDlg").AddComponent<eSellObjectDlg>().OkClicked();
+		RunUntil(() => Placed("b1") == null && Singleton<cData>.Instance.PlayerData.Gold == 1250);
+
+		Assert.Equal(1250, player.Coins);
+		Assert.False(player.Inventory.ContainsKey("b1"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J13_AStoredBuildingLeavesTheMapAndIsRestoredFromTheInventory()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		mIsoObjectExt building = Placed("b1");
+
+		Tap(building);
+		IsoDlg().StoreTap();
+		RunUntil(() => building.IsStored && Placed("b1") == null);
+		Assert.True(player.Inventory["b1"].Stored);
+
+		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		Singleton<cInventory>.Instance.OnStorageTabClicked();
+		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
+		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
+		IsoDlg().PlaceTap();
+		RunUntil(() => ServerRequests("ui/f/") == 1 && !building.IsStored);
+
+		Assert.Same(building, Placed("b1"));
+		Assert.False(player.Inventory["b1"].Stored);
+		Assert.True(player.Inventory["b1"].X >= 0);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J13_AMoveIsKeptOnPauseAndFlushedByTheTick()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		Tap(Placed("b1"));
+		Singleton<cIso>.Instance.MoveSelectedObject(20, 22);
+
+		EngineLoop.Broadcast("OnApplicationPause", true);
+		Assert.True(Singleton<cPlayerPrefs>.Instance.BatchEditObjects.ContainsKey("b1"));
+		EngineLoop.Broadcast("OnApplicationPause", false);
+
+		RunUntil(() => ServerRequests("eib/f/") > 0, 3000);
+		EngineLoop.RunFrames(30);
+		Assert.Equal(20, player.Inventory["b1"].X);
+		Assert.Equal(22, player.Inventory["b1"].Y);
+		Assert.Empty(Singleton<cIso>.Instance.updateObjectsDictionary);
+		AssertNoException();
+	}
+
+	private const int REGION = 5202;
+
+	// The region panel as the HUD's dominion button opens it; its prefab is not shipped, so its
+	// placeholder gets the five regions' entries (and the six labels).
+	private static void OpenDominion()
+	{
+		SettingsTests.Prefab<rDominion>("Dominion", 6);
+		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
+	}
+
+	[Fact]
+	public void J14_SwitchingToAnOwnedRegionRebuildsTheWorldForIt()
+	{
+		LoadPastTutorial(p =>
+		{
+			SeedBuilding(p, 0);
+			p.Inventory["r1"] = new GameServerItem { ItemId = REGION };
+			p.Inventory["b2"] = new GameServerItem { ItemId = BUILDING, X = 12, Y = 12, Region = 1 };
+		});
+		Assert.NotNull(Placed("b1"));
+		Assert.Null(Placed("b2"));
+
+		OpenDominion();
+		Assert.Equal("Region 2", Singleton<rDominion>.Instance.selectDominionLabel[2].text);
+		new GameObject("Dominion").AddComponent<eDominionClick>().Dominion1BtnClicked();
+		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && Placed("b2") != null && !Singleton<cDominion>.Instance.isOpen);
+
+		Assert.Null(Placed("b1"));
+		Assert.Equal(20, player.Gems);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J14_BuyingALockedRegionPaysItsGemsAndSwitchesToIt()
+	{
+		LoadPastTutorial();
+
+		OpenDominion();
+		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
+		click.Dominion1BtnClicked();
+		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
+		Assert.True(Singleton<rDominion>.Instance.dominionDialog.activeSelf);
+		click.DominionBuyClicked();
+		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && !Singleton<cDominion>.Instance.isOpen);
+
+		Assert.Equal(0, player.Gems);
+		Assert.Equal(0, Singleton<cData>.Instance.PlayerData.Gems);
+		Assert.Contains(player.Inventory.Values, i => i.ItemId == REGION);
+		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(REGION));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J14_ALockedRegionIsNotBoughtWithTooFewGems()
+	{
+		LoadPastTutorial(p => p.Gems = 19);
+
+		OpenDominion();
+		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
+		click.Dominion1BtnClicked();
+		click.DominionBuyClicked();
+		EngineLoop.RunFrames(10);
+
+		Assert.Equal(0, ServerRequests("dp/f/"));
+		Assert.Equal(19, player.Gems);
+		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GEMS"), Object.FindObjectOfType<rNeedCurrency>().title.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J15_SellingAWeaponFromTheInventoryLowersItsCountAndPays()
+	{
+		LoadPastTutorial(p => p.Inventory["w1"] = new GameServerItem { ItemId = 4001, Count = 3 });
+
+		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.instanceId == "w1"));
+		rInventoryItem cell = Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "w1");
+		Assert.False(cell.isStored);
+		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
+
+		Click(cell.gameObject);
+		new GameObject("MultiSellDlg").AddComponent<eMultiSellDlg>().Sell();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1050);
+
+		Assert.Equal(2, player.Inventory["w1"].Count);
+		Assert.Equal(1050, player.Coins);
+		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J16_ScoutingAPlayerShowsTheirBaseAndBackBringsTheOwnBase()
+	{
+		LoadPastTutorial(p => SeedBuilding(p, 0));
+		GameServerPlayer rival = server.NewPlayer("Rival");
+		rival.Inventory["r1"] = new GameServerItem { ItemId = 3301, X = 5, Y = 5 };
+		rival.Heroes["h1"] = 2001;
+		rival.Champions["i2005"] = "h1";
+
+		Singleton<cLeaderboard>.Instance.ScoutPlayer("Rival");
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
+		// The spy HUD's opening animation.
+		EngineLoop.RunFrames(30);
+		Assert.Null(Placed("b1"));
+		Assert.Equal("Rival", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
+		Assert.True(Singleton<cSpyHUD>.Instance.isOpen);
+		Assert.Equal("h1", Singleton<cData>.Instance.GameData.EnemyHeroDictionary["i2005"].HeroInstanceID);
+
+		new GameObject("SpyHUD").AddComponent<eSpyHUD>().BackClicked();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);
+		Assert.Null(Placed("r1"));
 		AssertNoException();
 	}
 }
