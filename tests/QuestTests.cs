@@ -128,19 +128,20 @@ public class QuestTests : GameTest
 		AssertNoException();
 	}
 
-	// A leader for the player's army, as the champions' assignment leaves it.
-	private static void AssignLeader()
+	// A hero of the player's that leads its army, as the champions' assignment leaves it.
+	private static void AssignLeader(GameServerPlayer p)
 	{
-		Data.Leader = new mHero(new System.Collections.Generic.Dictionary<string, object> { { "i57", "2001" } }, Singleton<cData>.Instance.GameData.HeroBaseItems["2001"], "9001");
+		p.Heroes[p.UniqueId + "_h1"] = 2001;
+		p.Champions["i2005"] = p.UniqueId + "_h1";
 	}
 
 	[Fact]
 	public void J36_RaidTargetsAreTheServersOtherPlayers()
 	{
-		LoadPastTutorial();
+		LoadPastTutorial(AssignLeader);
+		Assert.NotNull(Data.Leader);
 		server.AddPlayer("Rival", 3).ArmyCount = 5;
 		server.AddPlayer("Deserter", 1).ArmyCount = 0;
-		AssignLeader();
 
 		new GameObject().AddComponent<eHUDClick>().AttackClicked();
 		RunUntil(() => Singleton<cRaids>.Instance.RaidsListDict != null && Singleton<cRaids>.Instance.RaidsListDict.Count > 0);
