@@ -230,4 +230,35 @@ public class ArmyTests : GameTest
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET dp/f/"));
 		AssertNoException();
 	}
+
+	[Fact]
+	public void J29_TheArmorySortsTheEquipmentAndSellsASpareWeapon()
+	{
+		LoadPastTutorial(p =>
+		{
+			p.Inventory[p.UniqueId + "_w1"] = new GameServerItem { ItemId = 4001, Count = 2 };
+			p.Inventory[p.UniqueId + "_w2"] = new GameServerItem { ItemId = 4002, Count = 1 };
+		});
+		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		eArmory armory = new GameObject().AddComponent<eArmory>();
+		armory.SortByDefence();
+		Assert.Equal(4002, Singleton<cArmory>.Instance.selectedWeapons.Single().ItemID);
+		armory.SortBySpare();
+		EngineLoop.RunFrames(2);
+
+		// One soldier uses the better weapon, for attack and for defence; the two lesser ones are spare.
+		mInventoryItem spare = Singleton<cArmory>.Instance.selectedWeapons.Single();
+		Assert.Equal(4001, spare.ItemID);
+		Assert.Equal(2, spare.OwnedCount);
+
+		// The spare weapon's card, tapped: the sell dialog, then its sell button.
+		Singleton<cArmory>.Instance.SellItem(spare.ToMisoObjectExt());
+		new GameObject().AddComponent<eMultiSellDlg>().Sell();
+		RunUntil(() => Data.ItemCounterDic.GetValue(4001) == 1);
+
+		Assert.Equal(1050, Data.Gold);
+		Assert.Equal(1, player.Inventory[player.UniqueId + "_w1"].Count);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET ds/f/" + player.UniqueId + "/" + player.UniqueId + "_w1/"));
+		AssertNoException();
+	}
 }
