@@ -59,7 +59,7 @@ public class QuestTests : GameTest
 	}
 
 	[Fact]
-	public void J33_TravelFromTheContinentToAHubKeepsTheChoiceInThePrefs()
+	public void J33_TheQuestMapReopensAtTheKeptHubAndKeepsTheAvatarsTile()
 	{
 		LoadPastTutorial();
 		OpenFirstHub(0, 1, 0, 2);
@@ -171,6 +171,32 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(30);
 		Assert.False(Singleton<cRaids>.Instance.isOpen);
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET gr/f/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J33_AnUnknownGenderPicksTheAvatarFirst()
+	{
+		LoadPastTutorial();
+		Data.Gender = (int)GenderEnum.Unknown;
+		new GameObject().AddComponent<eHUDClick>().JobsClicked();
+		EngineLoop.RunFrames(5);
+
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rAvatarSelection>());
+		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J34_TooSmallAnArmyAsksForSoldiersAndSendsNoQuest()
+	{
+		LoadPastTutorial(p => p.ArmyCount = 0);
+		OpenFirstHub(1, 0, 2);
+
+		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
+		EngineLoop.RunFrames(10);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>());
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET job/do_job/"));
 		AssertNoException();
 	}
 }
