@@ -32,6 +32,11 @@ public class cMarketPurchase : Singleton<cMarketPurchase>
 	/// </summary>
 	public void BeginPurchase(int itemId, int itemType)
 	{
+		if (Singleton<cTutorialNew>.Instance.IsTutorialMode())
+		{
+			TutorialItemSelected();
+		}
+
 		if (itemType == kServer.TYPE_THUG_UNIT)
 		{
 			Singleton<cBuySoldiersDlg>.Instance.ShowArmyPurchaseDialog(PurchaseSoldiers);
@@ -66,6 +71,31 @@ public class cMarketPurchase : Singleton<cMarketPurchase>
 		else
 		{
 			Purchase(item, 1);
+		}
+	}
+
+	/// <summary>
+	/// Tells the tutorial that the card its purchase step points at was tapped.
+	/// </summary>
+	private void TutorialItemSelected()
+	{
+		switch (Singleton<cTutorialNew>.Instance.tutorialStep)
+		{
+		case cTutorialNew.TUTORIAL_STEP.PurchaseInfantryTent:
+			Singleton<cTutorialNew>.Instance.InfantryTentSelected();
+			break;
+		case cTutorialNew.TUTORIAL_STEP.PurchaseSoldier:
+			Singleton<cTutorialNew>.Instance.SoldierSelected();
+			break;
+		case cTutorialNew.TUTORIAL_STEP.PurchaseWeapon:
+			Singleton<cTutorialNew>.Instance.WeaponSelected();
+			break;
+		case cTutorialNew.TUTORIAL_STEP.PurchaseArmour:
+			Singleton<cTutorialNew>.Instance.ArmourSelected();
+			break;
+		case cTutorialNew.TUTORIAL_STEP.PurchaseMount:
+			Singleton<cTutorialNew>.Instance.MountSelected();
+			break;
 		}
 	}
 

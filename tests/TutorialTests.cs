@@ -38,6 +38,7 @@ public class TutorialTests : GameTest
 		Tap<eTutorial>(t => assistant.AssistantClicked());
 		Tap<eHUDClick>(t => t.MenuBtnClicked(), 60);
 		TapCardUnder(View.selectInfantryTentArrow);
+		Assert.False(View.infantryTentPopup.activeSelf);
 		Tap<eIsoDlgTaps>(t => t.PlaceTap());
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.PurchaseSoldier, Tutorial.tutorialStep);
 
@@ -51,6 +52,7 @@ public class TutorialTests : GameTest
 			TapCardUnder(arrow);
 			Tap<eMultiPurchaseDlg>(t => t.Buy());
 		}
+		Assert.False(View.mountPopup.activeSelf);
 		Tap<eIsoDlgTaps>(t => t.PlaceTap());
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.IntermissionDoQuest, Tutorial.tutorialStep);
 		Assert.Equal("\"KEY_TUTORIAL_SOLDIER_EQUIPPED\"", View.assistantMessage.text);
