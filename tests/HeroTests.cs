@@ -1,0 +1,289 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// J20–J26: the Altar of Heroes, summons, champions, evolve, enhance and the hero lists.
+public class HeroTests : GameTest
+{
+	private string Uid
+	{
+		get { return PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID); }
+	}
+
+	// Starts the game once (the player registers and is past the tutorial), changes the player's state on
+	// the server, then starts the game again as the player would.
+	private void LoadAfter(Action<GameServerPlayer> change)
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		change(server.Player(Uid));
+		EngineLoop.Reset();
+		Load();
+		// The HUD's entry (1.7 s) fills its icon queues.
+		EngineLoop.RunFrames(90);
+	}
+
+	// Opens the altar on the tab, as the HUD's and the market's taps do, and lets its views build.
+	private static eAltarMainPanel OpenAltar(cAltarMainPanel.CurrentTab tab)
+	{
+		Singleton<cAltarMainPanel>.Instance.OpenAltarOfHeroes(false, tab);
+		EngineLoop.RunFrames(5);
+		return Singleton<cAltarMainPanelView>.Instance.altarOfHeroes.GetComponent<eAltarMainPanel>();
+	}
+
+	// The hero selector's card of the hero, as tapped.
+	private static void TapHeroCard(string heroId)
+	{
+		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == heroId).GetComponent<eHeroSelectorScreenCard>().OnClick();
+		EngineLoop.RunFrames(1);
+	}
+
+	[Fact]
+	public void TheAltarOpensOnItsTabsAndCloses()
+	{
+		LoadAfter(player => { });
+
+		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		Assert.Equal(DG.Tweening.AutoPlay.None, DG.Tweening.DOTween.defaultAutoPlay);
+		Assert.True(Singleton<cIso>.Instance.isUIOpen);
+		altar.SummonButtonTapped();
+		EngineLoop.RunFrames(5);
+		Assert.NotNull(Singleton<cSummonView>.Instance.summonTier);
+		altar.EnhanceButtonTapped();
+		altar.EvolveButtonTapped();
+		altar.AssignButtonTapped();
+		altar.CloseButtonTapped();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(DG.Tweening.AutoPlay.All, DG.Tweening.DOTween.defaultAutoPlay);
+		Assert.False(Singleton<cIso>.Instance.isUIOpen);
+		Assert.True(UICamera.mainCamera.GetComponent<UICamera>().allowMultiTouch);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void SummoningAtTheFirstTierPaysItsGemsForAHeroAndRaisesTheTier()
+	{
+		LoadAfter(player => { });
+		OpenAltar(cAltarMainPanel.CurrentTab.Summon);
+
+		Singleton<cSummonView>.Instance.summonTier.GetComponent<eSummon>().SummonTier1Tapped();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.HeroDictionary.Count == 1);
+
+		Assert.Equal("GET hero_summon/summon_tier/" + Uid + "/1", server.Requests.Last(r => r.StartsWith("GET hero_summon/")));
+		GameServerPlayer player = server.Player(Uid);
+		Assert.Equal(20 - 10, player.Gems);
+		Assert.Equal(player.Gems, Singleton<cData>.Instance.PlayerData.Gems);
+		string heroId = player.Heroes.Keys.Single();
+		mHero hero = Singleton<cData>.Instance.PlayerData.HeroDictionary[heroId];
+		Assert.Equal(player.Heroes[heroId], hero.HeroID);
+		Dictionary<string, object> summon = GenericHelper.GetDictionary("i3438", Singleton<cLoading>.Instance.ecResponseDict);
+		Assert.Equal(2, summon["i3442"]);
+		Assert.Equal(600, summon["i3443"]);
+		Assert.True(Singleton<cSummon>.Instance.CheckForSummon());
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TooFewGemsForTheTierOpenTheNeedGemsDialog()
+	{
+		LoadAfter(player => { player.Gems = 9; });
+		OpenAltar(cAltarMainPanel.CurrentTab.Summon);
+
+		Singleton<cSummonView>.Instance.summonTier.GetComponent<eSummon>().SummonTier1Tapped();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GEMS"), Singleton<rNeedCurrency>.Instance.title.text);
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET hero_summon/"));
+		Assert.Empty(Singleton<cData>.Instance.PlayerData.HeroDictionary);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheFreeDailySummonGivesAHeroAndWaitsADay()
+	{
+		LoadAfter(player => { });
+		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		Assert.True(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
+
+		altar.FreeSummonButtonTapped();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.HeroDictionary.Count == 1);
+
+		Assert.Equal("GET hero_summon/summon_daily/" + Uid, server.Requests.Last(r => r.StartsWith("GET hero_summon/")));
+		AssertNoException();
+		Assert.Equal(24 * 60 * 60, Singleton<cData>.Instance.GameData.DailySummonRemainingTime);
+		Assert.False(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
+		Assert.False(Singleton<cSummon>.Instance.CheckForFreeSummon());
+		Assert.Equal(server.Player(Uid).Gems, Singleton<cData>.Instance.PlayerData.Gems);
+
+		// The next start, before the day is out: the free summon stays off.
+		altar.CloseButtonTapped();
+		EngineLoop.Reset();
+		Load();
+		OpenAltar(cAltarMainPanel.CurrentTab.None);
+		Assert.False(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
+		Assert.Single(Singleton<cData>.Instance.PlayerData.HeroDictionary);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AHeroPickedForTheLeaderSlotBecomesTheLeader()
+	{
+		LoadAfter(player => { player.Heroes["500"] = 2001; player.Heroes["501"] = 2002; });
+		OpenAltar(cAltarMainPanel.CurrentTab.Assign);
+		rChampionCard leaderCard = Object.FindObjectOfType<rChampionsPanel>().championCardList[kHero.GSV_USER_BATTLE_LEADER].GetComponent<rChampionCard>();
+
+		leaderCard.GetComponent<eChampionCard>().ChampionTapped();
+		rHeroSelectorScreenCard heroCard = Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "501");
+		heroCard.GetComponent<eHeroSelectorScreenCard>().OnClick();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Leader != null);
+
+		Assert.Equal("GET altar_of_heroes/assign_champion/" + Uid + "/i2005/501", server.Requests.Last(r => r.StartsWith("GET altar_of_heroes/")));
+		Assert.Equal("501", (string)server.Player(Uid).Champions["i2005"]);
+		mHero leader = Singleton<cData>.Instance.PlayerData.Leader;
+		Assert.Equal("501", leader.HeroInstanceID);
+		Assert.True(leader.IsChampion);
+		Assert.Same(leader, leaderCard.champion);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheHeroListsShowThePlayersHeroesAndChampions()
+	{
+		LoadAfter(player => { player.Heroes["500"] = 2001; player.Heroes["501"] = 2002; player.Champions["i2005"] = "500"; });
+
+		// Your heroes, from the altar; a hero's card opens its detail.
+		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		altar.ViewHeroesButtonTapped();
+		rViewHeroesHeroCell[] cells = Object.FindObjectsOfType<rViewHeroesHeroCell>().Where(cell => cell.hero != null).ToArray();
+		Assert.Equal(new[] { "500", "501" }, cells.Select(cell => cell.hero.HeroInstanceID).OrderBy(id => id));
+		rViewHeroesHeroCell champion = cells.Single(cell => cell.hero.HeroInstanceID == "500");
+		Assert.Equal("10", champion.heroAttack.text);
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.Leader.GetChampionName(), champion.championTypeLabel.text);
+		champion.GetComponent<eViewHeroesHeroCell>().OnClick();
+		Assert.NotNull(Object.FindObjectOfType<rHeroDetailView>());
+
+		// Your champions, from the stats.
+		Singleton<cViewYourHeroesDialog>.Instance.Close();
+		altar.CloseButtonTapped();
+		new GameObject("stats").AddComponent<eStats>().ViewChampions();
+		EngineLoop.RunFrames(5);
+		rViewChampionsDialog champions = Object.FindObjectOfType<rViewChampionsDialog>();
+		Assert.Equal("500", champions.championCardList[2].GetComponent<rViewChampionsCell>().hero.HeroInstanceID);
+		Assert.Null(champions.championCardList[0].GetComponent<rViewChampionsCell>().hero);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void EvolvingAHeroWithAFeederOfItsKindPaysAndRemovesTheFeeder()
+	{
+		LoadAfter(player => { player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
+		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
+		eEvolvePanel evolve = Object.FindObjectOfType<rEvolvePanel>().GetComponent<eEvolvePanel>();
+
+		evolve.HeroToBeEvolvedTapped();
+		TapHeroCard("600");
+		evolve.FeederTapped();
+		TapHeroCard("601");
+		evolve.EvolveButtonTapped();
+		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("601"));
+
+		Assert.Equal("GET hero_evolution/evolve/" + Uid + "/600/601/0", server.Requests.Last(r => r.StartsWith("GET hero_evolution/")));
+		// Grade 1: 100, and 10 for each level of the two heroes.
+		Assert.Equal(1000 - 120, server.Player(Uid).Coins);
+		Assert.Equal(1000 - 120, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.HeroDictionary["600"].Evolution);
+		Assert.Equal(new[] { "600" }, server.Player(Uid).Heroes.Keys);
+		EngineLoop.RunFrames(300);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void EnhancingAHeroWithTwoFeedersGivesItTheirExperience()
+	{
+		LoadAfter(player =>
+		{
+			player.Heroes["700"] = 2002;
+			player.Heroes["701"] = 2001;
+			// Not alike (other experience), so each has a card of its own.
+			player.Heroes["702"] = 2001;
+			player.HeroProgress["702"] = new Dictionary<string, int> { { "f134", 5 } };
+		});
+		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
+		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
+
+		enhance.HeroToBeEnhancedTapped();
+		TapHeroCard("700");
+		enhance.FeederTapped();
+		foreach (rFeederSelectorScreenCard card in Object.FindObjectsOfType<rFeederSelectorScreenCard>().Where(card => card.feeders != null && card.feeders.Count > 0))
+		{
+			card.GetComponent<eFeederSelectorScreenCard>().OnClick();
+		}
+		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().DoneButtonTapped();
+		enhance.EnhanceButtonTapped();
+		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("701"));
+
+		Assert.Equal("POST hero_enhancement/enhance/" + Uid + "/700/0", server.Requests.Last(r => r.StartsWith("POST hero_enhancement/")));
+		// 50, and 10 for each feeder at the hero's level 1.
+		Assert.Equal(1000 - 70, Singleton<cData>.Instance.PlayerData.Gold);
+		mHero hero = Singleton<cData>.Instance.PlayerData.HeroDictionary["700"];
+		// Two feeders of 10 experience each: 20, under the grade 2 cap of level 1.
+		Assert.Equal(20, hero.Exp);
+		Assert.Equal(1, hero.Level);
+		Assert.Equal(new[] { "700" }, server.Player(Uid).Heroes.Keys);
+		EngineLoop.RunFrames(300);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void EvolvingShortOfCoinsIsPaidFromTheVaultOnceThePlayerAgrees()
+	{
+		LoadAfter(player => { player.Coins = 50; player.BankCoins = 100; player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
+		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
+		eEvolvePanel evolve = Object.FindObjectOfType<rEvolvePanel>().GetComponent<eEvolvePanel>();
+		evolve.HeroToBeEvolvedTapped();
+		TapHeroCard("600");
+		evolve.FeederTapped();
+		TapHeroCard("601");
+
+		evolve.EvolveButtonTapped();
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET hero_evolution/"));
+		Singleton<cVaultDialogView>.Instance.PurchaseConfirmed();
+		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("601"));
+
+		Assert.Equal("GET hero_evolution/evolve/" + Uid + "/600/601/1", server.Requests.Last(r => r.StartsWith("GET hero_evolution/")));
+		Assert.Equal(0, server.Player(Uid).Coins);
+		Assert.Equal(100 - 70, Singleton<cData>.Instance.PlayerData.BankCoins);
+		EngineLoop.RunFrames(300);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheServersNotEnoughGoldLeavesTheHeroAndItsFeeders()
+	{
+		LoadAfter(player => { player.Heroes["700"] = 2002; player.Heroes["701"] = 2001; });
+		// The server knows of a spend the client has not seen yet.
+		server.Player(Uid).Coins = 10;
+		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
+		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
+		enhance.HeroToBeEnhancedTapped();
+		TapHeroCard("700");
+		enhance.FeederTapped();
+		Object.FindObjectsOfType<rFeederSelectorScreenCard>().Single(card => card.feeders != null && card.feeders.Count > 0).GetComponent<eFeederSelectorScreenCard>().OnClick();
+		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().DoneButtonTapped();
+
+		enhance.EnhanceButtonTapped();
+		RunUntil(() => Singleton<cCommonDialog>.Instance.IsOpen);
+
+		Assert.Contains(server.Requests, r => r.StartsWith("POST hero_enhancement/"));
+		Assert.Equal(new[] { "700", "701" }, server.Player(Uid).Heroes.Keys.OrderBy(id => id));
+		Assert.True(Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("701"));
+		Assert.Equal(0, Singleton<cData>.Instance.PlayerData.HeroDictionary["700"].Exp);
+		Assert.Equal(10, server.Player(Uid).Coins);
+		AssertNoException();
+	}
+}
