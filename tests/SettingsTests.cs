@@ -312,7 +312,6 @@ public class SettingsTests : GameTest
 		AssertNoException();
 	}
 
-	// The quests that OK opens next are left out: the quest map's view is not joined yet (see the report).
 	[Fact]
 	public void J76_APlayerWithoutGenderPicksAnAvatarBeforeTheQuests()
 	{
@@ -330,6 +329,14 @@ public class SettingsTests : GameTest
 		Assert.True(View<rAvatarSelection>().femaleAvatarGlow.activeSelf);
 		Assert.False(View<rAvatarSelection>().maleAvatarGlow.activeSelf);
 		Assert.Equal((int)GenderEnum.Unknown, Singleton<cData>.Instance.PlayerData.Gender);
+
+		// OK keeps the gender and opens the quest map on the first continent.
+		Prefab<rContinent>("Continents", 3);
+		taps.OkTap();
+		EngineLoop.RunFrames(2);
+		Assert.Equal(kServer.GSV_GENDER_FEMALE, Singleton<cData>.Instance.PlayerData.Gender);
+		Assert.True(View<rAvatarSelection>() == null);
+		Assert.Equal("Zone 4", View<rContinent>().zone4NameLabelList[0].text);
 		AssertNoException();
 	}
 
