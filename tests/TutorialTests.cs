@@ -24,6 +24,22 @@ public class TutorialTests : GameTest
 		EngineLoop.RunFrames(60);
 	}
 
+	// The hub map's path of tiles, which its prefab holds (the project lacks the art): the tiles of the
+	// hub's quests (job numbers from 1) and plain path tiles (0), as tests/QuestTests.cs gives them.
+	static void HubMapPrefab(params int[] jobNumbers)
+	{
+		rHubMapPanel hubMap = ((GameObject)Resources.Load(kQuests.THE_LONELY_DESERT_HUB_NAME)).GetComponent<rHubMapPanel>();
+		hubMap.completePathList.Clear();
+		for (int i = 0; i < jobNumbers.Length; i++)
+		{
+			GameObject tile = (GameObject)Object.Instantiate(Resources.Load("Tile"));
+			tile.GetComponent<rTile>().jobNumber = jobNumbers[i];
+			tile.GetComponent<rTile>().tileCoordinates = new Vector2(i, 0);
+			tile.transform.localPosition = new Vector3(100 * i, 0, 0);
+			hubMap.completePathList.Add(tile);
+		}
+	}
+
 	[Fact]
 	public void J67_ANewPlayerBuysCampSoldierAndEquipmentThroughTheTutorial()
 	{
@@ -62,7 +78,26 @@ public class TutorialTests : GameTest
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.GoToQuest, Tutorial.tutorialStep);
 		Assert.False(Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted);
 
+		// The quest map opens on the first hub; its first quest is loaded and the assistant welcomes.
+		HubMapPrefab(0, 1, 0, 2);
+		Tap<eTutorial>(t => assistant.AssistantClicked());
+		Tap<eHUDClick>(t => t.JobsClicked(), 1);
+		RunUntil(() => Tutorial.tutorialStep == cTutorialNew.TUTORIAL_STEP.DoQuest, 1200);
+		Assert.True(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		Assert.Equal("\"KEY_TUTORIAL_WELCOME_TO_BORDERLANDS\"", View.assistantMessage.text);
+		Tap<eTutorial>(t => assistant.AssistantClicked());
+		Tap<eHubHUD>(t => t.DoQuestButtonTapped(), 300);
+		Tap<eHubHUD>(t => t.DoQuestButtonTapped(), 1);
+		RunUntil(() => Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef != null, 1200);
+		// The second attempt completed the quest and found the hero who leads the army.
+		Assert.Equal(3, Singleton<cData>.Instance.GameData.QuestItems["1301"].UserAttempts);
+		mHero leader = Singleton<cData>.Instance.PlayerData.Leader;
+		Assert.NotNull(leader);
+		Assert.Equal(leader.GetModifiedHeroName(), Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef.heroNameLabel.text);
+		Assert.Equal("KEY_TUTORIAL_HERO_FOUND", View.closeHeroDialogLbl.text);
+
 		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		Assert.Equal(2, server.Requests.Count(r => r == "GET job/do_job/" + uid + "/1301/5002/5003"));
 		string[] bought = server.Requests.Where(r => r.StartsWith("GET dp/f/" + uid + "/")).Select(r => r.Split('/')[3]).ToArray();
 		Assert.Equal(new[] { "3001", "4301", "4001", "4101", "4201" }, bought);
 		int[] owned = server.Player(uid).Inventory.Values.Select(i => i.ItemId).ToArray();

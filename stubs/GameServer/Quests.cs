@@ -3,7 +3,9 @@
 // attempt counts towards the quest's attemptCount1, and the last one completes a round (i3137 attempts,
 // i3138 completions). When every quest of the hub has been completed once, the hub is done (i3150
 // "5002") and its reward (the hub's rewardDiamonds in the catalog) is paid in gems (i3430). Too little
-// energy is refused with E-45, as the server does when the player can't pay.
+// energy is refused with E-45, as the server does when the player can't pay. The tutorial's quest (the
+// tutorial flag 5002) is completed on its second attempt, which finds a hero (i3160) who leads the army
+// (i2007's i2005).
 using System.Collections.Generic;
 
 public partial class GameServer
@@ -42,6 +44,11 @@ public partial class GameServer
 		player.Coins += CatalogInt(quest, "coins");
 		player.Experience += CatalogInt(quest, "experience");
 		progress[0]++;
+		bool heroFound = s[4] == "5002" && progress[0] == 2;
+		if (heroFound)
+		{
+			progress[0] = CatalogInt(quest, "attemptCount1");
+		}
 		if (progress[0] >= CatalogInt(quest, "attemptCount1"))
 		{
 			progress[1]++;
@@ -52,6 +59,13 @@ public partial class GameServer
 			{ "i3139", new Dictionary<string, object> { { s[3], new Dictionary<string, object> { { "i3137", progress[0] }, { "i3138", progress[1] } } } } },
 			{ "i3150", "5003" },
 		};
+		if (heroFound)
+		{
+			Dictionary<string, object> hero = SummonedHero(player);
+			player.Champions["i2005"] = new List<string>(hero.Keys)[0];
+			reply["i3160"] = hero;
+			reply["i2007"] = player.Champions;
+		}
 		int hubId = CatalogInt(quest, "hubId");
 		if (!hubWasDone && HubDone(player, hubId))
 		{
