@@ -199,4 +199,79 @@ public class QuestTests : GameTest
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET job/do_job/"));
 		AssertNoException();
 	}
+
+	// The battle's prefab: each hero card's image carries its grade border, each army two soldiers.
+	private static void BattlePrefab()
+	{
+		GameObject prefab = (GameObject)Resources.Load("BattlePrefab");
+		rGroundArmy army = prefab.GetComponent<rGroundArmy>();
+		foreach (GameObject side in new[] { army.attackerArmy, army.defenderArmy })
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject soldier = new GameObject();
+				soldier.AddComponent<SNSUISpriteAnimation>();
+				soldier.transform.parent = side.transform;
+			}
+		}
+		rBattle refs = prefab.GetComponent<rBattle>();
+		foreach (UITexture card in new[] { refs.attackerLeader, refs.attackerLHand, refs.attackerRHand, refs.attackerLGuard, refs.attackerRGuard,
+			refs.defenderLeader, refs.defenderLHand, refs.defenderRHand, refs.defenderLGuard, refs.defenderRGuard })
+		{
+			card.GetComponent<UISprite>();
+		}
+	}
+
+	// Opens the raid list with Rival in it and attacks Rival from it, as its attack button does.
+	private GameServerPlayer AttackRival()
+	{
+		LoadPastTutorial(AssignLeader);
+		GameServerPlayer rival = server.AddPlayer("Rival", 3);
+		rival.ArmyCount = 5;
+		new GameObject().AddComponent<eHUDClick>().AttackClicked();
+		RunUntil(() => Singleton<cRaids>.Instance.RaidsListDict != null && Singleton<cRaids>.Instance.RaidsListDict.Count > 0);
+		BattlePrefab();
+		Singleton<cRaids>.Instance.AttackBtnClicked("Rival");
+		RunUntil(() => Singleton<cBattle>.Instance.isOpen);
+		return rival;
+	}
+
+	[Fact]
+	public void J37_AttackingARivalReplaysTheServersBattleAndSettlesIt()
+	{
+		GameServerPlayer rival = AttackRival();
+		mBattle battle = Singleton<cBattle>.Instance.battleData;
+		// The leader's attack (10) beats Rival's empty leader slot; Rival's five soldiers beat the army.
+		Assert.Equal(2, battle.TotalBattleSteps);
+		Assert.True(battle.AttackerWon);
+		Assert.Equal("Rival", battle.DefenderPlayer.Name);
+		Assert.Equal(9, Data.Stamina);
+
+		eBattle handlers = new GameObject().AddComponent<eBattle>();
+		while (Singleton<cBattle>.Instance.battleData.HasMoreTurns())
+		{
+			handlers.AttackBtnClicked();
+			RunUntil(() => !Singleton<cBattleView>.Instance.attackInProgress, 1200);
+		}
+		RunUntil(() => Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.enabled, 1200);
+		Assert.Contains("GET battle/submit_battle/" + player.UniqueId + "/" + battle.BattleUID + "/2", server.Requests);
+		Assert.Equal("100", Singleton<cBattleView>.Instance.rBattleEnd.battleEndCoinsLbl.text);
+		Assert.Equal(1100, Data.Gold);
+		Assert.Equal(12, Data.HonourPts);
+		Assert.Equal(900, rival.Coins);
+		Assert.Equal(4, rival.ArmyCount);
+		Assert.Equal(80, rival.Health);
+		// The battle log: the leader's charge and won attack, the army's lost attack.
+		string logColour = GenericHelper.ColorToHex((Color32)new Color(82.0f / 255.0f, 61.0f / 255.0f, 0.0f));
+		string[] log = UnityEngine.Object.FindObjectsOfType<UILabel>().Select(l => l.text).Where(t => t != null && t.StartsWith(logColour)).ToArray();
+		Assert.Equal(new[] { "KEY_HERO_CHARGES", "KEY_HERO_ATTACK_WON", "KEY_AMRY_ATTACK_LOSE" }, log.Select(t => t.Substring(logColour.Length)));
+
+		// The player reads the result, then leaves it for the raid list.
+		EngineLoop.RunFrames(120);
+		handlers.DoneBtnClicked();
+		EngineLoop.RunFrames(5);
+		Assert.False(Singleton<cBattle>.Instance.isOpen);
+		Assert.True(Singleton<cRaids>.Instance.isOpen);
+		AssertNoException();
+	}
 }

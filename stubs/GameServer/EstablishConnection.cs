@@ -65,6 +65,7 @@ public partial class GameServer
 			{ "i3426", Url + ErrorLogPath },
 		};
 		AddArmySettings(reply, player);
+		AddBattleSettings(reply);
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;

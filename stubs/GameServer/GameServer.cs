@@ -294,6 +294,14 @@ public partial class GameServer : IDisposable
 		{
 			return RaidList(s);
 		}
+		if (s.Length >= 2 && (s[0] == "battle" || s[0] == "battle_tutorial") && s[1] == "perform_battle")
+		{
+			return PerformBattle(form);
+		}
+		if (s.Length >= 5 && s[0] == "battle" && s[1] == "submit_battle")
+		{
+			return SubmitBattle(s);
+		}
 		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
 		{
 			return InAppPurchase(form);
