@@ -215,6 +215,8 @@ public class QuestTests : GameTest
 			}
 		}
 		rBattle refs = prefab.GetComponent<rBattle>();
+		refs.fleeDialogBeforeFirstAttack.SetActive(false);
+		refs.fleeDialogAfterFirstAttack.SetActive(false);
 		foreach (UITexture card in new[] { refs.attackerLeader, refs.attackerLHand, refs.attackerRHand, refs.attackerLGuard, refs.attackerRGuard,
 			refs.defenderLeader, refs.defenderLHand, refs.defenderRHand, refs.defenderLGuard, refs.defenderRGuard })
 		{
@@ -223,17 +225,22 @@ public class QuestTests : GameTest
 	}
 
 	// Opens the raid list with Rival in it and attacks Rival from it, as its attack button does.
-	private GameServerPlayer AttackRival()
+	private GameServerPlayer AttackRival(int honour = 0)
 	{
-		LoadPastTutorial(AssignLeader);
+		LoadPastTutorial(p => { AssignLeader(p); p.HonourPoints = honour; });
 		GameServerPlayer rival = server.AddPlayer("Rival", 3);
 		rival.ArmyCount = 5;
 		new GameObject().AddComponent<eHUDClick>().AttackClicked();
-		RunUntil(() => Singleton<cRaids>.Instance.RaidsListDict != null && Singleton<cRaids>.Instance.RaidsListDict.Count > 0);
 		BattlePrefab();
+		AttackRivalFromTheRaidList();
+		return rival;
+	}
+
+	private void AttackRivalFromTheRaidList()
+	{
+		RunUntil(() => Singleton<cRaids>.Instance.RaidsListDict != null && Singleton<cRaids>.Instance.RaidsListDict.ContainsKey("Rival"));
 		Singleton<cRaids>.Instance.AttackBtnClicked("Rival");
 		RunUntil(() => Singleton<cBattle>.Instance.isOpen);
-		return rival;
 	}
 
 	[Fact]
@@ -272,6 +279,43 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cBattle>.Instance.isOpen);
 		Assert.True(Singleton<cRaids>.Instance.isOpen);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J38_FleeingCostsNothingBeforeTheFirstAttackAndHonourAndStaminaAfterIt()
+	{
+		GameServerPlayer rival = AttackRival(20);
+		eBattle handlers = new GameObject().AddComponent<eBattle>();
+		handlers.FleeBtnClicked();
+		Assert.True(Singleton<cBattleView>.Instance.rBattle.fleeDialogBeforeFirstAttack.activeSelf);
+		handlers.ContinueFleeBtnClicked();
+		// No step was made: the battle is submitted as lost with no steps and closes at once.
+		Assert.False(Singleton<cBattle>.Instance.isOpen);
+		RunUntil(() => !Singleton<cBattle>.Instance.isBattleActive);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET battle/submit_battle/" + player.UniqueId + "/") && r.EndsWith("/0"));
+		Assert.Equal(20, Data.HonourPts);
+		Assert.Equal(9, Data.Stamina);
+
+		// The raid list opens again; after one attack, fleeing costs the flee honour and stamina.
+		AttackRivalFromTheRaidList();
+		mBattle battle = Singleton<cBattle>.Instance.battleData;
+		handlers.AttackBtnClicked();
+		RunUntil(() => !Singleton<cBattleView>.Instance.attackInProgress, 1200);
+		handlers.FleeBtnClicked();
+		Assert.True(Singleton<cBattleView>.Instance.rBattle.fleeDialogAfterFirstAttack.activeSelf);
+		Assert.Equal("6", Singleton<cBattleView>.Instance.rBattle.fleeDialogAfterFirstAttack_HPLose_Text.text);
+		handlers.ContinueFleeBtnClicked();
+		RunUntil(() => Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.enabled, 1200);
+		Assert.True(battle.AttackerFlees);
+		Assert.False(battle.AttackerWon);
+		Assert.Contains("GET battle/submit_battle/" + player.UniqueId + "/" + battle.BattleUID + "/1", server.Requests);
+		Assert.Equal("-6", Singleton<cBattleView>.Instance.rBattleEnd.battleEndHonorPointsLbl.text);
+		Assert.Equal(14, Data.HonourPts);
+		Assert.Equal(7, Data.Stamina);
+		Assert.Equal(1000, Data.Gold);
+		Assert.Equal(6, rival.HonourPoints);
+		Assert.Equal(5, rival.ArmyCount);
 		AssertNoException();
 	}
 }
