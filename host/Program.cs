@@ -148,7 +148,11 @@ public static class GameHost
 	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to.
 	private static void PlaceIso()
 	{
-		SceneObject("HUD").GetComponent<rHUD>();
+		rHUD hud = SceneObject("HUD").GetComponent<rHUD>();
+		// The hero picture sits in a frame of its own, which cHUD.SetHeroImage shows or hides.
+		Transform heroFrame = new GameObject("heroFrame").transform;
+		heroFrame.parent = hud.transform;
+		hud.heroImage.transform.parent = heroFrame;
 		GameObject chat = SceneObject("Chat");
 		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
 		chat.GetComponent<ChatTableViewController>();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J48, J50, J51, J54: alliances, from the start, against the game-server stand-in.
+// J47-J54: alliances, from the start, against the game-server stand-in.
 public class AllianceTests : GameTest
 {
 	string uid;
@@ -57,6 +57,125 @@ public class AllianceTests : GameTest
 	{
 		Singleton<cAllianceManager>.Instance.Open();
 		RunUntil(() => Singleton<cMyAllianceUpdated>.Instance.allianceData != null && !Singleton<cMyAllianceUpdated>.Instance.getDataFromServer);
+	}
+
+	static rSearchAllianceUpdated SearchRefs { get { return Refs.joinAllianceGrpRef; } }
+
+	static rSearchAllianceCell[] SearchCells() { return SearchRefs.grid.GetComponentsInChildren<rSearchAllianceCell>(true); }
+
+	// Clicks the info button of a cell of the alliance list: the button is a child of the cell.
+	void ClickInfo(rSearchAllianceCell cell)
+	{
+		eSearchAllianceCell button = new GameObject("infoBtn").AddComponent<eSearchAllianceCell>();
+		button.transform.parent = cell.transform;
+		EngineLoop.RunFrames(1);
+		UICamera.Notify(button.gameObject, "OnClick", null);
+	}
+
+	[Fact]
+	public void J47_BrowsePagesSearchAndOpenAnAlliancesInfo()
+	{
+		Start();
+		for (int i = 1; i <= 12; i++)
+		{
+			server.AddAlliance(server.AddPlayer("Chief" + i, 5), i == 12 ? "Iron Wolves" : "Band " + i, "1");
+		}
+		Singleton<cAllianceManager>.Instance.Open();
+		Answered("GET guild_info/get_list/" + uid + "/0/0");
+		Assert.Equal(10, SearchCells().Length);
+		Assert.Equal("1/2", SearchRefs.pageCountLbl.text);
+
+		eSearchAllianceUpdated handlers = SearchRefs.gameObject.AddComponent<eSearchAllianceUpdated>();
+		handlers.OpenNextPage();
+		Answered("GET guild_info/get_list/" + uid + "/1/0");
+		Assert.Equal(new[] { "Band 11", "Iron Wolves" }, SearchCells().Select(c => c.allianceNameLbl.text).OrderBy(n => n).ToArray());
+		Assert.Equal("2/2", SearchRefs.pageCountLbl.text);
+
+		SearchRefs.searchInput.value = "wo";
+		handlers.Search();
+		Assert.True(SearchRefs.minimumSearchKeyLengthLbl.gameObject.activeSelf);
+		Assert.Equal(0, Sent("POST guild_info/search"));
+
+		SearchRefs.searchInput.value = "wolv";
+		handlers.Search();
+		Answered("POST guild_info/search");
+		rSearchAllianceCell found = Assert.Single(SearchCells());
+		Assert.Equal("Iron Wolves", found.allianceNameLbl.text);
+		Assert.Equal("Chief12", found.leaderName.text);
+
+		ClickInfo(found);
+		Answered("GET guild_info/get_guild/");
+		Assert.True(Refs.allianceInfoGrpRef.gameObject.activeSelf);
+		Assert.Equal("Iron Wolves", Refs.allianceInfoGrpRef.allianceNameLbl.text);
+		Assert.False(SearchRefs.gameObject.activeSelf);
+		AssertNoException();
+	}
+
+	// Opens the alliance screen on the list and the info card of the alliance named.
+	void OpenInfo(string name)
+	{
+		if (!Singleton<cAllianceManager>.Instance.IsOpen)
+		{
+			Singleton<cAllianceManager>.Instance.Open();
+			Answered("GET guild_info/get_list/");
+		}
+		ClickInfo(SearchCells().Single(c => c.allianceNameLbl.text == name));
+		Answered("GET guild_info/get_guild/", Sent("GET guild_info/get_guild/") + 1);
+	}
+
+	[Fact]
+	public void J49_AskToJoinAByRequestAllianceThenJoinAnOpenOne()
+	{
+		Start();
+		GameServerPlayer quietLeader = server.AddPlayer("Hild", 8);
+		GameServerAlliance quiet = server.AddAlliance(quietLeader, "Quiet Hall", "2");
+		GameServerAlliance open = server.AddAlliance(server.AddPlayer("Bram", 10), "Open Gate", "1");
+
+		OpenInfo("Quiet Hall");
+		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Join();
+		Answered("POST guild_requests/join");
+		Assert.Equal(Text("KEY_REQUEST_SENT"), DialogText());
+		Assert.Contains(me, quiet.Applicants);
+		Assert.Equal("7", (string)quietLeader.Messages.Values.Single()["i435"]);
+		Assert.True(string.IsNullOrEmpty(Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId));
+
+		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Back();
+		OpenInfo("Open Gate");
+		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Join();
+		Answered("POST guild_requests/join", 2);
+		Assert.Equal(open.Id, me.AllianceId);
+		Assert.Equal(open.Id, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId);
+		Assert.Equal("Open Gate", Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceName);
+		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J49_AcceptAJoinRequestFromTheInbox()
+	{
+		GameServerAlliance alliance = StartAsWarlord();
+		alliance.Status = "2";
+		GameServerPlayer finn = server.AddPlayer("Finn", 6);
+		server.AskToJoin(finn, alliance, "Let me in");
+		string messageId = me.Messages.Keys.Single();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cPoller>.Instance.PollServer();
+		RunUntil(() => me.Messages.Count == 0);
+
+		Singleton<cHUD>.Instance.InboxClicked();
+		Singleton<cInboxView>.Instance.Inbox.AddComponent<eInbox>().ShowInboxList();
+		rSocialMessage cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetComponentsInChildren<rSocialMessage>(true).Single(c => c.messageId == messageId);
+		cell.gameObject.AddComponent<eSocialMessage>().ViewMessage();
+		GameObject display = Singleton<cSocialMessageView>.Instance.message;
+		Assert.Equal("Finn", display.GetComponent<rSocialMessageDisplay>().allianceReqFromLbl.text);
+		Assert.Equal("Let me in", display.GetComponent<rSocialMessageDisplay>().allianceReqMessageLbl.text);
+
+		display.AddComponent<eSocialMessageDisplay>().AcceptAllianceJoinRequest();
+		Answered("POST guild_requests/accept");
+		Assert.Contains(finn, alliance.Members);
+		Assert.Equal(3, finn.AllianceRank);
+		Assert.Equal(Text("KEY_REQUEST_ACCEPTED"), DialogText());
+		AssertNoException();
 	}
 
 	[Fact]

@@ -8,7 +8,8 @@
 //   POST guild_manage/leave, guild_manage/disband (uid)
 //   POST guild_manage/kick, guild_manage/appoint (member_name, uid), guild_manage/promote_vp (+ promote)
 //   POST guild_manage/message_all (guild_id, message, subject, uid)
-//   POST guild_requests/join (guild_id, message, uid), guild_requests/accept|reject (requester_name, uid, tran_id)
+//   POST guild_requests/join (guild_id, message, uid), guild_requests/accept|reject (requester_name, uid, tran_id);
+//        an application to an alliance that takes members by request reaches its leaders' inboxes (type "7")
 //   POST guild_supplies/send_supply (player_name, uid)
 // with the flags the client reads ("5002" true, "5003" false), and the alliance settings of the EC reply.
 using System.Collections.Generic;
@@ -80,6 +81,17 @@ public partial class GameServer
 		lock (gate)
 		{
 			Enter(alliance, player, rank);
+		}
+	}
+
+	/// <summary>
+	/// The player asks to join the alliance, as guild_requests/join does.
+	/// </summary>
+	public void AskToJoin(GameServerPlayer player, GameServerAlliance alliance, string message)
+	{
+		lock (gate)
+		{
+			JoinAlliance(player, new Dictionary<string, string> { { "guild_id", alliance.Id }, { "message", message } });
 		}
 	}
 
@@ -319,6 +331,15 @@ public partial class GameServer
 		else
 		{
 			alliance.Applicants.Add(player);
+			// The warlord and the warchiefs find the application in their inbox (type "7").
+			foreach (GameServerPlayer leader in alliance.Members.Where(m => m.AllianceRank == 1 || m.AllianceRank == 2))
+			{
+				leader.Messages[(nextMessageId++).ToString("D10")] = new Dictionary<string, object>
+				{
+					{ "i31", player.Name }, { "i435", "7" }, { "i433", string.Empty }, { "i431", Field(form, "message") },
+					{ "i430", Now().ToString() }, { "i28", player.Level }, { "i3245", player.HonorPoints },
+				};
+			}
 			reply["i522"] = TRUE;
 		}
 		return Success(reply);
@@ -527,13 +548,17 @@ public partial class GameServer
 		};
 	}
 
-	// The player block with the alliance keys cData reads ("5010": no alliance).
+	// The player block with the alliance keys cData and mPlayer read. A player without an alliance
+	// gets no id and name: mPlayer (the EC's block) would keep a "5010" as the id of an alliance.
 	private Dictionary<string, object> PlayerBlock(GameServerPlayer player)
 	{
 		Dictionary<string, object> block = player.ToDictionary();
 		GameServerAlliance alliance = MyAlliance(player);
-		block["i451"] = alliance != null ? alliance.Id : "5010";
-		block["i452"] = alliance != null ? alliance.Name : "5010";
+		if (alliance != null)
+		{
+			block["i451"] = alliance.Id;
+			block["i452"] = alliance.Name;
+		}
 		block["i484"] = player.AllianceRank;
 		block["i3457"] = alliance != null ? alliance.Sigil : 0;
 		block["i549"] = player.SuppliesSent;

@@ -94,8 +94,10 @@ namespace UnityEngine
         /// <summary>Destroys every object, clears the clock, counters, prefs cache and pending work.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in scene.ToArray())
-                if (!go.isDestroyed && go.transform.parentRef == null) DestroyNow(go);
+            // Objects made while the scene goes (a singleton asked for in an OnDisable) go as well.
+            for (int pass = 0; pass < 3 && scene.Count > 0; pass++)
+                foreach (GameObject go in scene.ToArray())
+                    if (!go.isDestroyed && go.transform.parentRef == null) DestroyNow(go);
             scene.Clear();
             behaviours.Clear();
             destroyQueue.Clear();
