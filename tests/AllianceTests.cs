@@ -200,6 +200,31 @@ public class AllianceTests : GameTest
 	}
 
 	[Fact]
+	public void CreatingAnAllianceRefusesTooFewGemsAndATooShortName()
+	{
+		Start();
+		me.Gems = 5;
+		Relaunch();
+		Singleton<cAllianceManager>.Instance.Open();
+		Refs.gameObject.AddComponent<eAllianceManager>().OpenCreateTab();
+		eCreateAllianceUpdated create = Refs.createAllinaceRefs.gameObject.AddComponent<eCreateAllianceUpdated>();
+		Refs.createAllinaceRefs.nameInput.value = "Iron Wolves";
+		create.CreateAlliance();
+		rNeedCurrency needGems = Object.FindObjectOfType<rNeedCurrency>();
+		Assert.NotNull(needGems);
+		Assert.Equal(Text("KEY_NEED_MORE_GEMS"), needGems.title.text);
+
+		Singleton<cData>.Instance.PlayerData.Gems = me.Gems = 20;
+		Refs.createAllinaceRefs.nameInput.value = "Wo";
+		create.CreateAlliance();
+		Assert.True(Refs.createAllinaceRefs.minimumNameLengthLbl.gameObject.activeSelf);
+		EngineLoop.RunFrames(5);
+		Assert.Equal(0, Sent("POST guild_manage/create"));
+		Assert.Null(me.AllianceId);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void J50_ViewMyAllianceAndLeaveIt()
 	{
 		Start();
@@ -251,6 +276,117 @@ public class AllianceTests : GameTest
 		Assert.Null(server.Alliance(alliance.Id));
 		Assert.Null(me.AllianceId);
 		Assert.True(string.IsNullOrEmpty(Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId));
+		AssertNoException();
+	}
+
+	static rMyAllianceMemberCell MemberCell(string name)
+	{
+		return Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Single(c => c.memberNameLbl.text == name);
+	}
+
+	// Clicks the supply or the more button of the member's cell: the button is a child of the cell.
+	void ClickMember(string name, eMyAllianceMemberCell.ButtonType type)
+	{
+		rMyAllianceMemberCell cell = MemberCell(name);
+		eMyAllianceMemberCell button = (type == eMyAllianceMemberCell.ButtonType.supply ? cell.supplyBtnGo : cell.moreBtnGo).AddComponent<eMyAllianceMemberCell>();
+		button.type = type;
+		EngineLoop.RunFrames(1);
+		button.OnClick();
+	}
+
+	// Presses the OK button of the dialog shown last.
+	static void PressOk()
+	{
+		Object.FindObjectsOfType<rCommonDlg>().Last().gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+	}
+
+	// Opens the member's menu, picks an action, presses OK on the result and waits for the member list
+	// fetched again.
+	void ActOnMember(string name, System.Action<eAllianceSubMenu> action, string request)
+	{
+		ClickMember(name, eMyAllianceMemberCell.ButtonType.more);
+		Assert.Equal(name, Refs.allianceSubMenu.nameLabel.text);
+		action(Refs.allianceSubMenu.gameObject.AddComponent<eAllianceSubMenu>());
+		Answered(request, Sent(request) + 1);
+		int fetched = Sent("GET guild_info/get_guild/");
+		PressOk();
+		Answered("GET guild_info/get_guild/", fetched + 1);
+	}
+
+	[Fact]
+	public void J52_PromoteDemoteKickAndAppointALeader()
+	{
+		GameServerAlliance alliance = StartAsWarlord();
+		GameServerPlayer dag = alliance.Members.Single(m => m.Name == "Dag");
+		GameServerPlayer eri = alliance.Members.Single(m => m.Name == "Eri");
+		OpenMyAlliance();
+
+		ActOnMember("Eri", menu => menu.WarCheifClicked(), "POST guild_manage/promote_vp");
+		Assert.Equal(2, eri.AllianceRank);
+		ActOnMember("Dag", menu => menu.DemoteClicked(), "POST guild_manage/promote_vp");
+		Assert.Equal(3, dag.AllianceRank);
+		ActOnMember("Eri", menu => menu.KickClicked(), "POST guild_manage/kick");
+		Assert.DoesNotContain(eri, alliance.Members);
+		Assert.Equal(2, Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Length);
+
+		ActOnMember("Dag", menu => menu.LeaderClicked(), "POST guild_manage/appoint");
+		Assert.Equal(1, dag.AllianceRank);
+		Assert.Equal(3, me.AllianceRank);
+		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AWarchiefMayOnlyKickPlainMembers()
+	{
+		Start();
+		GameServerAlliance alliance = server.AddAlliance(server.AddPlayer("Bram", 10), "Open Gate", "1");
+		server.AddMember(alliance, me, 2);
+		server.AddMember(alliance, server.AddPlayer("Eri", 4), 3);
+		Relaunch();
+		OpenMyAlliance();
+
+		ClickMember("Bram", eMyAllianceMemberCell.ButtonType.more);
+		Assert.False(Refs.allianceSubMenu.kickGo.activeSelf);
+		Assert.False(Refs.allianceSubMenu.leaderGo.activeSelf);
+		Assert.False(Refs.allianceSubMenu.warCheifGo.activeSelf);
+		ClickMember("Eri", eMyAllianceMemberCell.ButtonType.more);
+		Assert.True(Refs.allianceSubMenu.kickGo.activeSelf);
+		Assert.False(Refs.allianceSubMenu.warCheifGo.activeSelf);
+
+		// The server holds the same rule.
+		Singleton<cMyAllianceServerUpdated>.Instance.KickPlayer("Bram");
+		Answered("POST guild_manage/kick");
+		Assert.Equal(Text("KEY_NOT_AUTHORISED"), DialogText());
+		Assert.Equal(3, alliance.Members.Count);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J53_SendSuppliesWithinTheDailyLimit()
+	{
+		GameServerAlliance alliance = StartAsWarlord();
+		GameServerPlayer dag = alliance.Members.Single(m => m.Name == "Dag");
+		OpenMyAlliance();
+		Assert.Equal("5/5", Refs.myAllianceGrpRefs.supplyLimitCountLbl.text);
+
+		ClickMember("Dag", eMyAllianceMemberCell.ButtonType.supply);
+		Answered("POST guild_supplies/send_supply");
+		Assert.Equal(1, dag.SuppliesReceived);
+		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.SuppliesSentCount);
+		Assert.Equal("4/5", Refs.myAllianceGrpRefs.supplyLimitCountLbl.text);
+
+		// One crate a day to each member.
+		ClickMember("Dag", eMyAllianceMemberCell.ButtonType.supply);
+		Answered("POST guild_supplies/send_supply", 2);
+		Assert.Equal(1, dag.SuppliesReceived);
+		Assert.Equal(Singleton<cLocale>.Instance.GetStringWithFormat("KEY_CANNOT_SEND_SUPPLIES_TO_NAME", new System.Collections.Generic.Dictionary<string, string> { { "FMT_NAME", "Dag" } }), DialogText());
+
+		// With the day's crates sent, nothing is asked of the server.
+		Singleton<cData>.Instance.PlayerData.SuppliesSentCount = 5;
+		ClickMember("Eri", eMyAllianceMemberCell.ButtonType.supply);
+		Assert.Equal(Text("KEY_NO_MORE_SUPPLIES_LEFT"), DialogText());
+		Assert.Equal(2, Sent("POST guild_supplies/send_supply"));
 		AssertNoException();
 	}
 
