@@ -154,13 +154,32 @@ public static class GameHost
 		heroFrame.parent = hud.transform;
 		hud.heroImage.transform.parent = heroFrame;
 		GameObject chat = SceneObject("Chat");
-		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
+		rChat chatRefs = chat.GetComponent<rChat>();
+		chat.GetComponent<eChat>().chatRef = chatRefs;
+		// The panel's sprite lists, a blank sprite for each sigil id (0 to 27) and each league, and its
+		// info cells with the BasicInfoCell that their controllers take in Awake.
+		chatRefs.sigils = new Sprite[28];
+		for (int i = 0; i < chatRefs.sigils.Length; i++) chatRefs.sigils[i] = Resources.Load<Sprite>("sigil_" + i);
+		chatRefs.leagueBadges = Array.ConvertAll(kLeaderboard.LEAGUE_TEXTHOLDERS, Resources.Load<Sprite>);
+		chatRefs.banTimerCell = InfoCell(chatRefs.banTimerCell);
+		chatRefs.basicInfoCellController = InfoCell(chatRefs.basicInfoCellController);
 		chat.GetComponent<ChatTableViewController>();
 		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
 		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// The info cell controller again, made once its cell is there (the placeholder could not give the
+	// abstract InfoCellData it looks up).
+	private static BasicInfoCellController InfoCell(BasicInfoCellController placeholder)
+	{
+		GameObject go = placeholder.gameObject;
+		UnityEngine.Object.DestroyImmediate(placeholder);
+		go.SetActive(true);
+		go.GetComponent<BasicInfoCell>();
+		return go.GetComponent<BasicInfoCellController>();
 	}
 
 	// A dialog prefab the scene refers to, with the references script its code looks up in the copy.

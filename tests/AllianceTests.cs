@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J47-J54: alliances, from the start, against the game-server stand-in.
+// J47-J56: alliances and chat, from the start, against the game-server stand-in.
 public class AllianceTests : GameTest
 {
 	string uid;
@@ -387,6 +387,111 @@ public class AllianceTests : GameTest
 		ClickMember("Eri", eMyAllianceMemberCell.ButtonType.supply);
 		Assert.Equal(Text("KEY_NO_MORE_SUPPLIES_LEFT"), DialogText());
 		Assert.Equal(2, Sent("POST guild_supplies/send_supply"));
+		AssertNoException();
+	}
+
+	static eChat ChatPanel { get { return Object.FindObjectOfType<eChat>(); } }
+
+	static cChat Chat { get { return Singleton<cChat>.Instance; } }
+
+	static string LastLine(System.Collections.Generic.IEnumerable<mChatMessage> lines) { return lines.Last().messageContent; }
+
+	void Say(string text)
+	{
+		ChatPanel.chatRef.messageInputField.text = text;
+		ChatPanel.OnSendButtonClicked();
+		RunUntil(() => me.ChatSent.Contains(text));
+	}
+
+	[Fact]
+	public void J55_ChatLinesGoAndComeInTheirChannel()
+	{
+		GameServerAlliance alliance = StartAsWarlord();
+		GameServerPlayer dag = alliance.Members.Single(m => m.Name == "Dag");
+		ChatPanel.OnSliderButtonClicked();
+		Assert.Equal(SNS.ChatPanelState.Open, Chat.chatPanelState);
+
+		Say("Hello all");
+		Assert.Equal("Hello all", LastLine(Chat.chatModel.displayedGlobalMessages));
+		ChatPanel.OnAllianceButtonClicked();
+		Say("Gather at dawn");
+		Assert.Equal("Gather at dawn", LastLine(Chat.chatModel.displayedAllianceMessages));
+		Assert.DoesNotContain(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Gather at dawn");
+
+		server.Say(dag, 2, "On my way");
+		server.Say(server.AddPlayer("Ulf", 3), 1, "Anyone up?");
+		RunUntil(() => Chat.chatModel.displayedAllianceMessages.Any(m => m.messageContent == "On my way"), 900);
+		Assert.Equal("Anyone up?", LastLine(Chat.chatModel.displayedGlobalMessages));
+		// Our own lines come back from the server once only: the line shown when sent.
+		Assert.Single(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Hello all");
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AChatBanIsShownAndLocksTheInput()
+	{
+		Start();
+		me.ChatBanSeconds = 300;
+		Relaunch();
+		rChat chat = ChatPanel.chatRef;
+		RunUntil(() => chat.banTimerCell.IsOpen);
+		Assert.False(chat.messageInputField.interactable);
+		Assert.Equal(ChatUtils.FormatTime(300), chat.banTimerCell.GetComponent<InfoCellData>().Message.text);
+		AssertNoException();
+	}
+
+	// Taps the chat line of the player named, in the cell the table shows for it.
+	static void TapLine(string name)
+	{
+		UserCell cell = Object.FindObjectsOfType<UserCell>().Single(c => c.username.text == name);
+		eUserCell tap = cell.gameObject.AddComponent<eUserCell>();
+		tap.userCell = cell;
+		tap.OnMessageClicked();
+	}
+
+	[Fact]
+	public void J56_MessageGiftReportAndIgnoreAChatUser()
+	{
+		Start();
+		GameServerPlayer ulf = server.AddPlayer("Ulf", 3);
+		server.Say(ulf, 1, "Anyone up?");
+		RunUntil(() => Chat.chatModel.displayedGlobalMessages.Any(m => m.messageContent == "Anyone up?"), 900);
+		rChat chat = ChatPanel.chatRef;
+		eContextMenu menu = chat.contextMenu.gameObject.AddComponent<eContextMenu>();
+		menu.contextMenu = chat.contextMenu;
+
+		TapLine("Ulf");
+		Assert.True(chat.contextMenu.gameObject.activeSelf);
+		Assert.Equal("Ulf", chat.contextMenu.username.text);
+		menu.OnMessageButtonClicked();
+		Assert.Equal("Ulf", Singleton<cSocialMessageView>.Instance.message.GetComponent<rSocialMessageDisplay>().newToNameLbl.text);
+		Singleton<cInbox>.Instance.CloseMessageDisplay();
+
+		TapLine("Ulf");
+		menu.OnSendGiftButtonClicked();
+		Answered("POST guild_supplies/send_gift/");
+		Assert.Single(ulf.Gifts);
+
+		// A player is reported once a day.
+		string[] answers = { "User Reported", "You have already rerpoted this user" };
+		for (int i = 0; i < answers.Length; i++)
+		{
+			TapLine("Ulf");
+			menu.OnReportButtonClicked();
+			chat.actionCellController.DoAction();
+			RunUntil(() => chat.basicInfoCellController.IsOpen);
+			Assert.Equal(answers[i], chat.basicInfoCellController.GetComponent<InfoCellData>().Message.text);
+			RunUntil(() => !chat.basicInfoCellController.IsOpen);
+		}
+		Assert.Equal(2, Sent("POST chat/chat_report_user/"));
+
+		TapLine("Ulf");
+		menu.OnIgnoreButtonClicked();
+		Assert.True(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Ulf"));
+		int polls = Sent("GET chat/get_messages/" + uid + "/5003");
+		server.Say(ulf, 1, "Hello?");
+		RunUntil(() => Sent("GET chat/get_messages/" + uid + "/5003") >= polls + 2 && Chat.chatModel.undisplayedGlobalMessages.Count == 0, 900);
+		Assert.DoesNotContain(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Hello?");
 		AssertNoException();
 	}
 

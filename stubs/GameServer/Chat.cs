@@ -107,6 +107,17 @@ public partial class GameServer
 		return Reply.NotFound();
 	}
 
+	/// <summary>
+	/// Another player's line in the global channel (1) or their alliance's (2), kept as chat/set_message/ keeps it.
+	/// </summary>
+	public void Say(GameServerPlayer sender, int channel, string text)
+	{
+		lock (gate)
+		{
+			chatLines.Add(new ChatLine { Channel = channel, AllianceId = sender.AllianceId, Message = ChatMessage(sender, channel, text) });
+		}
+	}
+
 	// One message as the client reads it: type "i447" (0 global, 1 alliance), the time "i59" in
 	// seconds as a double.
 	private Dictionary<string, object> ChatMessage(GameServerPlayer sender, int channel, string text)
