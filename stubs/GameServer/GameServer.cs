@@ -164,7 +164,7 @@ public partial class GameServer : IDisposable
 		}
 		else if (group == DownloadPath)
 		{
-			reply = Reply.NotFound();
+			reply = Download(segments);
 		}
 		else if (!SignatureMatches(relative, body))
 		{
@@ -175,7 +175,7 @@ public partial class GameServer : IDisposable
 		{
 			lock (gate)
 			{
-				reply = Route(segments, Form(body), Parameter(relative, DEVICE_ID_PARAMETER));
+				reply = Route(segments, Form(body), Parameter(relative, DEVICE_ID_PARAMETER), body);
 			}
 		}
 
@@ -187,7 +187,7 @@ public partial class GameServer : IDisposable
 		context.Response.Close();
 	}
 
-	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId)
+	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId, string body)
 	{
 		Reply failed;
 		if (FailedReply(s, out failed))
@@ -218,6 +218,14 @@ public partial class GameServer : IDisposable
 		{
 			return Chat(s, form);
 		}
+		if (s.Length >= 3 && s[1] == "f" && (s[0] == "dbpc103" || s[0] == "dbsc103" || s[0] == "cnc103" || s[0] == "revive_crop"))
+		{
+			return Farming(s[0], form);
+		}
+		if (s.Length >= 3 && ((s[0] == "hero_summon" && (s[1] == "summon_tier" || s[1] == "summon_daily")) || (s[0] == "altar_of_heroes" && s[1] == "assign_champion") || (s[0] == "hero_evolution" && s[1] == "evolve") || (s[0] == "hero_enhancement" && s[1] == "enhance")))
+		{
+			return Heroes(s, body);
+		}
 		if (s.Length >= 3 && s[0] == "gu" && s[1] == "f")
 		{
 			return RecoverAccount(s[2], form);
@@ -238,6 +246,34 @@ public partial class GameServer : IDisposable
 		{
 			return Purchase(s);
 		}
+		if (s.Length >= 5 && s[0] == "cp" && s[1] == "f")
+		{
+			return CollectIncome(s);
+		}
+		if (s.Length >= 7 && s[0] == "ugi" && s[1] == "f")
+		{
+			return UpgradeItem(s);
+		}
+		if (s.Length >= 7 && s[0] == "ds" && s[1] == "f")
+		{
+			return SellObject(s);
+		}
+		if (s.Length >= 5 && s[0] == "si" && s[1] == "f")
+		{
+			return StoreObject(s);
+		}
+		if (s.Length >= 10 && s[0] == "ui" && s[1] == "f")
+		{
+			return RestoreObject(s);
+		}
+		if (s.Length >= 3 && s[0] == "eib" && s[1] == "f")
+		{
+			return EditObjects(s, body);
+		}
+		if (s.Length >= 2 && s[0] == "gi" && s[1] == "f")
+		{
+			return PlayerInventory(form);
+		}
 		if (s.Length >= 3 && s[0] == "lu" && s[1] == "f")
 		{
 			return LevelUp(s);
@@ -249,6 +285,14 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 3 && s[0] == "sr" && s[1] == "f")
 		{
 			return ReallocateSkillPoints(s);
+		}
+		if (s.Length >= 6 && s[0] == "job" && s[1] == "do_job")
+		{
+			return PerformQuest(s);
+		}
+		if (s.Length >= 5 && s[0] == "gr" && s[1] == "f")
+		{
+			return RaidList(s);
 		}
 		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
 		{
@@ -285,6 +329,14 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 2 && s[0] == "guild_supplies")
 		{
 			return GuildSupplies(s, form);
+		}
+		if (s.Length >= 4 && s[0] == "altar_of_heroes" && s[1] == "hero_buyer")
+		{
+			return BuyHero(s);
+		}
+		if (s.Length >= 2 && s[0] == "opponent" && s[1] == "opponent_champions")
+		{
+			return OpponentChampions(form);
 		}
 		return Reply.NotFound();
 	}
