@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J48, J50, J51, J54: alliances, from the start, against the game-server stand-in.
+// J47-J56: alliances and chat, from the start, against the game-server stand-in.
 public class AllianceTests : GameTest
 {
 	string uid;
@@ -59,6 +59,125 @@ public class AllianceTests : GameTest
 		RunUntil(() => Singleton<cMyAllianceUpdated>.Instance.allianceData != null && !Singleton<cMyAllianceUpdated>.Instance.getDataFromServer);
 	}
 
+	static rSearchAllianceUpdated SearchRefs { get { return Refs.joinAllianceGrpRef; } }
+
+	static rSearchAllianceCell[] SearchCells() { return SearchRefs.grid.GetComponentsInChildren<rSearchAllianceCell>(true); }
+
+	// Clicks the info button of a cell of the alliance list: the button is a child of the cell.
+	void ClickInfo(rSearchAllianceCell cell)
+	{
+		eSearchAllianceCell button = new GameObject("infoBtn").AddComponent<eSearchAllianceCell>();
+		button.transform.parent = cell.transform;
+		EngineLoop.RunFrames(1);
+		UICamera.Notify(button.gameObject, "OnClick", null);
+	}
+
+	[Fact]
+	public void J47_BrowsePagesSearchAndOpenAnAlliancesInfo()
+	{
+		Start();
+		for (int i = 1; i <= 12; i++)
+		{
+			server.AddAlliance(server.AddPlayer("Chief" + i, 5), i == 12 ? "Iron Wolves" : "Band " + i, "1");
+		}
+		Singleton<cAllianceManager>.Instance.Open();
+		Answered("GET guild_info/get_list/" + uid + "/0/0");
+		Assert.Equal(10, SearchCells().Length);
+		Assert.Equal("1/2", SearchRefs.pageCountLbl.text);
+
+		eSearchAllianceUpdated handlers = SearchRefs.gameObject.AddComponent<eSearchAllianceUpdated>();
+		handlers.OpenNextPage();
+		Answered("GET guild_info/get_list/" + uid + "/1/0");
+		Assert.Equal(new[] { "Band 11", "Iron Wolves" }, SearchCells().Select(c => c.allianceNameLbl.text).OrderBy(n => n).ToArray());
+		Assert.Equal("2/2", SearchRefs.pageCountLbl.text);
+
+		SearchRefs.searchInput.value = "wo";
+		handlers.Search();
+		Assert.True(SearchRefs.minimumSearchKeyLengthLbl.gameObject.activeSelf);
+		Assert.Equal(0, Sent("POST guild_info/search"));
+
+		SearchRefs.searchInput.value = "wolv";
+		handlers.Search();
+		Answered("POST guild_info/search");
+		rSearchAllianceCell found = Assert.Single(SearchCells());
+		Assert.Equal("Iron Wolves", found.allianceNameLbl.text);
+		Assert.Equal("Chief12", found.leaderName.text);
+
+		ClickInfo(found);
+		Answered("GET guild_info/get_guild/");
+		Assert.True(Refs.allianceInfoGrpRef.gameObject.activeSelf);
+		Assert.Equal("Iron Wolves", Refs.allianceInfoGrpRef.allianceNameLbl.text);
+		Assert.False(SearchRefs.gameObject.activeSelf);
+		AssertNoException();
+	}
+
+	// Opens the alliance screen on the list and the info card of the alliance named.
+	void OpenInfo(string name)
+	{
+		if (!Singleton<cAllianceManager>.Instance.IsOpen)
+		{
+			Singleton<cAllianceManager>.Instance.Open();
+			Answered("GET guild_info/get_list/");
+		}
+		ClickInfo(SearchCells().Single(c => c.allianceNameLbl.text == name));
+		Answered("GET guild_info/get_guild/", Sent("GET guild_info/get_guild/") + 1);
+	}
+
+	[Fact]
+	public void J49_AskToJoinAByRequestAllianceThenJoinAnOpenOne()
+	{
+		Start();
+		GameServerPlayer quietLeader = server.AddPlayer("Hild", 8);
+		GameServerAlliance quiet = server.AddAlliance(quietLeader, "Quiet Hall", "2");
+		GameServerAlliance open = server.AddAlliance(server.AddPlayer("Bram", 10), "Open Gate", "1");
+
+		OpenInfo("Quiet Hall");
+		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Join();
+		Answered("POST guild_requests/join");
+		Assert.Equal(Text("KEY_REQUEST_SENT"), DialogText());
+		Assert.Contains(me, quiet.Applicants);
+		Assert.Equal("7", (string)quietLeader.Messages.Values.Single()["i435"]);
+		Assert.True(string.IsNullOrEmpty(Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId));
+
+		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Back();
+		OpenInfo("Open Gate");
+		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Join();
+		Answered("POST guild_requests/join", 2);
+		Assert.Equal(open.Id, me.AllianceId);
+		Assert.Equal(open.Id, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId);
+		Assert.Equal("Open Gate", Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceName);
+		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J49_AcceptAJoinRequestFromTheInbox()
+	{
+		GameServerAlliance alliance = StartAsWarlord();
+		alliance.Status = "2";
+		GameServerPlayer finn = server.AddPlayer("Finn", 6);
+		server.AskToJoin(finn, alliance, "Let me in");
+		string messageId = me.Messages.Keys.Single();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cPoller>.Instance.PollServer();
+		RunUntil(() => me.Messages.Count == 0);
+
+		Singleton<cHUD>.Instance.InboxClicked();
+		Singleton<cInboxView>.Instance.Inbox.AddComponent<eInbox>().ShowInboxList();
+		rSocialMessage cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetComponentsInChildren<rSocialMessage>(true).Single(c => c.messageId == messageId);
+		cell.gameObject.AddComponent<eSocialMessage>().ViewMessage();
+		GameObject display = Singleton<cSocialMessageView>.Instance.message;
+		Assert.Equal("Finn", display.GetComponent<rSocialMessageDisplay>().allianceReqFromLbl.text);
+		Assert.Equal("Let me in", display.GetComponent<rSocialMessageDisplay>().allianceReqMessageLbl.text);
+
+		display.AddComponent<eSocialMessageDisplay>().AcceptAllianceJoinRequest();
+		Answered("POST guild_requests/accept");
+		Assert.Contains(finn, alliance.Members);
+		Assert.Equal(3, finn.AllianceRank);
+		Assert.Equal(Text("KEY_REQUEST_ACCEPTED"), DialogText());
+		AssertNoException();
+	}
+
 	[Fact]
 	public void J48_CreateAnAllianceMakesThePlayerItsLeader()
 	{
@@ -77,6 +196,31 @@ public class AllianceTests : GameTest
 		Assert.Equal(1, mine.AllianceRank);
 		Assert.Equal(20 - 10, me.Gems);
 		Assert.Equal(me.Gems, Singleton<cData>.Instance.PlayerData.Gems);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void CreatingAnAllianceRefusesTooFewGemsAndATooShortName()
+	{
+		Start();
+		me.Gems = 5;
+		Relaunch();
+		Singleton<cAllianceManager>.Instance.Open();
+		Refs.gameObject.AddComponent<eAllianceManager>().OpenCreateTab();
+		eCreateAllianceUpdated create = Refs.createAllinaceRefs.gameObject.AddComponent<eCreateAllianceUpdated>();
+		Refs.createAllinaceRefs.nameInput.value = "Iron Wolves";
+		create.CreateAlliance();
+		rNeedCurrency needGems = Object.FindObjectOfType<rNeedCurrency>();
+		Assert.NotNull(needGems);
+		Assert.Equal(Text("KEY_NEED_MORE_GEMS"), needGems.title.text);
+
+		Singleton<cData>.Instance.PlayerData.Gems = me.Gems = 20;
+		Refs.createAllinaceRefs.nameInput.value = "Wo";
+		create.CreateAlliance();
+		Assert.True(Refs.createAllinaceRefs.minimumNameLengthLbl.gameObject.activeSelf);
+		EngineLoop.RunFrames(5);
+		Assert.Equal(0, Sent("POST guild_manage/create"));
+		Assert.Null(me.AllianceId);
 		AssertNoException();
 	}
 
@@ -132,6 +276,222 @@ public class AllianceTests : GameTest
 		Assert.Null(server.Alliance(alliance.Id));
 		Assert.Null(me.AllianceId);
 		Assert.True(string.IsNullOrEmpty(Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId));
+		AssertNoException();
+	}
+
+	static rMyAllianceMemberCell MemberCell(string name)
+	{
+		return Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Single(c => c.memberNameLbl.text == name);
+	}
+
+	// Clicks the supply or the more button of the member's cell: the button is a child of the cell.
+	void ClickMember(string name, eMyAllianceMemberCell.ButtonType type)
+	{
+		rMyAllianceMemberCell cell = MemberCell(name);
+		eMyAllianceMemberCell button = (type == eMyAllianceMemberCell.ButtonType.supply ? cell.supplyBtnGo : cell.moreBtnGo).AddComponent<eMyAllianceMemberCell>();
+		button.type = type;
+		EngineLoop.RunFrames(1);
+		button.OnClick();
+	}
+
+	// Presses the OK button of the dialog shown last.
+	static void PressOk()
+	{
+		Object.FindObjectsOfType<rCommonDlg>().Last().gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+	}
+
+	// Opens the member's menu, picks an action, presses OK on the result and waits for the member list
+	// fetched again.
+	void ActOnMember(string name, System.Action<eAllianceSubMenu> action, string request)
+	{
+		ClickMember(name, eMyAllianceMemberCell.ButtonType.more);
+		Assert.Equal(name, Refs.allianceSubMenu.nameLabel.text);
+		action(Refs.allianceSubMenu.gameObject.AddComponent<eAllianceSubMenu>());
+		Answered(request, Sent(request) + 1);
+		int fetched = Sent("GET guild_info/get_guild/");
+		PressOk();
+		Answered("GET guild_info/get_guild/", fetched + 1);
+	}
+
+	[Fact]
+	public void J52_PromoteDemoteKickAndAppointALeader()
+	{
+		GameServerAlliance alliance = StartAsWarlord();
+		GameServerPlayer dag = alliance.Members.Single(m => m.Name == "Dag");
+		GameServerPlayer eri = alliance.Members.Single(m => m.Name == "Eri");
+		OpenMyAlliance();
+
+		ActOnMember("Eri", menu => menu.WarCheifClicked(), "POST guild_manage/promote_vp");
+		Assert.Equal(2, eri.AllianceRank);
+		ActOnMember("Dag", menu => menu.DemoteClicked(), "POST guild_manage/promote_vp");
+		Assert.Equal(3, dag.AllianceRank);
+		ActOnMember("Eri", menu => menu.KickClicked(), "POST guild_manage/kick");
+		Assert.DoesNotContain(eri, alliance.Members);
+		Assert.Equal(2, Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Length);
+
+		ActOnMember("Dag", menu => menu.LeaderClicked(), "POST guild_manage/appoint");
+		Assert.Equal(1, dag.AllianceRank);
+		Assert.Equal(3, me.AllianceRank);
+		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AWarchiefMayOnlyKickPlainMembers()
+	{
+		Start();
+		GameServerAlliance alliance = server.AddAlliance(server.AddPlayer("Bram", 10), "Open Gate", "1");
+		server.AddMember(alliance, me, 2);
+		server.AddMember(alliance, server.AddPlayer("Eri", 4), 3);
+		Relaunch();
+		OpenMyAlliance();
+
+		ClickMember("Bram", eMyAllianceMemberCell.ButtonType.more);
+		Assert.False(Refs.allianceSubMenu.kickGo.activeSelf);
+		Assert.False(Refs.allianceSubMenu.leaderGo.activeSelf);
+		Assert.False(Refs.allianceSubMenu.warCheifGo.activeSelf);
+		ClickMember("Eri", eMyAllianceMemberCell.ButtonType.more);
+		Assert.True(Refs.allianceSubMenu.kickGo.activeSelf);
+		Assert.False(Refs.allianceSubMenu.warCheifGo.activeSelf);
+
+		// The server holds the same rule.
+		Singleton<cMyAllianceServerUpdated>.Instance.KickPlayer("Bram");
+		Answered("POST guild_manage/kick");
+		Assert.Equal(Text("KEY_NOT_AUTHORISED"), DialogText());
+		Assert.Equal(3, alliance.Members.Count);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J53_SendSuppliesWithinTheDailyLimit()
+	{
+		GameServerAlliance alliance = StartAsWarlord();
+		GameServerPlayer dag = alliance.Members.Single(m => m.Name == "Dag");
+		OpenMyAlliance();
+		Assert.Equal("5/5", Refs.myAllianceGrpRefs.supplyLimitCountLbl.text);
+
+		ClickMember("Dag", eMyAllianceMemberCell.ButtonType.supply);
+		Answered("POST guild_supplies/send_supply");
+		Assert.Equal(1, dag.SuppliesReceived);
+		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.SuppliesSentCount);
+		Assert.Equal("4/5", Refs.myAllianceGrpRefs.supplyLimitCountLbl.text);
+
+		// One crate a day to each member.
+		ClickMember("Dag", eMyAllianceMemberCell.ButtonType.supply);
+		Answered("POST guild_supplies/send_supply", 2);
+		Assert.Equal(1, dag.SuppliesReceived);
+		Assert.Equal(Singleton<cLocale>.Instance.GetStringWithFormat("KEY_CANNOT_SEND_SUPPLIES_TO_NAME", new System.Collections.Generic.Dictionary<string, string> { { "FMT_NAME", "Dag" } }), DialogText());
+
+		// With the day's crates sent, nothing is asked of the server.
+		Singleton<cData>.Instance.PlayerData.SuppliesSentCount = 5;
+		ClickMember("Eri", eMyAllianceMemberCell.ButtonType.supply);
+		Assert.Equal(Text("KEY_NO_MORE_SUPPLIES_LEFT"), DialogText());
+		Assert.Equal(2, Sent("POST guild_supplies/send_supply"));
+		AssertNoException();
+	}
+
+	static eChat ChatPanel { get { return Object.FindObjectOfType<eChat>(); } }
+
+	static cChat Chat { get { return Singleton<cChat>.Instance; } }
+
+	static string LastLine(System.Collections.Generic.IEnumerable<mChatMessage> lines) { return lines.Last().messageContent; }
+
+	void Say(string text)
+	{
+		ChatPanel.chatRef.messageInputField.text = text;
+		ChatPanel.OnSendButtonClicked();
+		RunUntil(() => me.ChatSent.Contains(text));
+	}
+
+	[Fact]
+	public void J55_ChatLinesGoAndComeInTheirChannel()
+	{
+		GameServerAlliance alliance = StartAsWarlord();
+		GameServerPlayer dag = alliance.Members.Single(m => m.Name == "Dag");
+		ChatPanel.OnSliderButtonClicked();
+		Assert.Equal(SNS.ChatPanelState.Open, Chat.chatPanelState);
+
+		Say("Hello all");
+		Assert.Equal("Hello all", LastLine(Chat.chatModel.displayedGlobalMessages));
+		ChatPanel.OnAllianceButtonClicked();
+		Say("Gather at dawn");
+		Assert.Equal("Gather at dawn", LastLine(Chat.chatModel.displayedAllianceMessages));
+		Assert.DoesNotContain(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Gather at dawn");
+
+		server.Say(dag, 2, "On my way");
+		server.Say(server.AddPlayer("Ulf", 3), 1, "Anyone up?");
+		RunUntil(() => Chat.chatModel.displayedAllianceMessages.Any(m => m.messageContent == "On my way"), 900);
+		Assert.Equal("Anyone up?", LastLine(Chat.chatModel.displayedGlobalMessages));
+		// Our own lines come back from the server once only: the line shown when sent.
+		Assert.Single(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Hello all");
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AChatBanIsShownAndLocksTheInput()
+	{
+		Start();
+		me.ChatBanSeconds = 300;
+		Relaunch();
+		rChat chat = ChatPanel.chatRef;
+		RunUntil(() => chat.banTimerCell.IsOpen);
+		Assert.False(chat.messageInputField.interactable);
+		Assert.Equal(ChatUtils.FormatTime(300), chat.banTimerCell.GetComponent<InfoCellData>().Message.text);
+		AssertNoException();
+	}
+
+	// Taps the chat line of the player named, in the cell the table shows for it.
+	static void TapLine(string name)
+	{
+		UserCell cell = Object.FindObjectsOfType<UserCell>().Single(c => c.username.text == name);
+		eUserCell tap = cell.gameObject.AddComponent<eUserCell>();
+		tap.userCell = cell;
+		tap.OnMessageClicked();
+	}
+
+	[Fact]
+	public void J56_MessageGiftReportAndIgnoreAChatUser()
+	{
+		Start();
+		GameServerPlayer ulf = server.AddPlayer("Ulf", 3);
+		server.Say(ulf, 1, "Anyone up?");
+		RunUntil(() => Chat.chatModel.displayedGlobalMessages.Any(m => m.messageContent == "Anyone up?"), 900);
+		rChat chat = ChatPanel.chatRef;
+		eContextMenu menu = chat.contextMenu.gameObject.AddComponent<eContextMenu>();
+		menu.contextMenu = chat.contextMenu;
+
+		TapLine("Ulf");
+		Assert.True(chat.contextMenu.gameObject.activeSelf);
+		Assert.Equal("Ulf", chat.contextMenu.username.text);
+		menu.OnMessageButtonClicked();
+		Assert.Equal("Ulf", Singleton<cSocialMessageView>.Instance.message.GetComponent<rSocialMessageDisplay>().newToNameLbl.text);
+		Singleton<cInbox>.Instance.CloseMessageDisplay();
+
+		TapLine("Ulf");
+		menu.OnSendGiftButtonClicked();
+		Answered("POST guild_supplies/send_gift/");
+		Assert.Single(ulf.Gifts);
+
+		// A player is reported once a day.
+		string[] answers = { "User Reported", "You have already rerpoted this user" };
+		for (int i = 0; i < answers.Length; i++)
+		{
+			TapLine("Ulf");
+			menu.OnReportButtonClicked();
+			chat.actionCellController.DoAction();
+			RunUntil(() => chat.basicInfoCellController.IsOpen);
+			Assert.Equal(answers[i], chat.basicInfoCellController.GetComponent<InfoCellData>().Message.text);
+			RunUntil(() => !chat.basicInfoCellController.IsOpen);
+		}
+		Assert.Equal(2, Sent("POST chat/chat_report_user/"));
+
+		TapLine("Ulf");
+		menu.OnIgnoreButtonClicked();
+		Assert.True(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Ulf"));
+		int polls = Sent("GET chat/get_messages/" + uid + "/5003");
+		server.Say(ulf, 1, "Hello?");
+		RunUntil(() => Sent("GET chat/get_messages/" + uid + "/5003") >= polls + 2 && Chat.chatModel.undisplayedGlobalMessages.Count == 0, 900);
+		Assert.DoesNotContain(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Hello?");
 		AssertNoException();
 	}
 
