@@ -59,10 +59,13 @@ public class cQuestRewardPanel : Singleton<cQuestRewardPanel>
 		Singleton<cViewStack>.Instance.PopView(questRewardPanel);
 		Singleton<cHubMapPanel>.Instance.CheckForHubMapOpenedAndEnable2DCameraEventType(true);
 
-		// The tutorial moved its fade under this panel; it takes it back before the panel goes.
+		// The tutorial moved its fade under this panel; it takes it back before the panel goes,
+		// and the player returns to the camp with the hero found.
 		if (Singleton<cTutorialNew>.Instance.IsTutorialMode())
 		{
 			Singleton<cTutorialNew>.Instance.QuestClosed();
+			Singleton<cHubMapPanel>.Instance.IsChestDropAnimationInProgress = false;
+			Singleton<cHubHUD>.Instance.Close();
 		}
 
 		Destroy(questRewardPanel);

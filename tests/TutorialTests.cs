@@ -40,6 +40,30 @@ public class TutorialTests : GameTest
 		}
 	}
 
+	// The battle prefab's soldiers and cards, which the project lacks, as tests/QuestTests.cs gives them.
+	static void BattlePrefab()
+	{
+		GameObject prefab = (GameObject)Resources.Load("BattlePrefab");
+		rGroundArmy army = prefab.GetComponent<rGroundArmy>();
+		foreach (GameObject side in new[] { army.attackerArmy, army.defenderArmy })
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject soldier = new GameObject();
+				soldier.AddComponent<SNSUISpriteAnimation>();
+				soldier.transform.parent = side.transform;
+			}
+		}
+		rBattle refs = prefab.GetComponent<rBattle>();
+		refs.fleeDialogBeforeFirstAttack.SetActive(false);
+		refs.fleeDialogAfterFirstAttack.SetActive(false);
+		foreach (UITexture card in new[] { refs.attackerLeader, refs.attackerLHand, refs.attackerRHand, refs.attackerLGuard, refs.attackerRGuard,
+			refs.defenderLeader, refs.defenderLHand, refs.defenderRHand, refs.defenderLGuard, refs.defenderRGuard })
+		{
+			card.GetComponent<UISprite>();
+		}
+	}
+
 	[Fact]
 	public void J67_ANewPlayerBuysCampSoldierAndEquipmentThroughTheTutorial()
 	{
@@ -96,8 +120,48 @@ public class TutorialTests : GameTest
 		Assert.Equal(leader.GetModifiedHeroName(), Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef.heroNameLabel.text);
 		Assert.Equal("KEY_TUTORIAL_HERO_FOUND", View.closeHeroDialogLbl.text);
 
+		// The hero's popup, then (once the chest is gone) the panel's close: back to the camp, ready to fight.
+		Tap<eTutorial>(t => assistant.HeroDialogAssitantPopupClicked(), 90);
+		Tap<eQuestRewardPanel>(t => t.CloseTapped(), 60);
+		Assert.Equal(cTutorialNew.TUTORIAL_STEP.DoBattle, Tutorial.tutorialStep);
+		Assert.Equal("\"KEY_TUTORIAL_READY_TO_FIGHT\"", View.assistantMessage.text);
+
+		// The attack button, the raid list's one target, its attack: the battle. The server's other player
+		// is of level 5, so the battle's experience (its level + 1) brings the player to level 2.
+		server.AddPlayer("Rival", 5).ArmyCount = 1;
+		BattlePrefab();
+		Tap<eTutorial>(t => assistant.AssistantClicked());
+		Assert.Equal("KEY_TUTORIAL_GO_TO_BATTLE", View.battleLbl.text);
+		Tap<eHUDClick>(t => t.AttackClicked(), 1);
+		RunUntil(() => View.selectScoutArrow.activeSelf);
+		Assert.Equal("Rival", Singleton<cRaids>.Instance.RaidsListDict.Keys.Single());
+		Tutorial.RaidListAttackSelected("Rival");
+		RunUntil(() => Singleton<cBattle>.Instance.isOpen);
+		Assert.Equal("KEY_TUTORIAL_TAP_TO_ATTACK", View.battleAttackLbl.text);
+		eBattle battle = new GameObject().AddComponent<eBattle>();
+		while (Singleton<cBattle>.Instance.battleData.HasMoreTurns())
+		{
+			battle.AttackBtnClicked();
+			RunUntil(() => !Singleton<cBattleView>.Instance.attackInProgress, 1200);
+		}
+		RunUntil(() => Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.enabled, 1200);
+		Assert.True(Singleton<cBattle>.Instance.battleData.AttackerWon);
+		Assert.Equal(cTutorialNew.TUTORIAL_STEP.LevelUp, Tutorial.tutorialStep);
+		Assert.True(View.doAttackArrow.activeSelf);
+
+		// The victory popup, then done: the level-up the battle earned.
+		Tap<eTutorial>(t => assistant.BattleAssitantPopupClicked(), 30);
+		battle.DoneBtnClicked();
+		EngineLoop.RunFrames(120);
+		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.Level);
+		Assert.Equal(cTutorialNew.TUTORIAL_STEP.AssignSkills, Tutorial.tutorialStep);
+		Assert.Equal("KEY_TUTORIAL_TIME_TO_SPEND", View.levelUpLbl.text);
+
 		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
 		Assert.Equal(2, server.Requests.Count(r => r == "GET job/do_job/" + uid + "/1301/5002/5003"));
+		Assert.Contains("GET gr/f/" + uid + "/" + Singleton<cData>.Instance.GameData.CatalogVersion + "/5002", server.Requests);
+		Assert.Contains("POST battle_tutorial/perform_battle", server.Requests);
+		Assert.Contains("GET lu/f/" + uid, server.Requests);
 		string[] bought = server.Requests.Where(r => r.StartsWith("GET dp/f/" + uid + "/")).Select(r => r.Split('/')[3]).ToArray();
 		Assert.Equal(new[] { "3001", "4301", "4001", "4101", "4201" }, bought);
 		int[] owned = server.Player(uid).Inventory.Values.Select(i => i.ItemId).ToArray();

@@ -290,6 +290,10 @@ public partial class GameServer : IDisposable
 		{
 			return PerformQuest(s);
 		}
+		if (s.Length >= 5 && s[0] == "gr" && s[1] == "f" && s[4] == "5002")
+		{
+			return TutorialRaidList(s);
+		}
 		if (s.Length >= 5 && s[0] == "gr" && s[1] == "f")
 		{
 			return RaidList(s);
