@@ -65,7 +65,7 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
-	public void J67_ANewPlayerBuysCampSoldierAndEquipmentThroughTheTutorial()
+	public void J67_ANewPlayerPlaysTheTutorialFromTheCampToTheGoals()
 	{
 		Load();
 		EngineLoop.RunFrames(200);
@@ -124,6 +124,7 @@ public class TutorialTests : GameTest
 		Tap<eTutorial>(t => assistant.HeroDialogAssitantPopupClicked(), 90);
 		Tap<eQuestRewardPanel>(t => t.CloseTapped(), 60);
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.DoBattle, Tutorial.tutorialStep);
+		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("\"KEY_TUTORIAL_READY_TO_FIGHT\"", View.assistantMessage.text);
 
 		// The attack button, the raid list's one target, its attack: the battle. The server's other player
@@ -157,15 +158,47 @@ public class TutorialTests : GameTest
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.AssignSkills, Tutorial.tutorialStep);
 		Assert.Equal("KEY_TUTORIAL_TIME_TO_SPEND", View.levelUpLbl.text);
 
+		// Spend: the skill points all go to energy, and the save closes the stats for the name's registration.
+		Tap<eTutorial>(t => assistant.levelUpAssitantPopupClicked(), 30);
+		Tap<eCloseAndSpendSkills>(t => t.SpendTapped(), 30);
+		Assert.Equal("KEY_TUTORIAL_ASSIGN_SKILL_POINTS", View.assignSkillsLbl.text);
+		Tap<eSkills>(t => t.AddEnergySkill(), 5);
+		Tap<eSkills>(t => t.AssignSkills(), 60);
+		Assert.Equal(cTutorialNew.TUTORIAL_STEP.RegisterName, Tutorial.tutorialStep);
+		Assert.Equal(0, Singleton<cData>.Instance.PlayerData.SkillPoints);
+		Assert.True(View.registerName.activeSelf);
+		Assert.Equal("\"KEY_TUTORIAL_REGISTER_NAME\"", View.assistantMessage.text);
+
+		// The name: the tutorial is complete, and the assistant leaves for the goals.
+		View.registerName.GetComponent<rRegisterNameDialog>().usernameInputField.text = "Warlord";
+		Tap<eRegisterNameDialog>(t => t.OkTapped(), 60);
+		Assert.Equal("Warlord", Singleton<cData>.Instance.PlayerData.PlayerName);
+		Assert.Equal(cTutorialNew.TUTORIAL_STEP.IntermissionCompleteGoals, Tutorial.tutorialStep);
+		Assert.True(Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted);
+		Tap<eTutorial>(t => assistant.AssistantClicked(), 60);
+		Assert.False(View.assistantBlocker.activeSelf);
+		Assert.False(Singleton<cHUD>.Instance.hudRefs.menuBlocker.activeSelf);
+
 		string uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
 		Assert.Equal(2, server.Requests.Count(r => r == "GET job/do_job/" + uid + "/1301/5002/5003"));
 		Assert.Contains("GET gr/f/" + uid + "/" + Singleton<cData>.Instance.GameData.CatalogVersion + "/5002", server.Requests);
 		Assert.Contains("POST battle_tutorial/perform_battle", server.Requests);
 		Assert.Contains("GET lu/f/" + uid, server.Requests);
+		Assert.Contains("GET sk/f/" + uid + "/0/0/0/3/0", server.Requests);
 		string[] bought = server.Requests.Where(r => r.StartsWith("GET dp/f/" + uid + "/")).Select(r => r.Split('/')[3]).ToArray();
 		Assert.Equal(new[] { "3001", "4301", "4001", "4101", "4201" }, bought);
 		int[] owned = server.Player(uid).Inventory.Values.Select(i => i.ItemId).ToArray();
 		Assert.All(new[] { 3001, 4001, 4101, 4201 }, id => Assert.Contains(id, owned));
+		Assert.Contains("POST rn/f/GooglePlay", server.Requests);
+		Assert.Equal("Warlord", server.Player(uid).Name);
+		AssertNoException();
+
+		// The next start skips the tutorial.
+		EngineLoop.Reset();
+		Load();
+		EngineLoop.RunFrames(200);
+		Assert.False(Tutorial.IsTutorialStarted());
+		Assert.False(Tutorial.IsTutorialMode());
 		AssertNoException();
 	}
 }
