@@ -119,4 +119,33 @@ public class SocialTests : GameTest
 		Assert.Equal(league.Split(' ')[0], View<rLeaguesInfoPanel>("LeaguesInfoPanel").leagueInfoList[0].leagueNameLabel.text);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void InboxShowsAPolledMessageAndDeletesIt()
+	{
+		LoadAndClick();
+		server.DeliverMessage(server.Player(uid), "Ana", "Truce?", "Let us stop raiding.");
+		string key = server.Player(uid).Messages.Keys.Single();
+
+		// The next poll brings the message, and the client acknowledges it.
+		RunUntil(() => Answered("GET pm/clear/" + uid + "/" + key) == 1, 3000);
+		Assert.Empty(server.Player(uid).Messages);
+
+		Hud().InboxClicked();
+		new GameObject().AddComponent<eInbox>().ShowInboxList();
+		Transform cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single();
+		Assert.Equal("Ana", cell.GetComponent<rSocialMessage>().fromNameLbl.text);
+		Assert.Equal("Truce?", cell.GetComponent<rSocialMessage>().subjectContentLbl.text);
+
+		cell.gameObject.AddComponent<eSocialMessage>().ViewMessage();
+		Assert.Equal("Let us stop raiding.", View<rSocialMessageDisplay>("SocialMessageDisplay").receivedMessageContentLbl.text);
+		new GameObject().AddComponent<eSocialMessageDisplay>().CloseSocialMessageDisplay();
+
+		cell.GetComponent<eSocialMessage>().DeleteMessage();
+		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		EngineLoop.RunFrames(2);
+		Assert.Empty(Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList());
+		Assert.DoesNotContain(key, Singleton<cPlayerPrefs>.Instance.InboxMessages.Keys);
+		AssertNoException();
+	}
 }
