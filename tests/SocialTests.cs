@@ -34,22 +34,17 @@ public class SocialTests : GameTest
 		}
 	}
 
-	// The view the code opened from the prefab under the HUD camera, or null.
+	// The latest view the code opened from the prefab, or null.
 	private static T View<T>(string prefab) where T : Component
 	{
-		Transform found = Find(Singleton<cHUD>.Instance.hudRefs.camera.transform, prefab + "(Clone)");
-		return found == null ? null : found.GetComponent<T>();
+		GameObject view = EngineLoop.SceneObjects().LastOrDefault(go => go.name == prefab + "(Clone)");
+		return view == null ? null : view.GetComponent<T>();
 	}
 
-	private static Transform Find(Transform parent, string name)
+	// The text of the latest common dialog.
+	private static string DialogText()
 	{
-		for (int i = 0; i < parent.childCount; i++)
-		{
-			Transform child = parent.GetChild(i);
-			Transform found = child.name == name ? child : Find(child, name);
-			if (found != null) return found;
-		}
-		return null;
+		return View<rCommonDlg>("CommonDialog").text.text;
 	}
 
 	private int Answered(string request)
@@ -138,14 +133,81 @@ public class SocialTests : GameTest
 		Assert.Equal("Truce?", cell.GetComponent<rSocialMessage>().subjectContentLbl.text);
 
 		cell.gameObject.AddComponent<eSocialMessage>().ViewMessage();
-		Assert.Equal("Let us stop raiding.", View<rSocialMessageDisplay>("SocialMessageDisplay").receivedMessageContentLbl.text);
-		new GameObject().AddComponent<eSocialMessageDisplay>().CloseSocialMessageDisplay();
+		rSocialMessageDisplay shown = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		Assert.Equal("Let us stop raiding.", shown.receivedMessageContentLbl.text);
+
+		// Reply: a draft to the sender, under the subject; ignore: the sender is on the ignore list.
+		shown.gameObject.AddComponent<eSocialMessageDisplay>().ReplyToMessage();
+		EngineLoop.RunFrames(1);
+		rSocialMessageDisplay reply = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		Assert.Equal("Ana", reply.newToNameLbl.text);
+		Assert.Equal("Re: Truce?", reply.newSubjectContentLbl.text);
+		reply.gameObject.AddComponent<eSocialMessageDisplay>().CloseSocialMessageDisplay();
+		cell.GetComponent<eSocialMessage>().ViewMessage();
+		View<rSocialMessageDisplay>("SocialMessageDisplay").gameObject.AddComponent<eSocialMessageDisplay>().IgnoreSender();
+		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		Assert.True(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Ana"));
+		EngineLoop.RunFrames(2);
 
 		cell.GetComponent<eSocialMessage>().DeleteMessage();
 		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
 		EngineLoop.RunFrames(2);
 		Assert.Empty(Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList());
 		Assert.DoesNotContain(key, Singleton<cPlayerPrefs>.Instance.InboxMessages.Keys);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void PrivateMessageReachesTheNamedPlayer()
+	{
+		LoadAndClick();
+		GameServerPlayer bo = server.AddPlayer("Bo");
+
+		new GameObject().AddComponent<eInbox>().NewMessage();
+		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		draft.newToNameLbl.text = "Bo";
+		draft.newSubjectContentLbl.text = "Hello";
+		draft.newMessageContentLbl.text = "Join my alliance";
+		draft.gameObject.AddComponent<eSocialMessageDisplay>().SendNewMessage();
+
+		RunUntil(() => View<rMessageSent>("MessageSent") != null);
+		Dictionary<string, object> sent = (Dictionary<string, object>)bo.Messages.Values.Single();
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, sent["i31"]);
+		Assert.Equal("Hello", sent["i433"]);
+		Assert.Equal("Join my alliance", sent["i431"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void PrivateMessageChecksTextRecipientAndIgnoredPlayers()
+	{
+		LoadAndClick();
+		eInbox inbox = new GameObject().AddComponent<eInbox>();
+
+		// No text: nothing is sent.
+		inbox.NewMessage();
+		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		draft.newToNameLbl.text = "Bo";
+		draft.gameObject.AddComponent<eSocialMessageDisplay>().SendNewMessage();
+		Assert.Equal("KEY_ENTER_TEXT", DialogText());
+
+		// An ignored recipient: asked to unignore first, nothing is sent.
+		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Cy");
+		draft.newToNameLbl.text = "Cy";
+		draft.newMessageContentLbl.text = "hi";
+		draft.GetComponent<eSocialMessageDisplay>().SendNewMessage();
+		Assert.Equal("KEY_MESSAGING_IGNORED_PLAYER", View<rYesNoDialog>("YesNoDialog").text.text);
+		new GameObject().AddComponent<eYesNoDialog>().NoButtonTapped();
+		EngineLoop.RunFrames(2);
+		Assert.DoesNotContain("POST pm/send_pm", server.Requests);
+
+		// No such player: the server says so and the draft opens again.
+		draft.newToNameLbl.text = "Nobody";
+		draft.GetComponent<eSocialMessageDisplay>().SendNewMessage();
+		RunUntil(() => View<rCommonDlg>("CommonDialog") != null && DialogText() == "KEY_PLAYERNAME_NOT_FOUND");
+		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+		EngineLoop.RunFrames(2);
+		Assert.Equal("Nobody", View<rSocialMessageDisplay>("SocialMessageDisplay").newToNameLbl.text);
 		AssertNoException();
 	}
 }
