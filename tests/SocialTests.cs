@@ -47,6 +47,14 @@ public class SocialTests : GameTest
 		return View<rCommonDlg>("CommonDialog").text.text;
 	}
 
+	// Steps frames until the next poll's reply is processed.
+	private void RunUntilNextPoll()
+	{
+		int polls = server.Requests.Count(r => r.StartsWith("GET pl/f/" + uid + "/"));
+		RunUntil(() => server.Requests.Count(r => r.StartsWith("GET pl/f/" + uid + "/")) > polls, 3000);
+		EngineLoop.RunFrames(10);
+	}
+
 	private int Answered(string request)
 	{
 		return server.Requests.Count(r => r == request);
@@ -208,6 +216,32 @@ public class SocialTests : GameTest
 		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
 		EngineLoop.RunFrames(2);
 		Assert.Equal("Nobody", View<rSocialMessageDisplay>("SocialMessageDisplay").newToNameLbl.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void GiftIsOpenedAndSentBack()
+	{
+		LoadAndClick();
+		GameServerPlayer bo = server.AddPlayer("Bo");
+		string giftId = server.DeliverGift(server.Player(uid), "Bo", 75);
+		int coins = Singleton<cData>.Instance.PlayerData.Gold;
+		RunUntilNextPoll();
+
+		Singleton<cHUD>.Instance.giftClicked();
+		rGiftItem card = View<rGiftItem>("GiftSupplyItem");
+		Assert.Equal(giftId, card.giftData.GiftSupplyId);
+		card.gameObject.AddComponent<eGiftItem>().OnClick();
+		RunUntil(() => View<rGiftOpened>("GiftOpened") != null);
+		Assert.Equal(coins + 75, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.OpenGiftCount);
+		Assert.Equal("Bo", View<rGiftOpened>("GiftOpened").giftFromLbl.text);
+		Assert.Empty(server.Player(uid).Gifts);
+
+		// Sent back: Bo holds a gift from the player.
+		View<rGiftOpened>("GiftOpened").gameObject.AddComponent<eGiftItem>().sendBack();
+		RunUntil(() => bo.Gifts.Count == 1);
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, ((Dictionary<string, object>)bo.Gifts.Values.Single())["i548"]);
 		AssertNoException();
 	}
 }
