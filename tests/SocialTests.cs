@@ -244,4 +244,55 @@ public class SocialTests : GameTest
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, ((Dictionary<string, object>)bo.Gifts.Values.Single())["i548"]);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void GiftSentFromTheChatReachesThePlayerOnTheNextPoll()
+	{
+		LoadAndClick();
+		GameServerPlayer bo = server.AddPlayer("Bo");
+
+		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.SendGiftCount == 1);
+		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
+		Assert.Equal("KEY_GIFT_SUCCESSFULLY_SENT", DialogText());
+		Dictionary<string, object> gift = (Dictionary<string, object>)bo.Gifts.Values.Single();
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, gift["i548"]);
+		Assert.Equal(GameServer.GiftGold, gift["i208"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void GiftsStayWithinTheDailyLimits()
+	{
+		LoadAndClick();
+		server.AddPlayer("Bo");
+		GameServerPlayer me = server.Player(uid);
+		server.DeliverGift(me, "Bo", 10);
+		me.SendGiftCount = GameServer.MaxGiftSendAllowed;
+		RunUntilNextPoll();
+
+		// The client thinks it may still send; the server refuses past the limit.
+		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		RunUntil(() => Answered("POST guild_supplies/send_gift/0/5003") == 1 && View<rCommonDlg>("CommonDialog") != null);
+		EngineLoop.RunFrames(2);
+		Assert.Equal("KEY_GIFT_LIMIT_REACHED", View<rCommonDlg>("CommonDialog").title.text);
+		Assert.Equal(GameServer.MaxGiftSendAllowed, me.SendGiftCount);
+		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+
+		// The client knows the limit: no request.
+		Singleton<cData>.Instance.PlayerData.SendGiftCount = GameServer.MaxGiftSendAllowed;
+		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		Assert.Equal("KEY_UNABLE_TO_SEND_GIFT", View<rCommonDlg>("CommonDialog").title.text);
+		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
+		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+
+		// Opening past the daily limit is refused on the client.
+		Singleton<cData>.Instance.PlayerData.OpenGiftCount = GameServer.MaxGiftOpenAllowed;
+		EngineLoop.RunFrames(2);
+		Singleton<cHUD>.Instance.giftClicked();
+		View<rGiftItem>("GiftSupplyItem").gameObject.AddComponent<eGiftItem>().OnClick();
+		Assert.Equal("KEY_GIFT_OPEN_LIMIT_REACHED", DialogText());
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET guild_supplies/open_package/"));
+		AssertNoException();
+	}
 }
