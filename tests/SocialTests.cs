@@ -295,4 +295,40 @@ public class SocialTests : GameTest
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET guild_supplies/open_package/"));
 		AssertNoException();
 	}
+
+	[Fact]
+	public void AnnouncementShowsOnceThenTheDailyBonusFollows()
+	{
+		LoadAndClick();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		server.Announce("Welcome back", "Double loot this weekend");
+		server.Player(uid).LastBonusDate = System.DateTime.UtcNow.Date.AddDays(-1);
+		int coins = server.Player(uid).Coins;
+
+		// The next start, on the next day.
+		EngineLoop.Reset();
+		Load();
+		RunUntil(() => View<rAnnouncement>("AnnouncementDialog") != null);
+		rAnnouncement announcement = View<rAnnouncement>("AnnouncementDialog");
+		Assert.Equal("Welcome back", announcement.announcementTitle.text);
+		Assert.Equal("Double loot this weekend", announcement.announcementMessage.text);
+
+		eAnnouncement buttons = announcement.gameObject.AddComponent<eAnnouncement>();
+		buttons.DonotShowAgainClick();
+		Assert.True(announcement.checkMark.enabled);
+		buttons.OkClick();
+		Assert.NotEqual(0, Singleton<cPlayerPrefs>.Instance.AnnouncementTimestamp);
+		Assert.Equal("KEY_DAY 2: " + 2 * GameServer.DailyBonusCoins, DialogText());
+		Assert.Equal(coins + 2 * GameServer.DailyBonusCoins, Singleton<cData>.Instance.PlayerData.Gold);
+		EngineLoop.RunFrames(2);
+
+		// Once "don't show again" is kept, a later start shows neither.
+		EngineLoop.Reset();
+		Load();
+		EngineLoop.RunFrames(200);
+		Assert.Null(View<rAnnouncement>("AnnouncementDialog"));
+		Assert.Null(View<rCommonDlg>("CommonDialog"));
+		AssertNoException();
+	}
 }

@@ -29,6 +29,7 @@ public partial class GameServer
 		}
 		player.Language = s.Length > 11 ? s[11] : null;
 		player.SessionId = Guid.NewGuid().ToString("N");
+		Dictionary<string, object> dailyBonus = DailyBonus(player);
 
 		Dictionary<string, object> reply = new Dictionary<string, object>
 		{
@@ -46,6 +47,7 @@ public partial class GameServer
 			{ "i3465", Leagues() },
 			{ "i3355", LiveOpsEvents() },
 			{ "i3375", EventRewards(player) },
+			{ "i230", dailyBonus },
 			{ "i539", MaxGiftSendAllowed },
 			{ "i555", MaxGiftOpenAllowed },
 			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },
@@ -56,6 +58,10 @@ public partial class GameServer
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
+		if (announcement != null)
+		{
+			reply["i3436"] = announcement;
+		}
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;

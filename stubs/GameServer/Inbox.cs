@@ -4,7 +4,8 @@
 // guild_supplies/send_gift/{0|1}/{5003|5002} (player_name, uid) puts a gift of gold in the named player's Gifts,
 // within MaxGiftSendAllowed a day (i546 "5002" past it); GET guild_supplies/open_package/{uid}/{giftId} opens a
 // gift of the player's within MaxGiftOpenAllowed (i559 "5002" past it, i560 "5002" when it is gone) and pays its
-// contents. The player's next poll carries what is left in Messages and Gifts.
+// contents. The player's next poll carries what is left in Messages and Gifts. The EC reply carries the
+// announcement (i3436, with its time i3433) and the daily bonus (i230), paid on the first connection of a new day.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +23,46 @@ public partial class GameServer
 	/// </summary>
 	public const int GiftGold = 50;
 
+	/// <summary>
+	/// The daily bonus is this many coins times the run of days in a row.
+	/// </summary>
+	public const int DailyBonusCoins = 100;
+
 	private long lastMessageKey;
+	private Dictionary<string, object> announcement;
+
+	/// <summary>
+	/// Puts up an announcement for every player's next start; each one has a time of its own.
+	/// </summary>
+	public void Announce(string title, string message)
+	{
+		lock (gate)
+		{
+			long time = Math.Max(long.Parse(Now()), announcement == null ? 0 : (long)announcement["i3433"] + 1);
+			announcement = new Dictionary<string, object>
+			{
+				{ "i3433", time },
+				{ "i3434", new Dictionary<string, object> { { "lang_english", title } } },
+				{ "i3435", new Dictionary<string, object> { { "lang_english", message } } },
+			};
+		}
+	}
+
+	// The daily bonus (i230): on the first connection of a new day the player is paid; one more day in the run when
+	// the last was yesterday, else the run starts again. Later connections that day answer no amount.
+	private static Dictionary<string, object> DailyBonus(GameServerPlayer player)
+	{
+		DateTime today = DateTime.UtcNow.Date;
+		int amount = 0;
+		if (player.LastBonusDate < today)
+		{
+			player.BonusDay = player.LastBonusDate == today.AddDays(-1) ? player.BonusDay + 1 : 1;
+			player.LastBonusDate = today;
+			amount = DailyBonusCoins * player.BonusDay;
+			player.Coins += amount;
+		}
+		return new Dictionary<string, object> { { "i805", player.BonusDay }, { "i806", amount } };
+	}
 
 	private GameServerPlayer PlayerNamed(string name)
 	{
