@@ -34,6 +34,23 @@ public class SocialTests : GameTest
 		}
 	}
 
+	// Every empty array of the prefab's component gets count blank placeholders, as the scene's art holds them.
+	private static void FillArrays(Component art, int count)
+	{
+		foreach (System.Reflection.FieldInfo field in art.GetType().GetFields())
+		{
+			System.Type element = field.FieldType.GetElementType();
+			if (!field.FieldType.IsArray || ((System.Array)field.GetValue(art)).Length > 0) continue;
+			System.Array items = System.Array.CreateInstance(element, count);
+			for (int i = 0; i < count; i++)
+			{
+				GameObject go = (GameObject)Resources.Load(art.GetType().Name + "." + field.Name + i);
+				items.SetValue(element == typeof(GameObject) ? (object)go : go.GetComponent(element), i);
+			}
+			field.SetValue(art, items);
+		}
+	}
+
 	// The latest view the code opened from the prefab, or null.
 	private static T View<T>(string prefab) where T : Component
 	{
@@ -296,19 +313,27 @@ public class SocialTests : GameTest
 		AssertNoException();
 	}
 
-	[Fact]
-	public void AnnouncementShowsOnceThenTheDailyBonusFollows()
+	// The first start (in the tutorial), then the player past it: the next start shows the HUD's popups.
+	private void LoadPastTheTutorial(System.Action beforeNextStart)
 	{
 		LoadAndClick();
 		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
 		Singleton<cPlayerPrefs>.Instance.SavePrefs();
-		server.Announce("Welcome back", "Double loot this weekend");
-		server.Player(uid).LastBonusDate = System.DateTime.UtcNow.Date.AddDays(-1);
-		int coins = server.Player(uid).Coins;
-
-		// The next start, on the next day.
+		beforeNextStart();
 		EngineLoop.Reset();
 		Load();
+	}
+
+	[Fact]
+	public void AnnouncementShowsOnceThenTheDailyBonusFollows()
+	{
+		int coins = 0;
+		LoadPastTheTutorial(() =>
+		{
+			server.Announce("Welcome back", "Double loot this weekend");
+			server.Player(uid).LastBonusDate = System.DateTime.UtcNow.Date.AddDays(-1);
+			coins = server.Player(uid).Coins;
+		});
 		RunUntil(() => View<rAnnouncement>("AnnouncementDialog") != null);
 		rAnnouncement announcement = View<rAnnouncement>("AnnouncementDialog");
 		Assert.Equal("Welcome back", announcement.announcementTitle.text);
@@ -329,6 +354,39 @@ public class SocialTests : GameTest
 		EngineLoop.RunFrames(200);
 		Assert.Null(View<rAnnouncement>("AnnouncementDialog"));
 		Assert.Null(View<rCommonDlg>("CommonDialog"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void EventLeaderboardShowsRanksAndSwitchesEvents()
+	{
+		int now = (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+		LoadPastTheTutorial(() =>
+		{
+			server.AddEvent("e1", "Raid week", now - 3600, now + 86400, 40);
+			server.AddEvent("e2", "Harvest fair", now + 3600, now + 90000, 60);
+			server.AddPlayer("Ana").EventScores["e1"] = 80;
+			server.Player(uid).EventScores["e1"] = 50;
+		});
+
+		// The HUD shows the event icon once its animation ends.
+		RunUntil(() => Singleton<cEvent>.Instance.eventsDataLst.All(e => e.EventState != kLiveOps.EventState.None));
+		Assert.Equal(kLiveOps.EventState.Started, Singleton<cEvent>.Instance.eventsDataLst[0].EventState);
+		FillArrays(Art<rEventLeaderboard>("EventNew"), 6);
+		FillArrays(Art<rEventLeaderboardCell>("EventLeaderboardCell"), 3);
+		FillArrays(Art<rEventLeaderboard>("EventNew").playerCell.GetComponent<rEventLeaderboardCell>(), 3);
+		Hud().LiveOpsEventClick();
+		RunUntil(() => Singleton<cEventLeaderboard>.Instance.responseDict != null);
+		Assert.Equal(1, Answered("GET lb/f/" + uid));
+		Assert.Equal(new[] { "Ana", Singleton<cData>.Instance.PlayerData.PlayerName }, Singleton<cEventLeaderboard>.Instance.playerList.Select(p => p.PlayerName).ToArray());
+		Assert.Equal(2, Singleton<cEventLeaderboard>.Instance.playerPosition);
+
+		// The announced event shows its prizes.
+		GameObject view = View<rEventLeaderboard>("EventNew").gameObject;
+		view.AddComponent<eEvent>().EventLeagueTwoClicked();
+		Assert.Equal("e2", Singleton<cEvent>.Instance.GetCurrentEvent().EventId);
+		Assert.Equal(kLiveOps.EventState.Announced, Singleton<cEvent>.Instance.GetCurrentEvent().EventState);
+		Assert.Equal("KEY_GEMS", View<rEventLeaderboard>("EventNew").eventPrizeName[0].text);
 		AssertNoException();
 	}
 }

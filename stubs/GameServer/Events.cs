@@ -1,5 +1,5 @@
 // Plain stand-in of the game's server: the live-ops events. The events this server runs are carried in the EC
-// reply (i3355, with their prize tables i3369) and the event leaderboards in lb/f (i322 under each event id,
+// reply (i3355, their start and end as seconds from the reply, i5011 and i5012, with their prize tables i3369) and the event leaderboards in lb/f (i322 under each event id,
 // the players' scores sorted, and the events the player qualified for, i3378). A finished event's reward
 // waits in the player's EventRewards (i3375, carried in EC and in each poll); GET claim_reward/f2/{uid}/{eventId}
 // pays it (gems, i3373 and i4) and drops it.
@@ -24,7 +24,7 @@ public partial class GameServer
 	{
 		lock (gate)
 		{
-			Dictionary<string, object> prize = new Dictionary<string, object> { { "i727", 1 }, { "i67", prizeGems } };
+			Dictionary<string, object> prize = new Dictionary<string, object> { { "i727", 2 }, { "i67", prizeGems } };
 			liveOpsEvents[eventId] = new Dictionary<string, object>
 			{
 				{ "i5011", startTime },
@@ -32,6 +32,11 @@ public partial class GameServer
 				{ "i3434", new Dictionary<string, object> { { "lang_english", title } } },
 				{ "i3435", new Dictionary<string, object> { { "lang_english", title } } },
 				{ "i3362", "https://events.example/" + eventId },
+				{ "i3356", eventId + "_hud" },
+				{ "i3357", eventId + "_title" },
+				{ "i3358", eventId + "_banner" },
+				{ "i3359", eventId + "_heading" },
+				{ "i3360", eventId + "_score" },
 				{ "i3369", new Dictionary<string, object>
 					{
 						{ "i3368", new List<object> { prize } },
@@ -46,16 +51,29 @@ public partial class GameServer
 		}
 	}
 
-	// The events this server runs (EC i3355).
+	// The events this server runs (EC i3355), the times counted from now.
 	private Dictionary<string, object> LiveOpsEvents()
 	{
-		return liveOpsEvents.ToDictionary(e => e.Key, e => (object)e.Value);
+		int now = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+		Dictionary<string, object> events = new Dictionary<string, object>();
+		foreach (KeyValuePair<string, Dictionary<string, object>> e in liveOpsEvents)
+		{
+			Dictionary<string, object> counted = new Dictionary<string, object>(e.Value);
+			counted["i5011"] = (int)e.Value["i5011"] - now;
+			counted["i5012"] = (int)e.Value["i5012"] - now;
+			events[e.Key] = counted;
+		}
+		return events;
 	}
 
-	// The events the player has a score in (i3378): event id to its score.
+	// The events the player has a score in (i3378): event id to its score and rank.
 	private Dictionary<string, object> QualifiedEvents(GameServerPlayer player)
 	{
-		return player.EventScores.ToDictionary(e => e.Key, e => (object)new Dictionary<string, object> { { "i3379", e.Value } });
+		return player.EventScores.ToDictionary(e => e.Key, e => (object)new Dictionary<string, object>
+		{
+			{ "i3379", e.Value },
+			{ "i3376", 1 + players.Values.Count(p => p.EventScores.ContainsKey(e.Key) && p.EventScores[e.Key] > e.Value) },
+		});
 	}
 
 	// Each running event's rows: the players with a score in it, best first.
