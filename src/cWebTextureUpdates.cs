@@ -61,7 +61,7 @@ public class cWebTextureUpdates : Singleton<cWebTextureUpdates>
 		else
 		{
 			// When nothing is queued, loading moves straight on to the localization phase.
-			updateWebTextureList = null;
+			updateWebTextureList.Clear();
 			Singleton<cLoading>.Instance.ExecuteLoadingPhase(kLoading.LOADING_PHASE.DownloadLocalizationFile);
 		}
 	}

@@ -389,4 +389,24 @@ public class SocialTests : GameTest
 		Assert.Equal("KEY_GEMS", View<rEventLeaderboard>("EventNew").eventPrizeName[0].text);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void EventRewardIsClaimedIntoThePlayersData()
+	{
+		LoadAndClick();
+		server.AddEventReward(uid, "e0", "Old raid", 2, 30);
+		int gems = Singleton<cData>.Instance.PlayerData.Gems;
+		RunUntilNextPoll();
+
+		// No running event: the HUD's event icon opens the reward to claim.
+		Hud().LiveOpsEventClick();
+		rEventReward dialog = View<rEventReward>("EventRewardDialog");
+		Assert.NotNull(dialog);
+		dialog.gameObject.AddComponent<eEventClaimReward>().ClaimRewardClicked();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gems == gems + 30);
+		Assert.Equal(1, Answered("GET claim_reward/f2/" + uid + "/e0"));
+		Assert.Contains("e0", Singleton<cEventClaimReward>.Instance.claimedRewardList);
+		Assert.Empty(server.Player(uid).EventRewards);
+		AssertNoException();
+	}
 }

@@ -115,6 +115,8 @@ public partial class GameServer
 			{
 				{ "i3376", rank },
 				{ "i3434", new Dictionary<string, object> { { "lang_english", title } } },
+				{ "i3356", eventId + "_hud" },
+				{ "i3357", eventId + "_title" },
 				{ "i17", gems },
 			};
 		}
