@@ -64,11 +64,12 @@ public class SocialTests : GameTest
 		return View<rCommonDlg>("CommonDialog").text.text;
 	}
 
-	// Steps frames until the next poll's reply is processed.
+	// The game tick's next poll, once the poll in flight is answered; steps frames until its reply is processed.
 	private void RunUntilNextPoll()
 	{
-		int polls = server.Requests.Count(r => r.StartsWith("GET pl/f/" + uid + "/"));
-		RunUntil(() => server.Requests.Count(r => r.StartsWith("GET pl/f/" + uid + "/")) > polls, 3000);
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cGameTick>.Instance.TrigerPoll();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
 		EngineLoop.RunFrames(10);
 	}
 
@@ -144,11 +145,13 @@ public class SocialTests : GameTest
 	public void InboxShowsAPolledMessageAndDeletesIt()
 	{
 		LoadAndClick();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
 		server.DeliverMessage(server.Player(uid), "Ana", "Truce?", "Let us stop raiding.");
 		string key = server.Player(uid).Messages.Keys.Single();
 
 		// The next poll brings the message, and the client acknowledges it.
-		RunUntil(() => Answered("GET pm/clear/" + uid + "/" + key) == 1, 3000);
+		RunUntilNextPoll();
+		RunUntil(() => Answered("GET pm/clear/" + uid + "/" + key) == 1);
 		Assert.Empty(server.Player(uid).Messages);
 
 		Hud().InboxClicked();
@@ -258,7 +261,7 @@ public class SocialTests : GameTest
 		// Sent back: Bo holds a gift from the player.
 		View<rGiftOpened>("GiftOpened").gameObject.AddComponent<eGiftItem>().sendBack();
 		RunUntil(() => bo.Gifts.Count == 1);
-		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, ((Dictionary<string, object>)bo.Gifts.Values.Single())["i548"]);
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, bo.Gifts.Single()["i548"]);
 		AssertNoException();
 	}
 
@@ -272,9 +275,9 @@ public class SocialTests : GameTest
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.SendGiftCount == 1);
 		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
 		Assert.Equal("KEY_GIFT_SUCCESSFULLY_SENT", DialogText());
-		Dictionary<string, object> gift = (Dictionary<string, object>)bo.Gifts.Values.Single();
+		Dictionary<string, object> gift = bo.Gifts.Single();
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, gift["i548"]);
-		Assert.Equal(GameServer.GiftGold, gift["i208"]);
+		Assert.Equal("2", gift["i543"]);
 		AssertNoException();
 	}
 

@@ -1,6 +1,6 @@
 // Plain stand-in of the game's server: EC, GET
 // ec/f/{uid}/{deviceType}/{catalogVersion}/{appVersion}/5002/{deviceId}/0/0/{deviceToken}/{language}/{store}.
-// Answers a new session id (i3312), the player's block (i4) from its state, an empty inventory (i62),
+// Answers a new session id (i3312), the player's block (i4) and inventory (i62) from its state,
 // the game settings the loading reads, and keeps the catalog version the client has (i1 "5003": no
 // catalog updates). The error-log (i3426) and download (i7) addresses point at this server.
 using System;
@@ -35,8 +35,8 @@ public partial class GameServer
 		{
 			{ "i1", "5003" },
 			{ "i3312", player.SessionId },
-			{ "i4", player.ToDictionary() },
-			{ "i62", new Dictionary<string, object>() },
+			{ "i4", PlayerBlock(player) },
+			{ "i62", player.InventoryDictionary() },
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
 			{ "i2013", new Dictionary<string, object>() },
@@ -51,10 +51,14 @@ public partial class GameServer
 			{ "i539", MaxGiftSendAllowed },
 			{ "i555", MaxGiftOpenAllowed },
 			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },
+			{ "i123", SELL_BUY_RATIO },
 			{ "i270", 30 },
 			{ "i182", 60 },
 			{ "i373", 10 },
 			{ "i803", 10 },
+			{ "i553", 20 },
+			{ "i786", MinimumNameLength },
+			{ "i787", MaximumNameLength },
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
@@ -62,10 +66,16 @@ public partial class GameServer
 		{
 			reply["i3436"] = announcement;
 		}
+		AddArmySettings(reply, player);
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;
 		}
+		AppUpdate(reply, s[5]);
+		AddInAppStore(reply, player);
+		reply["i3292"] = VipSettings();
+		AddAllianceSettings(reply);
+		AddChatSettings(reply);
 		return Success(reply);
 	}
 

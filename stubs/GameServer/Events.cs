@@ -1,8 +1,8 @@
 // Plain stand-in of the game's server: the live-ops events. The events this server runs are carried in the EC
-// reply (i3355, their start and end as seconds from the reply, i5011 and i5012, with their prize tables i3369) and the event leaderboards in lb/f (i322 under each event id,
-// the players' scores sorted, and the events the player qualified for, i3378). A finished event's reward
-// waits in the player's EventRewards (i3375, carried in EC and in each poll); GET claim_reward/f2/{uid}/{eventId}
-// pays it (gems, i3373 and i4) and drops it.
+// reply (i3355, their start and end as seconds from the reply, i5011 and i5012, with their prize tables i3369)
+// and the event leaderboards in lb/f (i322 under each event id, the players' scores sorted, and the events the
+// player qualified for, i3378). A finished event's reward waits in the player's EventRewards (i3375, carried in EC
+// and in each poll); GET claim_reward/f2/{uid}/{eventId} pays it (gems, i3373 and i4) and drops it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,7 +54,7 @@ public partial class GameServer
 	// The events this server runs (EC i3355), the times counted from now.
 	private Dictionary<string, object> LiveOpsEvents()
 	{
-		int now = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+		int now = Now();
 		Dictionary<string, object> events = new Dictionary<string, object>();
 		foreach (KeyValuePair<string, Dictionary<string, object>> e in liveOpsEvents)
 		{

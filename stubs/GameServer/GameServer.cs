@@ -175,7 +175,7 @@ public partial class GameServer : IDisposable
 		{
 			lock (gate)
 			{
-				reply = Route(segments, Form(body), Parameter(relative, DEVICE_ID_PARAMETER));
+				reply = Route(segments, Form(body), Parameter(relative, DEVICE_ID_PARAMETER), body);
 			}
 		}
 
@@ -187,8 +187,13 @@ public partial class GameServer : IDisposable
 		context.Response.Close();
 	}
 
-	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId)
+	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId, string body)
 	{
+		Reply failed;
+		if (FailedReply(s, out failed))
+		{
+			return failed;
+		}
 		if (s.Length >= 3 && s[0] == "rd" && s[1] == "f")
 		{
 			return RegisterDevice(s[2]);
@@ -201,9 +206,93 @@ public partial class GameServer : IDisposable
 		{
 			return Poll(s);
 		}
+		if (s.Length >= 3 && s[0] == "rn" && s[1] == "f")
+		{
+			return RegisterName(form);
+		}
+		if (s.Length >= 4 && s[0] == "pm" && s[1] == "clear")
+		{
+			return ClearMessages(s);
+		}
 		if (s.Length >= 2 && s[0] == "chat")
 		{
 			return Chat(s, form);
+		}
+		if (s.Length >= 3 && s[0] == "gu" && s[1] == "f")
+		{
+			return RecoverAccount(s[2], form);
+		}
+		if (s.Length >= 4 && s[0] == "recover_email" && s[1] == "f")
+		{
+			return EmailPin(s[3]);
+		}
+		if (s.Length >= 5 && s[0] == "register_email" && s[1] == "f")
+		{
+			return RegisterEmail(s);
+		}
+		if (s.Length >= 7 && s[0] == "sq" && s[1] == "f")
+		{
+			return SaveGoal(s);
+		}
+		if (s.Length >= 11 && s[0] == "dp" && s[1] == "f")
+		{
+			return Purchase(s);
+		}
+		if (s.Length >= 5 && s[0] == "cp" && s[1] == "f")
+		{
+			return CollectIncome(s);
+		}
+		if (s.Length >= 7 && s[0] == "ugi" && s[1] == "f")
+		{
+			return UpgradeItem(s);
+		}
+		if (s.Length >= 7 && s[0] == "ds" && s[1] == "f")
+		{
+			return SellObject(s);
+		}
+		if (s.Length >= 5 && s[0] == "si" && s[1] == "f")
+		{
+			return StoreObject(s);
+		}
+		if (s.Length >= 10 && s[0] == "ui" && s[1] == "f")
+		{
+			return RestoreObject(s);
+		}
+		if (s.Length >= 3 && s[0] == "eib" && s[1] == "f")
+		{
+			return EditObjects(s, body);
+		}
+		if (s.Length >= 2 && s[0] == "gi" && s[1] == "f")
+		{
+			return PlayerInventory(form);
+		}
+		if (s.Length >= 3 && s[0] == "lu" && s[1] == "f")
+		{
+			return LevelUp(s);
+		}
+		if (s.Length >= 8 && s[0] == "sk" && s[1] == "f")
+		{
+			return AssignSkillPoints(s);
+		}
+		if (s.Length >= 3 && s[0] == "sr" && s[1] == "f")
+		{
+			return ReallocateSkillPoints(s);
+		}
+		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
+		{
+			return InAppPurchase(form);
+		}
+		if (s.Length >= 4 && s[0] == "lc" && s[1] == "f")
+		{
+			return Laundering(s);
+		}
+		if (s.Length >= 5 && s[0] == "dph" && s[1] == "f")
+		{
+			return PurchaseVipHero(s);
+		}
+		if (s.Length >= 2 && (s[0] == "guild_info" || s[0] == "guild_manage" || s[0] == "guild_requests" || (s[0] == "guild_supplies" && s[1] == "send_supply")))
+		{
+			return Alliances(s, form);
 		}
 		if (s.Length >= 3 && s[0] == "lb" && s[1] == "f")
 		{

@@ -1,0 +1,351 @@
+using System.Linq;
+using Unibill;
+using UnityEngine;
+using Xunit;
+
+// J39–J46: the market, gems bought in the store, pending purchases, gold for gems, item packs, VIP,
+// boosts and the vault, each from the program's start against the game-server stand-in. The store
+// answers unpaid; only a test's own Unibiller.CompletePurchase makes a purchase go through.
+public class MarketTests : GameTest
+{
+	private GameServerPlayer player;
+
+	private static mPlayer Data
+	{
+		get { return Singleton<cData>.Instance.PlayerData; }
+	}
+
+	// Starts the game as a player past the tutorial.
+	private void LoadPastTutorial()
+	{
+		Load();
+		Singleton<cTutorialNew>.Instance.isTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+	}
+
+	private int RequestCount(string prefix)
+	{
+		return server.Requests.Count(r => r.StartsWith(prefix));
+	}
+
+	private static GameObject Opened(string name)
+	{
+		return EngineLoop.SceneObjects().Last(g => g.name == name + "(Clone)");
+	}
+
+	private static string DialogText()
+	{
+		return Opened("CommonDialog").GetComponent<rCommonDlg>().text.text;
+	}
+
+	// The premium market opened from the HUD's gems (or coins) counter.
+	private rPremiumMarket OpenPremiumMarket(bool gold)
+	{
+		eHUDClick hud = new GameObject("hud").AddComponent<eHUDClick>();
+		if (gold) hud.CoinsClicked(); else hud.DiamondsClicked();
+		return Opened("PremiumMarketPrefab").GetComponent<rPremiumMarket>();
+	}
+
+	[Fact]
+	public void J40_GemsBoughtInTheStoreAreGrantedByTheServerWithTheVipTier()
+	{
+		LoadPastTutorial();
+		rPremiumMarket market = OpenPremiumMarket(false);
+		Assert.Equal("Bag of Gems", market.gemsItem3.GetComponent<rPremiumItem>().itemName.text);
+
+		// The store answers unpaid: nothing is sent, nothing granted.
+		market.gemsItem3.GetComponent<ePremiumItemBuy>().Buy();
+		EngineLoop.RunFrames(5);
+		Assert.Equal(0, RequestCount("POST dap/f"));
+		Assert.Equal(20, Data.Gems);
+
+		// The test's own purchase: the receipt is confirmed by dap/f, which grants 120 gems and VIP tier 1.
+		Unibiller.CompletePurchase("gems.pack3", "receipt-1", "tran-1");
+		RunUntil(() => Data.Gems == 140);
+		Assert.Equal(1, RequestCount("POST dap/f"));
+		Assert.Equal(140, player.Gems);
+		Assert.Equal(1, Data.VipTier);
+		Assert.Equal(9, Data.TotalSpending);
+		Assert.Equal("140", market.userGemsLbl.text);
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PURCHASED_GEMS"), DialogText());
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J40_PrepModeRefusesAGemPurchaseBeforeTheStore()
+	{
+		LoadPastTutorial();
+		rPremiumMarket market = OpenPremiumMarket(false);
+		Singleton<cData>.Instance.GameData.IsPrepModeON = true;
+
+		market.gemsItem1.GetComponent<ePremiumItemBuy>().Buy();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PREP_MODE_DESC"), DialogText());
+		Assert.Equal(string.Empty, Singleton<cPlayerPrefs>.Instance.PurchasingProductInfo ?? string.Empty);
+		Assert.Equal(0, RequestCount("POST dap/f"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J40_AReceiptTheServerCannotConfirmGrantsNothingAndStaysPending()
+	{
+		LoadPastTutorial();
+		OpenPremiumMarket(false);
+
+		Unibiller.CompletePurchase("gems.pack1", string.Empty, "tran-2");
+		RunUntil(() => Singleton<cErrorHandler>.Instance.connectionError);
+
+		Assert.Equal(1, RequestCount("POST dap/f"));
+		Assert.Equal(20, player.Gems);
+		Assert.Equal(20, Data.Gems);
+		Assert.Equal("tran-2", Singleton<cPlayerPrefs>.Instance.PendingPurchase.transactionID);
+	}
+
+	[Fact]
+	public void J41_APendingPurchaseIsSentAgainAtTheNextStartAndCleared()
+	{
+		LoadPastTutorial();
+		// The store's purchase was stored as pending, and its confirmation was lost.
+		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-3", "tran-3");
+
+		// The check the start makes once billing is initialised.
+		Singleton<cInappHelper>.Instance.CheckForPendingPurchases();
+		RunUntil(() => Data.Gems == 30);
+
+		Assert.Equal(1, RequestCount("POST dap/f"));
+		Assert.Equal(30, player.Gems);
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J41_APendingPurchaseAlreadyRetriedIsDroppedUnsent()
+	{
+		LoadPastTutorial();
+		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-4", "tran-4");
+		Singleton<cPlayerPrefs>.Instance.IcrementPurchaseRetryCountByOne();
+
+		Singleton<cInappHelper>.Instance.CheckForPendingPurchases();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(0, RequestCount("POST dap/f"));
+		Assert.Equal(20, Data.Gems);
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+	}
+
+	[Fact]
+	public void J42_GoldIsBoughtWithGems()
+	{
+		LoadPastTutorial();
+		rPremiumMarket market = OpenPremiumMarket(true);
+
+		market.goldItem1.GetComponent<ePremiumItemBuy>().Buy();
+		RunUntil(() => Data.Gold == 2000);
+
+		Assert.Contains("GET lc/f/" + player.UniqueId + "/5101", server.Requests);
+		Assert.Equal(15, Data.Gems);
+		Assert.Equal(15, player.Gems);
+		Assert.Equal("2000", market.userGoldLbl.text);
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PURCHASED_GOLD"), DialogText());
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J39_TheMarketMenuOpensEachSectionAndBackReturnsToIt()
+	{
+		LoadPastTutorial();
+		// The item pack on offer, which would open over the market, was removed from it: its panel's
+		// reward cards are not in the blank placeholder of its prefab.
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		cMarket market = Singleton<cMarket>.Instance;
+		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
+		Assert.True(market.marketRef.marketMenu.activeSelf);
+
+		eMarketClick click = new GameObject("menu").AddComponent<eMarketClick>();
+		click.ArmyClicked();
+		Assert.Equal(cMarket.MarketType.armyMarket, market.currentMarket);
+		Assert.False(market.marketRef.marketMenu.activeSelf);
+		new GameObject("army").AddComponent<eArmyMarketClick>().Back();
+		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
+		Assert.True(market.marketRef.marketMenu.activeSelf);
+
+		click.BaseClicked();
+		Assert.Equal(cMarket.MarketType.baseMarket, market.currentMarket);
+		new GameObject("base").AddComponent<eBaseClick>().Back();
+		click.BoostsClicked();
+		Assert.Equal(cMarket.MarketType.expansionMarket, market.currentMarket);
+		new GameObject("boosts").AddComponent<eExpansionClick>().Back();
+		click.VipClicked();
+		Assert.Equal(cMarket.MarketType.vipMarket, market.currentMarket);
+		Assert.True(Singleton<cVip>.Instance.isOpen);
+		market.EnableMarketMainDialog();
+		click.DiamondsClicked();
+		Assert.True(Singleton<cPremiumMarketView>.Instance.isOpen);
+
+		click.Close();
+		EngineLoop.RunFrames(2);
+		Assert.False(market.isOpen);
+		Assert.Equal(cMarket.MarketType.none, market.currentMarket);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J43_AnItemPackBoughtInTheStoreBringsItsGemsItemsAndHero()
+	{
+		LoadPastTutorial();
+		Assert.Equal(7001, Singleton<cData>.Instance.GameData.CurrentlyEnabledItemPack.ItemID);
+		// The panel's buy button (the panel itself does not open headless: its reward cards are not in
+		// the blank placeholder of its prefab).
+		eItemPackView view = new GameObject("pack").AddComponent<eItemPackView>();
+
+		// Unpaid: nothing is sent.
+		view.BuyButtonTapped();
+		EngineLoop.RunFrames(5);
+		Assert.Equal(0, RequestCount("POST dap/f"));
+
+		view.BuyButtonTapped();
+		Unibiller.CompletePurchase("itempack.7001", "receipt-5", "tran-5");
+		RunUntil(() => Data.Gems == 70);
+
+		Assert.Contains(7001, player.ItemPacksBought);
+		Assert.Contains(Data.HeroDictionary.Values, h => h.HeroID == 2002);
+		Assert.Equal(2, Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount);
+		Assert.Equal(1, Data.VipTier);
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J43_AnExpiredItemPackIsRefusedAndGrantsNothing()
+	{
+		LoadPastTutorial();
+		player.ItemPackEnds[7001] = 0;
+
+		new GameObject("pack").AddComponent<eItemPackView>().BuyButtonTapped();
+		Unibiller.CompletePurchase("itempack.7001", "receipt-6", "tran-6");
+		RunUntil(() => RequestCount("POST dap/f") == 1 && !Singleton<cInAppServer>.Instance.dapInProgress);
+
+		Assert.False(Singleton<cData>.Instance.GameData.CurrentlyEnabledItemPack.EnableItemPack);
+		Assert.Equal(20, Data.Gems);
+		Assert.Empty(player.Heroes);
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+		AssertNoException();
+	}
+
+	// The VIP market's card of a VIP item or hero, its tap handler started as when the card shows.
+	private static eMarketBaseItemClick VipCard(int itemId)
+	{
+		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "item" && g.GetComponent<rMarketItem>().ItemId == itemId);
+		eMarketBaseItemClick click = card.GetComponent<eMarketBaseItemClick>();
+		click.Start();
+		return click;
+	}
+
+	[Fact]
+	public void J44_AVipHeroIsBoughtWithGemsOnceTheTierIsReached()
+	{
+		LoadPastTutorial();
+		// Tier 1 and 140 gems, from the store.
+		Unibiller.CompletePurchase("gems.pack3", "receipt-7", "tran-7");
+		RunUntil(() => Data.VipTier == 1);
+
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
+		Assert.Equal(5, GenericHelper.GetInt("i3249", Singleton<cVip>.Instance.vipCurrentTierDict));
+		Singleton<cVip>.Instance.OpenVipMarket();
+
+		VipCard(2004).OnClick();
+		RunUntil(() => Data.Gems == 110);
+
+		Assert.Contains("GET dph/f/" + player.UniqueId + "/2004/1", server.Requests);
+		Assert.Contains(Data.HeroDictionary.Values, h => h.HeroID == 2004);
+		Assert.Equal(1, Data.VipHeroCountDictionary[2004]);
+		Assert.Equal(cVip.CurrentTab.vipMarket, Singleton<cVip>.Instance.currentTab);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J44_AVipHeroAboveThePlayersTierIsLocked()
+	{
+		LoadPastTutorial();
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
+		Singleton<cVip>.Instance.OpenVipMarket();
+
+		VipCard(2004).OnClick();
+		EngineLoop.RunFrames(5);
+
+		Assert.Equal(0, RequestCount("GET dph/f"));
+		Assert.Equal(20, Data.Gems);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J45_AnEnergyPotionBoughtInTheBoostsMarketIsOwnedAndRefillsOn()
+	{
+		LoadPastTutorial();
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().BoostsClicked();
+
+		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "marketExpansionItem(Clone)" && g.GetComponent<rMarketItem>().ItemId == 5003);
+		eMarketBoostExpandItemClick click = card.GetComponent<eMarketBoostExpandItemClick>();
+		click.Start();
+		click.OnClick();
+		new GameObject("count").AddComponent<eMultiPurchaseDlg>().Buy();
+		RunUntil(() => Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount == 1);
+
+		Assert.Equal(1, RequestCount("GET dp/f/" + player.UniqueId + "/5003/1/"));
+		Assert.Equal(15, Data.Gems);
+		Assert.Equal(15, player.Gems);
+
+		// Out of energy: the refill dialog offers the potion owned, and refilling turns on drinking it.
+		Singleton<cRefillDialogView>.Instance.Open(cRefillDialogView.BoostType.Energy, true);
+		Singleton<cRefillDialogView>.Instance.RefillTapped();
+		Assert.True(Singleton<cData>.Instance.GameData.IsAutoDrinkEnable);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J46_TheVaultShowsItsGoldAndPaysWhatTheGoldAtHandLacks()
+	{
+		LoadPastTutorial();
+		// The next start: 100 gold at hand and 1000 in the vault.
+		player.Coins = 100;
+		player.BankCoins = 1000;
+		EngineLoop.Reset();
+		Load();
+		Singleton<cTutorialNew>.Instance.isTutorialCompleted = true;
+
+		new GameObject("hud").AddComponent<eHUDClick>().VaultClicked();
+		rVaultGold vault = Opened("VaultDlg").GetComponent<rVaultGold>();
+		Assert.Equal("100", vault.goldCount.text);
+		Assert.Equal("1000", vault.vaultedGoldCount.text);
+		Singleton<cVaultGold>.Instance.Close();
+
+		// A weapon of 300 gold from the army market: the vault pays the 200 missing, once the player
+		// says yes.
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().ArmyClicked();
+		new GameObject("army").AddComponent<eArmyMarketClick>().WeaponsTabClicked();
+		Singleton<cMarketPurchase>.Instance.BeginPurchase(4002, kServer.TYPE_WEAPONS);
+		new GameObject("count").AddComponent<eMultiPurchaseDlg>().Buy();
+		Assert.Equal(0, RequestCount("GET dp/f"));
+		new GameObject("yes").AddComponent<eYesNoDialog>().YesButtonTapped();
+		RunUntil(() => Data.BankCoins == 800);
+
+		Assert.Equal(1, RequestCount("GET dp/f/" + player.UniqueId + "/4002/1/"));
+		Assert.EndsWith("/1", server.Requests.Last(r => r.StartsWith("GET dp/f")));
+		Assert.Equal(0, Data.Gold);
+		Assert.Equal(800, player.BankCoins);
+		AssertNoException();
+	}
+}
