@@ -97,6 +97,11 @@ public class SocialTests : GameTest
 		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
 		string[] names = view.topPlayersLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.text).ToArray();
 		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
+
+		// Scouting a player from the list visits its base (J16).
+		view.topPlayersLeaderboardGridView.GetChildList()[0].gameObject.AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode);
+		Assert.Equal(1, Answered("POST gi/f"));
 		AssertNoException();
 	}
 
@@ -147,6 +152,7 @@ public class SocialTests : GameTest
 		LoadAndClick();
 		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
 		server.DeliverMessage(server.Player(uid), "Ana", "Truce?", "Let us stop raiding.");
+		server.SendNews(uid, "Raider", 1, new Dictionary<string, object> { { "i146", "5002" }, { "i22", 120 }, { "i3245", 5 } });
 		string key = server.Player(uid).Messages.Keys.Single();
 
 		// The next poll brings the message, and the client acknowledges it.
@@ -154,8 +160,11 @@ public class SocialTests : GameTest
 		RunUntil(() => Answered("GET pm/clear/" + uid + "/" + key) == 1);
 		Assert.Empty(server.Player(uid).Messages);
 
+		// The inbox opens on the news.
 		Hud().InboxClicked();
+		Assert.Equal("Raider", Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single().GetComponent<rNewsItem>().opponentName);
 		new GameObject().AddComponent<eInbox>().ShowInboxList();
+		EngineLoop.RunFrames(1);
 		Transform cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single();
 		Assert.Equal("Ana", cell.GetComponent<rSocialMessage>().fromNameLbl.text);
 		Assert.Equal("Truce?", cell.GetComponent<rSocialMessage>().subjectContentLbl.text);
