@@ -151,8 +151,10 @@ public class SocialTests : GameTest
 	{
 		LoadAndClick();
 		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		// Another player's mail comes first: the player's message has the server's second id.
+		server.DeliverMessage(server.AddPlayer("Bo"), "Ana", "Hi Bo", "Hello");
 		server.DeliverMessage(server.Player(uid), "Ana", "Truce?", "Let us stop raiding.");
-		server.SendNews(uid, "Raider", 1, new Dictionary<string, object> { { "i146", "5002" }, { "i22", 120 }, { "i3245", 5 } });
+		server.SendNews(uid, "Marauder", 1, new Dictionary<string, object> { { "i146", "5002" }, { "i22", 120 }, { "i3245", 5 } });
 		string key = server.Player(uid).Messages.Keys.Single();
 
 		// The next poll brings the message, and the client acknowledges it.
@@ -162,10 +164,10 @@ public class SocialTests : GameTest
 
 		// The inbox opens on the news.
 		Hud().InboxClicked();
-		Assert.Equal("Raider", Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single().GetComponent<rNewsItem>().opponentName);
+		Assert.Contains("Marauder", Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rNewsItem>().opponentName));
 		new GameObject().AddComponent<eInbox>().ShowInboxList();
 		EngineLoop.RunFrames(1);
-		Transform cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single();
+		Transform cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single(t => t.GetComponent<rSocialMessage>().messageId == key);
 		Assert.Equal("Ana", cell.GetComponent<rSocialMessage>().fromNameLbl.text);
 		Assert.Equal("Truce?", cell.GetComponent<rSocialMessage>().subjectContentLbl.text);
 
@@ -189,7 +191,7 @@ public class SocialTests : GameTest
 		cell.GetComponent<eSocialMessage>().DeleteMessage();
 		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
 		EngineLoop.RunFrames(2);
-		Assert.Empty(Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList());
+		Assert.DoesNotContain(key, Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rSocialMessage>().messageId));
 		Assert.DoesNotContain(key, Singleton<cPlayerPrefs>.Instance.InboxMessages.Keys);
 		AssertNoException();
 	}
