@@ -138,14 +138,18 @@ public static class GameHost
 		refLoading.LoadingBar.fillAmount = 0f;
 
 		SceneObject("AppState").GetComponent<eAppState>();
-		// The scene's UI camera, which dialogs (the update prompt, maintenance) are placed under.
-		SceneObject("UICamera").GetComponent<UICamera>();
+		// The scene's UI camera, under its UI Root, which dialogs (the update prompt, maintenance) are
+		// placed under.
+		GameObject uiCamera = SceneObject("UICamera");
+		uiCamera.transform.parent = SceneObject("UI Root").transform;
+		uiCamera.GetComponent<UICamera>();
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
 	// chat panel's eChat, which makes the chat's tab event and refers to the panel's rChat, and its
 	// ChatTableViewController, which starts the chat (cChat) and gives it the message table, and the
-	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to.
+	// holder of the dialog prefabs (rDialogs) with the prefabs it refers to; the hero views' prefabs hold
+	// the entries of their lists.
 	private static void PlaceIso()
 	{
 		rHUD hud = SceneObject("HUD").GetComponent<rHUD>();
@@ -153,14 +157,84 @@ public static class GameHost
 		GameObject heroFrame = new GameObject("heroFrame");
 		heroFrame.transform.parent = hud.transform;
 		hud.heroImage.transform.parent = heroFrame.transform;
+		// The hero views' prefabs hold one card, label or sprite per slot (five), per rarity (five), per
+		// summon tier (five) and per evolution star (four) in their lists.
+		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rChampionCard>(), 5);
+		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rViewChampionsCell>(), 5);
+		PrefabLists(((GameObject)Resources.Load("ViewChampionsDialog")).GetComponent<rViewChampionsDialog>(), 5);
+		PrefabLists(((GameObject)Resources.Load("ChampionsPanel")).GetComponent<rChampionsPanel>(), 5);
+		PrefabLists(((GameObject)Resources.Load("HeroSelectorScreen")).GetComponent<rHeroSelectorScreen>(), 5);
+		PrefabLists(((GameObject)Resources.Load("HeroSelectorScreenCard")).GetComponent<rHeroSelectorScreenCard>(), 5);
+		PrefabLists(((GameObject)Resources.Load("ViewYourHeroesDialog")).GetComponent<rViewYourHeroesDialog>(), 5);
+		GameObject heroCell = (GameObject)Resources.Load("ViewHeroesHeroCell");
+		PrefabLists(heroCell.GetComponent<rViewHeroesHeroCell>(), 5);
+		heroCell.GetComponent<eViewHeroesHeroCell>().viewHeroesHeroCellRef = heroCell.GetComponent<rViewHeroesHeroCell>();
+		PrefabLists(((GameObject)Resources.Load("SummonTier")).GetComponent<rSummon>(), 5);
+		PrefabLists(((GameObject)Resources.Load("SummonHeroViewPanel")).GetComponent<rHeroDetailView>(), 5);
+		PrefabLists(((GameObject)Resources.Load("EvolvePanel")).GetComponent<rEvolvePanel>(), 5);
+		PrefabLists(((GameObject)Resources.Load("EvolutionFeederSelectorScreen")).GetComponent<rEvolutionFeederSelectorScreen>(), 5);
+		PrefabLists(((GameObject)Resources.Load("EvolutionResultPanel")).GetComponent<rEvolutionResultPanel>(), 5);
+		PrefabLists(((GameObject)Resources.Load("FeederSelectorScreen")).GetComponent<rFeederSelectorScreen>(), 5);
+		GameObject feederCard = (GameObject)Resources.Load("FeederSelectorScreenCard");
+		PrefabLists(feederCard.GetComponent<rFeederSelectorScreenCard>(), 5);
+		feederCard.GetComponent<eFeederSelectorScreenCard>().feederSelectorCardRef = feederCard.GetComponent<rFeederSelectorScreenCard>();
+		PrefabLists(((GameObject)Resources.Load("EnhancementResultPanel")).GetComponent<rEnhancementResultPanel>(), 5);
+		// The enhance panel holds ten feeder places.
+		PrefabLists(((GameObject)Resources.Load("EnhancePanel")).GetComponent<rEnhancePanel>(), 10);
+		PrefabLists(((GameObject)Resources.Load("HeroDetailViewPanel")).GetComponent<rHeroDetailView>(), 5);
 		GameObject chat = SceneObject("Chat");
-		chat.GetComponent<eChat>().chatRef = chat.GetComponent<rChat>();
+		rChat chatRefs = chat.GetComponent<rChat>();
+		chat.GetComponent<eChat>().chatRef = chatRefs;
+		// The panel's sprite lists, a blank sprite for each sigil id (0 to 27) and each league, and its
+		// info cells with the BasicInfoCell that their controllers take in Awake.
+		chatRefs.sigils = new Sprite[28];
+		for (int i = 0; i < chatRefs.sigils.Length; i++) chatRefs.sigils[i] = Resources.Load<Sprite>("sigil_" + i);
+		chatRefs.leagueBadges = Array.ConvertAll(kLeaderboard.LEAGUE_TEXTHOLDERS, Resources.Load<Sprite>);
+		chatRefs.banTimerCell = InfoCell(chatRefs.banTimerCell);
+		chatRefs.basicInfoCellController = InfoCell(chatRefs.basicInfoCellController);
 		chat.GetComponent<ChatTableViewController>();
 		rDialogs dialogs = SceneObject("Dialogs").GetComponent<rDialogs>();
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
 		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// The info cell controller again, made once its cell is there (the placeholder could not give the
+	// abstract InfoCellData it looks up).
+	private static BasicInfoCellController InfoCell(BasicInfoCellController placeholder)
+	{
+		GameObject go = placeholder.gameObject;
+		UnityEngine.Object.DestroyImmediate(placeholder);
+		go.SetActive(true);
+		go.GetComponent<BasicInfoCell>();
+		return go.GetComponent<BasicInfoCellController>();
+	}
+
+	// Fills each empty list or array of GameObjects or components of a prefab's references with count blank
+	// entries, children of the prefab.
+	private static void PrefabLists(Component refs, int count)
+	{
+		foreach (System.Reflection.FieldInfo field in refs.GetType().GetFields())
+		{
+			System.Collections.IList list = field.GetValue(refs) as System.Collections.IList;
+			if (list == null || list.Count > 0) continue;
+			Type entry = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : null;
+			if (entry == null || (entry != typeof(GameObject) && !typeof(Component).IsAssignableFrom(entry))) continue;
+			if (field.FieldType.IsArray)
+			{
+				list = Array.CreateInstance(entry, count);
+				field.SetValue(refs, list);
+			}
+			for (int i = 0; i < count; i++)
+			{
+				GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(field.Name));
+				go.transform.parent = refs.transform;
+				object value = entry == typeof(GameObject) ? (object)go : go.GetComponent(entry);
+				if (field.FieldType.IsArray) list[i] = value;
+				else list.Add(value);
+			}
+		}
 	}
 
 	// A dialog prefab the scene refers to, with the references script its code looks up in the copy.

@@ -143,4 +143,122 @@ public class ArmyTests : GameTest
 		Assert.Equal(2, player.SkillAttack);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void J27_RecruitSoldiersPaysCoinsAndGrowsTheArmy()
+	{
+		LoadPastTutorial();
+		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
+		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
+		market.SoldiersTabClicked();
+		market.PurchaseSoldiers();
+		new GameObject().AddComponent<eBuySoldiersDlg>().Buy();
+		RunUntil(() => Data.ArmyCount == 2);
+
+		Assert.Equal(950, Data.Gold);
+		Assert.Equal(2, player.ArmyCount);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET dp/f/" + player.UniqueId + "/4301/1/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J27_AtCapacityTheLowCapacityDialogOpensInstead()
+	{
+		LoadPastTutorial(p => p.ArmyCount = p.ArmyCapacity);
+		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
+		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
+		market.SoldiersTabClicked();
+		market.PurchaseSoldiers();
+		EngineLoop.RunFrames(10);
+
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rLowArmyCapacityDlg>());
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET dp/f/"));
+		AssertNoException();
+	}
+
+	// The card of a catalog item in the market tab that is open, tapped as the player taps it.
+	private void TapMarketCard(int itemId)
+	{
+		rMarketItem card = UnityEngine.Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId);
+		eMarketBaseItemClick click = card.gameObject.GetComponent<eMarketBaseItemClick>();
+		EngineLoop.RunFrames(1);
+		click.OnClick();
+	}
+
+	[Fact]
+	public void J28_BuyWeaponsAndArmoursRaisesCountsAttackAndDefence()
+	{
+		LoadPastTutorial();
+		// The market's main dialog, as the HUD's market button opens it.
+		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
+		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
+		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
+		market.WeaponsTabClicked();
+		EngineLoop.RunFrames(2);
+		TapMarketCard(4001);
+		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		RunUntil(() => Data.AttackScore == 3);
+		Assert.Equal(900, Data.Gold);
+		Assert.Equal(1, Data.DefenseScore);
+
+		market.ArmoursTabClicked();
+		EngineLoop.RunFrames(2);
+		TapMarketCard(4101);
+		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		RunUntil(() => Data.DefenseScore == 4);
+		Assert.Equal(800, Data.Gold);
+		Assert.Equal(1, Data.ItemCounterDic.GetValue(4101));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J28_ALockedOrUnaffordableItemIsRefused()
+	{
+		LoadPastTutorial(p => p.Coins = 50);
+		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
+		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
+		new GameObject().AddComponent<eArmyMarketClick>().WeaponsTabClicked();
+		EngineLoop.RunFrames(10);
+
+		// Weapon 3 unlocks at level 3.
+		TapMarketCard(4003);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>());
+		TapMarketCard(4001);
+		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		EngineLoop.RunFrames(10);
+		Assert.Equal("KEY_NEED_MORE_GOLD", Singleton<rNeedCurrency>.Instance.title.text);
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET dp/f/"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J29_TheArmorySortsTheEquipmentAndSellsASpareWeapon()
+	{
+		LoadPastTutorial(p =>
+		{
+			p.Inventory[p.UniqueId + "_w1"] = new GameServerItem { ItemId = 4001, Count = 2 };
+			p.Inventory[p.UniqueId + "_w2"] = new GameServerItem { ItemId = 4002, Count = 1 };
+		});
+		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		eArmory armory = new GameObject().AddComponent<eArmory>();
+		armory.SortByDefence();
+		Assert.Equal(4002, Singleton<cArmory>.Instance.selectedWeapons.Single().ItemID);
+		armory.SortBySpare();
+		EngineLoop.RunFrames(2);
+
+		// One soldier uses the better weapon, for attack and for defence; the two lesser ones are spare.
+		mInventoryItem spare = Singleton<cArmory>.Instance.selectedWeapons.Single();
+		Assert.Equal(4001, spare.ItemID);
+		Assert.Equal(2, spare.OwnedCount);
+
+		// The spare weapon's card, tapped: the sell dialog, then its sell button.
+		Singleton<cArmory>.Instance.SellItem(spare.ToMisoObjectExt());
+		new GameObject().AddComponent<eMultiSellDlg>().Sell();
+		RunUntil(() => Data.ItemCounterDic.GetValue(4001) == 1);
+
+		Assert.Equal(1050, Data.Gold);
+		Assert.Equal(1, player.Inventory[player.UniqueId + "_w1"].Count);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET ds/f/" + player.UniqueId + "/" + player.UniqueId + "_w1/"));
+		AssertNoException();
+	}
 }

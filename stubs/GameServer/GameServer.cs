@@ -164,7 +164,7 @@ public partial class GameServer : IDisposable
 		}
 		else if (group == DownloadPath)
 		{
-			reply = Reply.NotFound();
+			reply = Download(segments);
 		}
 		else if (!SignatureMatches(relative, body))
 		{
@@ -217,6 +217,14 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 2 && s[0] == "chat")
 		{
 			return Chat(s, form);
+		}
+		if (s.Length >= 3 && s[1] == "f" && (s[0] == "dbpc103" || s[0] == "dbsc103" || s[0] == "cnc103" || s[0] == "revive_crop"))
+		{
+			return Farming(s[0], form);
+		}
+		if (s.Length >= 3 && ((s[0] == "hero_summon" && (s[1] == "summon_tier" || s[1] == "summon_daily")) || (s[0] == "altar_of_heroes" && s[1] == "assign_champion") || (s[0] == "hero_evolution" && s[1] == "evolve") || (s[0] == "hero_enhancement" && s[1] == "enhance")))
+		{
+			return Heroes(s, body);
 		}
 		if (s.Length >= 3 && s[0] == "gu" && s[1] == "f")
 		{
@@ -278,6 +286,14 @@ public partial class GameServer : IDisposable
 		{
 			return ReallocateSkillPoints(s);
 		}
+		if (s.Length >= 6 && s[0] == "job" && s[1] == "do_job")
+		{
+			return PerformQuest(s);
+		}
+		if (s.Length >= 5 && s[0] == "gr" && s[1] == "f")
+		{
+			return RaidList(s);
+		}
 		if (s.Length >= 2 && s[0] == "dap" && s[1] == "f")
 		{
 			return InAppPurchase(form);
@@ -313,6 +329,14 @@ public partial class GameServer : IDisposable
 		if (s.Length >= 2 && s[0] == "guild_supplies")
 		{
 			return GuildSupplies(s, form);
+		}
+		if (s.Length >= 4 && s[0] == "altar_of_heroes" && s[1] == "hero_buyer")
+		{
+			return BuyHero(s);
+		}
+		if (s.Length >= 2 && s[0] == "opponent" && s[1] == "opponent_champions")
+		{
+			return OpponentChampions(form);
 		}
 		return Reply.NotFound();
 	}
