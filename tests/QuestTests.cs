@@ -225,11 +225,16 @@ public class QuestTests : GameTest
 	}
 
 	// Opens the raid list with Rival in it and attacks Rival from it, as its attack button does.
-	private GameServerPlayer AttackRival(int honour = 0)
+	private GameServerPlayer AttackRival(int honour = 0, int rivalLeader = 0)
 	{
 		LoadPastTutorial(p => { AssignLeader(p); p.HonourPoints = honour; });
 		GameServerPlayer rival = server.AddPlayer("Rival", 3);
 		rival.ArmyCount = 5;
+		if (rivalLeader != 0)
+		{
+			rival.Heroes["r1"] = rivalLeader;
+			rival.Champions["i2005"] = "r1";
+		}
 		new GameObject().AddComponent<eHUDClick>().AttackClicked();
 		BattlePrefab();
 		AttackRivalFromTheRaidList();
@@ -316,6 +321,41 @@ public class QuestTests : GameTest
 		Assert.Equal(1000, Data.Gold);
 		Assert.Equal(6, rival.HonourPoints);
 		Assert.Equal(5, rival.ArmyCount);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J37_ALostBattleCostsHonourArmyAndHealthAndLeavesNoArmyToAttackWith()
+	{
+		// Rival's leader (defence 18) holds off the attacker's (attack 10), and five soldiers the one.
+		GameServerPlayer rival = AttackRival(20, 2003);
+		mBattle battle = Singleton<cBattle>.Instance.battleData;
+		Assert.False(battle.AttackerWon);
+
+		eBattle handlers = new GameObject().AddComponent<eBattle>();
+		while (battle.HasMoreTurns())
+		{
+			handlers.AttackBtnClicked();
+			RunUntil(() => !Singleton<cBattleView>.Instance.attackInProgress, 1200);
+		}
+		RunUntil(() => Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.enabled, 1200);
+		Assert.Equal("0", Singleton<cBattleView>.Instance.rBattleEnd.battleEndCoinsLbl.text);
+		Assert.Equal("-6", Singleton<cBattleView>.Instance.rBattleEnd.battleEndHonorPointsLbl.text);
+		Assert.Equal(14, Data.HonourPts);
+		Assert.Equal(0, Data.ArmyCount);
+		Assert.Equal(68, Data.Health);
+		Assert.Equal(1000, Data.Gold);
+		Assert.Equal(6, rival.HonourPoints);
+		Assert.Equal(5, rival.ArmyCount);
+
+		EngineLoop.RunFrames(120);
+		handlers.DoneBtnClicked();
+		EngineLoop.RunFrames(5);
+		int requests = server.Requests.Count;
+		Singleton<cRaids>.Instance.AttackBtnClicked("Rival");
+		EngineLoop.RunFrames(5);
+		Assert.Equal("KEY_NOT_ENOUGH_ARMY", UnityEngine.Object.FindObjectOfType<rCommonDlg>().text.text);
+		Assert.DoesNotContain(server.Requests.Skip(requests), r => r.Contains("perform_battle"));
 		AssertNoException();
 	}
 }
