@@ -71,6 +71,7 @@ public partial class GameServer
 			reply["i3436"] = announcement;
 		}
 		AddArmySettings(reply, player);
+		AddBattleSettings(reply);
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;
