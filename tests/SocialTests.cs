@@ -34,22 +34,43 @@ public class SocialTests : GameTest
 		}
 	}
 
-	// The view the code opened from the prefab under the HUD camera, or null.
-	private static T View<T>(string prefab) where T : Component
+	// Every empty array of the prefab's component gets count blank placeholders, as the scene's art holds them.
+	private static void FillArrays(Component art, int count)
 	{
-		Transform found = Find(Singleton<cHUD>.Instance.hudRefs.camera.transform, prefab + "(Clone)");
-		return found == null ? null : found.GetComponent<T>();
+		foreach (System.Reflection.FieldInfo field in art.GetType().GetFields())
+		{
+			System.Type element = field.FieldType.GetElementType();
+			if (!field.FieldType.IsArray || ((System.Array)field.GetValue(art)).Length > 0) continue;
+			System.Array items = System.Array.CreateInstance(element, count);
+			for (int i = 0; i < count; i++)
+			{
+				GameObject go = (GameObject)Resources.Load(art.GetType().Name + "." + field.Name + i);
+				items.SetValue(element == typeof(GameObject) ? (object)go : go.GetComponent(element), i);
+			}
+			field.SetValue(art, items);
+		}
 	}
 
-	private static Transform Find(Transform parent, string name)
+	// The latest view the code opened from the prefab, or null.
+	private static T View<T>(string prefab) where T : Component
 	{
-		for (int i = 0; i < parent.childCount; i++)
-		{
-			Transform child = parent.GetChild(i);
-			Transform found = child.name == name ? child : Find(child, name);
-			if (found != null) return found;
-		}
-		return null;
+		GameObject view = EngineLoop.SceneObjects().LastOrDefault(go => go.name == prefab + "(Clone)");
+		return view == null ? null : view.GetComponent<T>();
+	}
+
+	// The text of the latest common dialog.
+	private static string DialogText()
+	{
+		return View<rCommonDlg>("CommonDialog").text.text;
+	}
+
+	// The game tick's next poll, once the poll in flight is answered; steps frames until its reply is processed.
+	private void RunUntilNextPoll()
+	{
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cGameTick>.Instance.TrigerPoll();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		EngineLoop.RunFrames(10);
 	}
 
 	private int Answered(string request)
@@ -76,6 +97,11 @@ public class SocialTests : GameTest
 		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
 		string[] names = view.topPlayersLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.text).ToArray();
 		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
+
+		// Scouting a player from the list visits its base (J16).
+		view.topPlayersLeaderboardGridView.GetChildList()[0].gameObject.AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode);
+		Assert.Equal(1, Answered("POST gi/f"));
 		AssertNoException();
 	}
 
@@ -117,6 +143,284 @@ public class SocialTests : GameTest
 		string league = Singleton<cData>.Instance.GameData.LeaguesData["1"].Name;
 		Assert.Equal(league + " " + Singleton<cLocale>.Instance.GetString("KEY_CHAMPIONSHIP"), View<rChampionshipWinnersPanel>("ChampionshipWinnersPanel").leagueTypeLabel.text);
 		Assert.Equal(league.Split(' ')[0], View<rLeaguesInfoPanel>("LeaguesInfoPanel").leagueInfoList[0].leagueNameLabel.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void InboxShowsAPolledMessageAndDeletesIt()
+	{
+		LoadAndClick();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		// Another player's mail comes first: the player's message has the server's second id.
+		server.DeliverMessage(server.AddPlayer("Bo"), "Ana", "Hi Bo", "Hello");
+		server.DeliverMessage(server.Player(uid), "Ana", "Truce?", "Let us stop raiding.");
+		server.SendNews(uid, "Marauder", 1, new Dictionary<string, object> { { "i146", "5002" }, { "i22", 120 }, { "i3245", 5 } });
+		string key = server.Player(uid).Messages.Keys.Single();
+
+		// The next poll brings the message, and the client acknowledges it.
+		RunUntilNextPoll();
+		RunUntil(() => Answered("GET pm/clear/" + uid + "/" + key) == 1);
+		Assert.Empty(server.Player(uid).Messages);
+
+		// The inbox opens on the news.
+		Hud().InboxClicked();
+		Assert.Contains("Marauder", Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rNewsItem>().opponentName));
+		new GameObject().AddComponent<eInbox>().ShowInboxList();
+		EngineLoop.RunFrames(1);
+		Transform cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single(t => t.GetComponent<rSocialMessage>().messageId == key);
+		Assert.Equal("Ana", cell.GetComponent<rSocialMessage>().fromNameLbl.text);
+		Assert.Equal("Truce?", cell.GetComponent<rSocialMessage>().subjectContentLbl.text);
+
+		cell.gameObject.AddComponent<eSocialMessage>().ViewMessage();
+		rSocialMessageDisplay shown = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		Assert.Equal("Let us stop raiding.", shown.receivedMessageContentLbl.text);
+
+		// Reply: a draft to the sender, under the subject; ignore: the sender is on the ignore list.
+		shown.gameObject.AddComponent<eSocialMessageDisplay>().ReplyToMessage();
+		EngineLoop.RunFrames(1);
+		rSocialMessageDisplay reply = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		Assert.Equal("Ana", reply.newToNameLbl.text);
+		Assert.Equal("Re: Truce?", reply.newSubjectContentLbl.text);
+		reply.gameObject.AddComponent<eSocialMessageDisplay>().CloseSocialMessageDisplay();
+		cell.GetComponent<eSocialMessage>().ViewMessage();
+		View<rSocialMessageDisplay>("SocialMessageDisplay").gameObject.AddComponent<eSocialMessageDisplay>().IgnoreSender();
+		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		Assert.True(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Ana"));
+		EngineLoop.RunFrames(2);
+
+		cell.GetComponent<eSocialMessage>().DeleteMessage();
+		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		EngineLoop.RunFrames(2);
+		Assert.DoesNotContain(key, Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rSocialMessage>().messageId));
+		Assert.DoesNotContain(key, Singleton<cPlayerPrefs>.Instance.InboxMessages.Keys);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void PrivateMessageReachesTheNamedPlayer()
+	{
+		LoadAndClick();
+		GameServerPlayer bo = server.AddPlayer("Bo");
+
+		new GameObject().AddComponent<eInbox>().NewMessage();
+		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		draft.newToNameLbl.text = "Bo";
+		draft.newSubjectContentLbl.text = "Hello";
+		draft.newMessageContentLbl.text = "Join my alliance";
+		draft.gameObject.AddComponent<eSocialMessageDisplay>().SendNewMessage();
+
+		RunUntil(() => View<rMessageSent>("MessageSent") != null);
+		Dictionary<string, object> sent = (Dictionary<string, object>)bo.Messages.Values.Single();
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, sent["i31"]);
+		Assert.Equal("Hello", sent["i433"]);
+		Assert.Equal("Join my alliance", sent["i431"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void PrivateMessageChecksTextRecipientAndIgnoredPlayers()
+	{
+		LoadAndClick();
+		eInbox inbox = new GameObject().AddComponent<eInbox>();
+
+		// No text: nothing is sent.
+		inbox.NewMessage();
+		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		draft.newToNameLbl.text = "Bo";
+		draft.gameObject.AddComponent<eSocialMessageDisplay>().SendNewMessage();
+		Assert.Equal("KEY_ENTER_TEXT", DialogText());
+
+		// An ignored recipient: asked to unignore first, nothing is sent.
+		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Cy");
+		draft.newToNameLbl.text = "Cy";
+		draft.newMessageContentLbl.text = "hi";
+		draft.GetComponent<eSocialMessageDisplay>().SendNewMessage();
+		Assert.Equal("KEY_MESSAGING_IGNORED_PLAYER", View<rYesNoDialog>("YesNoDialog").text.text);
+		new GameObject().AddComponent<eYesNoDialog>().NoButtonTapped();
+		EngineLoop.RunFrames(2);
+		Assert.DoesNotContain("POST pm/send_pm", server.Requests);
+
+		// No such player: the server says so and the draft opens again.
+		draft.newToNameLbl.text = "Nobody";
+		draft.GetComponent<eSocialMessageDisplay>().SendNewMessage();
+		RunUntil(() => View<rCommonDlg>("CommonDialog") != null && DialogText() == "KEY_PLAYERNAME_NOT_FOUND");
+		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+		EngineLoop.RunFrames(2);
+		Assert.Equal("Nobody", View<rSocialMessageDisplay>("SocialMessageDisplay").newToNameLbl.text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void GiftIsOpenedAndSentBack()
+	{
+		LoadAndClick();
+		GameServerPlayer bo = server.AddPlayer("Bo");
+		string giftId = server.DeliverGift(server.Player(uid), "Bo", 75);
+		int coins = Singleton<cData>.Instance.PlayerData.Gold;
+		RunUntilNextPoll();
+
+		Singleton<cHUD>.Instance.giftClicked();
+		rGiftItem card = View<rGiftItem>("GiftSupplyItem");
+		Assert.Equal(giftId, card.giftData.GiftSupplyId);
+		card.gameObject.AddComponent<eGiftItem>().OnClick();
+		RunUntil(() => View<rGiftOpened>("GiftOpened") != null);
+		Assert.Equal(coins + 75, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.OpenGiftCount);
+		Assert.Equal("Bo", View<rGiftOpened>("GiftOpened").giftFromLbl.text);
+		Assert.Empty(server.Player(uid).Gifts);
+
+		// Sent back: Bo holds a gift from the player.
+		View<rGiftOpened>("GiftOpened").gameObject.AddComponent<eGiftItem>().sendBack();
+		RunUntil(() => bo.Gifts.Count == 1);
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, bo.Gifts.Single()["i548"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void GiftSentFromTheChatReachesThePlayerOnTheNextPoll()
+	{
+		LoadAndClick();
+		GameServerPlayer bo = server.AddPlayer("Bo");
+
+		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.SendGiftCount == 1);
+		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
+		Assert.Equal("KEY_GIFT_SUCCESSFULLY_SENT", DialogText());
+		Dictionary<string, object> gift = bo.Gifts.Single();
+		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, gift["i548"]);
+		Assert.Equal("2", gift["i543"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void GiftsStayWithinTheDailyLimits()
+	{
+		LoadAndClick();
+		server.AddPlayer("Bo");
+		GameServerPlayer me = server.Player(uid);
+		server.DeliverGift(me, "Bo", 10);
+		me.SendGiftCount = GameServer.MaxGiftSendAllowed;
+		RunUntilNextPoll();
+
+		// The client thinks it may still send; the server refuses past the limit.
+		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		RunUntil(() => Answered("POST guild_supplies/send_gift/0/5003") == 1 && View<rCommonDlg>("CommonDialog") != null);
+		EngineLoop.RunFrames(2);
+		Assert.Equal("KEY_GIFT_LIMIT_REACHED", View<rCommonDlg>("CommonDialog").title.text);
+		Assert.Equal(GameServer.MaxGiftSendAllowed, me.SendGiftCount);
+		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+
+		// The client knows the limit: no request.
+		Singleton<cData>.Instance.PlayerData.SendGiftCount = GameServer.MaxGiftSendAllowed;
+		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		Assert.Equal("KEY_UNABLE_TO_SEND_GIFT", View<rCommonDlg>("CommonDialog").title.text);
+		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
+		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+
+		// Opening past the daily limit is refused on the client.
+		Singleton<cData>.Instance.PlayerData.OpenGiftCount = GameServer.MaxGiftOpenAllowed;
+		EngineLoop.RunFrames(2);
+		Singleton<cHUD>.Instance.giftClicked();
+		View<rGiftItem>("GiftSupplyItem").gameObject.AddComponent<eGiftItem>().OnClick();
+		Assert.Equal("KEY_GIFT_OPEN_LIMIT_REACHED", DialogText());
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET guild_supplies/open_package/"));
+		AssertNoException();
+	}
+
+	// The first start (in the tutorial), then the player past it: the next start shows the HUD's popups.
+	private void LoadPastTheTutorial(System.Action beforeNextStart)
+	{
+		LoadAndClick();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		beforeNextStart();
+		EngineLoop.Reset();
+		Load();
+	}
+
+	[Fact]
+	public void AnnouncementShowsOnceThenTheDailyBonusFollows()
+	{
+		int coins = 0;
+		LoadPastTheTutorial(() =>
+		{
+			server.Announce("Welcome back", "Double loot this weekend");
+			server.Player(uid).LastBonusDate = System.DateTime.UtcNow.Date.AddDays(-1);
+			coins = server.Player(uid).Coins;
+		});
+		RunUntil(() => View<rAnnouncement>("AnnouncementDialog") != null);
+		rAnnouncement announcement = View<rAnnouncement>("AnnouncementDialog");
+		Assert.Equal("Welcome back", announcement.announcementTitle.text);
+		Assert.Equal("Double loot this weekend", announcement.announcementMessage.text);
+
+		eAnnouncement buttons = announcement.gameObject.AddComponent<eAnnouncement>();
+		buttons.DonotShowAgainClick();
+		Assert.True(announcement.checkMark.enabled);
+		buttons.OkClick();
+		Assert.NotEqual(0, Singleton<cPlayerPrefs>.Instance.AnnouncementTimestamp);
+		Assert.Equal("KEY_DAY 2: " + 2 * GameServer.DailyBonusCoins, DialogText());
+		Assert.Equal(coins + 2 * GameServer.DailyBonusCoins, Singleton<cData>.Instance.PlayerData.Gold);
+		EngineLoop.RunFrames(2);
+
+		// Once "don't show again" is kept, a later start shows neither.
+		EngineLoop.Reset();
+		Load();
+		EngineLoop.RunFrames(200);
+		Assert.Null(View<rAnnouncement>("AnnouncementDialog"));
+		Assert.Null(View<rCommonDlg>("CommonDialog"));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void EventLeaderboardShowsRanksAndSwitchesEvents()
+	{
+		int now = (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+		LoadPastTheTutorial(() =>
+		{
+			server.AddEvent("e1", "Raid week", now - 3600, now + 86400, 40);
+			server.AddEvent("e2", "Harvest fair", now + 3600, now + 90000, 60);
+			server.AddPlayer("Ana").EventScores["e1"] = 80;
+			server.Player(uid).EventScores["e1"] = 50;
+		});
+
+		// The HUD shows the event icon once its animation ends.
+		RunUntil(() => Singleton<cEvent>.Instance.eventsDataLst.All(e => e.EventState != kLiveOps.EventState.None));
+		Assert.Equal(kLiveOps.EventState.Started, Singleton<cEvent>.Instance.eventsDataLst[0].EventState);
+		FillArrays(Art<rEventLeaderboard>("EventNew"), 6);
+		FillArrays(Art<rEventLeaderboardCell>("EventLeaderboardCell"), 3);
+		FillArrays(Art<rEventLeaderboard>("EventNew").playerCell.GetComponent<rEventLeaderboardCell>(), 3);
+		Hud().LiveOpsEventClick();
+		RunUntil(() => Singleton<cEventLeaderboard>.Instance.responseDict != null);
+		Assert.Equal(1, Answered("GET lb/f/" + uid));
+		Assert.Equal(new[] { "Ana", Singleton<cData>.Instance.PlayerData.PlayerName }, Singleton<cEventLeaderboard>.Instance.playerList.Select(p => p.PlayerName).ToArray());
+		Assert.Equal(2, Singleton<cEventLeaderboard>.Instance.playerPosition);
+
+		// The announced event shows its prizes.
+		GameObject view = View<rEventLeaderboard>("EventNew").gameObject;
+		view.AddComponent<eEvent>().EventLeagueTwoClicked();
+		Assert.Equal("e2", Singleton<cEvent>.Instance.GetCurrentEvent().EventId);
+		Assert.Equal(kLiveOps.EventState.Announced, Singleton<cEvent>.Instance.GetCurrentEvent().EventState);
+		Assert.Equal("KEY_GEMS", View<rEventLeaderboard>("EventNew").eventPrizeName[0].text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void EventRewardIsClaimedIntoThePlayersData()
+	{
+		LoadAndClick();
+		server.AddEventReward(uid, "e0", "Old raid", 2, 30);
+		int gems = Singleton<cData>.Instance.PlayerData.Gems;
+		RunUntilNextPoll();
+
+		// No running event: the HUD's event icon opens the reward to claim.
+		Hud().LiveOpsEventClick();
+		rEventReward dialog = View<rEventReward>("EventRewardDialog");
+		Assert.NotNull(dialog);
+		dialog.gameObject.AddComponent<eEventClaimReward>().ClaimRewardClicked();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gems == gems + 30);
+		Assert.Equal(1, Answered("GET claim_reward/f2/" + uid + "/e0"));
+		Assert.Contains("e0", Singleton<cEventClaimReward>.Instance.claimedRewardList);
+		Assert.Empty(server.Player(uid).EventRewards);
 		AssertNoException();
 	}
 }

@@ -30,6 +30,7 @@ public partial class GameServer
 		}
 		player.Language = s.Length > 11 ? s[11] : null;
 		player.SessionId = Guid.NewGuid().ToString("N");
+		Dictionary<string, object> dailyBonus = DailyBonus(player);
 
 		Dictionary<string, object> reply = new Dictionary<string, object>
 		{
@@ -50,6 +51,7 @@ public partial class GameServer
 			{ "i3465", Leagues() },
 			{ "i3355", LiveOpsEvents() },
 			{ "i3375", EventRewards(player) },
+			{ "i230", dailyBonus },
 			{ "i539", MaxGiftSendAllowed },
 			{ "i555", MaxGiftOpenAllowed },
 			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },
@@ -64,6 +66,10 @@ public partial class GameServer
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
+		if (announcement != null)
+		{
+			reply["i3436"] = announcement;
+		}
 		AddArmySettings(reply, player);
 		AddBattleSettings(reply);
 		if (player.CatalogVersion > 0)

@@ -1,10 +1,10 @@
 // Plain stand-in of the game's server: private messages and gifts. POST pm/send_pm (message, subject, uid,
-// uname) puts the message in the named player's Messages (i266 "5002" when no player has that name);
-// GET pm/clear/{uid}/{latestId} drops the player's messages up to that id. POST
+// uname) puts the message in the named player's Messages (i266 "5002" when no player has that name). POST
 // guild_supplies/send_gift/{0|1}/{5003|5002} (player_name, uid) puts a gift of gold in the named player's Gifts,
 // within MaxGiftSendAllowed a day (i546 "5002" past it); GET guild_supplies/open_package/{uid}/{giftId} opens a
 // gift of the player's within MaxGiftOpenAllowed (i559 "5002" past it, i560 "5002" when it is gone) and pays its
-// contents. The player's next poll carries what is left in Messages and Gifts.
+// contents. The player's next poll carries what is left in Messages and Gifts. The EC reply carries the
+// announcement (i3436, with its time i3433) and the daily bonus (i230), paid on the first connection of a new day.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +22,45 @@ public partial class GameServer
 	/// </summary>
 	public const int GiftGold = 50;
 
-	private long lastMessageKey;
+	/// <summary>
+	/// The daily bonus is this many coins times the run of days in a row.
+	/// </summary>
+	public const int DailyBonusCoins = 100;
+
+	private Dictionary<string, object> announcement;
+
+	/// <summary>
+	/// Puts up an announcement for every player's next start; each one has a time of its own.
+	/// </summary>
+	public void Announce(string title, string message)
+	{
+		lock (gate)
+		{
+			long time = Math.Max(Now(), announcement == null ? 0 : (long)announcement["i3433"] + 1);
+			announcement = new Dictionary<string, object>
+			{
+				{ "i3433", time },
+				{ "i3434", new Dictionary<string, object> { { "lang_english", title } } },
+				{ "i3435", new Dictionary<string, object> { { "lang_english", message } } },
+			};
+		}
+	}
+
+	// The daily bonus (i230): on the first connection of a new day the player is paid; one more day in the run when
+	// the last was yesterday, else the run starts again. Later connections that day answer no amount.
+	private static Dictionary<string, object> DailyBonus(GameServerPlayer player)
+	{
+		DateTime today = DateTime.UtcNow.Date;
+		int amount = 0;
+		if (player.LastBonusDate < today)
+		{
+			player.BonusDay = player.LastBonusDate == today.AddDays(-1) ? player.BonusDay + 1 : 1;
+			player.LastBonusDate = today;
+			amount = DailyBonusCoins * player.BonusDay;
+			player.Coins += amount;
+		}
+		return new Dictionary<string, object> { { "i805", player.BonusDay }, { "i806", amount } };
+	}
 
 	private GameServerPlayer PlayerNamed(string name)
 	{
@@ -30,65 +68,29 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// Puts a private message from sender in the player's Messages, under a fixed-width increasing key.
+	/// Puts a private message from sender in the player's Messages (SendMessage).
 	/// </summary>
 	public void DeliverMessage(GameServerPlayer to, string sender, string subject, string body)
 	{
-		lock (gate)
-		{
-			long key = Math.Max(lastMessageKey + 1, (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds);
-			lastMessageKey = key;
-			to.Messages[key.ToString("D15")] = new Dictionary<string, object>
-			{
-				{ "i31", sender },
-				{ "i435", "1" },
-				{ "i433", subject },
-				{ "i431", body },
-				{ "i430", Now().ToString() },
-			};
-		}
+		SendMessage(to.UniqueId, sender, subject, body);
 	}
 
 	/// <summary>
-	/// Puts a gift (type 2) from sender holding gold in the player's Gifts; it expires a day later.
+	/// Puts a gift (SendGift) from sender holding gold in the player's Gifts, and answers its id.
 	/// </summary>
 	public string DeliverGift(GameServerPlayer to, string sender, int gold)
 	{
 		lock (gate)
 		{
-			long key = ++lastMessageKey;
-			string giftId = "g" + key;
-			long now = Now();
-			to.Gifts.Add(new Dictionary<string, object>
-			{
-				{ "i562", giftId },
-				{ "i548", sender },
-				{ "i59", now.ToString() },
-				{ "i543", "2" },
-				{ "i496", "1" },
-				{ "i789", (now + 86400).ToString() },
-				{ "i208", gold },
-			});
-			return giftId;
+			SendGift(to.UniqueId, sender);
+			Dictionary<string, object> gift = to.Gifts[to.Gifts.Count - 1];
+			gift["i208"] = gold;
+			return (string)gift["i562"];
 		}
 	}
 
 	private Reply Inbox(string[] s, Dictionary<string, string> form)
 	{
-		if (s[1] == "clear" && s.Length >= 4)
-		{
-			GameServerPlayer reader;
-			if (!players.TryGetValue(s[2], out reader))
-			{
-				return Error("E-3");
-			}
-			foreach (string key in reader.Messages.Keys.Where(k => string.CompareOrdinal(k, s[3]) <= 0).ToList())
-			{
-				reader.Messages.Remove(key);
-			}
-			return Success(new Dictionary<string, object>());
-		}
-
 		string uid;
 		GameServerPlayer player;
 		if (s[1] != "send_pm" || !form.TryGetValue("uid", out uid) || !players.TryGetValue(uid, out player))
@@ -126,7 +128,8 @@ public partial class GameServer
 			{
 				return Success(new Dictionary<string, object> { { "i559", "5002" } });
 			}
-			int gold = (int)held["i208"];
+			// A gift holds the gold it was given with, else the gold of a gift sent through send_gift.
+			int gold = held.ContainsKey("i208") ? (int)held["i208"] : GiftGold;
 			opener.Gifts.Remove(held);
 			opener.OpenGiftCount++;
 			opener.Coins += gold;
@@ -155,7 +158,7 @@ public partial class GameServer
 			return Success(new Dictionary<string, object> { { "i546", "5002" } });
 		}
 		player.SendGiftCount++;
-		DeliverGift(to, player.Name, GiftGold);
+		SendGift(to.UniqueId, player.Name);
 		return Success(new Dictionary<string, object>
 		{
 			{ "i31", to.Name },
