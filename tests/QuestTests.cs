@@ -200,30 +200,6 @@ public class QuestTests : GameTest
 		AssertNoException();
 	}
 
-	// The battle's prefab: each hero card's image carries its grade border, each army two soldiers.
-	private static void BattlePrefab()
-	{
-		GameObject prefab = (GameObject)Resources.Load("BattlePrefab");
-		rGroundArmy army = prefab.GetComponent<rGroundArmy>();
-		foreach (GameObject side in new[] { army.attackerArmy, army.defenderArmy })
-		{
-			for (int i = 0; i < 2; i++)
-			{
-				GameObject soldier = new GameObject();
-				soldier.AddComponent<SNSUISpriteAnimation>();
-				soldier.transform.parent = side.transform;
-			}
-		}
-		rBattle refs = prefab.GetComponent<rBattle>();
-		refs.fleeDialogBeforeFirstAttack.SetActive(false);
-		refs.fleeDialogAfterFirstAttack.SetActive(false);
-		foreach (UITexture card in new[] { refs.attackerLeader, refs.attackerLHand, refs.attackerRHand, refs.attackerLGuard, refs.attackerRGuard,
-			refs.defenderLeader, refs.defenderLHand, refs.defenderRHand, refs.defenderLGuard, refs.defenderRGuard })
-		{
-			card.GetComponent<UISprite>();
-		}
-	}
-
 	// Opens the raid list with Rival in it and attacks Rival from it, as its attack button does.
 	private GameServerPlayer AttackRival(int honour = 0, int rivalLeader = 0)
 	{

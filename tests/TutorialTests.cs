@@ -40,30 +40,6 @@ public class TutorialTests : GameTest
 		}
 	}
 
-	// The battle prefab's soldiers and cards, which the project lacks, as tests/QuestTests.cs gives them.
-	static void BattlePrefab()
-	{
-		GameObject prefab = (GameObject)Resources.Load("BattlePrefab");
-		rGroundArmy army = prefab.GetComponent<rGroundArmy>();
-		foreach (GameObject side in new[] { army.attackerArmy, army.defenderArmy })
-		{
-			for (int i = 0; i < 2; i++)
-			{
-				GameObject soldier = new GameObject();
-				soldier.AddComponent<SNSUISpriteAnimation>();
-				soldier.transform.parent = side.transform;
-			}
-		}
-		rBattle refs = prefab.GetComponent<rBattle>();
-		refs.fleeDialogBeforeFirstAttack.SetActive(false);
-		refs.fleeDialogAfterFirstAttack.SetActive(false);
-		foreach (UITexture card in new[] { refs.attackerLeader, refs.attackerLHand, refs.attackerRHand, refs.attackerLGuard, refs.attackerRGuard,
-			refs.defenderLeader, refs.defenderLHand, refs.defenderRHand, refs.defenderLGuard, refs.defenderRGuard })
-		{
-			card.GetComponent<UISprite>();
-		}
-	}
-
 	[Fact]
 	public void J67_ANewPlayerPlaysTheTutorialFromTheCampToTheGoals()
 	{
