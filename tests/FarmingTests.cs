@@ -17,17 +17,14 @@ public class FarmingTests : GameTest
 	// plots on the server and changes its state, then starts the game again as the player would.
 	private void LoadAfter(Action<GameServerPlayer> change)
 	{
-		Load();
-		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
-		Singleton<cPlayerPrefs>.Instance.SavePrefs();
-		GameServerPlayer player = server.Player(Uid);
-		player.Inventory["1"] = GameServer.FarmPlot(10, 10);
-		player.Inventory["2"] = GameServer.FarmPlot(12, 10);
-		player.Inventory["3"] = GameServer.FarmPlot(10, 12);
-		player.Inventory["4"] = GameServer.FarmPlot(12, 12);
-		change(player);
-		EngineLoop.Reset();
-		Load();
+		LoadPastTutorialAfter(player =>
+		{
+			player.Inventory["1"] = GameServer.FarmPlot(10, 10);
+			player.Inventory["2"] = GameServer.FarmPlot(12, 10);
+			player.Inventory["3"] = GameServer.FarmPlot(10, 12);
+			player.Inventory["4"] = GameServer.FarmPlot(12, 12);
+			change(player);
+		});
 	}
 
 	// Crop 3201 (grown after 300 s, wilted 3600 s later) planted on the plot the given seconds ago.

@@ -39,6 +39,20 @@ public abstract class GameTest : IDisposable
 		AssertNoException();
 	}
 
+	// Starts the game once (the player registers and is past the tutorial), changes the player's state on
+	// the server, then starts the game again as the player would (a second launch on the same device).
+	protected GameServerPlayer LoadPastTutorialAfter(Action<GameServerPlayer> change)
+	{
+		Load();
+		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		if (change != null) change(player);
+		EngineLoop.Reset();
+		Load();
+		return player;
+	}
+
 	// Steps frames until the condition holds (or the limit), then asserts it.
 	protected void RunUntil(Func<bool> condition, int maxFrames = 600)
 	{

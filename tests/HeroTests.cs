@@ -17,12 +17,7 @@ public class HeroTests : GameTest
 	// the server, then starts the game again as the player would.
 	private void LoadAfter(Action<GameServerPlayer> change)
 	{
-		Load();
-		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
-		Singleton<cPlayerPrefs>.Instance.SavePrefs();
-		change(server.Player(Uid));
-		EngineLoop.Reset();
-		Load();
+		LoadPastTutorialAfter(change);
 		// The HUD's entry (1.7 s) fills its icon queues.
 		EngineLoop.RunFrames(90);
 	}

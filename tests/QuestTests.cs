@@ -14,13 +14,7 @@ public class QuestTests : GameTest
 	// that setup gives it before the second launch.
 	private void LoadPastTutorial(Action<GameServerPlayer> setup = null)
 	{
-		Load();
-		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
-		Singleton<cPlayerPrefs>.Instance.SavePrefs();
-		player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
-		if (setup != null) setup(player);
-		EngineLoop.Reset();
-		Load();
+		player = LoadPastTutorialAfter(setup);
 	}
 
 	private static mPlayer Data
