@@ -39,6 +39,12 @@ public partial class GameServer
 
 	private Reply RaidList(string[] s)
 	{
+		return RaidList(s, RAID_LIST_SIZE, opponent => opponent.Name);
+	}
+
+	// The raid list of at most size opponents, each named (i31) as name gives it.
+	private Reply RaidList(string[] s, int size, Func<GameServerPlayer, object> name)
+	{
 		GameServerPlayer player;
 		if (!players.TryGetValue(s[2], out player))
 		{
@@ -48,12 +54,12 @@ public partial class GameServer
 		foreach (GameServerPlayer opponent in players.Values
 			.Where(p => p != player && p.ArmyCount > 0)
 			.OrderBy(p => Math.Abs(p.Level - player.Level))
-			.Take(RAID_LIST_SIZE))
+			.Take(size))
 		{
 			int honour = RaidHonour(player, opponent);
 			raids.Add(new Dictionary<string, object>
 			{
-				{ "i31", opponent.Name },
+				{ "i31", name(opponent) },
 				{ "i2005", opponent.Heroes.Count > 0 ? opponent.Heroes.Values.First() : DEFAULT_LEADER_HERO },
 				{ "i2017", 1 },
 				{ "i15", opponent.ArmyCount },

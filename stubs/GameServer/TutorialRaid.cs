@@ -12,30 +12,6 @@ public partial class GameServer
 
 	private Reply TutorialRaidList(string[] s)
 	{
-		GameServerPlayer player;
-		if (!players.TryGetValue(s[2], out player))
-		{
-			return Error("E-3");
-		}
-		List<object> raids = new List<object>();
-		foreach (GameServerPlayer opponent in players.Values
-			.Where(p => p != player && p.ArmyCount > 0)
-			.OrderBy(p => Math.Abs(p.Level - player.Level))
-			.Take(1))
-		{
-			int honour = RaidHonour(player, opponent);
-			raids.Add(new Dictionary<string, object>
-			{
-				{ "i31", TutorialLanguages.ToDictionary(language => language, language => (object)opponent.Name) },
-				{ "i2005", opponent.Heroes.Count > 0 ? opponent.Heroes.Values.First() : DEFAULT_LEADER_HERO },
-				{ "i2017", 1 },
-				{ "i15", opponent.ArmyCount },
-				{ "i28", opponent.Level },
-				{ "i3283", honour },
-				{ "i3284", Math.Max(1, honour / 2) },
-				{ "i452", "5010" },
-			});
-		}
-		return Success(new Dictionary<string, object> { { "i71", raids } });
+		return RaidList(s, 1, opponent => TutorialLanguages.ToDictionary(language => language, language => (object)opponent.Name));
 	}
 }
