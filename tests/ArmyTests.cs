@@ -16,16 +16,6 @@ public class ArmyTests : GameTest
 		player = LoadPastTutorialAfter(setup);
 	}
 
-	private int RequestCount(string prefix)
-	{
-		return server.Requests.Count(r => r.StartsWith(prefix));
-	}
-
-	private static mPlayer Data
-	{
-		get { return Singleton<cData>.Instance.PlayerData; }
-	}
-
 	[Fact]
 	public void J32_LevelUpWhenTheExperienceReachesTheThreshold()
 	{

@@ -8,11 +8,6 @@ using Object = UnityEngine.Object;
 // J17–J19: planting, harvesting and wilted crops on the player's four farm plots ("1"–"4").
 public class FarmingTests : GameTest
 {
-	private string Uid
-	{
-		get { return PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID); }
-	}
-
 	// Starts the game once (the player registers and is past the tutorial), gives the player four empty farm
 	// plots on the server and changes its state, then starts the game again as the player would.
 	private void LoadAfter(Action<GameServerPlayer> change)

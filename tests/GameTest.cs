@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,21 @@ public abstract class GameTest : IDisposable
 		bool completed = GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null);
 		Assert.True(completed, "phase " + GameHost.Phase + "\n" + string.Join("\n", EngineLoop.Errors));
 		AssertNoException();
+	}
+
+	protected string Uid
+	{
+		get { return PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID); }
+	}
+
+	protected static mPlayer Data
+	{
+		get { return Singleton<cData>.Instance.PlayerData; }
+	}
+
+	protected int RequestCount(string prefix)
+	{
+		return server.Requests.Count(r => r.StartsWith(prefix));
 	}
 
 	// Starts the game once (the player registers and is past the tutorial), changes the player's state on

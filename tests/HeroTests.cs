@@ -8,11 +8,6 @@ using Object = UnityEngine.Object;
 // J20–J26: the Altar of Heroes, summons, champions, evolve, enhance and the hero lists.
 public class HeroTests : GameTest
 {
-	private string Uid
-	{
-		get { return PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID); }
-	}
-
 	// Starts the game once (the player registers and is past the tutorial), changes the player's state on
 	// the server, then starts the game again as the player would.
 	private void LoadAfter(Action<GameServerPlayer> change)

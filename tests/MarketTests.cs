@@ -10,11 +10,6 @@ public class MarketTests : GameTest
 {
 	private GameServerPlayer player;
 
-	private static mPlayer Data
-	{
-		get { return Singleton<cData>.Instance.PlayerData; }
-	}
-
 	// Starts the game as a player past the tutorial.
 	private void LoadPastTutorial()
 	{
@@ -23,11 +18,6 @@ public class MarketTests : GameTest
 		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
 		Singleton<cPlayerPrefs>.Instance.SavePrefs();
 		player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
-	}
-
-	private int RequestCount(string prefix)
-	{
-		return server.Requests.Count(r => r.StartsWith(prefix));
 	}
 
 	private static GameObject Opened(string name)

@@ -17,11 +17,6 @@ public class QuestTests : GameTest
 		player = LoadPastTutorialAfter(setup);
 	}
 
-	private static mPlayer Data
-	{
-		get { return Singleton<cData>.Instance.PlayerData; }
-	}
-
 	// The hub map's path of tiles, which its prefab holds (the project lacks the art): plain path tiles
 	// and the tiles of the hub's quests (job numbers from 1).
 	private void HubMapPrefab(params int[] jobNumbers)
