@@ -159,29 +159,27 @@ public static class GameHost
 		hud.heroImage.transform.parent = heroFrame.transform;
 		// The hero views' prefabs hold one card, label or sprite per slot (five), per rarity (five), per
 		// summon tier (five) and per evolution star (four) in their lists.
-		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rChampionCard>(), 5);
-		PrefabLists(((GameObject)Resources.Load("championCardList")).GetComponent<rViewChampionsCell>(), 5);
-		PrefabLists(((GameObject)Resources.Load("ViewChampionsDialog")).GetComponent<rViewChampionsDialog>(), 5);
-		PrefabLists(((GameObject)Resources.Load("ChampionsPanel")).GetComponent<rChampionsPanel>(), 5);
-		PrefabLists(((GameObject)Resources.Load("HeroSelectorScreen")).GetComponent<rHeroSelectorScreen>(), 5);
-		PrefabLists(((GameObject)Resources.Load("HeroSelectorScreenCard")).GetComponent<rHeroSelectorScreenCard>(), 5);
-		PrefabLists(((GameObject)Resources.Load("ViewYourHeroesDialog")).GetComponent<rViewYourHeroesDialog>(), 5);
-		GameObject heroCell = (GameObject)Resources.Load("ViewHeroesHeroCell");
-		PrefabLists(heroCell.GetComponent<rViewHeroesHeroCell>(), 5);
+		Prefab<rChampionCard>("championCardList", 5);
+		Prefab<rViewChampionsCell>("championCardList", 5);
+		Prefab<rViewChampionsDialog>("ViewChampionsDialog", 5);
+		Prefab<rChampionsPanel>("ChampionsPanel", 5);
+		Prefab<rHeroSelectorScreen>("HeroSelectorScreen", 5);
+		Prefab<rHeroSelectorScreenCard>("HeroSelectorScreenCard", 5);
+		Prefab<rViewYourHeroesDialog>("ViewYourHeroesDialog", 5);
+		GameObject heroCell = Prefab<rViewHeroesHeroCell>("ViewHeroesHeroCell", 5).gameObject;
 		heroCell.GetComponent<eViewHeroesHeroCell>().viewHeroesHeroCellRef = heroCell.GetComponent<rViewHeroesHeroCell>();
-		PrefabLists(((GameObject)Resources.Load("SummonTier")).GetComponent<rSummon>(), 5);
-		PrefabLists(((GameObject)Resources.Load("SummonHeroViewPanel")).GetComponent<rHeroDetailView>(), 5);
-		PrefabLists(((GameObject)Resources.Load("EvolvePanel")).GetComponent<rEvolvePanel>(), 5);
-		PrefabLists(((GameObject)Resources.Load("EvolutionFeederSelectorScreen")).GetComponent<rEvolutionFeederSelectorScreen>(), 5);
-		PrefabLists(((GameObject)Resources.Load("EvolutionResultPanel")).GetComponent<rEvolutionResultPanel>(), 5);
-		PrefabLists(((GameObject)Resources.Load("FeederSelectorScreen")).GetComponent<rFeederSelectorScreen>(), 5);
-		GameObject feederCard = (GameObject)Resources.Load("FeederSelectorScreenCard");
-		PrefabLists(feederCard.GetComponent<rFeederSelectorScreenCard>(), 5);
+		Prefab<rSummon>("SummonTier", 5);
+		Prefab<rHeroDetailView>("SummonHeroViewPanel", 5);
+		Prefab<rEvolvePanel>("EvolvePanel", 5);
+		Prefab<rEvolutionFeederSelectorScreen>("EvolutionFeederSelectorScreen", 5);
+		Prefab<rEvolutionResultPanel>("EvolutionResultPanel", 5);
+		Prefab<rFeederSelectorScreen>("FeederSelectorScreen", 5);
+		GameObject feederCard = Prefab<rFeederSelectorScreenCard>("FeederSelectorScreenCard", 5).gameObject;
 		feederCard.GetComponent<eFeederSelectorScreenCard>().feederSelectorCardRef = feederCard.GetComponent<rFeederSelectorScreenCard>();
-		PrefabLists(((GameObject)Resources.Load("EnhancementResultPanel")).GetComponent<rEnhancementResultPanel>(), 5);
+		Prefab<rEnhancementResultPanel>("EnhancementResultPanel", 5);
 		// The enhance panel holds ten feeder places.
-		PrefabLists(((GameObject)Resources.Load("EnhancePanel")).GetComponent<rEnhancePanel>(), 10);
-		PrefabLists(((GameObject)Resources.Load("HeroDetailViewPanel")).GetComponent<rHeroDetailView>(), 5);
+		Prefab<rEnhancePanel>("EnhancePanel", 10);
+		Prefab<rHeroDetailView>("HeroDetailViewPanel", 5);
 		GameObject chat = SceneObject("Chat");
 		rChat chatRefs = chat.GetComponent<rChat>();
 		chat.GetComponent<eChat>().chatRef = chatRefs;
@@ -211,30 +209,37 @@ public static class GameHost
 		return go.GetComponent<BasicInfoCellController>();
 	}
 
-	// Fills each empty list or array of GameObjects or components of a prefab's references with count blank
-	// entries, children of the prefab.
-	private static void PrefabLists(Component refs, int count)
+	// A prefab that is not shipped: its placeholder's references (T) are given the list and array entries
+	// the prefab holds (n of each), as blank children: copies of the prefab named as the field (so a
+	// list of cards takes the card prefab filled before it).
+	public static T Prefab<T>(string name, int n) where T : Component
 	{
-		foreach (System.Reflection.FieldInfo field in refs.GetType().GetFields())
+		GameObject prefab = (GameObject)Resources.Load(name);
+		T refs = prefab.GetComponent<T>();
+		foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
 		{
-			System.Collections.IList list = field.GetValue(refs) as System.Collections.IList;
-			if (list == null || list.Count > 0) continue;
-			Type entry = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : null;
-			if (entry == null || (entry != typeof(GameObject) && !typeof(Component).IsAssignableFrom(entry))) continue;
-			if (field.FieldType.IsArray)
+			Type t = f.FieldType;
+			bool array = t.IsArray;
+			if (!array && (!t.IsGenericType || t.GetGenericTypeDefinition() != typeof(List<>))) continue;
+			Type e = array ? t.GetElementType() : t.GetGenericArguments()[0];
+			if (e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e)) continue;
+			System.Collections.IList list = (System.Collections.IList)f.GetValue(refs);
+			if (array && list.Count < n)
 			{
-				list = Array.CreateInstance(entry, count);
-				field.SetValue(refs, list);
+				Array entries = Array.CreateInstance(e, n);
+				list.CopyTo(entries, 0);
+				f.SetValue(refs, list = entries);
 			}
-			for (int i = 0; i < count; i++)
+			for (int i = 0; i < n; i++)
 			{
-				GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(field.Name));
-				go.transform.parent = refs.transform;
-				object value = entry == typeof(GameObject) ? (object)go : go.GetComponent(entry);
-				if (field.FieldType.IsArray) list[i] = value;
-				else list.Add(value);
+				if (i < list.Count && list[i] != null) continue;
+				GameObject child = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(f.Name));
+				child.transform.parent = prefab.transform;
+				object entry = e == typeof(GameObject) ? (object)child : child.GetComponent(e);
+				if (i < list.Count) list[i] = entry; else list.Add(entry);
 			}
 		}
+		return refs;
 	}
 
 	// A dialog prefab the scene refers to, with the references script its code looks up in the copy.

@@ -33,12 +33,9 @@ public class mAllianceUserMessage : mChatMessage
     /// Reads one message object of the "i534" list. The title is worked out from the sender's
     /// alliance rank ("i484") and honour points ("i3245") the same way as the own title.
     /// </summary>
-    public mAllianceUserMessage(Dictionary<string, object> jsonData)
+    public mAllianceUserMessage(Dictionary<string, object> jsonData) : base(jsonData)
     {
-        messageId = GenericHelper.GetString("i780", jsonData);
         username = JsonUtils.GetValue<string>(jsonData, "i31");
-        messageContent = JsonUtils.GetValue<string>(jsonData, "i371");
-        timestamp = GlobalUtils.ConvertFromUnixEpoch(JsonUtils.GetValue<double>(jsonData, "i59"));
 
         level = GenericHelper.GetInt("i28", jsonData);
         vipTier = GenericHelper.GetInt("i3290", jsonData);

@@ -24,6 +24,17 @@ public abstract class mChatMessage
         this.timestamp = timestamp;
     }
 
+    /// <summary>
+    /// Reads the id ("i780"), text ("i371") and time ("i59") of a player's message; the text and
+    /// time must be present.
+    /// </summary>
+    protected mChatMessage(Dictionary<string, object> jsonData)
+    {
+        messageId = GenericHelper.GetString("i780", jsonData);
+        messageContent = JsonUtils.GetValue<string>(jsonData, "i371");
+        timestamp = GlobalUtils.ConvertFromUnixEpoch(JsonUtils.GetValue<double>(jsonData, "i59"));
+    }
+
     public abstract ChatMessageType messageType { get; }
 
     /// <summary>

@@ -35,12 +35,9 @@ public class mUserMessage : mChatMessage
     /// Reads one message object of the "i372" list. The name, text and time must be present;
     /// a sender without an alliance has no "i452" name, which hides the alliance in the cell.
     /// </summary>
-    public mUserMessage(Dictionary<string, object> jsonData)
+    public mUserMessage(Dictionary<string, object> jsonData) : base(jsonData)
     {
-        messageId = GenericHelper.GetString("i780", jsonData);
         username = JsonUtils.GetValue<string>(jsonData, "i31");
-        messageContent = JsonUtils.GetValue<string>(jsonData, "i371");
-        timestamp = GlobalUtils.ConvertFromUnixEpoch(JsonUtils.GetValue<double>(jsonData, "i59"));
 
         level = GenericHelper.GetInt("i28", jsonData);
         vipTier = GenericHelper.GetInt("i3290", jsonData);

@@ -274,7 +274,7 @@ public class BaseTests : GameTest
 	// placeholder gets the five regions' entries (and the six labels).
 	private static void OpenDominion()
 	{
-		SettingsTests.Prefab<rDominion>("Dominion", 6);
+		GameHost.Prefab<rDominion>("Dominion", 6);
 		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
 	}
 

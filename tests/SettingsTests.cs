@@ -6,38 +6,6 @@ using Xunit;
 // J68–J77: the settings screen and the jobs it opens, from the HUD as the clicks call them.
 public class SettingsTests : GameTest
 {
-	// The view's prefab is not shipped: its placeholder is given the list and array entries the
-	// prefab holds (n of each), as blank children.
-	internal static T Prefab<T>(string name, int n) where T : Component
-	{
-		GameObject prefab = (GameObject)Resources.Load(name);
-		T refs = prefab.GetComponent<T>();
-		foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
-		{
-			System.Type t = f.FieldType;
-			bool array = t.IsArray;
-			if (!array && (!t.IsGenericType || t.GetGenericTypeDefinition() != typeof(List<>))) continue;
-			System.Type e = array ? t.GetElementType() : t.GetGenericArguments()[0];
-			if (e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e)) continue;
-			System.Collections.IList list = (System.Collections.IList)f.GetValue(refs);
-			if (array && list.Count < n)
-			{
-				System.Array entries = System.Array.CreateInstance(e, n);
-				list.CopyTo(entries, 0);
-				f.SetValue(refs, list = entries);
-			}
-			for (int i = 0; i < n; i++)
-			{
-				if (i < list.Count && list[i] != null) continue;
-				GameObject child = (GameObject)Resources.Load(name + "/" + f.Name + i);
-				child.transform.parent = prefab.transform;
-				object entry = e == typeof(GameObject) ? (object)child : child.GetComponent(e);
-				if (i < list.Count) list[i] = entry; else list.Add(entry);
-			}
-		}
-		return refs;
-	}
-
 	// The first start of a player whose device already finished the tutorial (as a recovered account's
 	// does), so that the first start does not wipe the prefs.
 	internal void LoadPastTutorial()
@@ -51,7 +19,7 @@ public class SettingsTests : GameTest
 	internal rSettings OpenSettings()
 	{
 		LoadPastTutorial();
-		Prefab<rSettings>("Settings", 3);
+		GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		EngineLoop.RunFrames(2);
 		return View<rSettings>();
@@ -182,7 +150,7 @@ public class SettingsTests : GameTest
 		Assert.Equal((int)SystemLanguage.Chinese, PlayerPrefs.GetInt(kPlayerPrefs.LANGUAGE));
 		Assert.EndsWith("/lang_chinese/GooglePlay", server.Requests.Skip(before).First(r => r.StartsWith("GET ec/f/")));
 		Assert.Equal("lang_chinese", server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Language);
-		settings = Prefab<rSettings>("Settings", 3);
+		settings = GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		Handler<eSettings>().LanguagesTabTapped();
 		Assert.Equal("英语", View<rSettings>().englishButtonLabel.text);
@@ -255,7 +223,7 @@ public class SettingsTests : GameTest
 		PlayerPrefs.DeleteAll();
 		LoadPastTutorial();
 		Assert.NotEqual(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
-		Prefab<rSettings>("Settings", 3);
+		GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		Handler<eGeneralSettings>().RecoverAccountTapped();
 		rRecoverAccountDialog dialog = View<rRecoverAccountDialog>();
@@ -293,7 +261,7 @@ public class SettingsTests : GameTest
 		LoadPastTutorial();
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Loud");
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Rude");
-		Prefab<rSettings>("Settings", 3);
+		GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		Handler<eGeneralSettings>().ShowIgnoredUserList();
 
@@ -331,7 +299,7 @@ public class SettingsTests : GameTest
 		Assert.Equal((int)GenderEnum.Unknown, Singleton<cData>.Instance.PlayerData.Gender);
 
 		// OK keeps the gender and opens the quest map on the first continent.
-		Prefab<rContinent>("Continents", 3);
+		GameHost.Prefab<rContinent>("Continents", 3);
 		taps.OkTap();
 		EngineLoop.RunFrames(2);
 		Assert.Equal(kServer.GSV_GENDER_FEMALE, Singleton<cData>.Instance.PlayerData.Gender);

@@ -77,7 +77,7 @@ public class SystemTests : GameTest
 	public void DevPanelButtonIsHiddenAndEachButtonReachesItsController()
 	{
 		Load();
-		SettingsTests.Prefab<rSettings>("Settings", 3);
+		GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		Assert.False(SettingsTests.View<rSettings>().devPanelButton.gameObject.activeSelf);
 

@@ -2,8 +2,6 @@
 // Answers the one other player the server knows that has an army (i71), nearest in level, as the normal
 // raid list does, but with its name (i31) in each language the client reads, as the tutorial's raid
 // list and battle show it.
-using System;
-using System.Collections.Generic;
 using System.Linq;
 
 public partial class GameServer
