@@ -41,6 +41,16 @@ public class IsoMap
 	}
 
 	/// <summary>
+	/// The tile whose diamond holds the view position, or null off the map.
+	/// </summary>
+	public IsoTile getTileAtPosition(Vector2 position)
+	{
+		float columnsLessRows = position.x / (TILE_WIDTH / 2f);
+		float columnsAndRows = -position.y / (TILE_HEIGHT / 2f);
+		return getTileAt(Mathf.RoundToInt((columnsAndRows + columnsLessRows) / 2f), Mathf.RoundToInt((columnsAndRows - columnsLessRows) / 2f));
+	}
+
+	/// <summary>
 	/// Draw order of a view position: the lower on the screen, the nearer the viewer, so a
 	/// sprite standing further down covers the ones behind it.
 	/// </summary>

@@ -687,8 +687,9 @@ public class cIso : Singleton<cIso>
 	#region Taps and selection
 	/// <summary>
 	/// A tap on the map tile (x, y), handed on by the gesture controller. While an object is being
-	/// placed it moves there; otherwise the object on the tile is selected (an income building that
-	/// is ready is cashed in), and a tap on free ground drops the selection.
+	/// placed it moves there; a tap on the object under the gift icon opens the gift shop; otherwise
+	/// the object on the tile is selected (an income building that is ready is cashed in), and a tap
+	/// on free ground drops the selection.
 	/// </summary>
 	public void TileTapped(int x, int y)
 	{
@@ -710,6 +711,12 @@ public class cIso : Singleton<cIso>
 			return;
 		}
 		mIsoObjectExt item = tapped.userData as mIsoObjectExt;
+		mIsoIcon icon;
+		if (item.InstanceId != null && icons.TryGetValue(item.InstanceId, out icon) && icon.IconType == IconType.Gift)
+		{
+			Singleton<cHUD>.Instance.giftClicked();
+			return;
+		}
 		isoView.selectObject(tapped);
 		if (Singleton<cData>.Instance.GameData.IsSpyMode)
 		{

@@ -63,13 +63,6 @@ public class BaseTests : GameTest
 		return Singleton<cIso>.Instance.objectsArray.FirstOrDefault(o => o.InstanceId == instanceId);
 	}
 
-	// A tap on the tile the object stands on, as the gesture controller hands it on.
-	private static void Tap(mIsoObjectExt item)
-	{
-		Vector3 at = (item.IsoUserData as IsoObject).locationOnMap;
-		Singleton<cIso>.Instance.TileTapped((int)at.x, (int)at.y);
-	}
-
 	// A click on an inventory cell, which the cell's eInventoryItem takes.
 	private static void Click(GameObject cell)
 	{
@@ -253,8 +246,13 @@ public class BaseTests : GameTest
 	public void J13_AMoveIsKeptOnPauseAndFlushedByTheTick()
 	{
 		LoadPastTutorial(p => SeedBuilding(p, 0));
+		// Selected by a tap, then dragged by its tile to (20, 22).
 		Tap(Placed("b1"));
-		Singleton<cIso>.Instance.MoveSelectedObject(20, 22);
+		Vector2 from = TileOnScreen(10, 10);
+		Vector2 to = TileOnScreen(20, 22);
+		FingerGestures.RaiseDragBegin(from, from);
+		FingerGestures.RaiseDragMove(to, to - from);
+		FingerGestures.RaiseDragEnd(to);
 
 		EngineLoop.Broadcast("OnApplicationPause", true);
 		Assert.True(Singleton<cPlayerPrefs>.Instance.BatchEditObjects.ContainsKey("b1"));

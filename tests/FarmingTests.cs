@@ -41,7 +41,7 @@ public class FarmingTests : GameTest
 	{
 		// Dialogs closed before are gone at the end of the frame.
 		EngineLoop.RunFrames(1);
-		Singleton<cIsoUI>.Instance.ObjectTapped(plot);
+		Tap(plot);
 		Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<eIsoDlgTaps>().PlantTap();
 		Object.FindObjectsOfType<eCropTapped>().First(seed => seed.itemData.catalogItem.ItemID == 3201).SeedTapped();
 		rPlantDlg dialog = Object.FindObjectOfType<rPlantDlg>();
@@ -132,7 +132,7 @@ public class FarmingTests : GameTest
 		int experience = Singleton<cData>.Instance.PlayerData.Experience;
 
 		// More than one grown plot: the harvest dialog offers this crop or all.
-		Singleton<cIsoUI>.Instance.ObjectTapped(Plot("1"));
+		Tap(Plot("1"));
 		Object.FindObjectOfType<eHarvestTaps>().AllCropsTapped();
 		RunUntil(() => Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count == 3);
 
@@ -159,7 +159,7 @@ public class FarmingTests : GameTest
 
 		// Revive: two wilted plots, the dialog offers this crop or all; this one takes the one potion.
 		mIsoObjectExt revived = Plot("3");
-		Singleton<cIsoUI>.Instance.ObjectTapped(revived);
+		Tap(revived);
 		Object.FindObjectOfType<rReviveDlg>().GetComponent<eReviveTaps>().ReviveTapped();
 		Object.FindObjectOfType<eReviveCropTaps>().ThisCropTapped();
 		RunUntil(() => server.Requests.Any(r => r.StartsWith("POST revive_crop/f/")));
@@ -170,7 +170,7 @@ public class FarmingTests : GameTest
 
 		// No potion left: the dialog stays and says so; cleaning empties the plot.
 		mIsoObjectExt cleaned = Plot("4");
-		Singleton<cIsoUI>.Instance.ObjectTapped(cleaned);
+		Tap(cleaned);
 		eReviveTaps taps = Object.FindObjectOfType<rReviveDlg>().GetComponent<eReviveTaps>();
 		taps.ReviveTapped();
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_OUT_OF_POTIONS"), taps.GetComponent<rReviveDlg>().instructionsLbl.text);

@@ -99,6 +99,22 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	// The screen point of the map tile (x, y): its place in the iso view, through the iso camera, as the game
+	// finds the screen spot of a map point (cIsoUIView.AddPrefabToIsoUI).
+	protected static Vector2 TileOnScreen(int x, int y)
+	{
+		IsoView view = Singleton<cIso>.Instance.isoLib.theIsoView;
+		Vector3 worldPos = view.isoPropsLayer.gameObject.transform.TransformPoint(view.theIsoMap.getTileAt(x, y).position);
+		return gState.world.isoCamera.ScreenCamera.WorldToScreenPoint(worldPos);
+	}
+
+	// A tap on the tile the map object stands on, raised through the gestures stand-in.
+	protected static void Tap(mIsoObjectExt item)
+	{
+		Vector3 at = (item.IsoUserData as IsoObject).locationOnMap;
+		FingerGestures.RaiseTap(TileOnScreen((int)at.x, (int)at.y));
+	}
+
 	protected static void AssertNoException()
 	{
 		Assert.True(EngineLoop.ExceptionCount == 0, string.Join("\n", EngineLoop.Errors));

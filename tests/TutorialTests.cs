@@ -55,8 +55,13 @@ public class TutorialTests : GameTest
 		Tap<eHUDClick>(t => t.MenuBtnClicked(), 60);
 		TapCardUnder(View.selectInfantryTentArrow);
 		Assert.False(View.infantryTentPopup.activeSelf);
+		// A tap on the map moves the tent there; Place buys it where it stands.
+		mIsoObjectExt tent = Singleton<cIso>.Instance.isoLib.getSelectedObject();
+		FingerGestures.RaiseTap(TileOnScreen(14, 17));
 		Tap<eIsoDlgTaps>(t => t.PlaceTap());
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.PurchaseSoldier, Tutorial.tutorialStep);
+		GameServerItem placed = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Inventory[tent.InstanceId];
+		Assert.Equal(new[] { 14, 17 }, new[] { placed.X, placed.Y });
 
 		// A soldier, then a weapon, an armour and a mount (placed on the map) from the army market.
 		Tap<eTutorial>(t => assistant.AssistantClicked());

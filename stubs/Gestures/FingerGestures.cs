@@ -1,15 +1,18 @@
-// Stand-in for FingerGestures: the pinch and drag events, which the host or a test raises.
+// Stand-in for FingerGestures: the tap, pinch and drag events, which the host or a test raises.
 using System;
 using UnityEngine;
 
 public static class FingerGestures
 {
+    public static event Action<Vector2> OnTap;
     public static event Action<Vector2, Vector2> OnDragBegin;
     public static event Action<Vector2, Vector2> OnDragMove;
     public static event Action<Vector2> OnDragEnd;
     public static event Action<Vector2, Vector2> OnPinchBegin;
     public static event Action<Vector2, Vector2, float> OnPinchMove;
     public static event Action<Vector2, Vector2> OnPinchEnd;
+
+    public static void RaiseTap(Vector2 fingerPos) { if (OnTap != null) OnTap(fingerPos); }
 
     public static void RaiseDragBegin(Vector2 fingerPos, Vector2 startPos) { if (OnDragBegin != null) OnDragBegin(fingerPos, startPos); }
 
