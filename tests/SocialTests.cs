@@ -14,6 +14,19 @@ public class SocialTests : GameTest
 		uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
 	}
 
+	// A player past the tutorial who owns a building (not yet matured), over which the map's gift icon stands.
+	private void LoadWithBuilding()
+	{
+		LoadPastTutorialAfter(p => p.Inventory["b1"] = new GameServerItem { ItemId = 3001, X = 10, Y = 10, TimeStamp = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
+		uid = Uid;
+	}
+
+	// A tap on the gift icon: on the building it stands over.
+	private static void TapGiftIcon()
+	{
+		Tap(Singleton<cIso>.Instance.objectsArray.Single(o => o.InstanceId == "b1"));
+	}
+
 	private static eHUDClick Hud()
 	{
 		return new GameObject("HUDClick").AddComponent<eHUDClick>();
@@ -253,13 +266,13 @@ public class SocialTests : GameTest
 	[Fact]
 	public void GiftIsOpenedAndSentBack()
 	{
-		LoadAndClick();
+		LoadWithBuilding();
 		GameServerPlayer bo = server.AddPlayer("Bo");
 		string giftId = server.DeliverGift(server.Player(uid), "Bo", 75);
 		int coins = Singleton<cData>.Instance.PlayerData.Gold;
 		RunUntilNextPoll();
 
-		Singleton<cHUD>.Instance.giftClicked();
+		TapGiftIcon();
 		rGiftItem card = View<rGiftItem>("GiftSupplyItem");
 		Assert.Equal(giftId, card.giftData.GiftSupplyId);
 		card.gameObject.AddComponent<eGiftItem>().OnClick();
@@ -295,7 +308,7 @@ public class SocialTests : GameTest
 	[Fact]
 	public void GiftsStayWithinTheDailyLimits()
 	{
-		LoadAndClick();
+		LoadWithBuilding();
 		server.AddPlayer("Bo");
 		GameServerPlayer me = server.Player(uid);
 		server.DeliverGift(me, "Bo", 10);
@@ -320,7 +333,7 @@ public class SocialTests : GameTest
 		// Opening past the daily limit is refused on the client.
 		Singleton<cData>.Instance.PlayerData.OpenGiftCount = GameServer.MaxGiftOpenAllowed;
 		EngineLoop.RunFrames(2);
-		Singleton<cHUD>.Instance.giftClicked();
+		TapGiftIcon();
 		View<rGiftItem>("GiftSupplyItem").gameObject.AddComponent<eGiftItem>().OnClick();
 		Assert.Equal("KEY_GIFT_OPEN_LIMIT_REACHED", DialogText());
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET guild_supplies/open_package/"));
