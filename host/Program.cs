@@ -195,7 +195,18 @@ public static class GameHost
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
 		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
+		WireVault(dialogs.vaultDlg);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// The vault dialog's buttons call its handlers (eVaultGold), as the prefab wired their On Click.
+	private static void WireVault(GameObject vaultDlg)
+	{
+		rVaultGold vault = vaultDlg.GetComponent<rVaultGold>();
+		eVaultGold handlers = vaultDlg.GetComponent<eVaultGold>();
+		vault.depositBtn.onClick.Add(new EventDelegate(handlers, "DepositClicked"));
+		vault.withdrawBtn.onClick.Add(new EventDelegate(handlers, "WithdrawClicked"));
+		vault.closeBtn.onClick.Add(new EventDelegate(handlers, "CloseClicked"));
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The vault dialog: shows the gold at hand and the gold kept in the vault (BankCoins). cData
-/// refreshes it through RefreshLabels whenever the player's data changes while it is open.
+/// The vault dialog: shows the gold at hand and the gold kept in the vault (BankCoins), and deposits
+/// or withdraws the amount the player sets. cData refreshes it through RefreshLabels whenever the
+/// player's data changes while it is open.
 /// </summary>
 public class cVaultGold : Singleton<cVaultGold>
 {
@@ -33,7 +34,45 @@ public class cVaultGold : Singleton<cVaultGold>
 		Singleton<cLocale>.Instance.SetLabelString("KEY_VAULT", refs.title);
 		Singleton<cLocale>.Instance.SetLabelString("KEY_GOLD", refs.goldLbl);
 		Singleton<cLocale>.Instance.SetLabelString("KEY_VAULTED_GOLD", refs.vaultedGoldLbl);
+		Singleton<cLocale>.Instance.SetLabelString("KEY_DEPOSIT", refs.depositBtnLbl);
+		Singleton<cLocale>.Instance.SetLabelString("KEY_WITHDRAW", refs.withdrawBtnLbl);
+		// The fee is the share (percent) of a deposit that the vault keeps.
+		refs.depositFeeLbl.text = Singleton<cLocale>.Instance.GetString("KEY_DEPOSIT_FEE") + " " + Singleton<cData>.Instance.GameData.BankDepositCharge + "%";
 		RefreshLabels();
+	}
+
+	/// <summary>
+	/// Deposits the amount set, when the gold at hand covers it; else nothing is sent.
+	/// </summary>
+	public void Deposit()
+	{
+		int amount = Amount();
+		if (amount <= 0 || amount > Singleton<cData>.Instance.PlayerData.Gold)
+		{
+			Singleton<cCommonDialog>.Instance.Show("KEY_OOPS", "KEY_LOST_COINS", cCommonDialog.dialogButtonType.Ok, null);
+			return;
+		}
+		Singleton<cVaultGoldServer>.Instance.Deposit(amount);
+	}
+
+	/// <summary>
+	/// Withdraws the amount set, when the vault holds it; else nothing is sent.
+	/// </summary>
+	public void Withdraw()
+	{
+		int amount = Amount();
+		if (amount <= 0 || amount > Singleton<cData>.Instance.PlayerData.BankCoins)
+		{
+			Singleton<cCommonDialog>.Instance.Show("KEY_OOPS", "KEY_LOST_COINS", cCommonDialog.dialogButtonType.Ok, null);
+			return;
+		}
+		Singleton<cVaultGoldServer>.Instance.Withdraw(amount);
+	}
+
+	private int Amount()
+	{
+		int amount;
+		return int.TryParse(refs.amountInput.value, out amount) ? amount : 0;
 	}
 
 	public void RefreshLabels()

@@ -338,4 +338,60 @@ public class MarketTests : GameTest
 		Assert.Equal(800, player.BankCoins);
 		AssertNoException();
 	}
+	// The vault opened from the HUD, the amount typed in its field.
+	private rVaultGold OpenVault(int amount)
+	{
+		new GameObject("hud").AddComponent<eHUDClick>().VaultClicked();
+		rVaultGold vault = Opened("VaultDlg").GetComponent<rVaultGold>();
+		vault.amountInput.value = amount.ToString();
+		return vault;
+	}
+
+	[Fact]
+	public void J46_ADepositAndAWithdrawalMoveTheGoldAndCountTheirGoals()
+	{
+		LoadPastTutorial();
+		int gold = Data.Gold;
+		rVaultGold vault = OpenVault(300);
+		Assert.Equal("KEY_DEPOSIT_FEE 10%", vault.depositFeeLbl.text);
+
+		// 300 in: the vault keeps the deposit charge, 10%.
+		UICamera.Notify(vault.depositBtn.gameObject, "OnClick", null);
+		RunUntil(() => Data.BankCoins == 270);
+		Assert.Equal(gold - 300, Data.Gold);
+		Assert.Equal("270", vault.vaultedGoldCount.text);
+		Assert.Equal(270, player.BankCoins);
+
+		// 100 out, whole.
+		vault.amountInput.value = "100";
+		UICamera.Notify(vault.withdrawBtn.gameObject, "OnClick", null);
+		RunUntil(() => Data.BankCoins == 170);
+		Assert.Equal(gold - 200, Data.Gold);
+		Assert.Equal(gold - 200, player.Coins);
+		Assert.Equal((gold - 200).ToString(), vault.goldCount.text);
+
+		// The deposit goal (200) and the withdraw goal (100) heard of each and are paid.
+		RunUntil(() => player.GoalsPaid.Contains(6004) && player.GoalsPaid.Contains(6005));
+		Assert.Equal(2, Singleton<cGoals>.Instance.goalsModel.completedGoals.Count(g => g.itemId == 6004 || g.itemId == 6005));
+		UICamera.Notify(vault.closeBtn.gameObject, "OnClick", null);
+		Assert.False(Singleton<cVaultGold>.Instance.isOpen);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J46_AnAmountAboveWhatIsHeldIsRefusedBeforeAnythingIsSent()
+	{
+		LoadPastTutorial();
+		rVaultGold vault = OpenVault(Data.Gold + 1);
+		UICamera.Notify(vault.depositBtn.gameObject, "OnClick", null);
+		Assert.Equal("KEY_LOST_COINS", DialogText());
+
+		// The vault is empty: nothing to withdraw.
+		vault.amountInput.value = "1";
+		UICamera.Notify(vault.withdrawBtn.gameObject, "OnClick", null);
+		EngineLoop.RunFrames(10);
+		Assert.Equal(0, RequestCount("GET bank/"));
+		Assert.Equal(0, player.BankCoins);
+		AssertNoException();
+	}
 }

@@ -56,6 +56,7 @@ public partial class GameServer
 			{ "i555", MaxGiftOpenAllowed },
 			{ "i68", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds },
 			{ "i123", SELL_BUY_RATIO },
+			{ "i124", BANK_DEPOSIT_CHARGE },
 			{ "i270", 30 },
 			{ "i182", 60 },
 			{ "i373", 10 },

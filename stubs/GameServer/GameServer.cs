@@ -314,6 +314,10 @@ public partial class GameServer : IDisposable
 		{
 			return Laundering(s);
 		}
+		if (s.Length >= 4 && s[0] == "bank" && (s[1] == "deposit" || s[1] == "withdraw"))
+		{
+			return Vault(s);
+		}
 		if (s.Length >= 5 && s[0] == "dph" && s[1] == "f")
 		{
 			return PurchaseVipHero(s);
