@@ -195,6 +195,7 @@ public static class GameHost
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
 		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
+		PlaceScreens(hud);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -214,8 +215,13 @@ public static class GameHost
 	// list of cards takes the card prefab filled before it).
 	public static T Prefab<T>(string name, int n) where T : Component
 	{
-		GameObject prefab = (GameObject)Resources.Load(name);
-		T refs = prefab.GetComponent<T>();
+		return Entries(((GameObject)Resources.Load(name)).GetComponent<T>(), n);
+	}
+
+	// The list and array entries (n of each) of the references refs that a prefab, or a part of it, holds.
+	private static T Entries<T>(T refs, int n) where T : Component
+	{
+		GameObject prefab = refs.gameObject;
 		foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
 		{
 			Type t = f.FieldType;
@@ -240,6 +246,40 @@ public static class GameHost
 			}
 		}
 		return refs;
+	}
+
+	// The screens opened from the HUD and the menus: the settings' three tabs, the leaderboard's four, a card
+	// per league (five) with a label per division, the event screen's six events with three rewards in
+	// each row, the item pack's five reward cards and the HUD's chest per summon tier above the first
+	// (four); the portraits and tier badges that their code shows or hides each stand in a frame.
+	private static void PlaceScreens(rHUD hud)
+	{
+		Entries(hud, 4);
+		rSettings settings = Prefab<rSettings>("Settings", 3);
+		Frame(settings, settings.heroImage);
+		Prefab<rLeaderboard>("LeaderboardPanel", 4);
+		Prefab<rLeagueInfo>("leagueInfoList", 5);
+		Prefab<rLeaguesInfoPanel>("LeaguesInfoPanel", 5);
+		Prefab<rEventLeaderboardCell>("EventLeaderboardCell", 3);
+		Entries(Prefab<rEventLeaderboard>("EventNew", 6).playerCell.GetComponent<rEventLeaderboardCell>(), 3);
+		Prefab<rItemPack>("ItemPackPanel", 5);
+		rStats stats = Prefab<rStats>("stats", 0);
+		Frame(stats, stats.heroImage);
+		rSpyHUD spy = Prefab<rSpyHUD>("SpyHUD", 0);
+		Frame(spy, spy.heroImage);
+		rVipMarket vip = Prefab<rVipMarket>("VipPrefab", 0);
+		Frame(vip, vip.currentTierBadgeNumber, vip.currentTierBadgeImg);
+		Frame(vip, vip.nextTierBadgeNumber, vip.nextTierBadgeImg);
+	}
+
+	// The widgets, children of the prefab's root, are placed in a frame of their own (once: a prefab stays
+	// loaded when the scene loads again).
+	private static void Frame(Component root, params Component[] widgets)
+	{
+		if (widgets[0].transform.parent != root.transform) return;
+		GameObject frame = new GameObject(widgets[0].name + "Frame");
+		frame.transform.parent = root.transform;
+		foreach (Component widget in widgets) widget.transform.parent = frame.transform;
 	}
 
 	// A dialog prefab the scene refers to, with the references script its code looks up in the copy.

@@ -56,6 +56,8 @@ public class ArmyTests : GameTest
 	{
 		LoadPastTutorial(p => p.SkillPoints = 3);
 		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		// A player without a leader sees the screen, with the blank portrait.
+		Assert.True(Singleton<cStats>.Instance.statsRef.noHeroImage.gameObject.activeInHierarchy);
 		eSkills skills = new GameObject().AddComponent<eSkills>();
 		new GameObject().AddComponent<eStats>().OpenSkillsTab();
 

@@ -368,7 +368,12 @@ public class BaseTests : GameTest
 		rival.Heroes["h1"] = 2001;
 		rival.Champions["i2005"] = "h1";
 
-		Singleton<cLeaderboard>.Instance.ScoutPlayer("Rival");
+		// The rival's Scout button in the leaderboard's top players, opened from the HUD.
+		new GameObject("HUDClick").AddComponent<eHUDClick>().LeaderboardClicked();
+		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
+		new GameObject().AddComponent<eLeaderboard>().TopPlayersTabTapped();
+		EngineLoop.SceneObjects().Last(go => go.GetComponent<rTopPlayersLeaderboardCell>() != null
+			&& go.GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.text == "Rival").AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
 		// The spy HUD's opening animation.
 		EngineLoop.RunFrames(30);

@@ -79,6 +79,22 @@ public class HeroTests : GameTest
 	}
 
 	[Fact]
+	public void TheHudsTierChestOpensTheSummonAndTheTierRunsOut()
+	{
+		int now = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+		LoadAfter(player => { player.SummonTier = 2; player.SummonTierEnd = now + 30; });
+		Assert.Equal(new[] { true, false, false, false }, Singleton<cHUD>.Instance.hudRefs.summonChest.Select(chest => chest.activeSelf));
+
+		new GameObject("HUDClick").AddComponent<eHUDClick>().SummonTierClicked();
+		EngineLoop.RunFrames(5);
+		Assert.NotNull(Singleton<cSummonView>.Instance.summonTier);
+		Assert.True(Singleton<cSummon>.Instance.CheckForSummon());
+		// The chest shakes at 21 s left; at the end of the window the tier falls back to the first.
+		Assert.True(EngineLoop.RunUntil(() => !Singleton<cSummon>.Instance.CheckForSummon(), 400, 0.1f));
+		AssertNoException();
+	}
+
+	[Fact]
 	public void TooFewGemsForTheTierOpenTheNeedGemsDialog()
 	{
 		LoadAfter(player => { player.Gems = 9; });

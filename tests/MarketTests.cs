@@ -38,6 +38,17 @@ public class MarketTests : GameTest
 		return Opened("PremiumMarketPrefab").GetComponent<rPremiumMarket>();
 	}
 
+	// The market opened from the HUD's menu button: the item pack on offer opens over it, and its close
+	// button leaves the market's menu.
+	private static cMarket OpenMarket()
+	{
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		Assert.True(Singleton<cItemPack>.Instance.IsOpen);
+		new GameObject("pack").AddComponent<eItemPackView>().CloseButtonTapped();
+		Assert.True(Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket);
+		return Singleton<cMarket>.Instance;
+	}
+
 	[Fact]
 	public void J40_GemsBoughtInTheStoreAreGrantedByTheServerWithTheVipTier()
 	{
@@ -148,11 +159,7 @@ public class MarketTests : GameTest
 	public void J39_TheMarketMenuOpensEachSectionAndBackReturnsToIt()
 	{
 		LoadPastTutorial();
-		// The item pack on offer, which would open over the market, was removed from it: its panel's
-		// reward cards are not in the blank placeholder of its prefab.
-		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
-		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
-		cMarket market = Singleton<cMarket>.Instance;
+		cMarket market = OpenMarket();
 		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
 		Assert.True(market.marketRef.marketMenu.activeSelf);
 
@@ -173,7 +180,12 @@ public class MarketTests : GameTest
 		click.VipClicked();
 		Assert.Equal(cMarket.MarketType.vipMarket, market.currentMarket);
 		Assert.True(Singleton<cVip>.Instance.isOpen);
-		market.EnableMarketMainDialog();
+		// At tier 0 the dialog shows, and the back key closes it to the market's menu.
+		Assert.True(Singleton<cVip>.Instance.vipMarketRefs.gameObject.activeInHierarchy);
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		Assert.False(Singleton<cVip>.Instance.isOpen);
+		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
 		click.DiamondsClicked();
 		Assert.True(Singleton<cPremiumMarketView>.Instance.isOpen);
 
@@ -189,8 +201,9 @@ public class MarketTests : GameTest
 	{
 		LoadPastTutorial();
 		Assert.Equal(7001, Singleton<cData>.Instance.GameData.CurrentlyEnabledItemPack.ItemID);
-		// The panel's buy button (the panel itself does not open headless: its reward cards are not in
-		// the blank placeholder of its prefab).
+		// The pack opens over the market from the HUD's menu button, with its five reward cards.
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_GEMS"), Singleton<cItemPackView>.Instance.itemPackPanelRef.itemRewardList[0].itemNameLabel.text);
 		eItemPackView view = new GameObject("pack").AddComponent<eItemPackView>();
 
 		// Unpaid: nothing is sent.
@@ -244,8 +257,7 @@ public class MarketTests : GameTest
 		Unibiller.CompletePurchase("gems.pack3", "receipt-7", "tran-7");
 		RunUntil(() => Data.VipTier == 1);
 
-		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
-		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		OpenMarket();
 		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
 		Assert.Equal(5, GenericHelper.GetInt("i3249", Singleton<cVip>.Instance.vipCurrentTierDict));
 		Singleton<cVip>.Instance.OpenVipMarket();
@@ -264,8 +276,7 @@ public class MarketTests : GameTest
 	public void J44_AVipHeroAboveThePlayersTierIsLocked()
 	{
 		LoadPastTutorial();
-		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
-		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		OpenMarket();
 		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
 		Singleton<cVip>.Instance.OpenVipMarket();
 
@@ -281,8 +292,7 @@ public class MarketTests : GameTest
 	public void J45_AnEnergyPotionBoughtInTheBoostsMarketIsOwnedAndRefillsOn()
 	{
 		LoadPastTutorial();
-		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
-		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		OpenMarket();
 		new GameObject("menu").AddComponent<eMarketClick>().BoostsClicked();
 
 		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "marketExpansionItem(Clone)" && g.GetComponent<rMarketItem>().ItemId == 5003);
@@ -322,8 +332,7 @@ public class MarketTests : GameTest
 
 		// A weapon of 300 gold from the army market: the vault pays the 200 missing, once the player
 		// says yes.
-		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
-		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		OpenMarket();
 		new GameObject("menu").AddComponent<eMarketClick>().ArmyClicked();
 		new GameObject("army").AddComponent<eArmyMarketClick>().WeaponsTabClicked();
 		Singleton<cMarketPurchase>.Instance.BeginPurchase(4002, kServer.TYPE_WEAPONS);

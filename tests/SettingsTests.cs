@@ -19,7 +19,6 @@ public class SettingsTests : GameTest
 	internal rSettings OpenSettings()
 	{
 		LoadPastTutorial();
-		GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		EngineLoop.RunFrames(2);
 		return View<rSettings>();
@@ -67,6 +66,9 @@ public class SettingsTests : GameTest
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, settings.usernameLabel.text);
 		Assert.False(settings.devPanelButton.gameObject.activeSelf);
 		Assert.True(settings.tabsItemsContainer[0].gameObject.activeSelf);
+		// A player without a leader sees the view, with the blank portrait.
+		Assert.True(settings.noHeroImage.gameObject.activeInHierarchy);
+		Assert.False(settings.heroImage.gameObject.activeInHierarchy);
 
 		eSettings tabs = Handler<eSettings>();
 		tabs.NotificationsTabTapped();
@@ -150,7 +152,6 @@ public class SettingsTests : GameTest
 		Assert.Equal((int)SystemLanguage.Chinese, PlayerPrefs.GetInt(kPlayerPrefs.LANGUAGE));
 		Assert.EndsWith("/lang_chinese/GooglePlay", server.Requests.Skip(before).First(r => r.StartsWith("GET ec/f/")));
 		Assert.Equal("lang_chinese", server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Language);
-		settings = GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		Handler<eSettings>().LanguagesTabTapped();
 		Assert.Equal("英语", View<rSettings>().englishButtonLabel.text);
@@ -223,7 +224,6 @@ public class SettingsTests : GameTest
 		PlayerPrefs.DeleteAll();
 		LoadPastTutorial();
 		Assert.NotEqual(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
-		GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		Handler<eGeneralSettings>().RecoverAccountTapped();
 		rRecoverAccountDialog dialog = View<rRecoverAccountDialog>();
@@ -261,7 +261,6 @@ public class SettingsTests : GameTest
 		LoadPastTutorial();
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Loud");
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Rude");
-		GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		Handler<eGeneralSettings>().ShowIgnoredUserList();
 

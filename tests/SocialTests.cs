@@ -19,38 +19,6 @@ public class SocialTests : GameTest
 		return new GameObject("HUDClick").AddComponent<eHUDClick>();
 	}
 
-	// The prefab the project lacks loads as a blank placeholder whose lists are empty: the tabs the scene's
-	// art holds are given to it here, as blank placeholders too.
-	private static T Art<T>(string name) where T : Component
-	{
-		return ((GameObject)Resources.Load(name)).GetComponent<T>();
-	}
-
-	private static void Fill<T>(List<T> list, string name, int count) where T : Component
-	{
-		for (int i = list.Count; i < count; i++)
-		{
-			list.Add(Art<T>(name + i));
-		}
-	}
-
-	// Every empty array of the prefab's component gets count blank placeholders, as the scene's art holds them.
-	private static void FillArrays(Component art, int count)
-	{
-		foreach (System.Reflection.FieldInfo field in art.GetType().GetFields())
-		{
-			System.Type element = field.FieldType.GetElementType();
-			if (!field.FieldType.IsArray || ((System.Array)field.GetValue(art)).Length > 0) continue;
-			System.Array items = System.Array.CreateInstance(element, count);
-			for (int i = 0; i < count; i++)
-			{
-				GameObject go = (GameObject)Resources.Load(art.GetType().Name + "." + field.Name + i);
-				items.SetValue(element == typeof(GameObject) ? (object)go : go.GetComponent(element), i);
-			}
-			field.SetValue(art, items);
-		}
-	}
-
 	// The latest view the code opened from the prefab, or null.
 	private static T View<T>(string prefab) where T : Component
 	{
@@ -84,10 +52,6 @@ public class SocialTests : GameTest
 		server.AddPlayer("Ana").HonourPoints = 500;
 		server.AddPlayer("Bo").HonourPoints = 100;
 		LoadAndClick();
-		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
-		Fill(art.tabList, "LeaderboardTab", 4);
-		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
-		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
 
 		Hud().LeaderboardClicked();
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
@@ -100,8 +64,10 @@ public class SocialTests : GameTest
 
 		// Scouting a player from the list visits its base (J16).
 		view.topPlayersLeaderboardGridView.GetChildList()[0].gameObject.AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
-		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode);
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Singleton<cSpyHUD>.Instance.isOpen);
 		Assert.Equal(1, Answered("POST gi/f"));
+		// Ana has no leader: the spy HUD shows, with the blank portrait.
+		Assert.True(View<rSpyHUD>("SpyHUD").noHeroImage.gameObject.activeInHierarchy);
 		AssertNoException();
 	}
 
@@ -109,10 +75,6 @@ public class SocialTests : GameTest
 	public void LeagueRewardIsClaimedAndTheLeaguePanelsOpen()
 	{
 		LoadAndClick();
-		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
-		Fill(art.tabList, "LeaderboardTab", 4);
-		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
-		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
 		server.Player(uid).TournamentLeague = "1";
 		server.Player(uid).TournamentGroup = "1";
 		server.AddLeagueReward(uid, "t7", 1, 25, 3);
@@ -128,14 +90,6 @@ public class SocialTests : GameTest
 		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.LeagueStars);
 		Assert.Empty(server.Player(uid).LeagueRewards);
 
-		rLeagueInfo card = Art<rLeagueInfo>("LeagueInfoCard");
-		Fill(card.divisionsLabelList, "LeagueInfoDivision", 1);
-		Fill(card.honorLimitLabelList, "LeagueInfoHonor", 1);
-		Fill(card.bonusLabelList, "LeagueInfoBonus", 1);
-		rLeaguesInfoPanel info = Art<rLeaguesInfoPanel>("LeaguesInfoPanel");
-		info.leagueInfoList = new[] { card };
-		Fill(info.divNumberingList, "LeagueInfoNumber", 3);
-		Fill(info.divNumberingGlowList, "LeagueInfoGlow", 3);
 		eLeaderboard tabs = new GameObject().AddComponent<eLeaderboard>();
 		tabs.PreviousWinnersButtonTapped();
 		tabs.LeaguesInfoButtonTapped();
@@ -386,9 +340,6 @@ public class SocialTests : GameTest
 		// The HUD shows the event icon once its animation ends.
 		RunUntil(() => Singleton<cEvent>.Instance.eventsDataLst.All(e => e.EventState != kLiveOps.EventState.None));
 		Assert.Equal(kLiveOps.EventState.Started, Singleton<cEvent>.Instance.eventsDataLst[0].EventState);
-		FillArrays(Art<rEventLeaderboard>("EventNew"), 6);
-		FillArrays(Art<rEventLeaderboardCell>("EventLeaderboardCell"), 3);
-		FillArrays(Art<rEventLeaderboard>("EventNew").playerCell.GetComponent<rEventLeaderboardCell>(), 3);
 		Hud().LiveOpsEventClick();
 		RunUntil(() => Singleton<cEventLeaderboard>.Instance.responseDict != null);
 		Assert.Equal(1, Answered("GET lb/f/" + uid));

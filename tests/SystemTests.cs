@@ -77,7 +77,6 @@ public class SystemTests : GameTest
 	public void DevPanelButtonIsHiddenAndEachButtonReachesItsController()
 	{
 		Load();
-		GameHost.Prefab<rSettings>("Settings", 3);
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
 		Assert.False(SettingsTests.View<rSettings>().devPanelButton.gameObject.activeSelf);
 
