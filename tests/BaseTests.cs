@@ -372,8 +372,8 @@ public class BaseTests : GameTest
 		new GameObject("HUDClick").AddComponent<eHUDClick>().LeaderboardClicked();
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
 		new GameObject().AddComponent<eLeaderboard>().TopPlayersTabTapped();
-		EngineLoop.SceneObjects().Last(go => go.GetComponent<rTopPlayersLeaderboardCell>() != null
-			&& go.GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.text == "Rival").AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
+		Object.FindObjectsOfType<rTopPlayersLeaderboardCell>().Single(cell => cell.playerNameLabel.text == "Rival")
+			.gameObject.AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
 		// The spy HUD's opening animation.
 		EngineLoop.RunFrames(30);
