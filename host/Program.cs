@@ -195,7 +195,72 @@ public static class GameHost
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
 		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
+		PlaceMaps();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// The region panel holds its five regions' entries (and six labels); the continents (three) and each zone
+	// (three hubs) hold their lists, and the continent's arrows call eContinent. Each hub's path holds a
+	// plain tile before each of the bundled catalog's quests of the hub (job numbers from 1), tapped through
+	// eTile. The battle's armies hold two soldiers each, its ten hero cards their grade border, and its
+	// flee dialogs wait hidden.
+	private static void PlaceMaps()
+	{
+		Prefab<rDominion>("Dominion", 6);
+		rContinent continents = Prefab<rContinent>("Continents", 3);
+		eContinent arrows = continents.GetComponent<eContinent>();
+		OnClick(continents.previousButton, arrows, "PreviousArrowTapped");
+		OnClick(continents.nextButton, arrows, "NextArrowTapped");
+		foreach (string zone in kQuests.ZONES.Values) Prefab<rZone>(zone, 3);
+		Dictionary<string, object> catalog = (Dictionary<string, object>)PlistCS.Plist.readPlist(Path.Combine(Application.streamingAssetsPath, "LiveCatalog.plist"));
+		foreach (KeyValuePair<int, string> hub in kQuests.HUBS)
+		{
+			int quests = 0;
+			foreach (object item in catalog.Values)
+			{
+				object hubId;
+				if (((Dictionary<string, object>)item).TryGetValue("hubId", out hubId) && Convert.ToInt32(hubId) == hub.Key) quests++;
+			}
+			GameObject hubMap = (GameObject)Resources.Load(hub.Value);
+			List<GameObject> path = hubMap.GetComponent<rHubMapPanel>().completePathList;
+			for (int i = path.Count; i < Math.Max(2 * quests, 1); i++)
+			{
+				GameObject tile = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Tile"));
+				tile.transform.parent = hubMap.transform;
+				tile.transform.localPosition = new Vector3(100 * i, 0, 0);
+				rTile tileRef = tile.GetComponent<rTile>();
+				tileRef.jobNumber = i % 2 == 1 ? (i + 1) / 2 : 0;
+				tileRef.tileCoordinates = new Vector2(i, 0);
+				tileRef.tileButton = tile.GetComponent<UIButton>();
+				OnClick(tileRef.tileButton, tile.GetComponent<eTile>(), "TileTapped");
+				path.Add(tile);
+			}
+		}
+		GameObject battle = (GameObject)Resources.Load("BattlePrefab");
+		rGroundArmy army = battle.GetComponent<rGroundArmy>();
+		foreach (GameObject side in new[] { army.attackerArmy, army.defenderArmy })
+		{
+			for (int i = side.transform.childCount; i < 2; i++)
+			{
+				GameObject soldier = new GameObject("soldier");
+				soldier.AddComponent<SNSUISpriteAnimation>();
+				soldier.transform.parent = side.transform;
+			}
+		}
+		rBattle refs = battle.GetComponent<rBattle>();
+		refs.fleeDialogBeforeFirstAttack.SetActive(false);
+		refs.fleeDialogAfterFirstAttack.SetActive(false);
+		foreach (UITexture card in new[] { refs.attackerLeader, refs.attackerLHand, refs.attackerRHand, refs.attackerLGuard, refs.attackerRGuard,
+			refs.defenderLeader, refs.defenderLHand, refs.defenderRHand, refs.defenderLGuard, refs.defenderRGuard })
+		{
+			card.GetComponent<UISprite>();
+		}
+	}
+
+	// A button's On Click as the prefab wires it, once.
+	private static void OnClick(UIButton button, MonoBehaviour target, string handler)
+	{
+		if (button.onClick.Count == 0) button.onClick.Add(new EventDelegate(target, handler));
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the

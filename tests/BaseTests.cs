@@ -270,14 +270,6 @@ public class BaseTests : GameTest
 
 	private const int REGION = 5202;
 
-	// The region panel as the HUD's dominion button opens it; its prefab is not shipped, so its
-	// placeholder gets the five regions' entries (and the six labels).
-	private static void OpenDominion()
-	{
-		GameHost.Prefab<rDominion>("Dominion", 6);
-		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
-	}
-
 	[Fact]
 	public void J14_SwitchingToAnOwnedRegionRebuildsTheWorldForIt()
 	{
@@ -290,7 +282,7 @@ public class BaseTests : GameTest
 		Assert.NotNull(Placed("b1"));
 		Assert.Null(Placed("b2"));
 
-		OpenDominion();
+		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
 		Assert.Equal("Region 2", Singleton<rDominion>.Instance.selectDominionLabel[2].text);
 		new GameObject("Dominion").AddComponent<eDominionClick>().Dominion1BtnClicked();
 		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && Placed("b2") != null && !Singleton<cDominion>.Instance.isOpen);
@@ -305,7 +297,7 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial();
 
-		OpenDominion();
+		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
 		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
 		click.Dominion1BtnClicked();
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
@@ -325,7 +317,7 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial(p => p.Gems = 19);
 
-		OpenDominion();
+		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
 		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
 		click.Dominion1BtnClicked();
 		click.DominionBuyClicked();

@@ -75,30 +75,6 @@ public abstract class GameTest : IDisposable
 		Assert.True(EngineLoop.RunUntil(condition, maxFrames), "condition not reached\n" + string.Join("\n", EngineLoop.Errors));
 	}
 
-	// The battle's prefab: each hero card's image carries its grade border, each army two soldiers.
-	protected static void BattlePrefab()
-	{
-		GameObject prefab = (GameObject)Resources.Load("BattlePrefab");
-		rGroundArmy army = prefab.GetComponent<rGroundArmy>();
-		foreach (GameObject side in new[] { army.attackerArmy, army.defenderArmy })
-		{
-			for (int i = 0; i < 2; i++)
-			{
-				GameObject soldier = new GameObject();
-				soldier.AddComponent<SNSUISpriteAnimation>();
-				soldier.transform.parent = side.transform;
-			}
-		}
-		rBattle refs = prefab.GetComponent<rBattle>();
-		refs.fleeDialogBeforeFirstAttack.SetActive(false);
-		refs.fleeDialogAfterFirstAttack.SetActive(false);
-		foreach (UITexture card in new[] { refs.attackerLeader, refs.attackerLHand, refs.attackerRHand, refs.attackerLGuard, refs.attackerRGuard,
-			refs.defenderLeader, refs.defenderLHand, refs.defenderRHand, refs.defenderLGuard, refs.defenderRGuard })
-		{
-			card.GetComponent<UISprite>();
-		}
-	}
-
 	protected static void AssertNoException()
 	{
 		Assert.True(EngineLoop.ExceptionCount == 0, string.Join("\n", EngineLoop.Errors));

@@ -8,7 +8,6 @@ using Xunit;
 public class QuestTests : GameTest
 {
 	private GameServerPlayer player;
-	private readonly System.Collections.Generic.List<GameObject> tiles = new System.Collections.Generic.List<GameObject>();
 
 	// Starts a player past the tutorial (a second launch on the same device), with the server-side state
 	// that setup gives it before the second launch.
@@ -17,50 +16,32 @@ public class QuestTests : GameTest
 		player = LoadPastTutorialAfter(setup);
 	}
 
-	// The hub map's path of tiles, which its prefab holds (the project lacks the art): plain path tiles
-	// and the tiles of the hub's quests (job numbers from 1).
-	private void HubMapPrefab(params int[] jobNumbers)
+	// The quest map reopened where it was left: the first hub of the first zone, its path as the host places
+	// it (a plain tile, quest 1, a plain tile, quest 2), the avatar walked from the first tile to the one tapped.
+	private void OpenFirstHub(int tile)
 	{
-		rHubMapPanel hubMap = ((GameObject)Resources.Load(kQuests.THE_LONELY_DESERT_HUB_NAME)).GetComponent<rHubMapPanel>();
-		hubMap.completePathList.Clear();
-		for (int i = 0; i < jobNumbers.Length; i++)
-		{
-			GameObject tile = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Tile"));
-			tile.GetComponent<rTile>().jobNumber = jobNumbers[i];
-			tile.GetComponent<rTile>().tileCoordinates = new Vector2(i, 0);
-			tile.transform.localPosition = new Vector3(100 * i, 0, 0);
-			hubMap.completePathList.Add(tile);
-			tiles.Add(tile);
-		}
-	}
-
-	// The quest map reopened where it was left: the first hub of the first zone, the avatar on the
-	// first tile of the path.
-	private void OpenFirstHub(params int[] jobNumbers)
-	{
-		HubMapPrefab(jobNumbers);
 		Data.Gender = 1;
 		Singleton<cPlayerPrefs>.Instance.IsHubMapOpenedPreviously = true;
 		new GameObject().AddComponent<eHUDClick>().JobsClicked();
 		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		// The lower HUD follows half a second later.
 		EngineLoop.RunFrames(60);
+		UICamera.Notify(UnityEngine.Object.FindObjectOfType<rHubMapPanel>().completePathList[tile], "OnClick", null);
+		EngineLoop.RunFrames(300);
 	}
 
 	[Fact]
 	public void J33_TheQuestMapReopensAtTheKeptHubAndKeepsTheAvatarsTile()
 	{
 		LoadPastTutorial();
-		OpenFirstHub(0, 1, 0, 2);
+		OpenFirstHub(3);
 
 		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentContinent);
 		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentZone);
 		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentHub);
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsHubMapOpenedPreviously);
 
-		// The avatar walks to the last tile, and the hub keeps where it stands when the map closes.
-		tiles[3].AddComponent<eTile>().TileTapped();
-		EngineLoop.RunFrames(300);
+		// The avatar walked to the last tile, and the hub keeps where it stands when the map closes.
 		new GameObject().AddComponent<eHubHUD>().CloseButtonTapped();
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
@@ -77,7 +58,7 @@ public class QuestTests : GameTest
 	public void J34_PerformAQuestSpendsEnergyAndEarnsGoldExperienceAndProgress()
 	{
 		LoadPastTutorial();
-		OpenFirstHub(1, 0, 2);
+		OpenFirstHub(1);
 
 		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
 		RunUntil(() => Quest(1301).UserAttempts == 1);
@@ -95,7 +76,7 @@ public class QuestTests : GameTest
 	{
 		// Quest 2 of the hub is done and quest 1 is one attempt short.
 		LoadPastTutorial(p => { p.Quests["1301"] = new[] { 2, 0 }; p.Quests["1302"] = new[] { 3, 1 }; });
-		OpenFirstHub(1, 0, 2);
+		OpenFirstHub(1);
 
 		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
 		RunUntil(() => Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef != null, 1200);
@@ -180,7 +161,7 @@ public class QuestTests : GameTest
 	public void J34_TooSmallAnArmyAsksForSoldiersAndSendsNoQuest()
 	{
 		LoadPastTutorial(p => p.ArmyCount = 0);
-		OpenFirstHub(1, 0, 2);
+		OpenFirstHub(1);
 
 		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
 		EngineLoop.RunFrames(10);
@@ -201,7 +182,6 @@ public class QuestTests : GameTest
 			rival.Champions["i2005"] = "r1";
 		}
 		new GameObject().AddComponent<eHUDClick>().AttackClicked();
-		BattlePrefab();
 		AttackRivalFromTheRaidList();
 		return rival;
 	}

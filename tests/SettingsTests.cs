@@ -299,7 +299,6 @@ public class SettingsTests : GameTest
 		Assert.Equal((int)GenderEnum.Unknown, Singleton<cData>.Instance.PlayerData.Gender);
 
 		// OK keeps the gender and opens the quest map on the first continent.
-		GameHost.Prefab<rContinent>("Continents", 3);
 		taps.OkTap();
 		EngineLoop.RunFrames(2);
 		Assert.Equal(kServer.GSV_GENDER_FEMALE, Singleton<cData>.Instance.PlayerData.Gender);

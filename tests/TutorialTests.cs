@@ -24,22 +24,6 @@ public class TutorialTests : GameTest
 		EngineLoop.RunFrames(60);
 	}
 
-	// The hub map's path of tiles, which its prefab holds (the project lacks the art): the tiles of the
-	// hub's quests (job numbers from 1) and plain path tiles (0), as tests/QuestTests.cs gives them.
-	static void HubMapPrefab(params int[] jobNumbers)
-	{
-		rHubMapPanel hubMap = ((GameObject)Resources.Load(kQuests.THE_LONELY_DESERT_HUB_NAME)).GetComponent<rHubMapPanel>();
-		hubMap.completePathList.Clear();
-		for (int i = 0; i < jobNumbers.Length; i++)
-		{
-			GameObject tile = (GameObject)Object.Instantiate(Resources.Load("Tile"));
-			tile.GetComponent<rTile>().jobNumber = jobNumbers[i];
-			tile.GetComponent<rTile>().tileCoordinates = new Vector2(i, 0);
-			tile.transform.localPosition = new Vector3(100 * i, 0, 0);
-			hubMap.completePathList.Add(tile);
-		}
-	}
-
 	[Fact]
 	public void J67_ANewPlayerPlaysTheTutorialFromTheCampToTheGoals()
 	{
@@ -79,7 +63,6 @@ public class TutorialTests : GameTest
 		Assert.False(Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted);
 
 		// The quest map opens on the first hub; its first quest is loaded and the assistant welcomes.
-		HubMapPrefab(0, 1, 0, 2);
 		Tap<eTutorial>(t => assistant.AssistantClicked());
 		Tap<eHUDClick>(t => t.JobsClicked(), 1);
 		RunUntil(() => Tutorial.tutorialStep == cTutorialNew.TUTORIAL_STEP.DoQuest, 1200);
@@ -106,7 +89,6 @@ public class TutorialTests : GameTest
 		// The attack button, the raid list's one target, its attack: the battle. The server's other player
 		// is of level 5, so the battle's experience (its level + 1) brings the player to level 2.
 		server.AddPlayer("Rival", 5).ArmyCount = 1;
-		BattlePrefab();
 		Tap<eTutorial>(t => assistant.AssistantClicked());
 		Assert.Equal("KEY_TUTORIAL_GO_TO_BATTLE", View.battleLbl.text);
 		Tap<eHUDClick>(t => t.AttackClicked(), 1);

@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
 
+// Serializable, as NGUI's: a copied widget's call targets the copy's own component.
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
