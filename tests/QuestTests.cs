@@ -49,6 +49,32 @@ public class QuestTests : GameTest
 		AssertNoException();
 	}
 
+	[Fact]
+	public void J33_TheContinentMapsArrowsGoThroughTheContinentsAndBack()
+	{
+		LoadPastTutorial();
+		Data.Gender = 1;
+		new GameObject().AddComponent<eHUDClick>().JobsClicked();
+		rContinent map = UnityEngine.Object.FindObjectOfType<rContinent>();
+		Assert.False(map.previousButton.gameObject.activeSelf);
+
+		UICamera.Notify(map.nextButton.gameObject, "OnClick", null);
+		UICamera.Notify(map.nextButton.gameObject, "OnClick", null);
+		Assert.Equal("Continent 3", map.titleLabel.text);
+		Assert.True(map.continents[2].activeSelf);
+		Assert.False(map.nextButton.gameObject.activeSelf);
+		// Its zones are locked to the level 1 player: the second unlocks at level 45.
+		Assert.Equal("Zone 12", map.zone4NameLabelList[2].text);
+		Assert.Equal("45", map.zone2UnlockLevelValueLabelList[2].text);
+
+		UICamera.Notify(map.previousButton.gameObject, "OnClick", null);
+		UICamera.Notify(map.previousButton.gameObject, "OnClick", null);
+		Assert.Equal("Continent 1", map.titleLabel.text);
+		Assert.False(map.previousButton.gameObject.activeSelf);
+		Assert.True(map.nextButton.gameObject.activeSelf);
+		AssertNoException();
+	}
+
 	private static mQuest Quest(int id)
 	{
 		return Singleton<cData>.Instance.GameData.QuestItems[id.ToString()];
