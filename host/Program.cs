@@ -199,11 +199,11 @@ public static class GameHost
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
-	// The region panel holds its five regions' entries (and six labels); the continents (three) and each zone
-	// (three hubs) hold their lists, and the continent's arrows call eContinent. Each hub's path holds a
-	// plain tile before each of the bundled catalog's quests of the hub (job numbers from 1), tapped through
-	// eTile. The battle's armies hold two soldiers each, its ten hero cards their grade border, and its
-	// flee dialogs wait hidden.
+	// The region panel holds its five regions' entries (and six labels). The continents (three) and each
+	// zone (three hubs) hold their lists; their arrows, zone and hub buttons call eContinent and eZone. Each
+	// hub's path holds a plain tile before each of the bundled catalog's quests of the hub (job numbers
+	// from 1), tapped through eTile. The battle's armies hold two soldiers each, its ten hero cards their
+	// grade border, and its flee dialogs wait hidden.
 	private static void PlaceMaps()
 	{
 		Prefab<rDominion>("Dominion", 6);
@@ -211,7 +211,19 @@ public static class GameHost
 		eContinent arrows = continents.GetComponent<eContinent>();
 		OnClick(continents.previousButton, arrows, "PreviousArrowTapped");
 		OnClick(continents.nextButton, arrows, "NextArrowTapped");
-		foreach (string zone in kQuests.ZONES.Values) Prefab<rZone>(zone, 3);
+		List<UIButton>[] zoneButtons = { continents.zone1ButtonList, continents.zone2ButtonList, continents.zone3ButtonList, continents.zone4ButtonList };
+		for (int z = 0; z < zoneButtons.Length; z++)
+		{
+			foreach (UIButton button in zoneButtons[z]) OnClick(button, arrows, "ZoneTapped", "Zone" + (z + 1) + "Button");
+		}
+		foreach (string zone in kQuests.ZONES.Values)
+		{
+			rZone zoneRef = Prefab<rZone>(zone, 3);
+			for (int h = 0; h < zoneRef.hubPackageList.Count; h++)
+			{
+				OnClick(zoneRef.hubPackageList[h].GetComponent<UIButton>(), zoneRef.GetComponent<eZone>(), "HubTapped", "Button" + (h + 1));
+			}
+		}
 		Dictionary<string, object> catalog = (Dictionary<string, object>)PlistCS.Plist.readPlist(Path.Combine(Application.streamingAssetsPath, "LiveCatalog.plist"));
 		foreach (KeyValuePair<int, string> hub in kQuests.HUBS)
 		{
@@ -257,10 +269,18 @@ public static class GameHost
 		}
 	}
 
-	// A button's On Click as the prefab wires it, once.
-	private static void OnClick(UIButton button, MonoBehaviour target, string handler)
+	// A button's On Click as the prefab wires it, once; a button named (as its handler reads the name) is
+	// passed to the handler.
+	private static void OnClick(UIButton button, MonoBehaviour target, string handler, string name = null)
 	{
-		if (button.onClick.Count == 0) button.onClick.Add(new EventDelegate(target, handler));
+		if (button.onClick.Count > 0) return;
+		EventDelegate call = new EventDelegate(target, handler);
+		if (name != null)
+		{
+			button.name = name;
+			call.parameters[0].obj = button.gameObject;
+		}
+		button.onClick.Add(call);
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the

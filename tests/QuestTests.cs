@@ -50,7 +50,7 @@ public class QuestTests : GameTest
 	}
 
 	[Fact]
-	public void J33_TheContinentMapsArrowsGoThroughTheContinentsAndBack()
+	public void J33_TheArrowsGoThroughTheContinentsAndBackAndAZoneOpensItsHub()
 	{
 		LoadPastTutorial();
 		Data.Gender = 1;
@@ -72,6 +72,14 @@ public class QuestTests : GameTest
 		Assert.Equal("Continent 1", map.titleLabel.text);
 		Assert.False(map.previousButton.gameObject.activeSelf);
 		Assert.True(map.nextButton.gameObject.activeSelf);
+
+		// The first zone, then its first hub: the map of the hub's two quests.
+		UICamera.Notify(map.zone1ButtonList[0].gameObject, "OnClick", null);
+		rZone zone = UnityEngine.Object.FindObjectOfType<rZone>();
+		Assert.Equal("Hub 1", zone.hubNameLabel[0].text);
+		UICamera.Notify(zone.hubPackageList[0].gameObject, "OnClick", null);
+		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		Assert.Equal(new[] { 1301, 1302 }, Singleton<cHubMapPanel>.Instance.HubSpecificQuests.Select(q => q.ItemID));
 		AssertNoException();
 	}
 

@@ -44,6 +44,7 @@ public class EventDelegate
 		mCallback = null;
 		mTarget = target;
 		mMethodName = methodName;
+		mParameters = null;
 	}
 
 	/// <summary>Runs the target; false if there is nothing to run (no target, or it was destroyed).</summary>
@@ -58,27 +59,20 @@ public class EventDelegate
 		}
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
 
-		MethodInfo method = null;
-		for (Type t = mTarget.GetType(); t != null && method == null; t = t.BaseType)
-		{
-			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (m.Name != mMethodName) continue;
-				if (method == null || m.GetParameters().Length < method.GetParameters().Length) method = m;
-			}
-		}
+		MethodInfo method = Method();
 		if (method == null)
 		{
 			Debug.LogError("EventDelegate: " + mTarget.GetType() + " has no method " + mMethodName);
 			return false;
 		}
 
-		// Parameters are not set up in a scene here: each one gets its default value.
+		// A parameter gets the object set for it (parameters), else its default value.
 		ParameterInfo[] ps = method.GetParameters();
 		object[] args = new object[ps.Length];
 		for (int i = 0; i < ps.Length; ++i)
 		{
-			if (ps[i].HasDefaultValue) args[i] = ps[i].DefaultValue;
+			if (mParameters != null && i < mParameters.Length && mParameters[i].obj != null) args[i] = mParameters[i].obj;
+			else if (ps[i].HasDefaultValue) args[i] = ps[i].DefaultValue;
 			else if (ps[i].ParameterType.IsValueType) args[i] = Activator.CreateInstance(ps[i].ParameterType);
 		}
 		try
@@ -92,6 +86,44 @@ public class EventDelegate
 			ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 		}
 		return true;
+	}
+
+	/// <summary>An argument of the target's method as a scene sets it: an object.</summary>
+	[Serializable]
+	public class Parameter
+	{
+		public UnityEngine.Object obj;
+	}
+
+	Parameter[] mParameters;
+
+	/// <summary>One per parameter of the target's method, made on first use.</summary>
+	public Parameter[] parameters
+	{
+		get
+		{
+			MethodInfo method = mTarget != null ? Method() : null;
+			if (mParameters == null && method != null)
+			{
+				mParameters = Array.ConvertAll(method.GetParameters(), p => new Parameter());
+			}
+			return mParameters;
+		}
+	}
+
+	// The target's method of that name with the fewest parameters.
+	MethodInfo Method()
+	{
+		MethodInfo method = null;
+		for (Type t = mTarget.GetType(); t != null && method == null; t = t.BaseType)
+		{
+			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (m.Name != mMethodName) continue;
+				if (method == null || m.GetParameters().Length < method.GetParameters().Length) method = m;
+			}
+		}
+		return method;
 	}
 
 	/// <summary>Runs every delegate of the list in order; one-shot ones are removed after running.</summary>
