@@ -333,7 +333,7 @@ public class cInventory : Singleton<cInventory>
 	}//function
 	
 	/// <summary>
-	/// For sell blocks, vehicles and army items it returns the owned count of the matching
+	/// For sell blocks, weapons, armours, vehicles and army items it returns the owned count of the matching
 	/// instance, or of the first one when no instance id is given. For other types it returns how
 	/// many instances are held. Item ids not in the dictionary fall back to the player's item
 	/// counter.
@@ -343,6 +343,7 @@ public class cInventory : Singleton<cInventory>
 		if(inventoryObjectsDictionary.ContainsKey(itemId.ToString()))
 		{
 			if(itemType == kIso.TYPE_SELL_BLOCK || 
+				itemType == kServer.TYPE_WEAPONS || itemType == kServer.TYPE_ARMOR ||
 				itemType == kIso.ITEM_VEHICLE ||
 					itemType == kIso.ITEM_ARMY)
 			{

@@ -68,6 +68,9 @@ public class ArmyTests : GameTest
 		RunUntil(() => Data.SkillAttack == 1);
 
 		Assert.Equal(1, Data.SkillDefense);
+		// One soldier: each point adds one to its score.
+		Assert.Equal(1, Data.AttackScore);
+		Assert.Equal(1, Data.DefenseScore);
 		Assert.Equal(1, Data.SkillPoints);
 		Assert.Contains(server.Requests, r => r.EndsWith("/1/1/0/0/0") && r.StartsWith("GET sk/f/"));
 		AssertNoException();
@@ -96,11 +99,13 @@ public class ArmyTests : GameTest
 		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
 		new GameObject().AddComponent<eStats>().OpenSkillsTab();
 
+		Assert.Equal(2, Data.AttackScore);
 		new GameObject().AddComponent<eSkills>().ReallocateSkills();
 		Singleton<cSkills>.Instance.ReallocateSkills();
 		RunUntil(() => Data.SkillPoints == 3);
 
 		Assert.Equal(0, Data.SkillAttack);
+		Assert.Equal(0, Data.AttackScore);
 		Assert.Equal(5, Data.Gems);
 		Assert.Equal(100, Data.HealthCap);
 		AssertNoException();
@@ -243,6 +248,14 @@ public class ArmyTests : GameTest
 		Assert.Equal(1050, Data.Gold);
 		Assert.Equal(1, player.Inventory[player.UniqueId + "_w1"].Count);
 		Assert.Contains(server.Requests, r => r.StartsWith("GET ds/f/" + player.UniqueId + "/" + player.UniqueId + "_w1/"));
+		Assert.Equal(6, Data.AttackScore);
+
+		// The weapon in use, sold: the soldier takes a lesser one, and the scores fall with it.
+		armory.SortByAttack();
+		Singleton<cArmory>.Instance.SellItem(Singleton<cArmory>.Instance.selectedWeapons.Single().ToMisoObjectExt());
+		new GameObject().AddComponent<eMultiSellDlg>().Sell();
+		RunUntil(() => Data.AttackScore == 3);
+		Assert.Equal(1, Data.DefenseScore);
 		AssertNoException();
 	}
 }

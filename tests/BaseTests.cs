@@ -250,6 +250,27 @@ public class BaseTests : GameTest
 	}
 
 	[Fact]
+	public void J13_ABuildingThatMaturedInStorageIsCollectedOnceRestored()
+	{
+		LoadPastTutorial(p => p.Inventory["b1"] = new GameServerItem { ItemId = BUILDING, Stored = true, TimeStamp = Now() - 7200 });
+
+		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		Singleton<cInventory>.Instance.OnStorageTabClicked();
+		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
+		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
+		IsoDlg().PlaceTap();
+		RunUntil(() => ServerRequests("ui/f/") == 1 && Placed("b1") != null && !Placed("b1").IsStored);
+
+		// The server and the client keep the income time it had: ready, and collected.
+		mIsoObjectExt building = Placed("b1");
+		Assert.True(Singleton<cIncome>.Instance.IsReadyForCollection(building));
+		Tap(building);
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1100);
+		Assert.Equal(1100, player.Coins);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void J13_AMoveIsKeptOnPauseAndFlushedByTheTick()
 	{
 		LoadPastTutorial(p => SeedBuilding(p, 0));
@@ -348,8 +369,10 @@ public class BaseTests : GameTest
 		rInventoryItem cell = Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "w1");
 		Assert.False(cell.isStored);
 		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
+		Assert.Equal("3", cell.itemCount.text);
 
 		Click(cell.gameObject);
+		Assert.Equal("3", Object.FindObjectOfType<rMultiSellDlg>().itemCount.text);
 		new GameObject("MultiSellDlg").AddComponent<eMultiSellDlg>().Sell();
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1050);
 
@@ -365,6 +388,11 @@ public class BaseTests : GameTest
 		LoadPastTutorial(p => SeedBuilding(p, 0));
 		GameServerPlayer rival = server.NewPlayer("Rival");
 		rival.Inventory["r1"] = new GameServerItem { ItemId = 3301, X = 5, Y = 5 };
+		rival.Level = 3;
+		rival.HonourPoints = 40;
+		rival.FightsWon = 3;
+		rival.FightsLost = 1;
+		server.AddAlliance(rival, "Iron Wolves", "1");
 		rival.Heroes["h1"] = 2001;
 		rival.Champions["i2005"] = "h1";
 
@@ -376,6 +404,10 @@ public class BaseTests : GameTest
 		Assert.Equal("Rival", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
 		Assert.True(Singleton<cSpyHUD>.Instance.isOpen);
 		Assert.Equal("h1", Singleton<cData>.Instance.GameData.EnemyHeroDictionary["i2005"].HeroInstanceID);
+		// What the server keeps of the rival; a win over a player two levels up gains 12 honour, a loss costs 6.
+		rSpyHUD hud = Object.FindObjectOfType<rSpyHUD>();
+		Assert.Equal(new[] { "Iron Wolves", "40", "3", "1", "+12", "-6" },
+			new[] { hud.allianceName.text, hud.honorPointsValue.text, hud.fightWonValue.text, hud.fightLostvalue.text, hud.honourPointWin.text, hud.honourPointLose.text });
 
 		new GameObject("SpyHUD").AddComponent<eSpyHUD>().BackClicked();
 		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);

@@ -126,6 +126,11 @@ public class HeroTests : GameTest
 		LoadAfter(player => { player.Heroes["500"] = 2001; player.Heroes["501"] = 2002; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Assign);
 		rChampionCard leaderCard = Object.FindObjectOfType<rChampionsPanel>().championCardList[kHero.GSV_USER_BATTLE_LEADER].GetComponent<rChampionCard>();
+		// At level 1 the left hand's slot is locked (it opens at level 2, as the EC's settings tell).
+		rChampionCard leftHandCard = Object.FindObjectOfType<rChampionsPanel>().championCardList[1].GetComponent<rChampionCard>();
+		Assert.True(leftHandCard.lockImage.gameObject.activeSelf);
+		Assert.False(leftHandCard.assignButton.enabled);
+		Assert.True(leaderCard.assignButton.enabled);
 
 		leaderCard.GetComponent<eChampionCard>().ChampionTapped();
 		rHeroSelectorScreenCard heroCard = Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "501");
@@ -189,6 +194,10 @@ public class HeroTests : GameTest
 		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.HeroDictionary["600"].Evolution);
 		Assert.Equal(new[] { "600" }, server.Player(Uid).Heroes.Keys);
 		EngineLoop.RunFrames(300);
+		// The result compares the hero before and after: grade 1's mastery cap of evolution 1, then of 2.
+		rEvolutionResultPanel result = Object.FindObjectOfType<rEvolutionResultPanel>();
+		Assert.Equal("10", result.masteryPreviousValueLabel.text);
+		Assert.Equal("20", result.masteryUpdatedValueLabel.text);
 		AssertNoException();
 	}
 
@@ -197,11 +206,10 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player =>
 		{
+			// A feeder of the hero's own base (and order) and one of another.
 			player.Heroes["700"] = 2002;
-			player.Heroes["701"] = 2001;
-			// Not alike (other experience), so each has a card of its own.
+			player.Heroes["701"] = 2002;
 			player.Heroes["702"] = 2001;
-			player.HeroProgress["702"] = new Dictionary<string, int> { { "f134", 5 } };
 		});
 		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
 		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
@@ -221,11 +229,15 @@ public class HeroTests : GameTest
 		// 50, and 10 for each feeder at the hero's level 1.
 		Assert.Equal(1000 - 70, Singleton<cData>.Instance.PlayerData.Gold);
 		mHero hero = Singleton<cData>.Instance.PlayerData.HeroDictionary["700"];
-		// Two feeders of 10 experience each: 20, under the grade 2 cap of level 1.
-		Assert.Equal(20, hero.Exp);
+		// Feeders of 20 and 10 experience: 30, under the grade 2 cap of level 1.
+		Assert.Equal(30, hero.Exp);
 		Assert.Equal(1, hero.Level);
 		Assert.Equal(new[] { "700" }, server.Player(Uid).Heroes.Keys);
 		EngineLoop.RunFrames(300);
+		// Not pure (one feeder is of another base); one feeder of the hero's order.
+		rEnhancementResultPanel result = Object.FindObjectOfType<rEnhancementResultPanel>();
+		Assert.Equal("KEY_ORDER_ALIGNMENT", result.bonus1Label.text);
+		Assert.Equal("1", result.feedersCountLabel.text);
 		AssertNoException();
 	}
 

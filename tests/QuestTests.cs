@@ -91,6 +91,28 @@ public class QuestTests : GameTest
 	}
 
 	[Fact]
+	public void J45_WithAutoDrinkOnAQuestDrinksAPotionForTheEnergyItLacks()
+	{
+		LoadPastTutorial(p => { p.Energy = 0; p.Inventory["e1"] = new GameServerItem { ItemId = 5003, Count = 2 }; });
+		OpenFirstHub(1, 0, 2);
+
+		// No energy, but potions enough: the refill dialog, whose yes turns auto-drink on; the next tap does the quest.
+		eHubHUD hud = new GameObject().AddComponent<eHubHUD>();
+		hud.DoQuestButtonTapped();
+		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		hud.DoQuestButtonTapped();
+		RunUntil(() => Quest(1301).UserAttempts == 1);
+
+		Assert.Contains("GET job/do_job/" + player.UniqueId + "/1301/5003/5002", server.Requests);
+		Assert.Equal(1050, Data.Gold);
+		Assert.Equal(1, Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount);
+		Assert.Equal(1, player.Inventory["e1"].Count);
+		Assert.Equal(0, player.Energy);
+		EngineLoop.RunFrames(300);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void J35_TheLastQuestOfAHubOpensTheCompletionChestWithItsGems()
 	{
 		// Quest 2 of the hub is done and quest 1 is one attempt short.

@@ -103,9 +103,8 @@ public class TutorialTests : GameTest
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("\"KEY_TUTORIAL_READY_TO_FIGHT\"", View.assistantMessage.text);
 
-		// The attack button, the raid list's one target, its attack: the battle. The server's other player
+		// The attack button, the raid list's one target, its attack: the battle. The server's tutorial opponent
 		// is of level 5, so the battle's experience (its level + 1) brings the player to level 2.
-		server.AddPlayer("Rival", 5).ArmyCount = 1;
 		BattlePrefab();
 		Tap<eTutorial>(t => assistant.AssistantClicked());
 		Assert.Equal("KEY_TUTORIAL_GO_TO_BATTLE", View.battleLbl.text);

@@ -134,6 +134,7 @@ public partial class GameServer
 			player.EnergyCap += energy;
 			player.SkillHealth += health;
 			player.HealthCap += health * HEALTH_UNIT_BONUS;
+			UpdateArmyScores(player);
 		}
 		return Success(new Dictionary<string, object> { { "i4", player.ToDictionary() } });
 	}
@@ -155,6 +156,7 @@ public partial class GameServer
 		player.EnergyCap -= player.SkillEnergy;
 		player.HealthCap -= player.SkillHealth * HEALTH_UNIT_BONUS;
 		player.SkillAttack = player.SkillDefense = player.SkillStamina = player.SkillEnergy = player.SkillHealth = 0;
+		UpdateArmyScores(player);
 		return Success(new Dictionary<string, object> { { "i4", player.ToDictionary() } });
 	}
 

@@ -92,6 +92,7 @@ public partial class GameServer
 		{
 			player.Inventory.Remove(s[3]);
 		}
+		UpdateArmyScores(player);
 		return Success(new Dictionary<string, object> { { "i55", s[4] }, { "i67", owned.Count.ToString() }, { "i4", player.ToDictionary() } });
 	}
 
@@ -125,7 +126,12 @@ public partial class GameServer
 		}
 		owned.Stored = false;
 		Place(owned, s[4], s[5], s[6], s[8]);
-		owned.TimeStamp = Now();
+		// Only a crop starts its time again (the client takes i59 for crops only); a building keeps its
+		// income time.
+		if (CatalogInt(CatalogItem(owned.ItemId), "itemType") == 15)
+		{
+			owned.TimeStamp = Now();
+		}
 		return Success(new Dictionary<string, object>
 		{
 			{ "i55", s[7] }, { "i58", s[3] }, { "i67", owned.Count }, { "i59", owned.TimeStamp }, { "i4", player.ToDictionary() },
@@ -160,23 +166,27 @@ public partial class GameServer
 
 	private Reply PlayerInventory(Dictionary<string, string> form)
 	{
-		string name;
+		string name, uid;
+		GameServerPlayer visitor;
 		form.TryGetValue("player_name", out name);
+		if (!form.TryGetValue("uid", out uid) || !players.TryGetValue(uid, out visitor))
+		{
+			return Error("E-3");
+		}
 		foreach (GameServerPlayer spied in players.Values)
 		{
 			if (spied.Name != null && spied.Name == name)
 			{
-				// The visited player's block also names the alliance ("5010": none), the fights won and
-				// lost, the army and the honour points a battle against them wins or loses; the server
-				// keeps none of these, so they are a new player's.
+				// The visited player's block also names the alliance (empty: none), the fights lost (i12)
+				// and won (i27), and the honour points the visitor's battle against them wins or loses.
 				Dictionary<string, object> block = spied.ToDictionary();
-				block["i452"] = "5010";
-				block["i3245"] = 0;
-				block["i12"] = 0;
-				block["i27"] = 0;
-				block["i15"] = 0;
-				block["i3283"] = 0;
-				block["i3284"] = 0;
+				GameServerAlliance alliance = MyAlliance(spied);
+				block["i452"] = alliance != null ? alliance.Name : string.Empty;
+				block["i12"] = spied.FightsLost;
+				block["i27"] = spied.FightsWon;
+				int honour = RaidHonour(visitor, spied);
+				block["i3283"] = honour;
+				block["i3284"] = Math.Max(1, honour / 2);
 				// The heroes ("i2008"): each by instance id, with its base id (i57).
 				Dictionary<string, object> heroes = new Dictionary<string, object>();
 				foreach (KeyValuePair<string, int> hero in spied.Heroes)

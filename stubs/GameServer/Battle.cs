@@ -11,7 +11,8 @@
 // defender lost more health. The battle is kept until it is submitted.
 // GET battle/submit_battle/{uid}/{battleUID}/{steps}: settles it. All the steps replayed: the winner
 // takes the stake (coins from the loser, honour, experience for the attacker), the loser loses the
-// honour and a soldier for each step it lost, each side the health it lost. Fewer steps is a flight:
+// honour and a soldier for each step it lost, each side the health it lost, and each counts the fight won or
+// lost (a flight too, once a step was made). Fewer steps is a flight:
 // a loss, costing the flee honour and FLEE_STAMINA_COST stamina once a step was made (none before).
 // Answers the attacker's block (i3181.i4). An unknown player or battle answers E-3.
 using System;
@@ -39,11 +40,11 @@ public partial class GameServer
 
 	private Reply RaidList(string[] s)
 	{
-		return RaidList(s, RAID_LIST_SIZE, opponent => opponent.Name);
+		return RaidList(s, players.Values, RAID_LIST_SIZE, opponent => opponent.Name);
 	}
 
-	// The raid list of at most size opponents, each named (i31) as name gives it.
-	private Reply RaidList(string[] s, int size, Func<GameServerPlayer, object> name)
+	// The raid list of at most size of the opponents, each named (i31) as name gives it.
+	private Reply RaidList(string[] s, IEnumerable<GameServerPlayer> opponents, int size, Func<GameServerPlayer, object> name)
 	{
 		GameServerPlayer player;
 		if (!players.TryGetValue(s[2], out player))
@@ -51,7 +52,7 @@ public partial class GameServer
 			return Error("E-3");
 		}
 		List<object> raids = new List<object>();
-		foreach (GameServerPlayer opponent in players.Values
+		foreach (GameServerPlayer opponent in opponents
 			.Where(p => p != player && p.ArmyCount > 0)
 			.OrderBy(p => Math.Abs(p.Level - player.Level))
 			.Take(size))
@@ -232,6 +233,8 @@ public partial class GameServer
 			}
 			int honour = battle.AttackerWon ? battle.HonourGain : battle.HonourLoss;
 			winner.HonourPoints += honour;
+			winner.FightsWon++;
+			loser.FightsLost++;
 			loser.HonourPoints = Math.Max(0, loser.HonourPoints - honour);
 			loser.ArmyCount = Math.Max(0, loser.ArmyCount - (battle.AttackerWon ? battle.StepsLostByDefender : battle.StepsLostByAttacker));
 			attacker.Health = Math.Max(0, attacker.Health - battle.AttackerHealthLost);
@@ -242,6 +245,8 @@ public partial class GameServer
 		{
 			attacker.HonourPoints = Math.Max(0, attacker.HonourPoints - battle.HonourLoss);
 			defender.HonourPoints += battle.HonourLoss;
+			attacker.FightsLost++;
+			defender.FightsWon++;
 			attacker.Stamina = Math.Max(0, attacker.Stamina - FLEE_STAMINA_COST);
 		}
 		return Success(new Dictionary<string, object> { { "i3181", new Dictionary<string, object> { { "i4", attacker.ToDictionary() } } } });

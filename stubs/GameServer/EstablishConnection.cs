@@ -31,6 +31,7 @@ public partial class GameServer
 		player.Language = s.Length > 11 ? s[11] : null;
 		player.SessionId = Guid.NewGuid().ToString("N");
 		Dictionary<string, object> dailyBonus = DailyBonus(player);
+		UpdateArmyScores(player);
 
 		Dictionary<string, object> reply = new Dictionary<string, object>
 		{
@@ -40,7 +41,7 @@ public partial class GameServer
 			{ "i62", player.InventoryDictionary() },
 			{ "i330", new List<object>() },
 			{ "i3418", new Dictionary<string, object>() },
-			{ "i2013", new Dictionary<string, object>() },
+			{ "i2013", ChampionSlotLevels() },
 			{ "i2011", EnhancementSettings() },
 			{ "i2012", EvolutionSettings() },
 			{ "i3438", SummonState(player) },

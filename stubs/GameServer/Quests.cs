@@ -23,9 +23,23 @@ public partial class GameServer
 			return Error("E-3");
 		}
 		int energy = CatalogInt(quest, "reqEnergy");
-		if (player.Energy < energy)
+		// With the potion flag (s[5] "5002") the energy potions (boostCode 3) make up, one energy each,
+		// for the energy short; the reply then tells the potions left (i67).
+		string potionId = null;
+		foreach (KeyValuePair<string, GameServerItem> owned in player.Inventory)
+		{
+			if (CatalogInt(CatalogEntry(ArmyCatalog, owned.Value.ItemId.ToString()), "boostCode") == 3) potionId = owned.Key;
+		}
+		GameServerItem potion = potionId != null ? player.Inventory[potionId] : null;
+		int drunk = s.Length > 5 && s[5] == "5002" && potion != null ? System.Math.Min(potion.Count, System.Math.Max(0, energy - player.Energy)) : 0;
+		if (player.Energy + drunk < energy)
 		{
 			return Error("E-45");
+		}
+		player.Energy += drunk;
+		if (potion != null)
+		{
+			potion.Count -= drunk;
 		}
 
 		int[] progress;
@@ -73,6 +87,10 @@ public partial class GameServer
 			player.Gems += gems;
 			reply["i3150"] = "5002";
 			reply["i3430"] = new Dictionary<string, object> { { "i17", gems.ToString() } };
+		}
+		if (s.Length > 5 && s[5] == "5002")
+		{
+			reply["i67"] = potion != null ? potion.Count : 0;
 		}
 		reply["i4"] = player.ToDictionary();
 		return Success(reply);
