@@ -6,6 +6,7 @@
 //   leaves everything as it was.
 // sr/f/{uid}: gives every spent skill point back for SKILL_RESET_COST gems; "i161":"5002" when the gems
 //   are short.
+// Both answer the player's block with the attack and defence scores recomputed (UpdateArmyScores).
 using System.Collections.Generic;
 using System.IO;
 
