@@ -25,13 +25,13 @@ public partial class GameServer
 		int energy = CatalogInt(quest, "reqEnergy");
 		// With the potion flag (s[5] "5002") the energy potions (boostCode 3) make up, one energy each,
 		// for the energy short; the reply then tells the potions left (i67).
-		string potionId = null;
-		foreach (KeyValuePair<string, GameServerItem> owned in player.Inventory)
+		bool drinks = s.Length > 5 && s[5] == "5002";
+		GameServerItem potion = null;
+		foreach (GameServerItem owned in player.Inventory.Values)
 		{
-			if (CatalogInt(CatalogEntry(ArmyCatalog, owned.Value.ItemId.ToString()), "boostCode") == 3) potionId = owned.Key;
+			if (CatalogInt(CatalogEntry(ArmyCatalog, owned.ItemId.ToString()), "boostCode") == 3) potion = owned;
 		}
-		GameServerItem potion = potionId != null ? player.Inventory[potionId] : null;
-		int drunk = s.Length > 5 && s[5] == "5002" && potion != null ? System.Math.Min(potion.Count, System.Math.Max(0, energy - player.Energy)) : 0;
+		int drunk = drinks && potion != null ? System.Math.Min(potion.Count, System.Math.Max(0, energy - player.Energy)) : 0;
 		if (player.Energy + drunk < energy)
 		{
 			return Error("E-45");
@@ -88,7 +88,7 @@ public partial class GameServer
 			reply["i3150"] = "5002";
 			reply["i3430"] = new Dictionary<string, object> { { "i17", gems.ToString() } };
 		}
-		if (s.Length > 5 && s[5] == "5002")
+		if (drinks)
 		{
 			reply["i67"] = potion != null ? potion.Count : 0;
 		}
