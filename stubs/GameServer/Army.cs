@@ -6,6 +6,7 @@
 //   leaves everything as it was.
 // sr/f/{uid}: gives every spent skill point back for SKILL_RESET_COST gems; "i161":"5002" when the gems
 //   are short.
+// Both answer the player's block with the attack and defence scores recomputed (UpdateArmyScores).
 using System.Collections.Generic;
 using System.IO;
 
@@ -134,6 +135,7 @@ public partial class GameServer
 			player.EnergyCap += energy;
 			player.SkillHealth += health;
 			player.HealthCap += health * HEALTH_UNIT_BONUS;
+			UpdateArmyScores(player);
 		}
 		return Success(new Dictionary<string, object> { { "i4", player.ToDictionary() } });
 	}
@@ -155,6 +157,7 @@ public partial class GameServer
 		player.EnergyCap -= player.SkillEnergy;
 		player.HealthCap -= player.SkillHealth * HEALTH_UNIT_BONUS;
 		player.SkillAttack = player.SkillDefense = player.SkillStamina = player.SkillEnergy = player.SkillHealth = 0;
+		UpdateArmyScores(player);
 		return Success(new Dictionary<string, object> { { "i4", player.ToDictionary() } });
 	}
 
