@@ -195,7 +195,14 @@ public static class GameHost
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
 		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
+		PlaceHubCompletion();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// The hub completion view's prefab holds an icon per hero order (five) and a star per evolution.
+	private static void PlaceHubCompletion()
+	{
+		Prefab<rHubCompletionView>("HubCompletionView", 5);
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the

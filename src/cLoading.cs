@@ -987,6 +987,14 @@ public class cLoading : Singleton<cLoading>
 			}
 		}
 		
+		// The quest progress (as the quest reply carries it) and the hubs done, as the server keeps them.
+		foreach(KeyValuePair<string, object> job in GenericHelper.GetDictionary(kServer.GSI_USER_JOBS, ecResponseDict)){
+			gameData.QuestItems[job.Key].UpdateQuestData(job.Value as Dictionary<string, object>);
+		}
+		foreach(string hubId in GenericHelper.GetDictionary(kServer.GSI_HUB_COMPLETE, ecResponseDict).Keys){
+			gameData.HubsItems[hubId].UpdateIsHubCompleted(true);
+		}
+		
 		// Sorting and filtering run once, after every goal has been loaded.
 		Singleton<cGoals>.Instance.SortForCategoryAndOrder(Singleton<cGoals>.Instance.goalsModel.activeGoals);
 		Singleton<cGoals>.Instance.CreateFilteredActiveGoalsListToDisplay();

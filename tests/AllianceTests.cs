@@ -505,9 +505,19 @@ public class AllianceTests : GameTest
 		Refs.sendAllianceRequestRef.body.value = "Gather at dawn";
 		Refs.sendAllianceRequestRef.gameObject.AddComponent<eSendAllianceMessage>().Send();
 		Answered("POST guild_manage/message_all");
-		Assert.All(alliance.Members, m => Assert.Contains("War: Gather at dawn", m.AllianceMessages));
 		Assert.Equal(Text("KEY_ANNOUNCEMENT_MADE"), DialogText());
 		Assert.False(Refs.sendAllianceRequestRef.gameObject.activeSelf);
+		// Each member's inbox holds it (type "8"); the warlord's next poll brings it to the inbox list.
+		Assert.All(alliance.Members, m => Assert.Equal(new object[] { me.Name, "8", "War", "Gather at dawn" },
+			new[] { "i31", "i435", "i433", "i431" }.Select(k => m.Messages.Values.Single()[k])));
+		string messageId = me.Messages.Keys.Single();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cPoller>.Instance.PollServer();
+		RunUntil(() => me.Messages.Count == 0);
+		Singleton<cHUD>.Instance.InboxClicked();
+		Singleton<cInboxView>.Instance.Inbox.AddComponent<eInbox>().ShowInboxList();
+		rSocialMessage cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetComponentsInChildren<rSocialMessage>(true).Single(c => c.messageId == messageId);
+		Assert.Equal(me.Name, cell.fromNameLbl.text);
 		AssertNoException();
 	}
 }

@@ -7,7 +7,7 @@
 //   POST guild_manage/edit_alliance (guild_desc, guild_sigil_id, uid, guild_status)
 //   POST guild_manage/leave, guild_manage/disband (uid)
 //   POST guild_manage/kick, guild_manage/appoint (member_name, uid), guild_manage/promote_vp (+ promote)
-//   POST guild_manage/message_all (guild_id, message, subject, uid)
+//   POST guild_manage/message_all (guild_id, message, subject, uid); the announcement reaches each member's inbox (type "8")
 //   POST guild_requests/join (guild_id, message, uid), guild_requests/accept|reject (requester_name, uid, tran_id);
 //        an application to an alliance that takes members by request reaches its leaders' inboxes (type "7")
 //   POST guild_supplies/send_supply (player_name, uid)
@@ -129,9 +129,10 @@ public partial class GameServer
 		};
 	}
 
+	// A rank's supplies a day: as many to open (i554) as to send (i538).
 	private static Dictionary<string, object> Rank(int rank, string title, int minWarPoints, int quality, int supplies)
 	{
-		return new Dictionary<string, object> { { "i484", rank }, { "i493", title }, { "i494", minWarPoints }, { "i496", quality }, { "i538", supplies } };
+		return new Dictionary<string, object> { { "i484", rank }, { "i493", title }, { "i494", minWarPoints }, { "i496", quality }, { "i538", supplies }, { "i554", supplies } };
 	}
 
 	private Reply Alliances(string[] s, Dictionary<string, string> form)
@@ -217,9 +218,10 @@ public partial class GameServer
 					reply["i503"] = TRUE;
 					return Success(reply);
 				}
+				// Each member finds the announcement in their inbox (type "8").
 				foreach (GameServerPlayer member in alliance.Members)
 				{
-					member.AllianceMessages.Add(Field(form, "subject") + ": " + Field(form, "message"));
+					SendMessage(member.UniqueId, player.Name, Field(form, "subject"), Field(form, "message"), "8");
 				}
 				return Success(reply);
 			case "guild_requests/accept":
@@ -462,6 +464,7 @@ public partial class GameServer
 			player.SuppliesSent++;
 			player.SuppliedTo.Add(receiver.Name);
 			receiver.SuppliesReceived++;
+			receiver.Supplies.Add(GiftBlock(player.Name, "1", alliance.Id));
 			reply["i4"] = PlayerBlock(player);
 		}
 		return Success(reply);

@@ -38,7 +38,7 @@ public partial class GameServer
 			{ "i3312", player.SessionId },
 			{ "i4", PlayerBlock(player) },
 			{ "i62", player.InventoryDictionary() },
-			{ "i330", new List<object>() },
+			{ "i330", GoalList(player) },
 			{ "i3418", new Dictionary<string, object>() },
 			{ "i2013", new Dictionary<string, object>() },
 			{ "i2011", EnhancementSettings() },
@@ -47,7 +47,7 @@ public partial class GameServer
 			{ "i2014", SummonTiers() },
 			{ "i2008", HeroInventory(player) },
 			{ "i2007", player.Champions },
-			{ "i3469", new Dictionary<string, object>() },
+			{ "i3469", Tournament(player) },
 			{ "i3465", Leagues() },
 			{ "i3355", LiveOpsEvents() },
 			{ "i3375", EventRewards(player) },
@@ -63,6 +63,9 @@ public partial class GameServer
 			{ "i553", 20 },
 			{ "i786", MinimumNameLength },
 			{ "i787", MaximumNameLength },
+			{ "i776", RenameCost },
+			{ "i432", MessageMaxLength },
+			{ "i434", SubjectMaxLength },
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
@@ -81,6 +84,7 @@ public partial class GameServer
 		reply["i3292"] = VipSettings();
 		AddAllianceSettings(reply);
 		AddChatSettings(reply);
+		AddQuestProgress(reply, player);
 		return Success(reply);
 	}
 

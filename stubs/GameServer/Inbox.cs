@@ -2,8 +2,8 @@
 // uname) puts the message in the named player's Messages (i266 "5002" when no player has that name). POST
 // guild_supplies/send_gift/{0|1}/{5003|5002} (player_name, uid) puts a gift of gold in the named player's Gifts,
 // within MaxGiftSendAllowed a day (i546 "5002" past it); GET guild_supplies/open_package/{uid}/{giftId} opens a
-// gift of the player's within MaxGiftOpenAllowed (i559 "5002" past it, i560 "5002" when it is gone) and pays its
-// contents. The player's next poll carries what is left in Messages and Gifts. The EC reply carries the
+// gift of the player's within MaxGiftOpenAllowed, or an alliance supply within the rank's limit (i559 "5002"
+// past it, i560 "5002" when it is gone) and pays its contents. The player's next poll carries what is left in Messages and Gifts. The EC reply carries the
 // announcement (i3436, with its time i3433) and the daily bonus (i230), paid on the first connection of a new day.
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,12 @@ public partial class GameServer
 	/// </summary>
 	public const int MaxGiftSendAllowed = 3;
 	public const int MaxGiftOpenAllowed = 3;
+
+	/// <summary>
+	/// The longest private message and subject the EC reply allows (i432, i434).
+	/// </summary>
+	public const int MessageMaxLength = 300;
+	public const int SubjectMaxLength = 50;
 
 	/// <summary>
 	/// The gold a gift sent through send_gift holds.
@@ -119,25 +125,32 @@ public partial class GameServer
 			{
 				return Error("E-3");
 			}
-			Dictionary<string, object> held = opener.Gifts.FirstOrDefault(g => (string)g["i562"] == s[3]);
+			// A gift, else an alliance supply (within the rank's supplies a day, for a member of an alliance).
+			List<Dictionary<string, object>> box = opener.Gifts.Any(g => (string)g["i562"] == s[3]) ? opener.Gifts : opener.Supplies;
+			bool supply = box == opener.Supplies;
+			Dictionary<string, object> held = box.FirstOrDefault(g => (string)g["i562"] == s[3]);
 			if (held == null)
 			{
 				return Success(new Dictionary<string, object> { { "i560", "5002" } });
 			}
-			if (opener.OpenGiftCount >= MaxGiftOpenAllowed)
+			if (supply && opener.AllianceId == null)
+			{
+				return Success(new Dictionary<string, object> { { "i525", "5002" } });
+			}
+			if (supply ? opener.SuppliesOpened >= SupplyLimit(opener) : opener.OpenGiftCount >= MaxGiftOpenAllowed)
 			{
 				return Success(new Dictionary<string, object> { { "i559", "5002" } });
 			}
 			// A gift holds the gold it was given with, else the gold of a gift sent through send_gift.
 			int gold = held.ContainsKey("i208") ? (int)held["i208"] : GiftGold;
-			opener.Gifts.Remove(held);
-			opener.OpenGiftCount++;
+			box.Remove(held);
+			if (supply) opener.SuppliesOpened++; else opener.OpenGiftCount++;
 			opener.Coins += gold;
 			return Success(new Dictionary<string, object>
 			{
 				{ "i562", s[3] },
 				{ "i208", gold },
-				{ "i4", new Dictionary<string, object> { { "i22", opener.Coins }, { "i557", opener.OpenGiftCount } } },
+				{ "i4", new Dictionary<string, object> { { "i22", opener.Coins }, { "i557", opener.OpenGiftCount }, { "i556", opener.SuppliesOpened } } },
 			});
 		}
 

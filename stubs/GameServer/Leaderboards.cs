@@ -3,7 +3,8 @@
 // group), league stars (i812), top players by honour points (i810), no alliances (i814), the winners the
 // last tournament paid (i813), the player's first pending league reward (i3470) and the events the player qualified for
 // (i3378). GET claim_reward/f/{uid}/{tournamentId} pays the pending league reward (gems and league stars)
-// and answers the player block (i4).
+// and answers the player block (i4). The EC reply and the poll carry the championship (i3469).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -47,6 +48,28 @@ public partial class GameServer
 			reply["i3470"] = new Dictionary<string, object> { { first.Key, first.Value } };
 		}
 		return Success(reply);
+	}
+
+	/// <summary>
+	/// The championship every group plays: it starts with this server and lasts a week.
+	/// </summary>
+	public const int TournamentSeconds = 7 * 24 * 3600;
+	private readonly int tournamentStart = Now();
+
+	// The tournament block (i3469) of the EC reply and the poll: the championship's times and the size of
+	// the player's group (the players of its tournament league and group).
+	private Dictionary<string, object> Tournament(GameServerPlayer player)
+	{
+		int left = Math.Max(0, tournamentStart + TournamentSeconds - Now());
+		return new Dictionary<string, object>
+		{
+			{ "i5011", tournamentStart },
+			{ "i5013", TournamentSeconds },
+			{ "i5015", players.Values.Count(p => p.TournamentLeague != "5010" && p.TournamentLeague == player.TournamentLeague && p.TournamentGroup == player.TournamentGroup) },
+			{ "i5016", TournamentSeconds },
+			{ "i3473", left },
+			{ "i3474", 0 },
+		};
 	}
 
 	private static object LeaderboardRow(GameServerPlayer p)

@@ -2,7 +2,8 @@
 // The quest's energy, coins and experience come from the catalog (reqEnergy, coins, experience); each
 // attempt counts towards the quest's attemptCount1, and the last one completes a round (i3137 attempts,
 // i3138 completions). When every quest of the hub has been completed once, the hub is done (i3150
-// "5002") and its reward (the hub's rewardDiamonds in the catalog) is paid in gems (i3430). Too little
+// "5002") and its reward (the hub's rewardDiamonds in the catalog) is paid in gems (i3430), with the hub's
+// rewardHero (i3430's i3160) when the catalog names one. The EC reply carries the progress kept. Too little
 // energy is refused with E-45, as the server does when the player can't pay. The tutorial's quest (the
 // tutorial flag 5002) is completed on its second attempt, which finds a hero (i3160) who leads the army
 // (i2007's i2005).
@@ -69,13 +70,41 @@ public partial class GameServer
 		int hubId = CatalogInt(quest, "hubId");
 		if (!hubWasDone && HubDone(player, hubId))
 		{
-			int gems = CatalogInt(CatalogEntry(ArmyCatalog, hubId.ToString()), "rewardDiamonds");
+			Dictionary<string, object> hub = CatalogEntry(ArmyCatalog, hubId.ToString());
+			int gems = CatalogInt(hub, "rewardDiamonds");
 			player.Gems += gems;
 			reply["i3150"] = "5002";
-			reply["i3430"] = new Dictionary<string, object> { { "i17", gems.ToString() } };
+			Dictionary<string, object> reward = new Dictionary<string, object> { { "i17", gems.ToString() } };
+			int heroBase = CatalogInt(hub, "rewardHero");
+			if (heroBase != 0)
+			{
+				string heroId = NewInstanceId(player);
+				player.Heroes[heroId] = heroBase;
+				reward["i3160"] = new Dictionary<string, object> { { heroId, HeroBlock(player, heroId) } };
+			}
+			reply["i3430"] = reward;
 		}
 		reply["i4"] = player.ToDictionary();
 		return Success(reply);
+	}
+
+	// The quest progress of the EC reply, as the quest reply carries it (i3139), and the hubs done (i3150:
+	// hub id → "5002").
+	private static void AddQuestProgress(Dictionary<string, object> reply, GameServerPlayer player)
+	{
+		Dictionary<string, object> quests = new Dictionary<string, object>();
+		Dictionary<string, object> hubs = new Dictionary<string, object>();
+		foreach (KeyValuePair<string, int[]> quest in player.Quests)
+		{
+			quests[quest.Key] = new Dictionary<string, object> { { "i3137", quest.Value[0] }, { "i3138", quest.Value[1] } };
+			int hubId = CatalogInt(CatalogEntry(ArmyCatalog, quest.Key), "hubId");
+			if (HubDone(player, hubId))
+			{
+				hubs[hubId.ToString()] = "5002";
+			}
+		}
+		reply["i3139"] = quests;
+		reply["i3150"] = hubs;
 	}
 
 	// Every quest of the hub completed at least once.

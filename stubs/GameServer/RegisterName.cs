@@ -1,7 +1,8 @@
 // Plain stand-in of the game's server: the name request, POST rn/f/{store} {player_name, uid}. A name
 // another player holds (in any case) is taken (i10 "5002"); one out of the length limits
 // the EC gives (i786..i787), one with no letter or one with other than letters, digits and '_' is
-// invalid (i3401 "5002"); otherwise the player's name is set and its block (i4) answered.
+// invalid (i3401 "5002"); otherwise the player's name is set and its block (i4) answered. The player's
+// free rename is spent first; after it a name costs RenameCost gems (E-45 when the player has too few).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +11,7 @@ public partial class GameServer
 {
 	private const int MinimumNameLength = 3;
 	private const int MaximumNameLength = 12;
+	public const int RenameCost = 10;
 
 	private Reply RegisterName(Dictionary<string, string> form)
 	{
@@ -30,6 +32,15 @@ public partial class GameServer
 		{
 			return Success(new Dictionary<string, object> { { "i3401", "5002" } });
 		}
+		if (!player.FreeRename && player.Gems < RenameCost)
+		{
+			return Error("E-45");
+		}
+		if (!player.FreeRename)
+		{
+			player.Gems -= RenameCost;
+		}
+		player.FreeRename = false;
 		player.Name = name;
 		return Success(new Dictionary<string, object> { { "i4", PlayerBlock(player) } });
 	}
