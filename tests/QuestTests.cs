@@ -95,6 +95,9 @@ public class QuestTests : GameTest
 	{
 		// Quest 2 of the hub is done and quest 1 is one attempt short.
 		LoadPastTutorial(p => { p.Quests["1301"] = new[] { 2, 0 }; p.Quests["1302"] = new[] { 3, 1 }; });
+		// The start restores the progress the server keeps.
+		Assert.Equal(2, Quest(1301).UserAttempts);
+		Assert.Equal(1, Quest(1302).CompletionCount);
 		OpenFirstHub(1, 0, 2);
 
 		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
@@ -111,10 +114,22 @@ public class QuestTests : GameTest
 		handlers.ChestTapped();
 		EngineLoop.RunFrames(5);
 		Assert.Equal("5 gems", view.rewardLabel.text);
-		handlers.Close();
+		// Then the hub's reward hero (the catalog's rewardHero), which joins the player's heroes; the hero's
+		// tap closes the view, as the hub gives no item.
+		handlers.RewardGemTapped();
+		Assert.Equal("Hero 2", view.heroNameLabel.text);
+		Assert.Contains(Singleton<cData>.Instance.PlayerData.HeroDictionary.Values, h => h.HeroID == 2002);
+		Assert.Contains(2002, player.Heroes.Values);
+		handlers.RewardHeroTapped();
 		EngineLoop.RunFrames(5);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<rHubCompletionView>());
 		AssertNoException();
+
+		// The next start finds the hub completed.
+		EngineLoop.Reset();
+		Load();
+		Assert.True(Singleton<cData>.Instance.GameData.HubsItems["722"].IsCompleted);
+		Assert.Equal(1, Quest(1301).CompletionCount);
 	}
 
 	// A hero of the player's that leads its army, as the champions' assignment leaves it.

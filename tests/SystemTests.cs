@@ -109,10 +109,19 @@ public class SystemTests : GameTest
 		Load();
 		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
 		new GameObject("HUDButtons").AddComponent<eHUDClick>().GoalsButtonClicked();
+		Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
+		Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
+		RunUntil(() => player.GoalCounts.ContainsKey(6001) && player.GoalCounts[6001] == "2");
+
+		// The next start restores the count the server keeps.
+		EngineLoop.Reset();
+		Load();
+		new GameObject("HUDButtons").AddComponent<eHUDClick>().GoalsButtonClicked();
 		mGoal goal = Singleton<cGoals>.Instance.goalsModel.activeGoals.Single(g => g.itemId == 6001);
+		Assert.Equal(2, goal.currentCount);
 		int gold = Singleton<cData>.Instance.PlayerData.Gold;
 
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
 		}
