@@ -106,6 +106,37 @@ public class SocialTests : GameTest
 	}
 
 	[Fact]
+	public void J57_TheChampionshipTabListsThePlayersGroup()
+	{
+		LoadPastTheTutorial(() =>
+		{
+			GameServerPlayer ana = server.AddPlayer("Ana"), bo = server.AddPlayer("Bo");
+			ana.HonourPoints = 500;
+			bo.HonourPoints = 100;
+			foreach (GameServerPlayer p in new[] { server.Player(uid), ana, bo })
+			{
+				p.TournamentLeague = "1";
+				p.TournamentGroup = "1";
+			}
+			server.AddPlayer("Cy").TournamentLeague = "1";
+		});
+		Assert.Equal(3, Singleton<cData>.Instance.GameData.Tournament.GroupMemberCount);
+		Assert.True(Singleton<cData>.Instance.GameData.Tournament.isTimeRemaining());
+		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
+		Fill(art.tabList, "LeaderboardTab", 4);
+		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
+		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
+
+		Hud().LeaderboardClicked();
+		RunUntil(() => Singleton<cLeaderboard>.Instance.LeagueLeaderboardList != null);
+		EngineLoop.RunFrames(2);
+		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
+		string[] names = view.leagueLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rLeagueLeaderboardCell>().playerNameLabel.text).ToArray();
+		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void LeagueRewardIsClaimedAndTheLeaguePanelsOpen()
 	{
 		LoadAndClick();
