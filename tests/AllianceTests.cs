@@ -373,6 +373,7 @@ public class AllianceTests : GameTest
 		ClickMember("Dag", eMyAllianceMemberCell.ButtonType.supply);
 		Answered("POST guild_supplies/send_supply");
 		Assert.Equal(1, dag.SuppliesReceived);
+		Assert.Equal(me.Name, dag.Supplies.Single()["i548"]);
 		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.SuppliesSentCount);
 		Assert.Equal("4/5", Refs.myAllianceGrpRefs.supplyLimitCountLbl.text);
 

@@ -308,6 +308,30 @@ public class SocialTests : GameTest
 	}
 
 	[Fact]
+	public void J63_AnAllianceSupplyIsOpenedWithinTheRanksLimit()
+	{
+		GameServerPlayer bo = null;
+		LoadPastTheTutorial(() =>
+		{
+			bo = server.AddPlayer("Bo");
+			server.AddMember(server.AddAlliance(bo, "Iron Wolves", "1"), server.Player(uid), 3);
+		});
+		// Bo's supply reaches the player on the next poll.
+		server.SendSupply(uid, "Bo", bo.AllianceId);
+		int coins = Singleton<cData>.Instance.PlayerData.Gold;
+		RunUntilNextPoll();
+
+		Singleton<cHUD>.Instance.giftClicked();
+		View<rGiftItem>("GiftSupplyItem").gameObject.AddComponent<eGiftItem>().OnClick();
+		RunUntil(() => View<rGiftOpened>("GiftOpened") != null);
+		Assert.Equal(coins + GameServer.GiftGold, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.SuppliesOpenedCount);
+		Assert.Equal("Bo", View<rGiftOpened>("GiftOpened").giftFromLbl.text);
+		Assert.Empty(server.Player(uid).Supplies);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void GiftSentFromTheChatReachesThePlayerOnTheNextPoll()
 	{
 		LoadAndClick();
