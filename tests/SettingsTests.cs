@@ -162,6 +162,7 @@ public class SettingsTests : GameTest
 	{
 		rSettings settings = OpenSettings();
 		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		Assert.True(settings.renameFreeButton.gameObject.activeSelf);
 		Handler<eGeneralSettings>().RenameUserTapped();
 		rRenameDialog dialog = View<rRenameDialog>();
 		eRenameDialog buttons = Handler<eRenameDialog>();
@@ -180,6 +181,23 @@ public class SettingsTests : GameTest
 		Assert.Equal("Warden", settings.usernameLabel.text);
 		Assert.False(Singleton<cData>.Instance.PlayerData.IsFreeRenameAvailable);
 		Assert.True(dialog == null);
+		Assert.Equal(20, Data.Gems);
+
+		// The free rename is spent: the next costs the EC's rename cost in gems.
+		Assert.True(settings.renamePaidButton.gameObject.activeSelf);
+		Assert.Equal(GameServer.RenameCost.ToString(), settings.renameCostLabel.text);
+		Handler<eGeneralSettings>().RenameUserTapped();
+		View<rRenameDialog>().usernameInputField.text = "Keeper";
+		Handler<eRenameDialog>().OkTapped();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.PlayerName == "Keeper");
+		Assert.Equal(20 - GameServer.RenameCost, player.Gems);
+		Assert.Equal(player.Gems, Data.Gems);
+
+		// Too few gems: no dialog, no request.
+		Data.Gems = GameServer.RenameCost - 1;
+		Handler<eGeneralSettings>().RenameUserTapped();
+		Assert.Contains(Text("KEY_NOT_ENOUGH_CRYSTALS"), DialogTexts());
+		Assert.Equal(2, RequestCount("POST rn/f/"));
 		AssertNoException();
 	}
 
@@ -210,6 +228,12 @@ public class SettingsTests : GameTest
 		RunUntil(() => player.RecoveryEmail == "second@mail.test");
 		Assert.EndsWith("/second@mail.test/5002/lang_english", server.Requests.Last(r => r.StartsWith("GET register_email/")));
 		AssertNoException();
+
+		// The next start shows the address kept.
+		EngineLoop.Reset();
+		rSettings settings = OpenSettings();
+		Assert.Equal("second@mail.test", settings.emailLabel.text);
+		Assert.False(settings.emailNotRegisteredLabel.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -235,6 +235,8 @@ public class SocialTests : GameTest
 
 		new GameObject().AddComponent<eInbox>().NewMessage();
 		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		// The counter shows the EC's message length.
+		Assert.Equal("0/" + GameServer.MessageMaxLength, draft.newJalvonorCharCountLbl.text);
 		draft.newToNameLbl.text = "Bo";
 		draft.newSubjectContentLbl.text = "Hello";
 		draft.newMessageContentLbl.text = "Join my alliance";
