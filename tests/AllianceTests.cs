@@ -35,6 +35,18 @@ public class AllianceTests : GameTest
 		return alliance;
 	}
 
+	// The player's one message on the server, polled and shown in the inbox list: its cell.
+	rSocialMessage PolledInboxCell()
+	{
+		string messageId = me.Messages.Keys.Single();
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		Singleton<cPoller>.Instance.PollServer();
+		RunUntil(() => me.Messages.Count == 0);
+		Singleton<cHUD>.Instance.InboxClicked();
+		Singleton<cInboxView>.Instance.Inbox.AddComponent<eInbox>().ShowInboxList();
+		return Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetComponentsInChildren<rSocialMessage>(true).Single(c => c.messageId == messageId);
+	}
+
 	static rAllianceManager Refs { get { return Singleton<cAllianceManager>.Instance.refs; } }
 
 	int Sent(string request) { return server.Requests.Count(r => r.StartsWith(request)); }
@@ -157,14 +169,7 @@ public class AllianceTests : GameTest
 		alliance.Status = "2";
 		GameServerPlayer finn = server.AddPlayer("Finn", 6);
 		server.AskToJoin(finn, alliance, "Let me in");
-		string messageId = me.Messages.Keys.Single();
-		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
-		Singleton<cPoller>.Instance.PollServer();
-		RunUntil(() => me.Messages.Count == 0);
-
-		Singleton<cHUD>.Instance.InboxClicked();
-		Singleton<cInboxView>.Instance.Inbox.AddComponent<eInbox>().ShowInboxList();
-		rSocialMessage cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetComponentsInChildren<rSocialMessage>(true).Single(c => c.messageId == messageId);
+		rSocialMessage cell = PolledInboxCell();
 		cell.gameObject.AddComponent<eSocialMessage>().ViewMessage();
 		GameObject display = Singleton<cSocialMessageView>.Instance.message;
 		Assert.Equal("Finn", display.GetComponent<rSocialMessageDisplay>().allianceReqFromLbl.text);
@@ -511,13 +516,7 @@ public class AllianceTests : GameTest
 		// Each member's inbox holds it (type "8"); the warlord's next poll brings it to the inbox list.
 		Assert.All(alliance.Members, m => Assert.Equal(new object[] { me.Name, "8", "War", "Gather at dawn" },
 			new[] { "i31", "i435", "i433", "i431" }.Select(k => m.Messages.Values.Single()[k])));
-		string messageId = me.Messages.Keys.Single();
-		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
-		Singleton<cPoller>.Instance.PollServer();
-		RunUntil(() => me.Messages.Count == 0);
-		Singleton<cHUD>.Instance.InboxClicked();
-		Singleton<cInboxView>.Instance.Inbox.AddComponent<eInbox>().ShowInboxList();
-		rSocialMessage cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetComponentsInChildren<rSocialMessage>(true).Single(c => c.messageId == messageId);
+		rSocialMessage cell = PolledInboxCell();
 		Assert.Equal(me.Name, cell.fromNameLbl.text);
 		AssertNoException();
 	}

@@ -78,16 +78,22 @@ public class SocialTests : GameTest
 		return server.Requests.Count(r => r == request);
 	}
 
+	// The leaderboard's four tabs, their labels and containers, as the panel's art holds them.
+	private static void LeaderboardTabs()
+	{
+		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
+		Fill(art.tabList, "LeaderboardTab", 4);
+		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
+		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
+	}
+
 	[Fact]
 	public void LeaderboardTabsListTheServersRows()
 	{
 		server.AddPlayer("Ana").HonourPoints = 500;
 		server.AddPlayer("Bo").HonourPoints = 100;
 		LoadAndClick();
-		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
-		Fill(art.tabList, "LeaderboardTab", 4);
-		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
-		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
+		LeaderboardTabs();
 
 		Hud().LeaderboardClicked();
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
@@ -122,10 +128,7 @@ public class SocialTests : GameTest
 		});
 		Assert.Equal(3, Singleton<cData>.Instance.GameData.Tournament.GroupMemberCount);
 		Assert.True(Singleton<cData>.Instance.GameData.Tournament.isTimeRemaining());
-		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
-		Fill(art.tabList, "LeaderboardTab", 4);
-		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
-		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
+		LeaderboardTabs();
 
 		Hud().LeaderboardClicked();
 		RunUntil(() => Singleton<cLeaderboard>.Instance.LeagueLeaderboardList != null);
@@ -140,10 +143,7 @@ public class SocialTests : GameTest
 	public void LeagueRewardIsClaimedAndTheLeaguePanelsOpen()
 	{
 		LoadAndClick();
-		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
-		Fill(art.tabList, "LeaderboardTab", 4);
-		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
-		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
+		LeaderboardTabs();
 		server.Player(uid).TournamentLeague = "1";
 		server.Player(uid).TournamentGroup = "1";
 		server.AddLeagueReward(uid, "t7", 1, 25, 3);
