@@ -7,7 +7,7 @@
 //   POST guild_manage/edit_alliance (guild_desc, guild_sigil_id, uid, guild_status)
 //   POST guild_manage/leave, guild_manage/disband (uid)
 //   POST guild_manage/kick, guild_manage/appoint (member_name, uid), guild_manage/promote_vp (+ promote)
-//   POST guild_manage/message_all (guild_id, message, subject, uid); the announcement reaches each member's inbox (type "8")
+//   POST guild_manage/message_all (guild_id, message, subject, uid): to each member's inbox (type "8")
 //   POST guild_requests/join (guild_id, message, uid), guild_requests/accept|reject (requester_name, uid, tran_id);
 //        an application to an alliance that takes members by request reaches its leaders' inboxes (type "7")
 //   POST guild_supplies/send_supply (player_name, uid)

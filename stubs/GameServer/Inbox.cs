@@ -3,8 +3,9 @@
 // guild_supplies/send_gift/{0|1}/{5003|5002} (player_name, uid) puts a gift of gold in the named player's Gifts,
 // within MaxGiftSendAllowed a day (i546 "5002" past it); GET guild_supplies/open_package/{uid}/{giftId} opens a
 // gift of the player's within MaxGiftOpenAllowed, or an alliance supply within the rank's limit (i559 "5002"
-// past it, i560 "5002" when it is gone) and pays its contents. The player's next poll carries what is left in Messages and Gifts. The EC reply carries the
-// announcement (i3436, with its time i3433) and the daily bonus (i230), paid on the first connection of a new day.
+// past it, i560 "5002" when it is gone) and pays its contents. The player's next poll carries what is left in
+// Messages and Gifts. The EC reply carries the announcement (i3436, with its time i3433) and the daily bonus
+// (i230), paid on the first connection of a new day.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,8 +2,8 @@
 // The quest's energy, coins and experience come from the catalog (reqEnergy, coins, experience); each
 // attempt counts towards the quest's attemptCount1, and the last one completes a round (i3137 attempts,
 // i3138 completions). When every quest of the hub has been completed once, the hub is done (i3150
-// "5002") and its reward (the hub's rewardDiamonds in the catalog) is paid in gems (i3430), with the hub's
-// rewardHero (i3430's i3160) when the catalog names one. The EC reply carries the progress kept. Too little
+// "5002") and its reward (the hub's rewardDiamonds and rewardHero in the catalog) is paid in gems and a hero
+// (i3430: i17, i3160). The EC reply carries the progress kept (i3139) and the hubs done (i3150). Too little
 // energy is refused with E-45, as the server does when the player can't pay. The tutorial's quest (the
 // tutorial flag 5002) is completed on its second attempt, which finds a hero (i3160) who leads the army
 // (i2007's i2005).
@@ -74,15 +74,13 @@ public partial class GameServer
 			int gems = CatalogInt(hub, "rewardDiamonds");
 			player.Gems += gems;
 			reply["i3150"] = "5002";
-			Dictionary<string, object> reward = new Dictionary<string, object> { { "i17", gems.ToString() } };
-			int heroBase = CatalogInt(hub, "rewardHero");
-			if (heroBase != 0)
+			string heroId = NewInstanceId(player);
+			player.Heroes[heroId] = CatalogInt(hub, "rewardHero");
+			reply["i3430"] = new Dictionary<string, object>
 			{
-				string heroId = NewInstanceId(player);
-				player.Heroes[heroId] = heroBase;
-				reward["i3160"] = new Dictionary<string, object> { { heroId, HeroBlock(player, heroId) } };
-			}
-			reply["i3430"] = reward;
+				{ "i17", gems.ToString() },
+				{ "i3160", new Dictionary<string, object> { { heroId, HeroBlock(player, heroId) } } },
+			};
 		}
 		reply["i4"] = player.ToDictionary();
 		return Success(reply);
