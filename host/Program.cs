@@ -198,6 +198,7 @@ public static class GameHost
 		WireVault(dialogs.vaultDlg);
 		PlaceScreens(hud);
 		PlaceMaps();
+		PlaceHubCompletion();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -293,6 +294,12 @@ public static class GameHost
 			call.parameters[0].obj = button.gameObject;
 		}
 		button.onClick.Add(call);
+	}
+
+	// The hub completion view's prefab holds an icon per hero order (five) and a star per evolution.
+	private static void PlaceHubCompletion()
+	{
+		Prefab<rHubCompletionView>("HubCompletionView", 5);
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the

@@ -59,6 +59,15 @@ public class SocialTests : GameTest
 		return server.Requests.Count(r => r == request);
 	}
 
+	// The leaderboard's four tabs, their labels and containers, as the panel's art holds them.
+	private static void LeaderboardTabs()
+	{
+		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
+		Fill(art.tabList, "LeaderboardTab", 4);
+		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
+		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
+	}
+
 	[Fact]
 	public void LeaderboardTabsListTheServersRows()
 	{
@@ -81,6 +90,34 @@ public class SocialTests : GameTest
 		Assert.Equal(1, Answered("POST gi/f"));
 		// Ana has no leader: the spy HUD shows, with the blank portrait.
 		Assert.True(View<rSpyHUD>("SpyHUD").noHeroImage.gameObject.activeInHierarchy);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J57_TheChampionshipTabListsThePlayersGroup()
+	{
+		LoadPastTheTutorial(() =>
+		{
+			GameServerPlayer ana = server.AddPlayer("Ana"), bo = server.AddPlayer("Bo");
+			ana.HonourPoints = 500;
+			bo.HonourPoints = 100;
+			foreach (GameServerPlayer p in new[] { server.Player(uid), ana, bo })
+			{
+				p.TournamentLeague = "1";
+				p.TournamentGroup = "1";
+			}
+			server.AddPlayer("Cy").TournamentLeague = "1";
+		});
+		Assert.Equal(3, Singleton<cData>.Instance.GameData.Tournament.GroupMemberCount);
+		Assert.True(Singleton<cData>.Instance.GameData.Tournament.isTimeRemaining());
+		LeaderboardTabs();
+
+		Hud().LeaderboardClicked();
+		RunUntil(() => Singleton<cLeaderboard>.Instance.LeagueLeaderboardList != null);
+		EngineLoop.RunFrames(2);
+		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
+		string[] names = view.leagueLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rLeagueLeaderboardCell>().playerNameLabel.text).ToArray();
+		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
 		AssertNoException();
 	}
 
@@ -171,6 +208,8 @@ public class SocialTests : GameTest
 
 		new GameObject().AddComponent<eInbox>().NewMessage();
 		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		// The counter shows the EC's message length.
+		Assert.Equal("0/" + GameServer.MessageMaxLength, draft.newJalvonorCharCountLbl.text);
 		draft.newToNameLbl.text = "Bo";
 		draft.newSubjectContentLbl.text = "Hello";
 		draft.newMessageContentLbl.text = "Join my alliance";
@@ -240,6 +279,30 @@ public class SocialTests : GameTest
 		View<rGiftOpened>("GiftOpened").gameObject.AddComponent<eGiftItem>().sendBack();
 		RunUntil(() => bo.Gifts.Count == 1);
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, bo.Gifts.Single()["i548"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J63_AnAllianceSupplyIsOpenedWithinTheRanksLimit()
+	{
+		GameServerPlayer bo = null;
+		LoadPastTheTutorial(() =>
+		{
+			bo = server.AddPlayer("Bo");
+			server.AddMember(server.AddAlliance(bo, "Iron Wolves", "1"), server.Player(uid), 3);
+		});
+		// Bo's supply reaches the player on the next poll.
+		server.SendSupply(uid, "Bo", bo.AllianceId);
+		int coins = Singleton<cData>.Instance.PlayerData.Gold;
+		RunUntilNextPoll();
+
+		Singleton<cHUD>.Instance.giftClicked();
+		View<rGiftItem>("GiftSupplyItem").gameObject.AddComponent<eGiftItem>().OnClick();
+		RunUntil(() => View<rGiftOpened>("GiftOpened") != null);
+		Assert.Equal(coins + GameServer.GiftGold, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.SuppliesOpenedCount);
+		Assert.Equal("Bo", View<rGiftOpened>("GiftOpened").giftFromLbl.text);
+		Assert.Empty(server.Player(uid).Supplies);
 		AssertNoException();
 	}
 

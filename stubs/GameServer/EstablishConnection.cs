@@ -39,7 +39,7 @@ public partial class GameServer
 			{ "i3312", player.SessionId },
 			{ "i4", PlayerBlock(player) },
 			{ "i62", player.InventoryDictionary() },
-			{ "i330", new List<object>() },
+			{ "i330", GoalList(player) },
 			{ "i3418", new Dictionary<string, object>() },
 			{ "i2013", ChampionSlotLevels() },
 			{ "i2011", EnhancementSettings() },
@@ -48,7 +48,7 @@ public partial class GameServer
 			{ "i2014", SummonTiers() },
 			{ "i2008", HeroInventory(player) },
 			{ "i2007", player.Champions },
-			{ "i3469", new Dictionary<string, object>() },
+			{ "i3469", Tournament(player) },
 			{ "i3465", Leagues() },
 			{ "i3355", LiveOpsEvents() },
 			{ "i3375", EventRewards(player) },
@@ -65,6 +65,9 @@ public partial class GameServer
 			{ "i553", 20 },
 			{ "i786", MinimumNameLength },
 			{ "i787", MaximumNameLength },
+			{ "i776", RenameCost },
+			{ "i432", MessageMaxLength },
+			{ "i434", SubjectMaxLength },
 			{ "i7", Url + DownloadPath },
 			{ "i3426", Url + ErrorLogPath },
 		};
@@ -83,6 +86,7 @@ public partial class GameServer
 		reply["i3292"] = VipSettings();
 		AddAllianceSettings(reply);
 		AddChatSettings(reply);
+		AddQuestProgress(reply, player);
 		return Success(reply);
 	}
 
