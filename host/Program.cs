@@ -195,7 +195,73 @@ public static class GameHost
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
 		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
+		WireHandlers(chat);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// The handlers that the prefabs of what the views make carry, as the scene wired them: the click
+	// handlers of the market, inventory, armory and seed cards; the raid list's rows (ten, as many as the
+	// server lists) with their attack and scout buttons; the dialogs' sliders; the chat's context menu
+	// and user cell; the alliance member cell's buttons; the sigil pickers' sigils (ids 0 to 27); the
+	// VIP dialog's tabs and close button.
+	private static void WireHandlers(GameObject chat)
+	{
+		rMainMarket market = ((GameObject)Resources.Load("MarketPrefab")).GetComponent<rMainMarket>();
+		market.marketBaseItem.GetComponent<eMarketBaseItemClick>();
+		market.marketDecoreFloorItem.GetComponent<eMarketBaseItemClick>();
+		((GameObject)Resources.Load("inventoryItem")).GetComponent<eInventoryItem>();
+		((GameObject)Resources.Load("EquipmentItem")).GetComponent<eEquipmentItem>();
+		rCropMarketItem seed = ((GameObject)Resources.Load("CropItem")).GetComponent<rCropMarketItem>();
+		EventDelegate.Set(seed.button.onClick, seed.tapEvent.SeedTapped);
+
+		Transform grid = ((GameObject)Resources.Load("RaidsPrefab")).GetComponent<rRaidsView>().grid.transform;
+		for (int i = 0; i < 10; i++)
+		{
+			Transform row = grid.Find("RaidsCell" + i);
+			rRaidsCell cell = row.GetComponent<rRaidsCell>();
+			eRaidsCell handlers = row.GetComponent<eRaidsCell>();
+			// An attacked row's button loses its collider, and with it its clicks.
+			cell.attackBtn.GetComponent<BoxCollider>();
+			EventDelegate.Set(cell.attackBtn.GetComponent<UIButton>().onClick, handlers.AttackBtnClicked);
+			Transform scout = row.Find("scoutBtn");
+			cell.scoutBtnLbl.transform.parent = scout;
+			EventDelegate.Set(scout.GetComponent<UIButton>().onClick, handlers.ScoutBtnClicked);
+		}
+
+		GameObject buySoldiers = (GameObject)Resources.Load("BuySoldiersDlg");
+		EventDelegate.Set(buySoldiers.GetComponent<rBuySoldiersDlg>().slider.onChange, buySoldiers.GetComponent<eBuySoldiersDlg>().SliderValueUpdate);
+		GameObject plant = (GameObject)Resources.Load("PlantDlg");
+		EventDelegate.Set(plant.GetComponent<rPlantDlg>().slider.onChange, plant.GetComponent<ePlantSlider>().SliderValueChanged);
+		GameObject heroSlider = (GameObject)Resources.Load("HeroSelectorSliderPanel");
+		EventDelegate.Set(heroSlider.GetComponent<rHeroSliderSelector>().slider.onChange, heroSlider.GetComponent<eHeroSliderSelector>().SliderValueUpdated);
+
+		rChat chatRefs = chat.GetComponent<rChat>();
+		chatRefs.contextMenu.GetComponent<eContextMenu>().contextMenu = chatRefs.contextMenu;
+		UserCell userCell = chat.GetComponent<ChatTableViewController>().userCellPrefab;
+		eUserCell tap = userCell.GetComponent<eUserCell>();
+		tap.userCell = userCell;
+		userCell.button.onClick.AddListener(tap.OnMessageClicked);
+		rMyAllianceMemberCell member = ((GameObject)Resources.Load("MyAllianceMemberCell")).GetComponent<rMyAllianceMemberCell>();
+		member.supplyBtnGo.GetComponent<eMyAllianceMemberCell>().type = eMyAllianceMemberCell.ButtonType.supply;
+		member.moreBtnGo.GetComponent<eMyAllianceMemberCell>().type = eMyAllianceMemberCell.ButtonType.more;
+		rAllianceManager alliance = ((GameObject)Resources.Load("AllianceManager")).GetComponent<rAllianceManager>();
+		foreach (rSelectSigil picker in new[] { alliance.createAllinaceRefs.selectSigilGrp, alliance.manageAllianceGrpRefs.selectSigilGrp })
+		{
+			picker.sigilRefs = new GameObject[chatRefs.sigils.Length];
+			for (int i = 0; i < picker.sigilRefs.Length; i++)
+			{
+				picker.sigilRefs[i] = picker.transform.Find("sigil_" + i).gameObject;
+				picker.sigilRefs[i].GetComponent<eSelectSigil>().id = i;
+			}
+		}
+
+		GameObject vip = (GameObject)Resources.Load("VipPrefab");
+		rVipMarket vipRefs = vip.GetComponent<rVipMarket>();
+		eVip vipHandlers = vip.GetComponent<eVip>();
+		EventDelegate.Set(vipRefs.vipMainTab.onClick, vipHandlers.VipMainTabClicked);
+		EventDelegate.Set(vipRefs.vipMarketTab.onClick, vipHandlers.VipMarketTabClicked);
+		EventDelegate.Set(vipRefs.vipDetailTab.onClick, vipHandlers.VipDetailTabClicked);
+		EventDelegate.Set(vip.transform.Find("closeBtn").GetComponent<UIButton>().onClick, vipHandlers.Close);
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the

@@ -141,6 +141,13 @@ public class QuestTests : GameTest
 		Assert.Equal(3, rival.Level);
 		Assert.Equal(12, rival.HonorPointsGain);
 		Assert.Contains(server.Requests, r => r.StartsWith("GET gr/f/" + player.UniqueId + "/") && r.EndsWith("/5003"));
+		// One row shows Rival, the other rows are hidden; its scout button shows Rival's base.
+		RunUntil(() => RaidRow("Rival") != null);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<rRaidsCell>());
+		Assert.Equal("5", RaidRow("Rival").armySizeLbl.text);
+		UICamera.Notify(RaidRow("Rival").scoutBtnLbl.transform.parent.gameObject, "OnClick", null);
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode);
+		Assert.Equal("Rival", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
 		AssertNoException();
 	}
 
@@ -208,9 +215,15 @@ public class QuestTests : GameTest
 
 	private void AttackRivalFromTheRaidList()
 	{
-		RunUntil(() => Singleton<cRaids>.Instance.RaidsListDict != null && Singleton<cRaids>.Instance.RaidsListDict.ContainsKey("Rival"));
-		Singleton<cRaids>.Instance.AttackBtnClicked("Rival");
+		RunUntil(() => RaidRow("Rival") != null);
+		UICamera.Notify(RaidRow("Rival").attackBtn, "OnClick", null);
 		RunUntil(() => Singleton<cBattle>.Instance.isOpen);
+	}
+
+	// The raid list's row that shows the player named.
+	private static rRaidsCell RaidRow(string name)
+	{
+		return UnityEngine.Object.FindObjectsOfType<rRaidsCell>().FirstOrDefault(row => row.playerName == name);
 	}
 
 	[Fact]
@@ -317,7 +330,7 @@ public class QuestTests : GameTest
 		handlers.DoneBtnClicked();
 		EngineLoop.RunFrames(5);
 		int requests = server.Requests.Count;
-		Singleton<cRaids>.Instance.AttackBtnClicked("Rival");
+		new GameObject().AddComponent<eHUDClick>().AttackClicked();
 		EngineLoop.RunFrames(5);
 		Assert.Equal("KEY_NOT_ENOUGH_ARMY", UnityEngine.Object.FindObjectOfType<rCommonDlg>().text.text);
 		Assert.DoesNotContain(server.Requests.Skip(requests), r => r.Contains("perform_battle"));

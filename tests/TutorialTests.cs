@@ -17,10 +17,7 @@ public class TutorialTests : GameTest
 	// A market card the tutorial's arrow points at, tapped.
 	static void TapCardUnder(GameObject arrow)
 	{
-		GameObject card = arrow.transform.parent.gameObject;
-		card.GetComponent<eMarketBaseItemClick>();
-		EngineLoop.RunFrames(1);
-		UICamera.Notify(card, "OnClick", null);
+		UICamera.Notify(arrow.transform.parent.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(60);
 	}
 
@@ -112,7 +109,7 @@ public class TutorialTests : GameTest
 		Tap<eHUDClick>(t => t.AttackClicked(), 1);
 		RunUntil(() => View.selectScoutArrow.activeSelf);
 		Assert.Equal("Rival", Singleton<cRaids>.Instance.RaidsListDict.Keys.Single());
-		Tutorial.RaidListAttackSelected("Rival");
+		UICamera.Notify(Object.FindObjectOfType<rRaidsCell>().attackBtn, "OnClick", null);
 		RunUntil(() => Singleton<cBattle>.Instance.isOpen);
 		Assert.Equal("KEY_TUTORIAL_TAP_TO_ATTACK", View.battleAttackLbl.text);
 		eBattle battle = new GameObject().AddComponent<eBattle>();

@@ -1,12 +1,14 @@
 // Stand-in for NGUI's EventDelegate: a call that a widget keeps in a list (a button's onClick, a
 // toggle's onChange, a tween's onFinished) and runs when the widget fires. A target is either a
-// C# callback or a MonoBehaviour and the name of one of its methods.
+// C# callback or a MonoBehaviour and the name of one of its methods. As in NGUI it is serialized with
+// its widget, so a copy of a prefab calls the copy of its target.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();

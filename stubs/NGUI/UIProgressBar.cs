@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIProgressBar: a value from 0 to 1, snapped to numberOfSteps when that is
-// above 1. A change runs onChange with UIProgressBar.current set to it.
+// above 1. A change runs onChange with UIProgressBar.current set to it; as in NGUI, the bar reports
+// its value once when it starts.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -37,6 +38,20 @@ public class UIProgressBar : MonoBehaviour
 			{
 				current = prev;
 			}
+		}
+	}
+
+	protected void Start()
+	{
+		if (current != null) return;
+		current = this;
+		try
+		{
+			EventDelegate.Execute(onChange);
+		}
+		finally
+		{
+			current = null;
 		}
 	}
 
