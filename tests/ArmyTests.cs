@@ -164,9 +164,7 @@ public class ArmyTests : GameTest
 	private void TapMarketCard(int itemId)
 	{
 		rMarketItem card = UnityEngine.Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId);
-		eMarketBaseItemClick click = card.gameObject.GetComponent<eMarketBaseItemClick>();
-		EngineLoop.RunFrames(1);
-		click.OnClick();
+		UICamera.Notify(card.gameObject, "OnClick", null);
 	}
 
 	[Fact]
@@ -222,6 +220,9 @@ public class ArmyTests : GameTest
 		{
 			p.Inventory[p.UniqueId + "_w1"] = new GameServerItem { ItemId = 4001, Count = 2 };
 			p.Inventory[p.UniqueId + "_w2"] = new GameServerItem { ItemId = 4002, Count = 1 };
+			// A leader, whose portrait the stats screen shows.
+			p.Heroes[p.UniqueId + "_h1"] = 2001;
+			p.Champions["i2005"] = p.UniqueId + "_h1";
 		});
 		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
 		eArmory armory = new GameObject().AddComponent<eArmory>();
@@ -236,7 +237,8 @@ public class ArmyTests : GameTest
 		Assert.Equal(2, spare.OwnedCount);
 
 		// The spare weapon's card, tapped: the sell dialog, then its sell button.
-		Singleton<cArmory>.Instance.SellItem(spare.ToMisoObjectExt());
+		rEquipmentItem card = UnityEngine.Object.FindObjectsOfType<rEquipmentItem>().Single(c => c.item.ItemID == 4001);
+		UICamera.Notify(card.gameObject, "OnClick", null);
 		new GameObject().AddComponent<eMultiSellDlg>().Sell();
 		RunUntil(() => Data.ItemCounterDic.GetValue(4001) == 1);
 

@@ -29,17 +29,18 @@ public class BaseTests : GameTest
 		player = server.Player(uid);
 	}
 
-	// Taps the market card of itemId, as eMarketBaseItemClick does.
-	private static void TapMarketItem(int itemId, int itemType, bool locked = false)
+	// The market's buildings, as the market's Base button opens them.
+	private static void OpenBuildings()
 	{
-		GameObject card = new GameObject("card");
-		rMarketItem item = card.AddComponent<rMarketItem>();
-		item.ItemId = itemId;
-		item.ItemType = itemType;
-		item.isLocked = locked;
-		eMarketBaseItemClick click = card.AddComponent<eMarketBaseItemClick>();
-		click.Start();
-		click.OnClick();
+		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
+		new GameObject("menu").AddComponent<eMarketClick>().BaseClicked();
+		EngineLoop.RunFrames(10);
+	}
+
+	// A click on the market card of itemId.
+	private static void TapMarketItem(int itemId)
+	{
+		UICamera.Notify(Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId).gameObject, "OnClick", null);
 	}
 
 	private static eIsoDlgTaps IsoDlg()
@@ -73,9 +74,8 @@ public class BaseTests : GameTest
 	// A click on an inventory cell, which the cell's eInventoryItem takes.
 	private static void Click(GameObject cell)
 	{
-		eInventoryItem click = cell.GetComponent<eInventoryItem>() ?? cell.AddComponent<eInventoryItem>();
-		click.Start();
-		click.OnClick();
+		EngineLoop.RunFrames(1);
+		UICamera.Notify(cell, "OnClick", null);
 	}
 
 	private int ServerRequests(string prefix)
@@ -86,7 +86,8 @@ public class BaseTests : GameTest
 	// Buys a building and places it where cIso put it; returns it once the server's reply is in.
 	private mIsoObjectExt BuyBuilding()
 	{
-		TapMarketItem(BUILDING, kServer.TYPE_REAL_ESTATE);
+		OpenBuildings();
+		TapMarketItem(BUILDING);
 		IsoDlg().PlaceTap();
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == BUILDING && o.InstanceId != null));
 		return Singleton<cIso>.Instance.objectsArray.First(o => o.ItemID == BUILDING);
@@ -111,18 +112,19 @@ public class BaseTests : GameTest
 	[Fact]
 	public void J08_ALockedOrUnaffordableItemIsNotBought()
 	{
-		LoadPastTutorial();
+		LoadPastTutorial(p => p.Coins = 100);
 		int objects = Singleton<cIso>.Instance.objectsArray.Count;
 
-		TapMarketItem(BUILDING, kServer.TYPE_REAL_ESTATE, true);
-		// 1500 coins against the 1000 a new player has, and nothing in the vault.
-		TapMarketItem(3002, kServer.TYPE_REAL_ESTATE);
+		// Building 2 unlocks at level 3; building 1 costs 500 coins against 100, and nothing in the vault.
+		OpenBuildings();
+		TapMarketItem(3002);
+		TapMarketItem(BUILDING);
 		IsoDlg().PlaceTap();
 		EngineLoop.RunFrames(10);
 
 		Assert.Equal(objects, Singleton<cIso>.Instance.objectsArray.Count);
 		Assert.Equal(0, ServerRequests("dp/f/"));
-		Assert.Equal(1000, player.Coins);
+		Assert.Equal(100, player.Coins);
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GOLD"), Object.FindObjectOfType<rNeedCurrency>().title.text);
 		AssertNoException();
 	}
@@ -133,7 +135,8 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 		player.Coins = 100;
 
-		TapMarketItem(BUILDING, kServer.TYPE_REAL_ESTATE);
+		OpenBuildings();
+		TapMarketItem(BUILDING);
 		IsoDlg().PlaceTap();
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 100);
 

@@ -248,15 +248,25 @@ public class MarketTests : GameTest
 		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
 		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
 		Assert.Equal(5, GenericHelper.GetInt("i3249", Singleton<cVip>.Instance.vipCurrentTierDict));
-		Singleton<cVip>.Instance.OpenVipMarket();
+		rVipMarket dialog = Singleton<cVip>.Instance.vipMarketRefs;
+		UICamera.Notify(dialog.vipMarketTab.gameObject, "OnClick", null);
+		EngineLoop.RunFrames(1);
 
-		VipCard(2004).OnClick();
+		UICamera.Notify(dialog.marketGrid.GetComponentsInChildren<rMarketItem>().Single(c => c.ItemId == 2004).gameObject, "OnClick", null);
 		RunUntil(() => Data.Gems == 110);
 
 		Assert.Contains("GET dph/f/" + player.UniqueId + "/2004/1", server.Requests);
 		Assert.Contains(Data.HeroDictionary.Values, h => h.HeroID == 2004);
 		Assert.Equal(1, Data.VipHeroCountDictionary[2004]);
 		Assert.Equal(cVip.CurrentTab.vipMarket, Singleton<cVip>.Instance.currentTab);
+
+		// The powers tab, then the dialog's close.
+		UICamera.Notify(dialog.vipDetailTab.gameObject, "OnClick", null);
+		Assert.Equal(cVip.CurrentTab.vipReward, Singleton<cVip>.Instance.currentTab);
+		Assert.Equal("tabSelected", dialog.vipDetailTab.normalSprite);
+		UICamera.Notify(dialog.transform.Find("closeBtn").gameObject, "OnClick", null);
+		Assert.False(Singleton<cVip>.Instance.isOpen);
+		Assert.Null(Singleton<cVipView>.Instance.vipDialog);
 		AssertNoException();
 	}
 
