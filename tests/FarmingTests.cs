@@ -43,15 +43,35 @@ public class FarmingTests : GameTest
 		EngineLoop.RunFrames(1);
 		Singleton<cIsoUI>.Instance.ObjectTapped(plot);
 		Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<eIsoDlgTaps>().PlantTap();
-		Object.FindObjectsOfType<eCropTapped>().First(seed => seed.itemData.catalogItem.ItemID == 3201).SeedTapped();
+		rCropMarketItem seed = Object.FindObjectsOfType<rCropMarketItem>().First(card => card.tapEvent.itemData.catalogItem.ItemID == 3201);
+		UICamera.Notify(seed.button.gameObject, "OnClick", null);
 		rPlantDlg dialog = Object.FindObjectOfType<rPlantDlg>();
 		if (dialog != null)
 		{
 			int steps = Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count;
 			dialog.slider.value = (count - 1f) / (steps - 1);
-			dialog.GetComponent<ePlantSlider>().SliderValueChanged();
 			dialog.GetComponent<ePlantTapped>().PlantTapped();
 		}
+	}
+
+	[Fact]
+	public void TheSliderAsTheDialogOpensWithItSetsThePlotsAndTheCost()
+	{
+		LoadAfter(player => { });
+		Singleton<cIsoUI>.Instance.ObjectTapped(Plot("1"));
+		Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<eIsoDlgTaps>().PlantTap();
+		rCropMarketItem seed = Object.FindObjectsOfType<rCropMarketItem>().First(card => card.tapEvent.itemData.catalogItem.ItemID == 3201);
+		UICamera.Notify(seed.button.gameObject, "OnClick", null);
+		EngineLoop.RunFrames(1);
+
+		// The slider, untouched, stands at its end: the four empty plots.
+		rPlantDlg dialog = Object.FindObjectOfType<rPlantDlg>();
+		Assert.Equal("4/4", dialog.lblPlotsRemaining.text);
+		Assert.Equal("80", dialog.lblCostValue.text);
+		dialog.GetComponent<ePlantTapped>().PlantTapped();
+		RunUntil(() => Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count == 0);
+		Assert.Equal(1000 - 4 * 20, server.Player(Uid).Coins);
+		AssertNoException();
 	}
 
 	[Fact]

@@ -256,12 +256,21 @@ namespace UnityEngine
                 if (due.Length == 0) return;
                 foreach (MonoBehaviour mb in due)
                 {
-                    if (mb.started || !mb.isActiveAndEnabled) continue;
+                    if (mb.started || !mb.isActiveAndEnabled || Dying(mb)) continue;
                     mb.started = true;
                     IEnumerator routine = Call(mb, "Start") as IEnumerator;
                     if (routine != null) Coroutines.Start(mb, routine, null);
                 }
             }
+        }
+
+        // As in Unity, a behaviour destroyed before its first frame (it, its object or a parent) never starts.
+        private static bool Dying(MonoBehaviour mb)
+        {
+            if (mb.destroyPending) return true;
+            for (Transform t = mb.gameObjectRef.transform; t != null; t = t.parentRef)
+                if (t.gameObjectRef.destroyPending) return true;
+            return false;
         }
 
         // ---- destroy ----
