@@ -136,12 +136,25 @@ public class ArmyTests : GameTest
 		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
 		market.SoldiersTabClicked();
 		market.PurchaseSoldiers();
+		// The slider moved to three soldiers.
+		rBuySoldiersDlg dialog = UnityEngine.Object.FindObjectOfType<rBuySoldiersDlg>();
+		dialog.slider.value = 2f / (dialog.slider.numberOfSteps - 1);
+		Assert.Equal("150", dialog.coinsCost.text);
 		new GameObject().AddComponent<eBuySoldiersDlg>().Buy();
-		RunUntil(() => Data.ArmyCount == 2);
+		RunUntil(() => Data.ArmyCount == 4);
+		Assert.Equal(850, Data.Gold);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET dp/f/" + player.UniqueId + "/4301/3/"));
 
-		Assert.Equal(950, Data.Gold);
-		Assert.Equal(2, player.ArmyCount);
-		Assert.Contains(server.Requests, r => r.StartsWith("GET dp/f/" + player.UniqueId + "/4301/1/"));
+		// The next dialog, left as it opens: one soldier.
+		market.PurchaseSoldiers();
+		EngineLoop.RunFrames(1);
+		dialog = UnityEngine.Object.FindObjectOfType<rBuySoldiersDlg>();
+		Assert.Equal("1", dialog.itemQuantity.text);
+		Assert.Equal("50", dialog.coinsCost.text);
+		new GameObject().AddComponent<eBuySoldiersDlg>().Buy();
+		RunUntil(() => Data.ArmyCount == 5);
+		Assert.Equal(800, Data.Gold);
+		Assert.Equal(5, player.ArmyCount);
 		AssertNoException();
 	}
 

@@ -230,6 +230,32 @@ public class HeroTests : GameTest
 	}
 
 	[Fact]
+	public void TheSliderOfAStackOfAlikeFeedersPicksHowManyOfThemFeed()
+	{
+		LoadAfter(player => { player.Heroes["700"] = 2002; player.Heroes["701"] = 2001; player.Heroes["702"] = 2001; player.Heroes["703"] = 2001; });
+		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
+		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
+		enhance.HeroToBeEnhancedTapped();
+		TapHeroCard("700");
+		enhance.FeederTapped();
+
+		// The three alike feeders are one card; its slider, moved to the middle, picks two of them.
+		rFeederSelectorScreenCard stack = Object.FindObjectsOfType<rFeederSelectorScreenCard>().Single(card => card.feeders != null && card.feeders.Count > 0);
+		UICamera.Notify(stack.gameObject, "OnClick", null);
+		rHeroSliderSelector panel = Object.FindObjectOfType<rHeroSliderSelector>();
+		panel.slider.value = 0.5f;
+		Assert.Equal("2/3", panel.selectedCountLabel.text);
+		panel.GetComponent<eHeroSliderSelector>().OkButtonTapped();
+		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().DoneButtonTapped();
+		enhance.EnhanceButtonTapped();
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.HeroDictionary.Count == 2);
+
+		Assert.Equal(20, Singleton<cData>.Instance.PlayerData.HeroDictionary["700"].Exp);
+		Assert.Equal(2, server.Player(Uid).Heroes.Count);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void EvolvingShortOfCoinsIsPaidFromTheVaultOnceThePlayerAgrees()
 	{
 		LoadAfter(player => { player.Coins = 50; player.BankCoins = 100; player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
