@@ -185,12 +185,16 @@ public class AllianceTests : GameTest
 		Singleton<cAllianceManager>.Instance.Open();
 		Refs.gameObject.AddComponent<eAllianceManager>().OpenCreateTab();
 		Refs.createAllinaceRefs.nameInput.value = "Iron Wolves";
-		Refs.createAllinaceRefs.gameObject.AddComponent<eCreateAllianceUpdated>().CreateAlliance();
+		eCreateAllianceUpdated create = Refs.createAllinaceRefs.gameObject.AddComponent<eCreateAllianceUpdated>();
+		create.SelectSigil();
+		UICamera.Notify(Refs.createAllinaceRefs.selectSigilGrp.sigilRefs[5], "OnClick", null);
+		create.CreateAlliance();
 		Answered("POST guild_manage/create");
 
 		mAlliance mine = Singleton<cData>.Instance.PlayerData.AllianceInfo;
 		GameServerAlliance alliance = server.Alliance(me.AllianceId);
 		Assert.Equal("Iron Wolves", alliance.Name);
+		Assert.Equal(5, alliance.Sigil);
 		Assert.Equal(alliance.Id, mine.AllianceId);
 		Assert.Equal("Iron Wolves", mine.AllianceName);
 		Assert.Equal(1, mine.AllianceRank);
@@ -284,14 +288,12 @@ public class AllianceTests : GameTest
 		return Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Single(c => c.memberNameLbl.text == name);
 	}
 
-	// Clicks the supply or the more button of the member's cell: the button is a child of the cell.
+	// Clicks the supply or the more button of the member's cell.
 	void ClickMember(string name, eMyAllianceMemberCell.ButtonType type)
 	{
 		rMyAllianceMemberCell cell = MemberCell(name);
-		eMyAllianceMemberCell button = (type == eMyAllianceMemberCell.ButtonType.supply ? cell.supplyBtnGo : cell.moreBtnGo).AddComponent<eMyAllianceMemberCell>();
-		button.type = type;
 		EngineLoop.RunFrames(1);
-		button.OnClick();
+		UICamera.Notify(type == eMyAllianceMemberCell.ButtonType.supply ? cell.supplyBtnGo : cell.moreBtnGo, "OnClick", null);
 	}
 
 	// Presses the OK button of the dialog shown last.
@@ -443,10 +445,7 @@ public class AllianceTests : GameTest
 	// Taps the chat line of the player named, in the cell the table shows for it.
 	static void TapLine(string name)
 	{
-		UserCell cell = Object.FindObjectsOfType<UserCell>().Single(c => c.username.text == name);
-		eUserCell tap = cell.gameObject.AddComponent<eUserCell>();
-		tap.userCell = cell;
-		tap.OnMessageClicked();
+		Object.FindObjectsOfType<UserCell>().Single(c => c.username.text == name).button.onClick.Invoke();
 	}
 
 	[Fact]
@@ -457,13 +456,13 @@ public class AllianceTests : GameTest
 		server.Say(ulf, 1, "Anyone up?");
 		RunUntil(() => Chat.chatModel.displayedGlobalMessages.Any(m => m.messageContent == "Anyone up?"), 900);
 		rChat chat = ChatPanel.chatRef;
-		eContextMenu menu = chat.contextMenu.gameObject.AddComponent<eContextMenu>();
-		menu.contextMenu = chat.contextMenu;
+		eContextMenu menu = chat.contextMenu.GetComponent<eContextMenu>();
 
 		TapLine("Ulf");
 		Assert.True(chat.contextMenu.gameObject.activeSelf);
 		Assert.Equal("Ulf", chat.contextMenu.username.text);
 		menu.OnMessageButtonClicked();
+		Assert.False(chat.contextMenu.gameObject.activeSelf);
 		Assert.Equal("Ulf", Singleton<cSocialMessageView>.Instance.message.GetComponent<rSocialMessageDisplay>().newToNameLbl.text);
 		Singleton<cInbox>.Instance.CloseMessageDisplay();
 
