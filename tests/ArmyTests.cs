@@ -143,12 +143,25 @@ public class ArmyTests : GameTest
 		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
 		market.SoldiersTabClicked();
 		market.PurchaseSoldiers();
+		// The slider moved to three soldiers.
+		rBuySoldiersDlg dialog = UnityEngine.Object.FindObjectOfType<rBuySoldiersDlg>();
+		dialog.slider.value = 2f / (dialog.slider.numberOfSteps - 1);
+		Assert.Equal("150", dialog.coinsCost.text);
 		new GameObject().AddComponent<eBuySoldiersDlg>().Buy();
-		RunUntil(() => Data.ArmyCount == 2);
+		RunUntil(() => Data.ArmyCount == 4);
+		Assert.Equal(850, Data.Gold);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET dp/f/" + player.UniqueId + "/4301/3/"));
 
-		Assert.Equal(950, Data.Gold);
-		Assert.Equal(2, player.ArmyCount);
-		Assert.Contains(server.Requests, r => r.StartsWith("GET dp/f/" + player.UniqueId + "/4301/1/"));
+		// The next dialog, left as it opens: one soldier.
+		market.PurchaseSoldiers();
+		EngineLoop.RunFrames(1);
+		dialog = UnityEngine.Object.FindObjectOfType<rBuySoldiersDlg>();
+		Assert.Equal("1", dialog.itemQuantity.text);
+		Assert.Equal("50", dialog.coinsCost.text);
+		new GameObject().AddComponent<eBuySoldiersDlg>().Buy();
+		RunUntil(() => Data.ArmyCount == 5);
+		Assert.Equal(800, Data.Gold);
+		Assert.Equal(5, player.ArmyCount);
 		AssertNoException();
 	}
 
@@ -171,9 +184,7 @@ public class ArmyTests : GameTest
 	private void TapMarketCard(int itemId)
 	{
 		rMarketItem card = UnityEngine.Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId);
-		eMarketBaseItemClick click = card.gameObject.GetComponent<eMarketBaseItemClick>();
-		EngineLoop.RunFrames(1);
-		click.OnClick();
+		UICamera.Notify(card.gameObject, "OnClick", null);
 	}
 
 	[Fact]
@@ -229,6 +240,9 @@ public class ArmyTests : GameTest
 		{
 			p.Inventory[p.UniqueId + "_w1"] = new GameServerItem { ItemId = 4001, Count = 2 };
 			p.Inventory[p.UniqueId + "_w2"] = new GameServerItem { ItemId = 4002, Count = 1 };
+			// A leader, whose portrait the stats screen shows.
+			p.Heroes[p.UniqueId + "_h1"] = 2001;
+			p.Champions["i2005"] = p.UniqueId + "_h1";
 		});
 		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
 		eArmory armory = new GameObject().AddComponent<eArmory>();
@@ -243,7 +257,8 @@ public class ArmyTests : GameTest
 		Assert.Equal(2, spare.OwnedCount);
 
 		// The spare weapon's card, tapped: the sell dialog, then its sell button.
-		Singleton<cArmory>.Instance.SellItem(spare.ToMisoObjectExt());
+		rEquipmentItem card = UnityEngine.Object.FindObjectsOfType<rEquipmentItem>().Single(c => c.item.ItemID == 4001);
+		UICamera.Notify(card.gameObject, "OnClick", null);
 		new GameObject().AddComponent<eMultiSellDlg>().Sell();
 		RunUntil(() => Data.ItemCounterDic.GetValue(4001) == 1);
 
