@@ -59,15 +59,6 @@ public class SocialTests : GameTest
 		return server.Requests.Count(r => r == request);
 	}
 
-	// The leaderboard's four tabs, their labels and containers, as the panel's art holds them.
-	private static void LeaderboardTabs()
-	{
-		rLeaderboard art = Art<rLeaderboard>("LeaderboardPanel");
-		Fill(art.tabList, "LeaderboardTab", 4);
-		Fill(art.tabLabelList, "LeaderboardTabLabel", 4);
-		Fill(art.leaderBoardTabsItemsContainer, "LeaderboardTabContainer", 4);
-	}
-
 	[Fact]
 	public void LeaderboardTabsListTheServersRows()
 	{
@@ -110,7 +101,6 @@ public class SocialTests : GameTest
 		});
 		Assert.Equal(3, Singleton<cData>.Instance.GameData.Tournament.GroupMemberCount);
 		Assert.True(Singleton<cData>.Instance.GameData.Tournament.isTimeRemaining());
-		LeaderboardTabs();
 
 		Hud().LeaderboardClicked();
 		RunUntil(() => Singleton<cLeaderboard>.Instance.LeagueLeaderboardList != null);
