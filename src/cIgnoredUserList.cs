@@ -127,6 +127,15 @@ public class cIgnoredUserList : Singleton<cIgnoredUserList>
 		
 	private void CheckAndUnignoreUsersIfTimeComplete()
 	{
+		// Each entry holds the GameTimer at which the player was ignored; ChatIgnoreTime is in minutes.
+		mGameData gameData = Singleton<cData>.Instance.GameData;
+		foreach(KeyValuePair<string, object> kv in gameData.GetIgnoredPlayersCopy())
+		{
+			if(gameData.GameTimer - Convert.ToInt32(kv.Value) >= gameData.ChatIgnoreTime * 60)
+			{
+				gameData.RemovePlayerFromIgnoredPlayersList(kv.Key);
+			}
+		}
 	}
 	
 	public UnityEngine.Object CachedIgnoredUserCellObject()
@@ -196,6 +205,10 @@ public class cIgnoredUserList : Singleton<cIgnoredUserList>
 		// With no selection, this does nothing, so an early tap leaves the list as it is.
 		if(selectedCellDictionary.Count >= 1)
 		{			
+			foreach(string name in selectedCellDictionary.Keys)
+			{
+				Singleton<cData>.Instance.GameData.RemovePlayerFromIgnoredPlayersList(name);
+			}
 			// reset dictionary 
 			selectedCellDictionary = new Dictionary<string, rIgnoredName>();
 				

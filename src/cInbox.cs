@@ -495,6 +495,7 @@ public class cInbox : Singleton<cInbox>
 
 	public void UnignoreAndSendMessage()
 	{
+		Singleton<cData>.Instance.GameData.RemovePlayerFromIgnoredPlayersList(tempRefFile.newToNameLbl.text);
 		SendMessage (tempRefFile);
 		tempRefFile = null;
 	}

@@ -688,6 +688,7 @@ public class cPlayerPrefs : Singleton<cPlayerPrefs>
         Singleton<cData>.Instance.GameData.IsAutoDrinkEnable = IsAutoDrinkEnable;
         Singleton<cData>.Instance.GameData.IsTournamentResultShown = IsTournamentResultShown;
         Singleton<cData>.Instance.GameData.IsoEditedObjects = BatchEditObjects;
+        Singleton<cData>.Instance.GameData.IgnoredPlayers = IgnoredPlayers;
         // Old character-position data is removed on every load whenever it exists; only
         // AvatarPositionsInHubsList is kept.
         if (Singleton<cPlayerPrefs>.Instance.CharacterPositioningInHubsList != null)

@@ -1501,8 +1501,8 @@ public class mGameData
 
     /// <summary>
     /// The getter is private. Outside code can replace the whole list but can only read it through
-    /// GetIgnoredPlayersCopy and IsPlayerIgnored, and can only add through
-    /// AddPlayerToIgnoredPlayersList.
+    /// GetIgnoredPlayersCopy and IsPlayerIgnored, and can only change it through
+    /// AddPlayerToIgnoredPlayersList and RemovePlayerFromIgnoredPlayersList, which keep it in the prefs.
     /// </summary>
     public Dictionary<string, object> IgnoredPlayers
     {
@@ -1875,10 +1875,16 @@ public class mGameData
             // the player was ignored in game-timer units, e.g. "3600" when GameTimer is 3600.
             // Readers of the copy must parse it back as text.
             IgnoredPlayers.Add(username, GameTimer.ToString());
+            Singleton<cPlayerPrefs>.Instance.IgnoredPlayers = IgnoredPlayers;
             return true;
         } else {
             return false;
         }
+    }
+
+    public void RemovePlayerFromIgnoredPlayersList(string username) {
+        IgnoredPlayers.Remove(username);
+        Singleton<cPlayerPrefs>.Instance.IgnoredPlayers = IgnoredPlayers;
     }
 
     /// <summary>

@@ -274,6 +274,10 @@ public class SettingsTests : GameTest
 		cells[1].gameObject.AddComponent<eIgnoredUserList>().SelectIgnoredUser();
 		Assert.True(unignore.isEnabled);
 		Assert.True(cells[1].checkMark.gameObject.activeSelf);
+		Handler<eIgnoredUserList>().UnignoreUser();
+		EngineLoop.RunFrames(1);
+		Assert.Equal(new[] { "Loud" }, list.ignoredUserGrid.GetComponentsInChildren<rIgnoredName>(true).Select(c => c.nameLbl.text).ToArray());
+		Assert.False(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Rude"));
 		Handler<eIgnoredUserList>().CloseButtonTapped();
 		EngineLoop.RunFrames(2);
 		Assert.True(list == null);

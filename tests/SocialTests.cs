@@ -251,6 +251,29 @@ public class SocialTests : GameTest
 	}
 
 	[Fact]
+	public void UnignoreAndSendReachesThePlayerWhoStaysOffTheListAfterARelaunch()
+	{
+		LoadPastTutorialAfter(null);
+		GameServerPlayer cy = server.AddPlayer("Cy");
+		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Cy");
+		EngineLoop.Reset();
+		Load();
+		Assert.True(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Cy"));
+
+		new GameObject().AddComponent<eInbox>().NewMessage();
+		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
+		draft.newToNameLbl.text = "Cy";
+		draft.newMessageContentLbl.text = "hi";
+		draft.gameObject.AddComponent<eSocialMessageDisplay>().SendNewMessage();
+		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		RunUntil(() => cy.Messages.Count == 1);
+		EngineLoop.Reset();
+		Load();
+		Assert.False(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Cy"));
+		AssertNoException();
+	}
+
+	[Fact]
 	public void GiftIsOpenedAndSentBack()
 	{
 		LoadAndClick();
