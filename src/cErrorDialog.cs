@@ -234,8 +234,10 @@ public class cErrorDialog : Singleton<cErrorDialog>
 		UnityEngine.Object.Destroy(errorDialogRef.gameObject);
 		if (action == Action.Ok)
 		{
-			// Clears the flag that makes cServer and cServerChatQueue drop new requests.
+			// Clears the flag that makes cServer and cServerChatQueue drop new requests, and runs the
+			// game tick (and with it the poll) that the error stopped.
 			Singleton<cErrorHandler>.Instance.connectionError = false;
+			Singleton<cData>.Instance.GameData.StartGameTicker = true;
 		}
 		else if (action == Action.Quit)
 		{

@@ -244,6 +244,10 @@ public class cServer : Singleton<cServer>
 		}
 		else if (!serverRequestObj.IsRetryRequest)
 		{
+			if (serverRequestObj.callBackError != null)
+			{
+				serverRequestObj.callBackError();
+			}
 			Close();
 		}
 	}

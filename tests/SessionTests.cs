@@ -197,6 +197,8 @@ public class SessionTests : GameTest
 		Assert.Null(UnityEngine.Object.FindObjectOfType<rErrorDialog>());
 		Assert.Equal(kLoading.LOADING_PHASE.LoadingCompleted, GameHost.Phase);
 		Assert.DoesNotContain(server.Requests.Skip(requests), r => r.StartsWith("GET ec/f/"));
+		// The game tick runs again, and with it the poll.
+		Assert.True(EngineLoop.RunUntil(() => server.Requests.Skip(requests).Any(r => r.StartsWith("GET pl/f/")), 200, 1f));
 		AssertNoException();
 	}
 
