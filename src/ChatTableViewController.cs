@@ -216,6 +216,7 @@ public class ChatTableViewController : MonoBehaviour, ITableViewDataSource
 
 		activeMessages = GetActiveChatMessageList();
 		Singleton<cChat>.Instance.tableView = tableView;
+		tableView.ReloadData();
 	}
 
 	void OnAllianceLeftDisbandedKicked()

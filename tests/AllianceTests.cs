@@ -422,6 +422,10 @@ public class AllianceTests : GameTest
 		server.Say(server.AddPlayer("Ulf", 3), 1, "Anyone up?");
 		RunUntil(() => Chat.chatModel.displayedAllianceMessages.Any(m => m.messageContent == "On my way"), 900);
 		Assert.Equal("Anyone up?", LastLine(Chat.chatModel.displayedGlobalMessages));
+		// Back on the global tab, its table shows the line that came while the alliance tab was open.
+		ChatPanel.OnGlobalButtonClicked();
+		Tacticsoft.TableView table = Chat.tableView;
+		Assert.Contains("Anyone up?", Enumerable.Range(table.visibleRowRange.from, table.visibleRowRange.count).Select(r => table.GetCellAtRow(r)).OfType<UserCell>().Select(c => c.message.text));
 		// Our own lines come back from the server once only: the line shown when sent.
 		Assert.Single(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Hello all");
 		AssertNoException();
