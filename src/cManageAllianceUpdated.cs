@@ -152,13 +152,13 @@ public class cManageAllianceUpdated : Singleton<cManageAllianceUpdated>
 		// Cleared before the success dialog so the disband is not announced a second time.
 		Singleton<cAllianceManager>.Instance.showdisbandOrkickNotification = false;
 		
+		// Player alliance data is reset before OnDisbandAlliance listeners run, so they see the
+		// player as alliance-less.
+		Singleton<cData>.Instance.PlayerData.AllianceInfo.ResetData();
+		
 		OnDisbandAlliance.Invoke();
 		
 		Singleton<cCommonDialog>.Instance.Show ("KEY_DISBAND_ALLIANCE", "KEY_DISBAND_SUCCESSFUL", cCommonDialog.dialogButtonType.Ok, AllianceLeft);
-		
-		// Player alliance data is reset after OnDisbandAlliance listeners have run, so they still
-		// see the old alliance.
-		Singleton<cData>.Instance.PlayerData.AllianceInfo.ResetData();
 		
 		Singleton<cSearchAllianceUpdated>.Instance.getDataFromServer = true;
 	}

@@ -276,6 +276,7 @@ public class AllianceTests : GameTest
 		Assert.Null(server.Alliance(alliance.Id));
 		Assert.Null(me.AllianceId);
 		Assert.True(string.IsNullOrEmpty(Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId));
+		Assert.Equal(Text("KEY_NO_ALLIANCE"), Singleton<cHUD>.Instance.hudRefs.allianceNameLbl.text);
 		AssertNoException();
 	}
 
