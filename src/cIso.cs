@@ -1129,6 +1129,7 @@ public class cIso : Singleton<cIso>
 		spyInventory = null;
 		Singleton<cGame>.Instance.CreateAndDestroyIsoWorld();
 		Singleton<SNSLoader>.Instance.Hide();
+		Singleton<cHUD>.Instance.EnableHud();
 	}
 	#endregion
 }

@@ -380,6 +380,7 @@ public class BaseTests : GameTest
 		new GameObject("SpyHUD").AddComponent<eSpyHUD>().BackClicked();
 		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);
 		Assert.Null(Placed("r1"));
+		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
 		AssertNoException();
 	}
 }
