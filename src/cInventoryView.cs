@@ -183,10 +183,12 @@ public class cInventoryView : Singleton<cInventoryView> {
 	#region ====== LOAD ======
 	
 	/// <summary>
-	/// Just runs LoadInventory again. Cells already in the grids are not removed here.
+	/// Empties the inventory grids and runs LoadInventory again, as OnInventoryTabClicked does.
 	/// </summary>
 	public void ReloadInventory()
 	{
+		ClearGrid(Singleton<cInventory>.Instance.inventoryRefs.inventoryUpperGrid);
+		ClearGrid(Singleton<cInventory>.Instance.inventoryRefs.inventoryLowerGrid);
 		LoadInventory();
 	}
 	

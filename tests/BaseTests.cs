@@ -356,6 +356,9 @@ public class BaseTests : GameTest
 		Assert.Equal(2, player.Inventory["w1"].Count);
 		Assert.Equal(1050, player.Coins);
 		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
+		// The list is built again with one cell for the item.
+		EngineLoop.RunFrames(3);
+		Assert.Single(Object.FindObjectsOfType<rInventoryItem>(), c => c.instanceId == "w1");
 		AssertNoException();
 	}
 
