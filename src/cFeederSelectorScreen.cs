@@ -9,7 +9,7 @@ using UnityEngine;
 public class cFeederSelectorScreen : Singleton<cFeederSelectorScreen>
 {
 	private Dictionary<string, object> allUserHeroesDataStructure;
-	private List<mHero> displayableList;
+	private List<mHero> displayableList = new List<mHero>();
 	private mHero heroToBeEnhanced;
 	private Dictionary<string, object> selectedFeederDictionary;
 	/// <summary>
@@ -110,8 +110,8 @@ public class cFeederSelectorScreen : Singleton<cFeederSelectorScreen>
 			displayableList.Clear();
 		}
 
-		// Key 6 is read here, but MakeAllUserHeroDataStructure only creates keys 1 to 3.
-		List<mHero> championList = GenericHelper.GetValue<string, object>(allUserHeroesDataStructure, 6.ToString()) as List<mHero>;
+		Dictionary<string, object> heroesDictionaryForGrade = GenericHelper.GetValue<string, object>(allUserHeroesDataStructure, grade.ToString()) as Dictionary<string, object>;
+		List<mHero> championList = GenericHelper.GetValue<string, object>(heroesDictionaryForGrade, "champions") as List<mHero>;
 
 		foreach (mHero champion in championList)
 		{
@@ -127,7 +127,7 @@ public class cFeederSelectorScreen : Singleton<cFeederSelectorScreen>
 			Singleton<SNSLoader>.Instance.Show(false);
 		}
 
-		List<mHero> heroList = GenericHelper.GetValue<string, object>(allUserHeroesDataStructure, grade.ToString()) as List<mHero>;
+		List<mHero> heroList = GenericHelper.GetValue<string, object>(heroesDictionaryForGrade, "list") as List<mHero>;
 		displayableList.AddRange(heroList);		
 
 		Singleton<cFeederSelectorScreenView>.Instance.SelectTab(grade - 1);

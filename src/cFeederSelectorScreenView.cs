@@ -266,8 +266,11 @@ public class cFeederSelectorScreenView : Singleton<cFeederSelectorScreenView>
 	
 	public void SelectTab(int tabType)
 	{
-
-		
+		// Only the tab's grade section is shown; the sections follow the grade order.
+		for (int index = 0; index < feederSelectorRef.CellList.Count; index++)
+		{
+			NGUITools.SetActive(feederSelectorRef.CellList[index], index == tabType);
+		}
 	}
 	
 	public void UpdateTabImage(UIButton button, UILabel buttonLabel, bool state)

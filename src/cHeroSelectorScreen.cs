@@ -149,30 +149,45 @@ public class cHeroSelectorScreen : Singleton<cHeroSelectorScreen>
 
 	public void OpenAllTab()
 	{
+		GetHeroesByGrade(0);
 	}
 
 	public void OpenLegendaryTab()
 	{
+		GetHeroesByGrade(kHero.LEGENDARY_HERO);
 	}
 
 	public void OpenEpicTab()
 	{
+		GetHeroesByGrade(kHero.EPIC_HERO);
 	}
 
 	public void OpenRareTab()
 	{
+		GetHeroesByGrade(kHero.RARE_HERO);
 	}
 
 	public void OpenUncommonTab()
 	{
+		GetHeroesByGrade(kHero.UNCOMMON_HERO);
 	}
 
 	public void OpenCommonTab()
 	{
+		GetHeroesByGrade(kHero.COMMON_HERO);
 	}
 
+	/// <summary>
+	/// Shows only the grade's section of the view (all of them for grade 0, the All tab); the
+	/// sections follow the structure's grade order.
+	/// </summary>
 	private void GetHeroesByGrade(int grade)
 	{
+		int section = 0;
+		foreach (string rarity in allUserHeroesDataStructure.Keys)
+		{
+			NGUITools.SetActive(Singleton<cHeroSelectorScreenView>.Instance.heroSelectorRef.CellList[section++], grade == 0 || rarity == grade.ToString());
+		}
 	}
 
 	private void LoadFeederHeroes()

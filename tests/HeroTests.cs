@@ -230,6 +230,28 @@ public class HeroTests : GameTest
 	}
 
 	[Fact]
+	public void TheSelectorsRarityTabsShowThatGradesHeroes()
+	{
+		// 703 has other experience than 700, so each has a card of its own.
+		LoadAfter(player => { player.Heroes["700"] = 2002; player.Heroes["701"] = 2001; player.Heroes["703"] = 2002; player.HeroProgress["703"] = new Dictionary<string, int> { { "f134", 5 } }; });
+		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
+		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
+		enhance.HeroToBeEnhancedTapped();
+		eHeroSelectorScreen heroTabs = Object.FindObjectOfType<rHeroSelectorScreen>().GetComponent<eHeroSelectorScreen>();
+		Func<string[]> heroes = () => Object.FindObjectsOfType<rHeroSelectorScreenCard>().Where(c => c.hero != null && c.gameObject.activeInHierarchy).Select(c => c.hero.HeroInstanceID).OrderBy(id => id).ToArray();
+		heroTabs.CommonTabTapped();
+		Assert.Equal(new[] { "701" }, heroes());
+		heroTabs.AllTabTapped();
+		Assert.Equal(new[] { "700", "701", "703" }, heroes());
+
+		TapHeroCard("700");
+		enhance.FeederTapped();
+		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().UncommonTabTapped();
+		Assert.Equal(new[] { "703" }, Object.FindObjectsOfType<rFeederSelectorScreenCard>().Where(c => c.feeders != null && c.feeders.Count > 0 && c.gameObject.activeInHierarchy).Select(c => c.feeders[0].HeroInstanceID));
+		AssertNoException();
+	}
+
+	[Fact]
 	public void EvolvingShortOfCoinsIsPaidFromTheVaultOnceThePlayerAgrees()
 	{
 		LoadAfter(player => { player.Coins = 50; player.BankCoins = 100; player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
