@@ -110,10 +110,9 @@ public class cInappHelper : Singleton <cInappHelper>
 	{
 		if(IsGlobalBillingSystem())
 		{
+			// Pending purchases are checked at FinalizeLoading (cLoading), once the map's HUD that
+			// their reply refreshes is there.
 			Singleton<cGlobalInAppManager>.Instance.Initialize(prods);
-			
-			// Pending purchases are checked only after the handlers are attached.
-			CheckForPendingPurchases();
 		}
 		else
 		{

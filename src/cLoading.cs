@@ -143,6 +143,7 @@ public class cLoading : Singleton<cLoading>
 
             case kLoading.LOADING_PHASE.FinalizeLoading:
                 Singleton<cGameTick>.Instance.StartTicker();
+                Singleton<cInappHelper>.Instance.CheckForPendingPurchases();
 				Singleton<cLoading>.Instance.CompleteProgressBarAnimation();
                 break;
         }

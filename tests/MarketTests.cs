@@ -81,7 +81,7 @@ public class MarketTests : GameTest
 	}
 
 	[Fact]
-	public void J40_AReceiptTheServerCannotConfirmGrantsNothingAndStaysPending()
+	public void J40_AReceiptTheServerCannotConfirmGrantsNothingAndIsDropped()
 	{
 		LoadPastTutorial();
 		OpenPremiumMarket(false);
@@ -92,7 +92,8 @@ public class MarketTests : GameTest
 		Assert.Equal(1, RequestCount("POST dap/f"));
 		Assert.Equal(20, player.Gems);
 		Assert.Equal(20, Data.Gems);
-		Assert.Equal("tran-2", Singleton<cPlayerPrefs>.Instance.PendingPurchase.transactionID);
+		// The request's error callback (cInAppServer.PurchaseFailed) drops the receipt.
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
 	}
 
 	[Fact]
@@ -109,6 +110,21 @@ public class MarketTests : GameTest
 		Assert.Equal(1, RequestCount("POST dap/f"));
 		Assert.Equal(30, player.Gems);
 		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+		AssertNoException();
+	}
+
+	// The retry the start makes itself: its reply reaches the HUD once the map is there.
+	[Fact]
+	public void J41_APendingPurchaseRetriedByTheStartReachesTheHud()
+	{
+		LoadPastTutorial();
+		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-5", "tran-5");
+		EngineLoop.Reset();
+		Load();
+		RunUntil(() => Singleton<cPlayerPrefs>.Instance.PendingPurchase == null);
+
+		Assert.Equal(30, player.Gems);
+		Assert.Equal("30", Singleton<cHUD>.Instance.hudRefs.diamonds.text);
 		AssertNoException();
 	}
 
