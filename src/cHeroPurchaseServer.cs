@@ -41,8 +41,8 @@ public class cHeroPurchaseServer : Singleton<cHeroPurchaseServer>
                     //update item counter dictionary
                     Singleton<cData>.Instance.PlayerData.ItemCounterDic.Increment(currentHeroBase.HeroID, 1);
                     Singleton<cData>.Instance.PlayerData.HeroDictionary.Add(heroObject.Key, hero);
-                    // Dictionary Add throws if this hero id or instance key is already present.
-                    Singleton<cData>.Instance.PlayerData.VipHeroCountDictionary.Add(currentHeroBase.HeroID, 1);
+                    // The VIP count goes up by one for each hero of the id, as cLoading.UpdateHeroData counts them.
+                    Singleton<cData>.Instance.PlayerData.VipHeroCountDictionary[currentHeroBase.HeroID] = Singleton<cData>.Instance.PlayerData.VipHeroCountDictionary.GetValue(currentHeroBase.HeroID) + 1;
                 }
             }
 

@@ -273,6 +273,13 @@ public class MarketTests : GameTest
 		Assert.Contains(Data.HeroDictionary.Values, h => h.HeroID == 2004);
 		Assert.Equal(1, Data.VipHeroCountDictionary[2004]);
 		Assert.Equal(cVip.CurrentTab.vipMarket, Singleton<cVip>.Instance.currentTab);
+
+		// A second one is counted too.
+		VipCard(2004).OnClick();
+		RunUntil(() => Data.Gems == 80);
+		Assert.Equal(2, Data.HeroDictionary.Values.Count(h => h.HeroID == 2004));
+		Assert.Equal(2, Data.VipHeroCountDictionary[2004]);
+		Assert.False(Singleton<SNSLoader>.Instance.isShowing);
 		AssertNoException();
 	}
 
