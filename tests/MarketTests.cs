@@ -92,7 +92,7 @@ public class MarketTests : GameTest
 	}
 
 	[Fact]
-	public void J40_AReceiptTheServerCannotConfirmGrantsNothingAndStaysPending()
+	public void J40_AReceiptTheServerCannotConfirmGrantsNothingAndIsDropped()
 	{
 		LoadPastTutorial();
 		OpenPremiumMarket(false);
@@ -103,7 +103,8 @@ public class MarketTests : GameTest
 		Assert.Equal(1, RequestCount("POST dap/f"));
 		Assert.Equal(20, player.Gems);
 		Assert.Equal(20, Data.Gems);
-		Assert.Equal("tran-2", Singleton<cPlayerPrefs>.Instance.PendingPurchase.transactionID);
+		// The request's error callback (cInAppServer.PurchaseFailed) drops the receipt.
+		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
 	}
 
 	[Fact]
@@ -120,6 +121,21 @@ public class MarketTests : GameTest
 		Assert.Equal(1, RequestCount("POST dap/f"));
 		Assert.Equal(30, player.Gems);
 		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+		AssertNoException();
+	}
+
+	// The retry the start makes itself: its reply reaches the HUD once the map is there.
+	[Fact]
+	public void J41_APendingPurchaseRetriedByTheStartReachesTheHud()
+	{
+		LoadPastTutorial();
+		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-5", "tran-5");
+		EngineLoop.Reset();
+		Load();
+		RunUntil(() => Singleton<cPlayerPrefs>.Instance.PendingPurchase == null);
+
+		Assert.Equal(30, player.Gems);
+		Assert.Equal("30", Singleton<cHUD>.Instance.hudRefs.diamonds.text);
 		AssertNoException();
 	}
 
@@ -271,6 +287,13 @@ public class MarketTests : GameTest
 		Assert.Contains(Data.HeroDictionary.Values, h => h.HeroID == 2004);
 		Assert.Equal(1, Data.VipHeroCountDictionary[2004]);
 		Assert.Equal(cVip.CurrentTab.vipMarket, Singleton<cVip>.Instance.currentTab);
+
+		// A second one is counted too.
+		UICamera.Notify(dialog.marketGrid.GetComponentsInChildren<rMarketItem>().Single(c => c.ItemId == 2004).gameObject, "OnClick", null);
+		RunUntil(() => Data.Gems == 80);
+		Assert.Equal(2, Data.HeroDictionary.Values.Count(h => h.HeroID == 2004));
+		Assert.Equal(2, Data.VipHeroCountDictionary[2004]);
+		Assert.False(Singleton<SNSLoader>.Instance.isShowing);
 
 		// The powers tab, then the dialog's close.
 		UICamera.Notify(dialog.vipDetailTab.gameObject, "OnClick", null);
