@@ -58,7 +58,7 @@ public class FarmingTests : GameTest
 	public void TheSliderAsTheDialogOpensWithItSetsThePlotsAndTheCost()
 	{
 		LoadAfter(player => { });
-		Singleton<cIsoUI>.Instance.ObjectTapped(Plot("1"));
+		Tap(Plot("1"));
 		Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<eIsoDlgTaps>().PlantTap();
 		rCropMarketItem seed = Object.FindObjectsOfType<rCropMarketItem>().First(card => card.tapEvent.itemData.catalogItem.ItemID == 3201);
 		UICamera.Notify(seed.button.gameObject, "OnClick", null);

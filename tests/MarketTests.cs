@@ -311,9 +311,11 @@ public class MarketTests : GameTest
 		LoadPastTutorial();
 		OpenMarket();
 		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
-		Singleton<cVip>.Instance.OpenVipMarket();
+		rVipMarket dialog = Singleton<cVip>.Instance.vipMarketRefs;
+		UICamera.Notify(dialog.vipMarketTab.gameObject, "OnClick", null);
+		EngineLoop.RunFrames(1);
 
-		VipCard(2004).OnClick();
+		UICamera.Notify(dialog.marketGrid.GetComponentsInChildren<rMarketItem>().Single(c => c.ItemId == 2004).gameObject, "OnClick", null);
 		EngineLoop.RunFrames(5);
 
 		Assert.Equal(0, RequestCount("GET dph/f"));
