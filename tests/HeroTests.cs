@@ -79,6 +79,22 @@ public class HeroTests : GameTest
 	}
 
 	[Fact]
+	public void ASummonedHerosCardClosedAsItOpensGoesWithNoException()
+	{
+		LoadAfter(player => { });
+		OpenAltar(cAltarMainPanel.CurrentTab.Summon);
+		Singleton<cSummonView>.Instance.summonTier.GetComponent<eSummon>().SummonTier1Tapped();
+		RunUntil(() => Singleton<cSummonHeroView>.Instance.summonHeroView != null);
+
+		// Closed while it grows: the card is gone before its background has faded in.
+		Singleton<cSummonHeroView>.Instance.summonHeroView.GetComponent<eSummonHero>().CloseButtonTapped();
+		RunUntil(() => Singleton<cSummonHeroView>.Instance.summonHeroView == null);
+		EngineLoop.RunFrames(120);
+
+		AssertNoException();
+	}
+
+	[Fact]
 	public void TooFewGemsForTheTierOpenTheNeedGemsDialog()
 	{
 		LoadAfter(player => { player.Gems = 9; });

@@ -132,7 +132,10 @@ namespace DG.Tweening
                 }
                 catch (Exception e)
                 {
-                    Debug.LogException(e);
+                    // As in DOTween's safe mode: a getter, setter or callback that throws (its target
+                    // is gone) kills the tween, with a warning, instead of throwing again each frame.
+                    t.DoKill(false);
+                    Debug.LogWarning("DOTween: a tween was killed: " + e.Message);
                 }
             }
         }
