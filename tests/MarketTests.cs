@@ -44,6 +44,9 @@ public class MarketTests : GameTest
 		LoadPastTutorial();
 		rPremiumMarket market = OpenPremiumMarket(false);
 		Assert.Equal("Bag of Gems", market.gemsItem3.GetComponent<rPremiumItem>().itemName.text);
+		// Each card shows its product's store price, the price the server sends (i3413).
+		Assert.Equal("$9.99", market.gemsItem3.GetComponent<rPremiumItem>().itemLocalisedPrice.text);
+		Assert.Equal("$0.99", market.gemsItem1.GetComponent<rPremiumItem>().itemLocalisedPrice.text);
 
 		// The store answers unpaid: nothing is sent, nothing granted.
 		market.gemsItem3.GetComponent<ePremiumItemBuy>().Buy();

@@ -1,9 +1,11 @@
 // Stands in for Unibill (the in-app billing plugin): Unibiller, its events and the types they carry.
 // A billing service is not rebuilt: this stand-in answers unpaid. initiatePurchase ends in
 // onPurchaseFailed (no item of that id) or onPurchaseCancelled (no one pays); only a test's own call
-// to Unibiller.CompletePurchase makes a purchase complete.
+// to Unibiller.CompletePurchase makes a purchase complete. A product takes the price its seller listed
+// in the store (ListProduct: the game-server stand-in lists what it sells, at the price it sends).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Unibill
 {
@@ -38,7 +40,7 @@ namespace Unibill
 		public string Id { get; private set; }
 		public PurchaseType PurchaseType { get; private set; }
 
-		// The store's price text; no store is reached, so it stays empty unless a test sets it.
+		// The store's price text: the listed price, empty for a product that is not listed.
 		public string localizedPriceString { get; set; }
 
 		public PurchasableItem(string id, PurchaseType purchaseType)
@@ -74,6 +76,18 @@ namespace Unibill
 
 		private static readonly Dictionary<string, PurchasableItem> items = new Dictionary<string, PurchasableItem>();
 
+		// The store's listing: each product's price text, as its seller listed it.
+		private static readonly Dictionary<string, string> listing = new Dictionary<string, string>();
+
+		// The seller lists a product at a price in US dollars (e.g. 0.99 shows "$0.99").
+		public static void ListProduct(string id, float price)
+		{
+			lock (listing)
+			{
+				listing[id] = price.ToString("C", CultureInfo.GetCultureInfo("en-US"));
+			}
+		}
+
 		public static void Initialise(List<ProductDefinition> products)
 		{
 			foreach (ProductDefinition product in products)
@@ -81,6 +95,14 @@ namespace Unibill
 				if (!items.ContainsKey(product.PlatformSpecificId))
 				{
 					items[product.PlatformSpecificId] = new PurchasableItem(product.PlatformSpecificId, product.Type);
+				}
+				lock (listing)
+				{
+					string price;
+					if (listing.TryGetValue(product.PlatformSpecificId, out price))
+					{
+						items[product.PlatformSpecificId].localizedPriceString = price;
+					}
 				}
 			}
 
