@@ -195,7 +195,18 @@ public static class GameHost
 		dialogs.needCurrencyDlg = DialogPrefab<rNeedCurrency>("NeedCurrencyDlg");
 		dialogs.sellObjectDlg = DialogPrefab<rSellObjectDlg>("SellObjectDlg");
 		dialogs.vaultDlg = DialogPrefab<rVaultGold>("VaultDlg");
+		PlaceUpgradeButton(hud);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// The tapped object's dialog: its upgrade button carries the UIButton and sprite its references name,
+	// and a click on it calls the dialog's UpgradeTap.
+	private static void PlaceUpgradeButton(rHUD hud)
+	{
+		rIsoDlgBtn refs = hud.isoDlgObjTapped.GetComponent<rIsoDlgBtn>();
+		refs.upgradeBtnUIButton = refs.upgradeBtn.GetComponent<UIButton>();
+		refs.upgradeBtnSprite = refs.upgradeBtn.GetComponent<UISprite>();
+		refs.upgradeBtnUIButton.onClick.Add(new EventDelegate(hud.isoDlgObjTapped.GetComponent<eIsoDlgTaps>(), "UpgradeTap"));
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the

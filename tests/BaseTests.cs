@@ -128,6 +128,31 @@ public class BaseTests : GameTest
 	}
 
 	[Fact]
+	public void J08_AFloorIsBoughtFromTheFloorsTab()
+	{
+		LoadPastTutorial();
+		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
+		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		new GameObject("menu").AddComponent<eMarketClick>().BaseClicked();
+		new GameObject("base").AddComponent<eBaseClick>().FloorsTabClicked();
+		EngineLoop.RunFrames(5);
+
+		// Floor 1 (3501, 50 gold): its card in the Floors tab, tapped, then placed.
+		rMarketItem card = Singleton<cBase>.Instance.baseMarketRef.decoreFloorGrid1.GetComponentsInChildren<rMarketItem>().Single(c => c.ItemId == 3501);
+		Assert.Equal("Floor 1", card.name.text);
+		card.GetComponent<eMarketBaseItemClick>();
+		EngineLoop.RunFrames(1);
+		UICamera.Notify(card.gameObject, "OnClick", null);
+		IsoDlg().PlaceTap();
+		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == 3501 && o.InstanceId != null));
+
+		Assert.Equal(950, player.Coins);
+		Assert.Equal(950, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(3501, player.Inventory.Values.Single().ItemId);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void J08_TheServerRefusesAPurchaseThePlayerCannotPay()
 	{
 		LoadPastTutorial();
@@ -206,6 +231,31 @@ public class BaseTests : GameTest
 		Assert.Equal(0, player.Coins);
 		Assert.Equal(200, player.BankCoins);
 		Assert.Equal(200, Singleton<cData>.Instance.PlayerData.BankCoins);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J11_ADefenceUpgradesToItsMaxLevelAndNoFurther()
+	{
+		// Defence 1 (3401) at level 2 of its 3.
+		LoadPastTutorial(p => p.Inventory["d1"] = new GameServerItem { ItemId = 3401, X = 10, Y = 10, TimeStamp = Now(), UpgradeLevel = 2 });
+		mIsoObjectExt defence = Placed("d1");
+		GameObject upgrade = Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>().upgradeBtn;
+
+		Tap(defence);
+		UICamera.Notify(upgrade, "OnClick", null);
+		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		RunUntil(() => defence.CurrentUpgradeLevel == 3);
+		Assert.Equal(3, player.Inventory["d1"].UpgradeLevel);
+		Assert.Equal(600, player.Coins);
+
+		// At its max level the dialog's upgrade button is disabled: a click sends nothing.
+		Tap(defence);
+		UICamera.Notify(upgrade, "OnClick", null);
+		EngineLoop.RunFrames(10);
+		Assert.False(upgrade.GetComponent<UIButton>().isEnabled);
+		Assert.Equal(1, ServerRequests("ugi/f/"));
+		Assert.Equal(3, player.Inventory["d1"].UpgradeLevel);
 		AssertNoException();
 	}
 
