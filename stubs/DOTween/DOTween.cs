@@ -135,7 +135,7 @@ namespace DG.Tweening
                     // As in DOTween's safe mode: a getter, setter or callback that throws (its target
                     // is gone) kills the tween, with a warning, instead of throwing again each frame.
                     t.DoKill(false);
-                    Debug.LogWarning("DOTween: a tween was killed: " + e.Message);
+                    Debug.LogWarning("DOTween: a tween was killed: " + e.GetType().Name + ": " + e.Message);
                 }
             }
         }
