@@ -200,6 +200,7 @@ public static class GameHost
 		PlaceMaps();
 		PlaceHubCompletion();
 		WireHandlers(chat);
+		PlaceUpgradeButton(hud);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -366,6 +367,16 @@ public static class GameHost
 		EventDelegate.Set(vipRefs.vipMarketTab.onClick, vipHandlers.VipMarketTabClicked);
 		EventDelegate.Set(vipRefs.vipDetailTab.onClick, vipHandlers.VipDetailTabClicked);
 		EventDelegate.Set(vip.transform.Find("closeBtn").GetComponent<UIButton>().onClick, vipHandlers.Close);
+	}
+
+	// The tapped object's dialog: its upgrade button carries the UIButton and sprite its references name,
+	// and a click on it calls the dialog's UpgradeTap.
+	private static void PlaceUpgradeButton(rHUD hud)
+	{
+		rIsoDlgBtn refs = hud.isoDlgObjTapped.GetComponent<rIsoDlgBtn>();
+		refs.upgradeBtnUIButton = refs.upgradeBtn.GetComponent<UIButton>();
+		refs.upgradeBtnSprite = refs.upgradeBtn.GetComponent<UISprite>();
+		refs.upgradeBtnUIButton.onClick.Add(new EventDelegate(hud.isoDlgObjTapped.GetComponent<eIsoDlgTaps>(), "UpgradeTap"));
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the
