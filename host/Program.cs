@@ -201,6 +201,7 @@ public static class GameHost
 		PlaceHubCompletion();
 		WireHandlers(chat);
 		PlaceUpgradeButton(hud);
+		WireHud(hud);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -367,6 +368,19 @@ public static class GameHost
 		EventDelegate.Set(vipRefs.vipMarketTab.onClick, vipHandlers.VipMarketTabClicked);
 		EventDelegate.Set(vipRefs.vipDetailTab.onClick, vipHandlers.VipDetailTabClicked);
 		EventDelegate.Set(vip.transform.Find("closeBtn").GetComponent<UIButton>().onClick, vipHandlers.Close);
+	}
+
+	// The HUD's buttons stand in its container, each named for the eHUDClick handler its On Click calls,
+	// as the scene wired them.
+	private static void WireHud(rHUD hud)
+	{
+		eHUDClick handlers = hud.GetComponent<eHUDClick>();
+		foreach (System.Reflection.MethodInfo handler in typeof(eHUDClick).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+		{
+			GameObject button = new GameObject(handler.Name);
+			button.transform.parent = hud.hudContainer.transform;
+			OnClick(button.AddComponent<UIButton>(), handlers, handler.Name);
+		}
 	}
 
 	// The tapped object's dialog: its upgrade button carries the UIButton and sprite its references name,

@@ -22,7 +22,7 @@ public class ArmyTests : GameTest
 		LoadPastTutorial(p => p.Experience = 10);
 		Assert.Equal(10, Singleton<cData>.Instance.GameData.ExpToNextLevel);
 
-		new GameObject().AddComponent<eHUDClick>().GiftBtnClicked();
+		ClickHud("GiftBtnClicked");
 		RunUntil(() => Data.Level == 2);
 
 		Assert.Equal(22, Data.Gems);
@@ -55,7 +55,7 @@ public class ArmyTests : GameTest
 	public void J30_SpendSkillPointsThenUndoAndSave()
 	{
 		LoadPastTutorial(p => p.SkillPoints = 3);
-		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		ClickHud("StatBtnClicked");
 		// A player without a leader sees the screen, with the blank portrait.
 		Assert.True(Singleton<cStats>.Instance.statsRef.noHeroImage.gameObject.activeInHierarchy);
 		eSkills skills = new GameObject().AddComponent<eSkills>();
@@ -82,7 +82,7 @@ public class ArmyTests : GameTest
 	public void J30_ClosingWithUnsavedPointsAsksAndYesSaves()
 	{
 		LoadPastTutorial(p => p.SkillPoints = 2);
-		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		ClickHud("StatBtnClicked");
 		new GameObject().AddComponent<eStats>().OpenSkillsTab();
 		new GameObject().AddComponent<eSkills>().AddEnergySkill();
 
@@ -98,7 +98,7 @@ public class ArmyTests : GameTest
 	public void J31_ReallocateSkillPointsForGems()
 	{
 		LoadPastTutorial(p => { p.SkillAttack = 2; p.SkillHealth = 1; p.HealthCap = 110; p.Gems = 15; });
-		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		ClickHud("StatBtnClicked");
 		new GameObject().AddComponent<eStats>().OpenSkillsTab();
 
 		Assert.Equal(2, Data.AttackScore);
@@ -117,7 +117,7 @@ public class ArmyTests : GameTest
 	public void J31_TooFewGemsAsksForGemsOnTheClientAndTheServer()
 	{
 		LoadPastTutorial(p => { p.SkillAttack = 2; p.Gems = 5; });
-		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		ClickHud("StatBtnClicked");
 		new GameObject().AddComponent<eStats>().OpenSkillsTab();
 
 		new GameObject().AddComponent<eSkills>().ReallocateSkills();
@@ -244,7 +244,7 @@ public class ArmyTests : GameTest
 			p.Heroes[p.UniqueId + "_h1"] = 2001;
 			p.Champions["i2005"] = p.UniqueId + "_h1";
 		});
-		new GameObject().AddComponent<eHUDClick>().StatBtnClicked();
+		ClickHud("StatBtnClicked");
 		eArmory armory = new GameObject().AddComponent<eArmory>();
 		armory.SortByDefence();
 		Assert.Equal(4002, Singleton<cArmory>.Instance.selectedWeapons.Single().ItemID);

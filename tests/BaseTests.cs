@@ -127,7 +127,7 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial();
 		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
-		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		ClickHud("MenuBtnClicked");
 		new GameObject("menu").AddComponent<eMarketClick>().BaseClicked();
 		new GameObject("base").AddComponent<eBaseClick>().FloorsTabClicked();
 		EngineLoop.RunFrames(5);
@@ -282,7 +282,7 @@ public class BaseTests : GameTest
 		RunUntil(() => building.IsStored && Placed("b1") == null);
 		Assert.True(player.Inventory["b1"].Stored);
 
-		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		ClickHud("inventoryBtnClicked");
 		Singleton<cInventory>.Instance.OnStorageTabClicked();
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
@@ -300,7 +300,7 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial(p => p.Inventory["b1"] = new GameServerItem { ItemId = BUILDING, Stored = true, TimeStamp = Now() - 7200 });
 
-		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		ClickHud("inventoryBtnClicked");
 		Singleton<cInventory>.Instance.OnStorageTabClicked();
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
@@ -354,7 +354,7 @@ public class BaseTests : GameTest
 		Assert.NotNull(Placed("b1"));
 		Assert.Null(Placed("b2"));
 
-		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
+		ClickHud("DominionBtnClicked");
 		Assert.Equal("Region 2", Singleton<rDominion>.Instance.selectDominionLabel[2].text);
 		new GameObject("Dominion").AddComponent<eDominionClick>().Dominion1BtnClicked();
 		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && Placed("b2") != null && !Singleton<cDominion>.Instance.isOpen);
@@ -369,7 +369,7 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial();
 
-		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
+		ClickHud("DominionBtnClicked");
 		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
 		click.Dominion1BtnClicked();
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
@@ -389,7 +389,7 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial(p => p.Gems = 19);
 
-		new GameObject("HUD").AddComponent<eHUDClick>().DominionBtnClicked();
+		ClickHud("DominionBtnClicked");
 		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
 		click.Dominion1BtnClicked();
 		click.DominionBuyClicked();
@@ -407,7 +407,7 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial(p => p.Inventory["w1"] = new GameServerItem { ItemId = 4001, Count = 3 });
 
-		new GameObject("HUD").AddComponent<eHUDClick>().inventoryBtnClicked();
+		ClickHud("inventoryBtnClicked");
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.instanceId == "w1"));
 		rInventoryItem cell = Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "w1");
 		Assert.False(cell.isStored);
@@ -443,7 +443,7 @@ public class BaseTests : GameTest
 		rival.Champions["i2005"] = "h1";
 
 		// The rival's Scout button in the leaderboard's top players, opened from the HUD.
-		new GameObject("HUDClick").AddComponent<eHUDClick>().LeaderboardClicked();
+		ClickHud("LeaderboardClicked");
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
 		new GameObject().AddComponent<eLeaderboard>().TopPlayersTabTapped();
 		Object.FindObjectsOfType<rTopPlayersLeaderboardCell>().Single(cell => cell.playerNameLabel.text == "Rival")

@@ -91,6 +91,12 @@ public abstract class GameTest : IDisposable
 		FingerGestures.RaiseTap(TileOnScreen((int)at.x, (int)at.y));
 	}
 
+	// A click on the HUD's button whose On Click calls the eHUDClick handler named.
+	protected static void ClickHud(string handler)
+	{
+		UICamera.Notify(Singleton<cHUD>.Instance.hudRefs.hudContainer.transform.Find(handler).gameObject, "OnClick", null);
+	}
+
 	protected static void AssertNoException()
 	{
 		Assert.True(EngineLoop.ExceptionCount == 0, string.Join("\n", EngineLoop.Errors));

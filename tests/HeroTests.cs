@@ -85,7 +85,7 @@ public class HeroTests : GameTest
 		LoadAfter(player => { player.SummonTier = 2; player.SummonTierEnd = now + 30; });
 		Assert.Equal(new[] { true, false, false, false }, Singleton<cHUD>.Instance.hudRefs.summonChest.Select(chest => chest.activeSelf));
 
-		new GameObject("HUDClick").AddComponent<eHUDClick>().SummonTierClicked();
+		ClickHud("SummonTierClicked");
 		EngineLoop.RunFrames(5);
 		Assert.NotNull(Singleton<cSummonView>.Instance.summonTier);
 		Assert.True(Singleton<cSummon>.Instance.CheckForSummon());

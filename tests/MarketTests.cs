@@ -13,11 +13,7 @@ public class MarketTests : GameTest
 	// Starts the game as a player past the tutorial.
 	private void LoadPastTutorial()
 	{
-		Load();
-		Singleton<cTutorialNew>.Instance.isTutorialCompleted = true;
-		Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
-		Singleton<cPlayerPrefs>.Instance.SavePrefs();
-		player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		player = LoadPastTutorialAfter(null);
 	}
 
 	private static GameObject Opened(string name)
@@ -33,8 +29,7 @@ public class MarketTests : GameTest
 	// The premium market opened from the HUD's gems (or coins) counter.
 	private rPremiumMarket OpenPremiumMarket(bool gold)
 	{
-		eHUDClick hud = new GameObject("hud").AddComponent<eHUDClick>();
-		if (gold) hud.CoinsClicked(); else hud.DiamondsClicked();
+		ClickHud(gold ? "CoinsClicked" : "DiamondsClicked");
 		return Opened("PremiumMarketPrefab").GetComponent<rPremiumMarket>();
 	}
 
@@ -42,7 +37,7 @@ public class MarketTests : GameTest
 	// button leaves the market's menu.
 	private static cMarket OpenMarket()
 	{
-		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		ClickHud("MenuBtnClicked");
 		Assert.True(Singleton<cItemPack>.Instance.IsOpen);
 		new GameObject("pack").AddComponent<eItemPackView>().CloseButtonTapped();
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket);
@@ -221,7 +216,7 @@ public class MarketTests : GameTest
 		LoadPastTutorial();
 		Assert.Equal(7001, Singleton<cData>.Instance.GameData.CurrentlyEnabledItemPack.ItemID);
 		// The pack opens over the market from the HUD's menu button, with its five reward cards.
-		new GameObject("hud").AddComponent<eHUDClick>().MenuBtnClicked();
+		ClickHud("MenuBtnClicked");
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_GEMS"), Singleton<cItemPackView>.Instance.itemPackPanelRef.itemRewardList[0].itemNameLabel.text);
 		eItemPackView view = new GameObject("pack").AddComponent<eItemPackView>();
 
@@ -362,7 +357,7 @@ public class MarketTests : GameTest
 		Load();
 		Singleton<cTutorialNew>.Instance.isTutorialCompleted = true;
 
-		new GameObject("hud").AddComponent<eHUDClick>().VaultClicked();
+		ClickHud("VaultClicked");
 		rVaultGold vault = Opened("VaultDlg").GetComponent<rVaultGold>();
 		Assert.Equal("100", vault.goldCount.text);
 		Assert.Equal("1000", vault.vaultedGoldCount.text);
@@ -388,7 +383,7 @@ public class MarketTests : GameTest
 	// The vault opened from the HUD, the amount typed in its field.
 	private rVaultGold OpenVault(int amount)
 	{
-		new GameObject("hud").AddComponent<eHUDClick>().VaultClicked();
+		ClickHud("VaultClicked");
 		rVaultGold vault = Opened("VaultDlg").GetComponent<rVaultGold>();
 		vault.amountInput.value = amount.ToString();
 		return vault;

@@ -22,7 +22,7 @@ public class QuestTests : GameTest
 	{
 		Data.Gender = 1;
 		Singleton<cPlayerPrefs>.Instance.IsHubMapOpenedPreviously = true;
-		new GameObject().AddComponent<eHUDClick>().JobsClicked();
+		ClickHud("JobsClicked");
 		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		// The lower HUD follows half a second later.
 		EngineLoop.RunFrames(60);
@@ -54,7 +54,7 @@ public class QuestTests : GameTest
 	{
 		LoadPastTutorial();
 		Data.Gender = 1;
-		new GameObject().AddComponent<eHUDClick>().JobsClicked();
+		ClickHud("JobsClicked");
 		rContinent map = UnityEngine.Object.FindObjectOfType<rContinent>();
 		Assert.False(map.previousButton.gameObject.activeSelf);
 
@@ -184,7 +184,7 @@ public class QuestTests : GameTest
 		server.AddPlayer("Rival", 3).ArmyCount = 5;
 		server.AddPlayer("Deserter", 1).ArmyCount = 0;
 
-		new GameObject().AddComponent<eHUDClick>().AttackClicked();
+		ClickHud("AttackClicked");
 		RunUntil(() => Singleton<cRaids>.Instance.RaidsListDict != null && Singleton<cRaids>.Instance.RaidsListDict.Count > 0);
 
 		mRaidsListItem rival = Singleton<cRaids>.Instance.RaidsListDict["Rival"];
@@ -207,15 +207,14 @@ public class QuestTests : GameTest
 	public void J36_RaidsAreRefusedWithoutReputationArmyOrLeader()
 	{
 		LoadPastTutorial(p => p.Reputation = 0);
-		eHUDClick hud = new GameObject().AddComponent<eHUDClick>();
-		hud.AttackClicked();
+		ClickHud("AttackClicked");
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rLowRepDialog>());
 
 		Data.Reputation = Data.ReputationCap;
 		Data.ArmyCount = 0;
-		hud.AttackClicked();
+		ClickHud("AttackClicked");
 		Data.ArmyCount = 1;
-		hud.AttackClicked();
+		ClickHud("AttackClicked");
 		EngineLoop.RunFrames(30);
 		Assert.False(Singleton<cRaids>.Instance.isOpen);
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET gr/f/"));
@@ -227,7 +226,7 @@ public class QuestTests : GameTest
 	{
 		LoadPastTutorial();
 		Data.Gender = (int)GenderEnum.Unknown;
-		new GameObject().AddComponent<eHUDClick>().JobsClicked();
+		ClickHud("JobsClicked");
 		EngineLoop.RunFrames(5);
 
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rAvatarSelection>());
@@ -259,7 +258,7 @@ public class QuestTests : GameTest
 			rival.Heroes["r1"] = rivalLeader;
 			rival.Champions["i2005"] = "r1";
 		}
-		new GameObject().AddComponent<eHUDClick>().AttackClicked();
+		ClickHud("AttackClicked");
 		AttackRivalFromTheRaidList();
 		return rival;
 	}
@@ -380,8 +379,11 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(120);
 		handlers.DoneBtnClicked();
 		EngineLoop.RunFrames(5);
+		// Back from the raid list the battle returned to, then the HUD's attack.
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(5);
 		int requests = server.Requests.Count;
-		new GameObject().AddComponent<eHUDClick>().AttackClicked();
+		ClickHud("AttackClicked");
 		EngineLoop.RunFrames(5);
 		Assert.Equal("KEY_NOT_ENOUGH_ARMY", UnityEngine.Object.FindObjectOfType<rCommonDlg>().text.text);
 		Assert.DoesNotContain(server.Requests.Skip(requests), r => r.Contains("perform_battle"));

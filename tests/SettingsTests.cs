@@ -19,7 +19,7 @@ public class SettingsTests : GameTest
 	internal rSettings OpenSettings()
 	{
 		LoadPastTutorial();
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		ClickHud("SettingsClicked");
 		EngineLoop.RunFrames(2);
 		return View<rSettings>();
 	}
@@ -103,7 +103,7 @@ public class SettingsTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_MUSIC, 1));
 
 		// Opened again, the screen starts from the kept state: one tap turns the effects back on.
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		ClickHud("SettingsClicked");
 		general.SoundFXToggleTapped();
 		Assert.False(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsSfxEnable);
@@ -152,7 +152,7 @@ public class SettingsTests : GameTest
 		Assert.Equal((int)SystemLanguage.Chinese, PlayerPrefs.GetInt(kPlayerPrefs.LANGUAGE));
 		Assert.EndsWith("/lang_chinese/GooglePlay", server.Requests.Skip(before).First(r => r.StartsWith("GET ec/f/")));
 		Assert.Equal("lang_chinese", server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Language);
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		ClickHud("SettingsClicked");
 		Handler<eSettings>().LanguagesTabTapped();
 		Assert.Equal("英语", View<rSettings>().englishButtonLabel.text);
 		AssertNoException();
@@ -248,7 +248,7 @@ public class SettingsTests : GameTest
 		PlayerPrefs.DeleteAll();
 		LoadPastTutorial();
 		Assert.NotEqual(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		ClickHud("SettingsClicked");
 		Handler<eGeneralSettings>().RecoverAccountTapped();
 		rRecoverAccountDialog dialog = View<rRecoverAccountDialog>();
 		eRecoverAccountDialog buttons = Handler<eRecoverAccountDialog>();
@@ -285,7 +285,7 @@ public class SettingsTests : GameTest
 		LoadPastTutorial();
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Loud");
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Rude");
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		ClickHud("SettingsClicked");
 		Handler<eGeneralSettings>().ShowIgnoredUserList();
 
 		rIgnoredUserList list = View<rIgnoredUserList>();
@@ -312,7 +312,7 @@ public class SettingsTests : GameTest
 	{
 		LoadPastTutorial();
 		Singleton<cData>.Instance.PlayerData.Gender = (int)GenderEnum.Unknown;
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().JobsClicked();
+		ClickHud("JobsClicked");
 		Assert.NotNull(View<rAvatarSelection>());
 
 		eAvatarSelection taps = Handler<eAvatarSelection>();
@@ -342,7 +342,7 @@ public class SettingsTests : GameTest
 		int shown = UserSupport.conversationsShown;
 		rHUD hud = Singleton<cHUD>.Instance.hudRefs;
 
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().UserFeedbackClicked();
+		ClickHud("UserFeedbackClicked");
 		Assert.Equal(uid, UserSupport.userId);
 		Assert.Equal(shown + 1, UserSupport.conversationsShown);
 		Assert.False(hud.userFeedbackNotificationBubble.activeSelf);

@@ -10,8 +10,8 @@ public class SocialTests : GameTest
 
 	private void LoadAndClick()
 	{
-		Load();
-		uid = PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID);
+		LoadPastTutorialAfter(null);
+		uid = Uid;
 	}
 
 	// A player past the tutorial who owns a building (not yet matured), over which the map's gift icon stands.
@@ -25,11 +25,6 @@ public class SocialTests : GameTest
 	private static void TapGiftIcon()
 	{
 		Tap(Singleton<cIso>.Instance.objectsArray.Single(o => o.InstanceId == "b1"));
-	}
-
-	private static eHUDClick Hud()
-	{
-		return new GameObject("HUDClick").AddComponent<eHUDClick>();
 	}
 
 	// The latest view the code opened from the prefab, or null.
@@ -66,7 +61,7 @@ public class SocialTests : GameTest
 		server.AddPlayer("Bo").HonourPoints = 100;
 		LoadAndClick();
 
-		Hud().LeaderboardClicked();
+		ClickHud("LeaderboardClicked");
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
 		Assert.Equal(1, Answered("GET lb/f/" + uid));
 
@@ -102,7 +97,7 @@ public class SocialTests : GameTest
 		Assert.Equal(3, Singleton<cData>.Instance.GameData.Tournament.GroupMemberCount);
 		Assert.True(Singleton<cData>.Instance.GameData.Tournament.isTimeRemaining());
 
-		Hud().LeaderboardClicked();
+		ClickHud("LeaderboardClicked");
 		RunUntil(() => Singleton<cLeaderboard>.Instance.LeagueLeaderboardList != null);
 		EngineLoop.RunFrames(2);
 		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
@@ -120,7 +115,7 @@ public class SocialTests : GameTest
 		server.AddLeagueReward(uid, "t7", 1, 25, 3);
 		int gems = Singleton<cData>.Instance.PlayerData.Gems;
 
-		Hud().LeaderboardClicked();
+		ClickHud("LeaderboardClicked");
 		RunUntil(() => View<rChampionshipRewardPanel>("ChampionshipRewardPanel") != null);
 		Assert.Equal("25 " + Singleton<cLocale>.Instance.GetString("KEY_GEMS"), View<rChampionshipRewardPanel>("ChampionshipRewardPanel").gemRewardLabel.text);
 
@@ -157,7 +152,7 @@ public class SocialTests : GameTest
 		Assert.Empty(server.Player(uid).Messages);
 
 		// The inbox opens on the news.
-		Hud().InboxClicked();
+		ClickHud("InboxClicked");
 		Assert.Contains("Marauder", Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rNewsItem>().opponentName));
 		new GameObject().AddComponent<eInbox>().ShowInboxList();
 		EngineLoop.RunFrames(1);
@@ -429,7 +424,7 @@ public class SocialTests : GameTest
 		// The HUD shows the event icon once its animation ends.
 		RunUntil(() => Singleton<cEvent>.Instance.eventsDataLst.All(e => e.EventState != kLiveOps.EventState.None));
 		Assert.Equal(kLiveOps.EventState.Started, Singleton<cEvent>.Instance.eventsDataLst[0].EventState);
-		Hud().LiveOpsEventClick();
+		ClickHud("LiveOpsEventClick");
 		RunUntil(() => Singleton<cEventLeaderboard>.Instance.responseDict != null);
 		Assert.Equal(1, Answered("GET lb/f/" + uid));
 		Assert.Equal(new[] { "Ana", Singleton<cData>.Instance.PlayerData.PlayerName }, Singleton<cEventLeaderboard>.Instance.playerList.Select(p => p.PlayerName).ToArray());
@@ -453,7 +448,7 @@ public class SocialTests : GameTest
 		RunUntilNextPoll();
 
 		// No running event: the HUD's event icon opens the reward to claim.
-		Hud().LiveOpsEventClick();
+		ClickHud("LiveOpsEventClick");
 		rEventReward dialog = View<rEventReward>("EventRewardDialog");
 		Assert.NotNull(dialog);
 		dialog.gameObject.AddComponent<eEventClaimReward>().ClaimRewardClicked();

@@ -76,8 +76,8 @@ public class SystemTests : GameTest
 	[Fact]
 	public void DevPanelButtonIsHiddenAndEachButtonReachesItsController()
 	{
-		Load();
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().SettingsClicked();
+		LoadPastTutorialAfter(null);
+		ClickHud("SettingsClicked");
 		Assert.False(SettingsTests.View<rSettings>().devPanelButton.gameObject.activeSelf);
 
 		SettingsTests.Handler<eSettings>().DevPanelButtonTapped();
@@ -107,7 +107,7 @@ public class SystemTests : GameTest
 		PlayerPrefs.SetInt(kPlayerPrefs.IS_TUTORIAL_COMPLETED, 1);
 		Load();
 		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().GoalsButtonClicked();
+		ClickHud("GoalsButtonClicked");
 		Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
 		Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
 		RunUntil(() => player.GoalCounts.ContainsKey(6001) && player.GoalCounts[6001] == "2");
@@ -115,7 +115,7 @@ public class SystemTests : GameTest
 		// The next start restores the count the server keeps.
 		EngineLoop.Reset();
 		Load();
-		new GameObject("HUDButtons").AddComponent<eHUDClick>().GoalsButtonClicked();
+		ClickHud("GoalsButtonClicked");
 		mGoal goal = Singleton<cGoals>.Instance.goalsModel.activeGoals.Single(g => g.itemId == 6001);
 		Assert.Equal(2, goal.currentCount);
 		int gold = Singleton<cData>.Instance.PlayerData.Gold;

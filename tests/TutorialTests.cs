@@ -33,7 +33,8 @@ public class TutorialTests : GameTest
 		// The camp: the assistant's two messages, the market, the tent card, its place on the map.
 		Tap<eTutorial>(t => assistant.AssistantClicked());
 		Tap<eTutorial>(t => assistant.AssistantClicked());
-		Tap<eHUDClick>(t => t.MenuBtnClicked(), 60);
+		ClickHud("MenuBtnClicked");
+		EngineLoop.RunFrames(60);
 		TapCardUnder(View.selectInfantryTentArrow);
 		Assert.False(View.infantryTentPopup.activeSelf);
 		// A tap on the map moves the tent there; Place buys it where it stands.
@@ -66,7 +67,8 @@ public class TutorialTests : GameTest
 
 		// The quest map opens on the first hub; its first quest is loaded and the assistant welcomes.
 		Tap<eTutorial>(t => assistant.AssistantClicked());
-		Tap<eHUDClick>(t => t.JobsClicked(), 1);
+		ClickHud("JobsClicked");
+		EngineLoop.RunFrames(1);
 		RunUntil(() => Tutorial.tutorialStep == cTutorialNew.TUTORIAL_STEP.DoQuest, 1200);
 		Assert.True(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("\"KEY_TUTORIAL_WELCOME_TO_BORDERLANDS\"", View.assistantMessage.text);
@@ -92,7 +94,8 @@ public class TutorialTests : GameTest
 		// is of level 5, so the battle's experience (its level + 1) brings the player to level 2.
 		Tap<eTutorial>(t => assistant.AssistantClicked());
 		Assert.Equal("KEY_TUTORIAL_GO_TO_BATTLE", View.battleLbl.text);
-		Tap<eHUDClick>(t => t.AttackClicked(), 1);
+		ClickHud("AttackClicked");
+		EngineLoop.RunFrames(1);
 		RunUntil(() => View.selectScoutArrow.activeSelf);
 		Assert.Equal("Rival", Singleton<cRaids>.Instance.RaidsListDict.Keys.Single());
 		UICamera.Notify(Object.FindObjectOfType<rRaidsCell>().attackBtn, "OnClick", null);
