@@ -374,13 +374,22 @@ public static class GameHost
 	// as the scene wired them.
 	private static void WireHud(rHUD hud)
 	{
-		eHUDClick handlers = hud.GetComponent<eHUDClick>();
-		foreach (System.Reflection.MethodInfo handler in typeof(eHUDClick).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
+	}
+
+	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button
+	// for each handler of the prefab's T, named for the handler its On Click calls. Returns the handlers.
+	public static T Buttons<T>(GameObject prefab, GameObject under = null) where T : MonoBehaviour
+	{
+		T handlers = prefab.GetComponent<T>();
+		foreach (System.Reflection.MethodInfo handler in typeof(T).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 		{
-			GameObject button = new GameObject(handler.Name);
-			button.transform.parent = hud.hudContainer.transform;
-			OnClick(button.AddComponent<UIButton>(), handlers, handler.Name);
+			if (handler.GetParameters().Length == 0)
+			{
+				OnClick((under ?? prefab).transform.Find(handler.Name).GetComponent<UIButton>(), handlers, handler.Name);
+			}
 		}
+		return handlers;
 	}
 
 	// The tapped object's dialog: its upgrade button carries the UIButton and sprite its references name,

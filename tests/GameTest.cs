@@ -94,7 +94,13 @@ public abstract class GameTest : IDisposable
 	// A click on the HUD's button whose On Click calls the eHUDClick handler named.
 	protected static void ClickHud(string handler)
 	{
-		UICamera.Notify(Singleton<cHUD>.Instance.hudRefs.hudContainer.transform.Find(handler).gameObject, "OnClick", null);
+		Click(Singleton<cHUD>.Instance.hudRefs.hudContainer, handler);
+	}
+
+	// A click on the view's button whose On Click calls the handler named (as GameHost.Buttons placed it).
+	protected static void Click(GameObject view, string handler)
+	{
+		UICamera.Notify(view.transform.Find(handler).gameObject, "OnClick", null);
 	}
 
 	protected static void AssertNoException()
