@@ -202,6 +202,7 @@ public static class GameHost
 		WireHandlers(chat);
 		PlaceUpgradeButton(hud);
 		WireHud(hud);
+		WireMarketButtons();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -375,6 +376,21 @@ public static class GameHost
 	private static void WireHud(rHUD hud)
 	{
 		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
+	}
+
+	// The market's menu and section menus, the item pack panel and the purchase and yes/no dialogs hold
+	// their handlers' buttons, as the prefabs wired them.
+	private static void WireMarketButtons()
+	{
+		GameObject market = (GameObject)Resources.Load("MarketPrefab");
+		rMainMarket menus = market.GetComponent<rMainMarket>();
+		Buttons<eMarketClick>(market, menus.marketMenu);
+		Buttons<eArmyMarketClick>(market, menus.armyMenu);
+		Buttons<eBaseClick>(market, menus.baseMenu);
+		Buttons<eExpansionClick>(market, menus.expansionMenu);
+		Buttons<eItemPackView>((GameObject)Resources.Load("ItemPackPanel"));
+		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
+		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

@@ -39,7 +39,7 @@ public class MarketTests : GameTest
 	{
 		ClickHud("MenuBtnClicked");
 		Assert.True(Singleton<cItemPack>.Instance.IsOpen);
-		new GameObject("pack").AddComponent<eItemPackView>().CloseButtonTapped();
+		Click(Singleton<cItemPackView>.Instance.itemPackView, "CloseButtonTapped");
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket);
 		return Singleton<cMarket>.Instance;
 	}
@@ -177,21 +177,21 @@ public class MarketTests : GameTest
 		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
 		Assert.True(market.marketRef.marketMenu.activeSelf);
 
-		eMarketClick click = new GameObject("menu").AddComponent<eMarketClick>();
-		click.ArmyClicked();
+		GameObject menu = market.marketRef.marketMenu;
+		Click(menu, "ArmyClicked");
 		Assert.Equal(cMarket.MarketType.armyMarket, market.currentMarket);
 		Assert.False(market.marketRef.marketMenu.activeSelf);
-		new GameObject("army").AddComponent<eArmyMarketClick>().Back();
+		Click(market.marketRef.armyMenu, "Back");
 		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
 		Assert.True(market.marketRef.marketMenu.activeSelf);
 
-		click.BaseClicked();
+		Click(menu, "BaseClicked");
 		Assert.Equal(cMarket.MarketType.baseMarket, market.currentMarket);
-		new GameObject("base").AddComponent<eBaseClick>().Back();
-		click.BoostsClicked();
+		Click(market.marketRef.baseMenu, "Back");
+		Click(menu, "BoostsClicked");
 		Assert.Equal(cMarket.MarketType.expansionMarket, market.currentMarket);
-		new GameObject("boosts").AddComponent<eExpansionClick>().Back();
-		click.VipClicked();
+		Click(market.marketRef.expansionMenu, "Back");
+		Click(menu, "VipClicked");
 		Assert.Equal(cMarket.MarketType.vipMarket, market.currentMarket);
 		Assert.True(Singleton<cVip>.Instance.isOpen);
 		// At tier 0 the dialog shows, and the back key closes it to the market's menu.
@@ -200,10 +200,13 @@ public class MarketTests : GameTest
 		EngineLoop.RunFrames(1);
 		Assert.False(Singleton<cVip>.Instance.isOpen);
 		Assert.Equal(cMarket.MarketType.mainDialog, market.currentMarket);
-		click.DiamondsClicked();
+		Click(menu, "DiamondsClicked");
 		Assert.True(Singleton<cPremiumMarketView>.Instance.isOpen);
 
-		click.Close();
+		// The premium market hides the menu: the back key brings it back, and its close button closes.
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrames(1);
+		Click(menu, "Close");
 		EngineLoop.RunFrames(2);
 		Assert.False(market.isOpen);
 		Assert.Equal(cMarket.MarketType.none, market.currentMarket);
@@ -218,14 +221,14 @@ public class MarketTests : GameTest
 		// The pack opens over the market from the HUD's menu button, with its five reward cards.
 		ClickHud("MenuBtnClicked");
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_GEMS"), Singleton<cItemPackView>.Instance.itemPackPanelRef.itemRewardList[0].itemNameLabel.text);
-		eItemPackView view = new GameObject("pack").AddComponent<eItemPackView>();
+		GameObject pack = Singleton<cItemPackView>.Instance.itemPackView;
 
 		// Unpaid: nothing is sent.
-		view.BuyButtonTapped();
+		Click(pack, "BuyButtonTapped");
 		EngineLoop.RunFrames(5);
 		Assert.Equal(0, RequestCount("POST dap/f"));
 
-		view.BuyButtonTapped();
+		Click(pack, "BuyButtonTapped");
 		Unibiller.CompletePurchase("itempack.7001", "receipt-5", "tran-5");
 		RunUntil(() => Data.Gems == 70);
 
@@ -243,7 +246,8 @@ public class MarketTests : GameTest
 		LoadPastTutorial();
 		player.ItemPackEnds[7001] = 0;
 
-		new GameObject("pack").AddComponent<eItemPackView>().BuyButtonTapped();
+		ClickHud("MenuBtnClicked");
+		Click(Singleton<cItemPackView>.Instance.itemPackView, "BuyButtonTapped");
 		Unibiller.CompletePurchase("itempack.7001", "receipt-6", "tran-6");
 		RunUntil(() => RequestCount("POST dap/f") == 1 && !Singleton<cInAppServer>.Instance.dapInProgress);
 
@@ -271,8 +275,7 @@ public class MarketTests : GameTest
 		Unibiller.CompletePurchase("gems.pack3", "receipt-7", "tran-7");
 		RunUntil(() => Data.VipTier == 1);
 
-		OpenMarket();
-		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
+		Click(OpenMarket().marketRef.marketMenu, "VipClicked");
 		Assert.Equal(5, GenericHelper.GetInt("i3249", Singleton<cVip>.Instance.vipCurrentTierDict));
 		rVipMarket dialog = Singleton<cVip>.Instance.vipMarketRefs;
 		UICamera.Notify(dialog.vipMarketTab.gameObject, "OnClick", null);
@@ -307,8 +310,7 @@ public class MarketTests : GameTest
 	public void J44_AVipHeroAboveThePlayersTierIsLocked()
 	{
 		LoadPastTutorial();
-		OpenMarket();
-		new GameObject("menu").AddComponent<eMarketClick>().VipClicked();
+		Click(OpenMarket().marketRef.marketMenu, "VipClicked");
 		rVipMarket dialog = Singleton<cVip>.Instance.vipMarketRefs;
 		UICamera.Notify(dialog.vipMarketTab.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(1);
@@ -325,14 +327,13 @@ public class MarketTests : GameTest
 	public void J45_AnEnergyPotionBoughtInTheBoostsMarketIsOwnedAndRefillsOn()
 	{
 		LoadPastTutorial();
-		OpenMarket();
-		new GameObject("menu").AddComponent<eMarketClick>().BoostsClicked();
+		Click(OpenMarket().marketRef.marketMenu, "BoostsClicked");
 
 		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "marketExpansionItem(Clone)" && g.GetComponent<rMarketItem>().ItemId == 5003);
 		eMarketBoostExpandItemClick click = card.GetComponent<eMarketBoostExpandItemClick>();
 		click.Start();
 		click.OnClick();
-		new GameObject("count").AddComponent<eMultiPurchaseDlg>().Buy();
+		Click(Opened("MultiPurchaseDlg"), "Buy");
 		RunUntil(() => Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount == 1);
 
 		Assert.Equal(1, RequestCount("GET dp/f/" + player.UniqueId + "/5003/1/"));
@@ -365,13 +366,13 @@ public class MarketTests : GameTest
 
 		// A weapon of 300 gold from the army market: the vault pays the 200 missing, once the player
 		// says yes.
-		OpenMarket();
-		new GameObject("menu").AddComponent<eMarketClick>().ArmyClicked();
-		new GameObject("army").AddComponent<eArmyMarketClick>().WeaponsTabClicked();
+		cMarket market = OpenMarket();
+		Click(market.marketRef.marketMenu, "ArmyClicked");
+		Click(market.marketRef.armyMenu, "WeaponsTabClicked");
 		Singleton<cMarketPurchase>.Instance.BeginPurchase(4002, kServer.TYPE_WEAPONS);
-		new GameObject("count").AddComponent<eMultiPurchaseDlg>().Buy();
+		Click(Opened("MultiPurchaseDlg"), "Buy");
 		Assert.Equal(0, RequestCount("GET dp/f"));
-		new GameObject("yes").AddComponent<eYesNoDialog>().YesButtonTapped();
+		Click(Opened("YesNoDialog"), "YesButtonTapped");
 		RunUntil(() => Data.BankCoins == 800);
 
 		Assert.Equal(1, RequestCount("GET dp/f/" + player.UniqueId + "/4002/1/"));
