@@ -202,6 +202,7 @@ public static class GameHost
 		WireHandlers(chat);
 		PlaceUpgradeButton(hud);
 		WireHud(hud);
+		WireSocialButtons();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -303,6 +304,31 @@ public static class GameHost
 	private static void PlaceHubCompletion()
 	{
 		Prefab<rHubCompletionView>("HubCompletionView", 5);
+	}
+
+	// The social screens' buttons, each named for its handler, as the prefabs wired them: the leaderboard's
+	// tabs and its top players' scout button, the league and event rewards' claim buttons, the inbox's tabs,
+	// its message rows and message panels, the yes/no and common dialogs, the announcement, the event
+	// screen's events and the opened gift's buttons. A gift card is tapped itself (eGiftItem.OnClick).
+	private static void WireSocialButtons()
+	{
+		Buttons<eLeaderboard>((GameObject)Resources.Load("LeaderboardPanel"));
+		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
+		Buttons<eChampionshipRewardPanel>((GameObject)Resources.Load("ChampionshipRewardPanel"));
+		Buttons<eInbox>((GameObject)Resources.Load("Inbox"));
+		Buttons<eSocialMessage>((GameObject)Resources.Load("SocialMessageCell"));
+		Buttons<eSocialMessageDisplay>((GameObject)Resources.Load("SocialMessageDisplay"));
+		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
+		Buttons<eCommonDialog>((GameObject)Resources.Load("CommonDialog"));
+		Buttons<eAnnouncement>((GameObject)Resources.Load("AnnouncementDialog"));
+		Buttons<eEvent>((GameObject)Resources.Load("EventNew"));
+		Buttons<eEventClaimReward>((GameObject)Resources.Load("EventRewardDialog"));
+		((GameObject)Resources.Load("GiftSupplyItem")).GetComponent<eGiftItem>();
+		GameObject opened = (GameObject)Resources.Load("GiftOpened");
+		foreach (string handler in new[] { "sendBack", "closeGiftOpened" })
+		{
+			OnClick(opened.transform.Find(handler).GetComponent<UIButton>(), opened.GetComponent<eGiftItem>(), handler);
+		}
 	}
 
 	// The handlers that the prefabs of what the views make carry, as the scene wired them: the click

@@ -49,6 +49,12 @@ public class SocialTests : GameTest
 		EngineLoop.RunFrames(10);
 	}
 
+	// A click on the latest yes/no dialog's button named for its handler.
+	private static void ClickDialog(string handler)
+	{
+		Click(View<rYesNoDialog>("YesNoDialog").gameObject, handler);
+	}
+
 	private int Answered(string request)
 	{
 		return server.Requests.Count(r => r == request);
@@ -65,13 +71,13 @@ public class SocialTests : GameTest
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
 		Assert.Equal(1, Answered("GET lb/f/" + uid));
 
-		new GameObject().AddComponent<eLeaderboard>().TopPlayersTabTapped();
 		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
+		Click(view.gameObject, "TopPlayersTabTapped");
 		string[] names = view.topPlayersLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.text).ToArray();
 		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
 
 		// Scouting a player from the list visits its base (J16).
-		view.topPlayersLeaderboardGridView.GetChildList()[0].gameObject.AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
+		Click(view.topPlayersLeaderboardGridView.GetChildList()[0].gameObject, "ScoutButtonTapped");
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Singleton<cSpyHUD>.Instance.isOpen);
 		Assert.Equal(1, Answered("POST gi/f"));
 		// Ana has no leader: the spy HUD shows, with the blank portrait.
@@ -119,15 +125,15 @@ public class SocialTests : GameTest
 		RunUntil(() => View<rChampionshipRewardPanel>("ChampionshipRewardPanel") != null);
 		Assert.Equal("25 " + Singleton<cLocale>.Instance.GetString("KEY_GEMS"), View<rChampionshipRewardPanel>("ChampionshipRewardPanel").gemRewardLabel.text);
 
-		new GameObject().AddComponent<eChampionshipRewardPanel>().ClaimButtonTapped();
+		Click(View<rChampionshipRewardPanel>("ChampionshipRewardPanel").gameObject, "ClaimButtonTapped");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gems == gems + 25);
 		Assert.Equal(1, Answered("GET claim_reward/f/" + uid + "/t7"));
 		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.LeagueStars);
 		Assert.Empty(server.Player(uid).LeagueRewards);
 
-		eLeaderboard tabs = new GameObject().AddComponent<eLeaderboard>();
-		tabs.PreviousWinnersButtonTapped();
-		tabs.LeaguesInfoButtonTapped();
+		GameObject tabs = View<rLeaderboard>("LeaderboardPanel").gameObject;
+		Click(tabs, "PreviousWinnersButtonTapped");
+		Click(tabs, "LeaguesInfoButtonTapped");
 		EngineLoop.RunFrames(2);
 		string league = Singleton<cData>.Instance.GameData.LeaguesData["1"].Name;
 		Assert.Equal(league + " " + Singleton<cLocale>.Instance.GetString("KEY_CHAMPIONSHIP"), View<rChampionshipWinnersPanel>("ChampionshipWinnersPanel").leagueTypeLabel.text);
@@ -154,31 +160,31 @@ public class SocialTests : GameTest
 		// The inbox opens on the news.
 		ClickHud("InboxClicked");
 		Assert.Contains("Marauder", Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rNewsItem>().opponentName));
-		new GameObject().AddComponent<eInbox>().ShowInboxList();
+		Click(Singleton<cInboxView>.Instance.Inbox, "ShowInboxList");
 		EngineLoop.RunFrames(1);
 		Transform cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single(t => t.GetComponent<rSocialMessage>().messageId == key);
 		Assert.Equal("Ana", cell.GetComponent<rSocialMessage>().fromNameLbl.text);
 		Assert.Equal("Truce?", cell.GetComponent<rSocialMessage>().subjectContentLbl.text);
 
-		cell.gameObject.AddComponent<eSocialMessage>().ViewMessage();
+		Click(cell.gameObject, "ViewMessage");
 		rSocialMessageDisplay shown = View<rSocialMessageDisplay>("SocialMessageDisplay");
 		Assert.Equal("Let us stop raiding.", shown.receivedMessageContentLbl.text);
 
 		// Reply: a draft to the sender, under the subject; ignore: the sender is on the ignore list.
-		shown.gameObject.AddComponent<eSocialMessageDisplay>().ReplyToMessage();
+		Click(shown.gameObject, "ReplyToMessage");
 		EngineLoop.RunFrames(1);
 		rSocialMessageDisplay reply = View<rSocialMessageDisplay>("SocialMessageDisplay");
 		Assert.Equal("Ana", reply.newToNameLbl.text);
 		Assert.Equal("Re: Truce?", reply.newSubjectContentLbl.text);
-		reply.gameObject.AddComponent<eSocialMessageDisplay>().CloseSocialMessageDisplay();
-		cell.GetComponent<eSocialMessage>().ViewMessage();
-		View<rSocialMessageDisplay>("SocialMessageDisplay").gameObject.AddComponent<eSocialMessageDisplay>().IgnoreSender();
-		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		Click(reply.gameObject, "CloseSocialMessageDisplay");
+		Click(cell.gameObject, "ViewMessage");
+		Click(View<rSocialMessageDisplay>("SocialMessageDisplay").gameObject, "IgnoreSender");
+		ClickDialog("YesButtonTapped");
 		Assert.True(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Ana"));
 		EngineLoop.RunFrames(2);
 
-		cell.GetComponent<eSocialMessage>().DeleteMessage();
-		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		Click(cell.gameObject, "DeleteMessage");
+		ClickDialog("YesButtonTapped");
 		EngineLoop.RunFrames(2);
 		Assert.DoesNotContain(key, Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rSocialMessage>().messageId));
 		Assert.DoesNotContain(key, Singleton<cPlayerPrefs>.Instance.InboxMessages.Keys);
@@ -191,14 +197,15 @@ public class SocialTests : GameTest
 		LoadAndClick();
 		GameServerPlayer bo = server.AddPlayer("Bo");
 
-		new GameObject().AddComponent<eInbox>().NewMessage();
+		ClickHud("InboxClicked");
+		Click(Singleton<cInboxView>.Instance.Inbox, "NewMessage");
 		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
 		// The counter shows the EC's message length.
 		Assert.Equal("0/" + GameServer.MessageMaxLength, draft.newJalvonorCharCountLbl.text);
 		draft.newToNameLbl.text = "Bo";
 		draft.newSubjectContentLbl.text = "Hello";
 		draft.newMessageContentLbl.text = "Join my alliance";
-		draft.gameObject.AddComponent<eSocialMessageDisplay>().SendNewMessage();
+		Click(draft.gameObject, "SendNewMessage");
 
 		RunUntil(() => View<rMessageSent>("MessageSent") != null);
 		Dictionary<string, object> sent = (Dictionary<string, object>)bo.Messages.Values.Single();
@@ -212,30 +219,30 @@ public class SocialTests : GameTest
 	public void PrivateMessageChecksTextRecipientAndIgnoredPlayers()
 	{
 		LoadAndClick();
-		eInbox inbox = new GameObject().AddComponent<eInbox>();
+		ClickHud("InboxClicked");
 
 		// No text: nothing is sent.
-		inbox.NewMessage();
+		Click(Singleton<cInboxView>.Instance.Inbox, "NewMessage");
 		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
 		draft.newToNameLbl.text = "Bo";
-		draft.gameObject.AddComponent<eSocialMessageDisplay>().SendNewMessage();
+		Click(draft.gameObject, "SendNewMessage");
 		Assert.Equal("KEY_ENTER_TEXT", DialogText());
 
 		// An ignored recipient: asked to unignore first, nothing is sent.
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Cy");
 		draft.newToNameLbl.text = "Cy";
 		draft.newMessageContentLbl.text = "hi";
-		draft.GetComponent<eSocialMessageDisplay>().SendNewMessage();
+		Click(draft.gameObject, "SendNewMessage");
 		Assert.Equal("KEY_MESSAGING_IGNORED_PLAYER", View<rYesNoDialog>("YesNoDialog").text.text);
-		new GameObject().AddComponent<eYesNoDialog>().NoButtonTapped();
+		ClickDialog("NoButtonTapped");
 		EngineLoop.RunFrames(2);
 		Assert.DoesNotContain("POST pm/send_pm", server.Requests);
 
 		// No such player: the server says so and the draft opens again.
 		draft.newToNameLbl.text = "Nobody";
-		draft.GetComponent<eSocialMessageDisplay>().SendNewMessage();
+		Click(draft.gameObject, "SendNewMessage");
 		RunUntil(() => View<rCommonDlg>("CommonDialog") != null && DialogText() == "KEY_PLAYERNAME_NOT_FOUND");
-		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+		Click(View<rCommonDlg>("CommonDialog").gameObject, "CommonDialogButtonTapped");
 		EngineLoop.RunFrames(2);
 		Assert.Equal("Nobody", View<rSocialMessageDisplay>("SocialMessageDisplay").newToNameLbl.text);
 		AssertNoException();
@@ -251,12 +258,13 @@ public class SocialTests : GameTest
 		Load();
 		Assert.True(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Cy"));
 
-		new GameObject().AddComponent<eInbox>().NewMessage();
+		ClickHud("InboxClicked");
+		Click(Singleton<cInboxView>.Instance.Inbox, "NewMessage");
 		rSocialMessageDisplay draft = View<rSocialMessageDisplay>("SocialMessageDisplay");
 		draft.newToNameLbl.text = "Cy";
 		draft.newMessageContentLbl.text = "hi";
-		draft.gameObject.AddComponent<eSocialMessageDisplay>().SendNewMessage();
-		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
+		Click(draft.gameObject, "SendNewMessage");
+		ClickDialog("YesButtonTapped");
 		RunUntil(() => cy.Messages.Count == 1);
 		EngineLoop.Reset();
 		Load();
@@ -276,7 +284,7 @@ public class SocialTests : GameTest
 		TapGiftIcon();
 		rGiftItem card = View<rGiftItem>("GiftSupplyItem");
 		Assert.Equal(giftId, card.giftData.GiftSupplyId);
-		card.gameObject.AddComponent<eGiftItem>().OnClick();
+		UICamera.Notify(card.gameObject, "OnClick", null);
 		RunUntil(() => View<rGiftOpened>("GiftOpened") != null);
 		Assert.Equal(coins + 75, Singleton<cData>.Instance.PlayerData.Gold);
 		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.OpenGiftCount);
@@ -284,7 +292,7 @@ public class SocialTests : GameTest
 		Assert.Empty(server.Player(uid).Gifts);
 
 		// Sent back: Bo holds a gift from the player.
-		View<rGiftOpened>("GiftOpened").gameObject.AddComponent<eGiftItem>().sendBack();
+		Click(View<rGiftOpened>("GiftOpened").gameObject, "sendBack");
 		RunUntil(() => bo.Gifts.Count == 1);
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, bo.Gifts.Single()["i548"]);
 		AssertNoException();
@@ -305,7 +313,7 @@ public class SocialTests : GameTest
 		RunUntilNextPoll();
 
 		Singleton<cHUD>.Instance.giftClicked();
-		View<rGiftItem>("GiftSupplyItem").gameObject.AddComponent<eGiftItem>().OnClick();
+		UICamera.Notify(View<rGiftItem>("GiftSupplyItem").gameObject, "OnClick", null);
 		RunUntil(() => View<rGiftOpened>("GiftOpened") != null);
 		Assert.Equal(coins + GameServer.GiftGold, Singleton<cData>.Instance.PlayerData.Gold);
 		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.SuppliesOpenedCount);
@@ -346,20 +354,20 @@ public class SocialTests : GameTest
 		EngineLoop.RunFrames(2);
 		Assert.Equal("KEY_GIFT_LIMIT_REACHED", View<rCommonDlg>("CommonDialog").title.text);
 		Assert.Equal(GameServer.MaxGiftSendAllowed, me.SendGiftCount);
-		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+		Click(View<rCommonDlg>("CommonDialog").gameObject, "CommonDialogButtonTapped");
 
 		// The client knows the limit: no request.
 		Singleton<cData>.Instance.PlayerData.SendGiftCount = GameServer.MaxGiftSendAllowed;
 		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
 		Assert.Equal("KEY_UNABLE_TO_SEND_GIFT", View<rCommonDlg>("CommonDialog").title.text);
 		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
-		View<rCommonDlg>("CommonDialog").gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+		Click(View<rCommonDlg>("CommonDialog").gameObject, "CommonDialogButtonTapped");
 
 		// Opening past the daily limit is refused on the client.
 		Singleton<cData>.Instance.PlayerData.OpenGiftCount = GameServer.MaxGiftOpenAllowed;
 		EngineLoop.RunFrames(2);
 		TapGiftIcon();
-		View<rGiftItem>("GiftSupplyItem").gameObject.AddComponent<eGiftItem>().OnClick();
+		UICamera.Notify(View<rGiftItem>("GiftSupplyItem").gameObject, "OnClick", null);
 		Assert.Equal("KEY_GIFT_OPEN_LIMIT_REACHED", DialogText());
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET guild_supplies/open_package/"));
 		AssertNoException();
@@ -391,10 +399,9 @@ public class SocialTests : GameTest
 		Assert.Equal("Welcome back", announcement.announcementTitle.text);
 		Assert.Equal("Double loot this weekend", announcement.announcementMessage.text);
 
-		eAnnouncement buttons = announcement.gameObject.AddComponent<eAnnouncement>();
-		buttons.DonotShowAgainClick();
+		Click(announcement.gameObject, "DonotShowAgainClick");
 		Assert.True(announcement.checkMark.enabled);
-		buttons.OkClick();
+		Click(announcement.gameObject, "OkClick");
 		Assert.NotEqual(0, Singleton<cPlayerPrefs>.Instance.AnnouncementTimestamp);
 		Assert.Equal("KEY_DAY 2: " + 2 * GameServer.DailyBonusCoins, DialogText());
 		Assert.Equal(coins + 2 * GameServer.DailyBonusCoins, Singleton<cData>.Instance.PlayerData.Gold);
@@ -432,7 +439,7 @@ public class SocialTests : GameTest
 
 		// The announced event shows its prizes.
 		GameObject view = View<rEventLeaderboard>("EventNew").gameObject;
-		view.AddComponent<eEvent>().EventLeagueTwoClicked();
+		Click(view, "EventLeagueTwoClicked");
 		Assert.Equal("e2", Singleton<cEvent>.Instance.GetCurrentEvent().EventId);
 		Assert.Equal(kLiveOps.EventState.Announced, Singleton<cEvent>.Instance.GetCurrentEvent().EventState);
 		Assert.Equal("KEY_GEMS", View<rEventLeaderboard>("EventNew").eventPrizeName[0].text);
@@ -451,7 +458,7 @@ public class SocialTests : GameTest
 		ClickHud("LiveOpsEventClick");
 		rEventReward dialog = View<rEventReward>("EventRewardDialog");
 		Assert.NotNull(dialog);
-		dialog.gameObject.AddComponent<eEventClaimReward>().ClaimRewardClicked();
+		Click(dialog.gameObject, "ClaimRewardClicked");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gems == gems + 30);
 		Assert.Equal(1, Answered("GET claim_reward/f2/" + uid + "/e0"));
 		Assert.Contains("e0", Singleton<cEventClaimReward>.Instance.claimedRewardList);
