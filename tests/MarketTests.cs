@@ -362,14 +362,14 @@ public class MarketTests : GameTest
 		rVaultGold vault = Opened("VaultDlg").GetComponent<rVaultGold>();
 		Assert.Equal("100", vault.goldCount.text);
 		Assert.Equal("1000", vault.vaultedGoldCount.text);
-		Singleton<cVaultGold>.Instance.Close();
+		UICamera.Notify(vault.closeBtn.gameObject, "OnClick", null);
 
 		// A weapon of 300 gold from the army market: the vault pays the 200 missing, once the player
 		// says yes.
 		cMarket market = OpenMarket();
 		Click(market.marketRef.marketMenu, "ArmyClicked");
 		Click(market.marketRef.armyMenu, "WeaponsTabClicked");
-		Singleton<cMarketPurchase>.Instance.BeginPurchase(4002, kServer.TYPE_WEAPONS);
+		UICamera.Notify(Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == 4002).gameObject, "OnClick", null);
 		Click(Opened("MultiPurchaseDlg"), "Buy");
 		Assert.Equal(0, RequestCount("GET dp/f"));
 		Click(Opened("YesNoDialog"), "YesButtonTapped");
