@@ -351,9 +351,10 @@ public class MarketTests : GameTest
 	public void J46_TheVaultShowsItsGoldAndPaysWhatTheGoldAtHandLacks()
 	{
 		LoadPastTutorial();
-		// The next start: 100 gold at hand and 1000 in the vault.
+		// The next start: level 2 (weapon 4002 unlocks), 100 gold at hand and 1000 in the vault.
 		player.Coins = 100;
 		player.BankCoins = 1000;
+		player.Level = 2;
 		EngineLoop.Reset();
 		Load();
 		Singleton<cTutorialNew>.Instance.isTutorialCompleted = true;
@@ -369,6 +370,7 @@ public class MarketTests : GameTest
 		cMarket market = OpenMarket();
 		Click(market.marketRef.marketMenu, "ArmyClicked");
 		Click(market.marketRef.armyMenu, "WeaponsTabClicked");
+		EngineLoop.RunFrames(2);
 		UICamera.Notify(Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == 4002).gameObject, "OnClick", null);
 		Click(Opened("MultiPurchaseDlg"), "Buy");
 		Assert.Equal(0, RequestCount("GET dp/f"));
