@@ -202,6 +202,7 @@ public static class GameHost
 		WireHandlers(chat);
 		PlaceUpgradeButton(hud);
 		WireHud(hud);
+		WireArmyButtons();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -375,6 +376,26 @@ public static class GameHost
 	private static void WireHud(rHUD hud)
 	{
 		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
+	}
+
+	// The army's screens and dialogs hold their handlers' buttons, as the prefabs wired them: the level-up
+	// dialog, the stats screen with its skills and armory tabs, the market's menu and army menu, and the
+	// soldiers', purchase and sell dialogs.
+	private static void WireArmyButtons()
+	{
+		Buttons<eCloseLevelUp>((GameObject)Resources.Load("LevelUp"));
+		GameObject stats = (GameObject)Resources.Load("stats");
+		rStats statsRefs = stats.GetComponent<rStats>();
+		Buttons<eStats>(stats);
+		Buttons<eSkills>(statsRefs.skillsViewRef.gameObject);
+		Buttons<eArmory>(statsRefs.armoryViewRef.gameObject);
+		GameObject market = (GameObject)Resources.Load("MarketPrefab");
+		rMainMarket menus = market.GetComponent<rMainMarket>();
+		Buttons<eMarketClick>(market, menus.marketMenu);
+		Buttons<eArmyMarketClick>(market, menus.armyMenu);
+		Buttons<eBuySoldiersDlg>((GameObject)Resources.Load("BuySoldiersDlg"));
+		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
+		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

@@ -29,9 +29,18 @@ public class ArmyTests : GameTest
 		Assert.Equal(3, Data.SkillPoints);
 		Assert.Equal(25, Singleton<cData>.Instance.GameData.ExpToNextLevel);
 		Assert.Equal(2, player.Level);
-		new GameObject().AddComponent<eCloseLevelUp>().CloseTapped();
+		Click(Singleton<cLevelUpView>.Instance.levelUpRefs.gameObject, "CloseTapped");
 		EngineLoop.RunFrames(5);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rLevelUp>());
 		AssertNoException();
+	}
+
+	// The stats screen's skills tab, as the player opens it from the HUD's stats button; returns the tab.
+	private static GameObject OpenSkills()
+	{
+		ClickHud("StatBtnClicked");
+		Click(Singleton<cStats>.Instance.statsRef.gameObject, "OpenSkillsTab");
+		return Singleton<cStats>.Instance.statsRef.skillsViewRef.gameObject;
 	}
 
 	[Fact]
@@ -58,15 +67,15 @@ public class ArmyTests : GameTest
 		ClickHud("StatBtnClicked");
 		// A player without a leader sees the screen, with the blank portrait.
 		Assert.True(Singleton<cStats>.Instance.statsRef.noHeroImage.gameObject.activeInHierarchy);
-		eSkills skills = new GameObject().AddComponent<eSkills>();
-		new GameObject().AddComponent<eStats>().OpenSkillsTab();
+		Click(Singleton<cStats>.Instance.statsRef.gameObject, "OpenSkillsTab");
+		GameObject skills = Singleton<cStats>.Instance.statsRef.skillsViewRef.gameObject;
 
-		skills.AddAttackSkill();
-		skills.UndoChanges();
+		Click(skills, "AddAttackSkill");
+		Click(skills, "UndoChanges");
 		Assert.False(Singleton<cSkills>.Instance.HasUpdatedSkills());
-		skills.AddAttackSkill();
-		skills.AddDefenceSkill();
-		skills.AssignSkills();
+		Click(skills, "AddAttackSkill");
+		Click(skills, "AddDefenceSkill");
+		Click(skills, "AssignSkills");
 		RunUntil(() => Data.SkillAttack == 1);
 
 		Assert.Equal(1, Data.SkillDefense);
@@ -82,11 +91,9 @@ public class ArmyTests : GameTest
 	public void J30_ClosingWithUnsavedPointsAsksAndYesSaves()
 	{
 		LoadPastTutorial(p => p.SkillPoints = 2);
-		ClickHud("StatBtnClicked");
-		new GameObject().AddComponent<eStats>().OpenSkillsTab();
-		new GameObject().AddComponent<eSkills>().AddEnergySkill();
+		Click(OpenSkills(), "AddEnergySkill");
 
-		new GameObject().AddComponent<eStats>().Close();
+		Click(Singleton<cStats>.Instance.statsRef.gameObject, "Close");
 		Assert.True(Singleton<cStats>.Instance.isOpen);
 		Singleton<cStats>.Instance.SaveSkillsBeforeClose();
 		RunUntil(() => Data.SkillEnergy == 1);
@@ -98,11 +105,10 @@ public class ArmyTests : GameTest
 	public void J31_ReallocateSkillPointsForGems()
 	{
 		LoadPastTutorial(p => { p.SkillAttack = 2; p.SkillHealth = 1; p.HealthCap = 110; p.Gems = 15; });
-		ClickHud("StatBtnClicked");
-		new GameObject().AddComponent<eStats>().OpenSkillsTab();
+		GameObject skills = OpenSkills();
 
 		Assert.Equal(2, Data.AttackScore);
-		new GameObject().AddComponent<eSkills>().ReallocateSkills();
+		Click(skills, "ReallocateSkills");
 		Singleton<cSkills>.Instance.ReallocateSkills();
 		RunUntil(() => Data.SkillPoints == 3);
 
@@ -117,10 +123,7 @@ public class ArmyTests : GameTest
 	public void J31_TooFewGemsAsksForGemsOnTheClientAndTheServer()
 	{
 		LoadPastTutorial(p => { p.SkillAttack = 2; p.Gems = 5; });
-		ClickHud("StatBtnClicked");
-		new GameObject().AddComponent<eStats>().OpenSkillsTab();
-
-		new GameObject().AddComponent<eSkills>().ReallocateSkills();
+		Click(OpenSkills(), "ReallocateSkills");
 		EngineLoop.RunFrames(10);
 		Assert.Equal(0, RequestCount("GET sr/f/"));
 		Assert.Equal("KEY_NEED_MORE_GEMS", Singleton<rNeedCurrency>.Instance.title.text);
@@ -135,30 +138,37 @@ public class ArmyTests : GameTest
 		AssertNoException();
 	}
 
+	// The market's army menu, as the player opens it from the HUD's market button; returns the menu.
+	private static GameObject OpenArmyMarket()
+	{
+		ClickHud("MenuBtnClicked");
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "ArmyClicked");
+		return Singleton<cMarket>.Instance.marketRef.armyMenu;
+	}
+
 	[Fact]
 	public void J27_RecruitSoldiersPaysCoinsAndGrowsTheArmy()
 	{
 		LoadPastTutorial();
-		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
-		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
-		market.SoldiersTabClicked();
-		market.PurchaseSoldiers();
+		GameObject market = OpenArmyMarket();
+		Click(market, "SoldiersTabClicked");
+		Click(market, "PurchaseSoldiers");
 		// The slider moved to three soldiers.
 		rBuySoldiersDlg dialog = UnityEngine.Object.FindObjectOfType<rBuySoldiersDlg>();
 		dialog.slider.value = 2f / (dialog.slider.numberOfSteps - 1);
 		Assert.Equal("150", dialog.coinsCost.text);
-		new GameObject().AddComponent<eBuySoldiersDlg>().Buy();
+		Click(dialog.gameObject, "Buy");
 		RunUntil(() => Data.ArmyCount == 4);
 		Assert.Equal(850, Data.Gold);
 		Assert.Contains(server.Requests, r => r.StartsWith("GET dp/f/" + player.UniqueId + "/4301/3/"));
 
 		// The next dialog, left as it opens: one soldier.
-		market.PurchaseSoldiers();
+		Click(market, "PurchaseSoldiers");
 		EngineLoop.RunFrames(1);
 		dialog = UnityEngine.Object.FindObjectOfType<rBuySoldiersDlg>();
 		Assert.Equal("1", dialog.itemQuantity.text);
 		Assert.Equal("50", dialog.coinsCost.text);
-		new GameObject().AddComponent<eBuySoldiersDlg>().Buy();
+		Click(dialog.gameObject, "Buy");
 		RunUntil(() => Data.ArmyCount == 5);
 		Assert.Equal(800, Data.Gold);
 		Assert.Equal(5, player.ArmyCount);
@@ -169,10 +179,9 @@ public class ArmyTests : GameTest
 	public void J27_AtCapacityTheLowCapacityDialogOpensInstead()
 	{
 		LoadPastTutorial(p => p.ArmyCount = p.ArmyCapacity);
-		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
-		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
-		market.SoldiersTabClicked();
-		market.PurchaseSoldiers();
+		GameObject market = OpenArmyMarket();
+		Click(market, "SoldiersTabClicked");
+		Click(market, "PurchaseSoldiers");
 		EngineLoop.RunFrames(10);
 
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rLowArmyCapacityDlg>());
@@ -191,22 +200,19 @@ public class ArmyTests : GameTest
 	public void J28_BuyWeaponsAndArmoursRaisesCountsAttackAndDefence()
 	{
 		LoadPastTutorial();
-		// The market's main dialog, as the HUD's market button opens it.
-		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
-		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
-		eArmyMarketClick market = new GameObject().AddComponent<eArmyMarketClick>();
-		market.WeaponsTabClicked();
+		GameObject market = OpenArmyMarket();
+		Click(market, "WeaponsTabClicked");
 		EngineLoop.RunFrames(2);
 		TapMarketCard(4001);
-		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		Click(UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>().gameObject, "Buy");
 		RunUntil(() => Data.AttackScore == 3);
 		Assert.Equal(900, Data.Gold);
 		Assert.Equal(1, Data.DefenseScore);
 
-		market.ArmoursTabClicked();
+		Click(market, "ArmoursTabClicked");
 		EngineLoop.RunFrames(2);
 		TapMarketCard(4101);
-		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		Click(UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>().gameObject, "Buy");
 		RunUntil(() => Data.DefenseScore == 4);
 		Assert.Equal(800, Data.Gold);
 		Assert.Equal(1, Data.ItemCounterDic.GetValue(4101));
@@ -217,16 +223,14 @@ public class ArmyTests : GameTest
 	public void J28_ALockedOrUnaffordableItemIsRefused()
 	{
 		LoadPastTutorial(p => p.Coins = 50);
-		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
-		new GameObject().AddComponent<eMarketClick>().ArmyClicked();
-		new GameObject().AddComponent<eArmyMarketClick>().WeaponsTabClicked();
+		Click(OpenArmyMarket(), "WeaponsTabClicked");
 		EngineLoop.RunFrames(10);
 
 		// Weapon 3 unlocks at level 3.
 		TapMarketCard(4003);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>());
 		TapMarketCard(4001);
-		new GameObject().AddComponent<eMultiPurchaseDlg>().Buy();
+		Click(UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>().gameObject, "Buy");
 		EngineLoop.RunFrames(10);
 		Assert.Equal("KEY_NEED_MORE_GOLD", Singleton<rNeedCurrency>.Instance.title.text);
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET dp/f/"));
@@ -245,10 +249,10 @@ public class ArmyTests : GameTest
 			p.Champions["i2005"] = p.UniqueId + "_h1";
 		});
 		ClickHud("StatBtnClicked");
-		eArmory armory = new GameObject().AddComponent<eArmory>();
-		armory.SortByDefence();
+		GameObject armory = Singleton<cStats>.Instance.statsRef.armoryViewRef.gameObject;
+		Click(armory, "SortByDefence");
 		Assert.Equal(4002, Singleton<cArmory>.Instance.selectedWeapons.Single().ItemID);
-		armory.SortBySpare();
+		Click(armory, "SortBySpare");
 		EngineLoop.RunFrames(2);
 
 		// One soldier uses the better weapon, for attack and for defence; the two lesser ones are spare.
@@ -259,7 +263,7 @@ public class ArmyTests : GameTest
 		// The spare weapon's card, tapped: the sell dialog, then its sell button.
 		rEquipmentItem card = UnityEngine.Object.FindObjectsOfType<rEquipmentItem>().Single(c => c.item.ItemID == 4001);
 		UICamera.Notify(card.gameObject, "OnClick", null);
-		new GameObject().AddComponent<eMultiSellDlg>().Sell();
+		Click(UnityEngine.Object.FindObjectOfType<rMultiSellDlg>().gameObject, "Sell");
 		RunUntil(() => Data.ItemCounterDic.GetValue(4001) == 1);
 
 		Assert.Equal(1050, Data.Gold);
@@ -268,9 +272,9 @@ public class ArmyTests : GameTest
 		Assert.Equal(6, Data.AttackScore);
 
 		// The weapon in use, sold: the soldier takes a lesser one, and the scores fall with it.
-		armory.SortByAttack();
+		Click(armory, "SortByAttack");
 		Singleton<cArmory>.Instance.SellItem(Singleton<cArmory>.Instance.selectedWeapons.Single().ToMisoObjectExt());
-		new GameObject().AddComponent<eMultiSellDlg>().Sell();
+		Click(UnityEngine.Object.FindObjectOfType<rMultiSellDlg>().gameObject, "Sell");
 		RunUntil(() => Data.AttackScore == 3);
 		Assert.Equal(1, Data.DefenseScore);
 		AssertNoException();
