@@ -379,8 +379,8 @@ public static class GameHost
 	}
 
 	// The army's screens and dialogs hold their handlers' buttons, as the prefabs wired them: the level-up
-	// dialog, the stats screen with its skills and armory tabs, the market's menu and army menu, and the
-	// soldiers', purchase and sell dialogs.
+	// dialog, the stats screen with its skills and armory tabs, the market's menu and army menu, the
+	// soldiers', purchase and sell dialogs, and the yes/no and need-currency dialogs.
 	private static void WireArmyButtons()
 	{
 		Buttons<eCloseLevelUp>((GameObject)Resources.Load("LevelUp"));
@@ -396,6 +396,8 @@ public static class GameHost
 		Buttons<eBuySoldiersDlg>((GameObject)Resources.Load("BuySoldiersDlg"));
 		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
 		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
+		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
+		Buttons<eNeedCurrency>((GameObject)Resources.Load("NeedCurrencyDlg"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

@@ -60,6 +60,12 @@ public class ArmyTests : GameTest
 		AssertNoException();
 	}
 
+	// The yes/no dialog's yes, tapped.
+	private static void Yes()
+	{
+		Click(UnityEngine.Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
+	}
+
 	[Fact]
 	public void J30_SpendSkillPointsThenUndoAndSave()
 	{
@@ -95,7 +101,7 @@ public class ArmyTests : GameTest
 
 		Click(Singleton<cStats>.Instance.statsRef.gameObject, "Close");
 		Assert.True(Singleton<cStats>.Instance.isOpen);
-		Singleton<cStats>.Instance.SaveSkillsBeforeClose();
+		Yes();
 		RunUntil(() => Data.SkillEnergy == 1);
 		Assert.Equal(11, Data.EnergyCap);
 		AssertNoException();
@@ -109,7 +115,7 @@ public class ArmyTests : GameTest
 
 		Assert.Equal(2, Data.AttackScore);
 		Click(skills, "ReallocateSkills");
-		Singleton<cSkills>.Instance.ReallocateSkills();
+		Yes();
 		RunUntil(() => Data.SkillPoints == 3);
 
 		Assert.Equal(0, Data.SkillAttack);
@@ -123,16 +129,21 @@ public class ArmyTests : GameTest
 	public void J31_TooFewGemsAsksForGemsOnTheClientAndTheServer()
 	{
 		LoadPastTutorial(p => { p.SkillAttack = 2; p.Gems = 5; });
-		Click(OpenSkills(), "ReallocateSkills");
+		GameObject skills = OpenSkills();
+		Click(skills, "ReallocateSkills");
 		EngineLoop.RunFrames(10);
 		Assert.Equal(0, RequestCount("GET sr/f/"));
 		Assert.Equal("KEY_NEED_MORE_GEMS", Singleton<rNeedCurrency>.Instance.title.text);
-		Singleton<cNeedCurrency>.Instance.CloseDlg();
+		Click(Singleton<rNeedCurrency>.Instance.gameObject, "Close");
+		EngineLoop.RunFrames(1);
 
 		// The gems spent elsewhere before the server saw the request: the server refuses.
 		Data.Gems = 50;
-		Singleton<cSkills>.Instance.ReallocateSkills();
-		RunUntil(() => Singleton<rNeedCurrency>.Instance.title.text == "KEY_NEED_MORE_GEMS");
+		Click(skills, "ReallocateSkills");
+		Yes();
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rNeedCurrency>() != null);
+		Assert.Equal("KEY_NEED_MORE_GEMS", Singleton<rNeedCurrency>.Instance.title.text);
+		Assert.Equal(1, RequestCount("GET sr/f/"));
 		Assert.Equal(2, Data.SkillAttack);
 		Assert.Equal(2, player.SkillAttack);
 		AssertNoException();
@@ -237,6 +248,13 @@ public class ArmyTests : GameTest
 		AssertNoException();
 	}
 
+	// The armory's card of the item, tapped as the player taps it.
+	private static void TapEquipmentCard(int itemId)
+	{
+		rEquipmentItem card = UnityEngine.Object.FindObjectsOfType<rEquipmentItem>().Single(c => c.item.ItemID == itemId);
+		UICamera.Notify(card.gameObject, "OnClick", null);
+	}
+
 	[Fact]
 	public void J29_TheArmorySortsTheEquipmentAndSellsASpareWeapon()
 	{
@@ -261,8 +279,7 @@ public class ArmyTests : GameTest
 		Assert.Equal(2, spare.OwnedCount);
 
 		// The spare weapon's card, tapped: the sell dialog, then its sell button.
-		rEquipmentItem card = UnityEngine.Object.FindObjectsOfType<rEquipmentItem>().Single(c => c.item.ItemID == 4001);
-		UICamera.Notify(card.gameObject, "OnClick", null);
+		TapEquipmentCard(4001);
 		Click(UnityEngine.Object.FindObjectOfType<rMultiSellDlg>().gameObject, "Sell");
 		RunUntil(() => Data.ItemCounterDic.GetValue(4001) == 1);
 
@@ -273,7 +290,8 @@ public class ArmyTests : GameTest
 
 		// The weapon in use, sold: the soldier takes a lesser one, and the scores fall with it.
 		Click(armory, "SortByAttack");
-		Singleton<cArmory>.Instance.SellItem(Singleton<cArmory>.Instance.selectedWeapons.Single().ToMisoObjectExt());
+		EngineLoop.RunFrames(2);
+		TapEquipmentCard(Singleton<cArmory>.Instance.selectedWeapons.Single().ItemID);
 		Click(UnityEngine.Object.FindObjectOfType<rMultiSellDlg>().gameObject, "Sell");
 		RunUntil(() => Data.AttackScore == 3);
 		Assert.Equal(1, Data.DefenseScore);
