@@ -204,6 +204,7 @@ public static class GameHost
 		WireHud(hud);
 		WireMarketButtons();
 		WireSocialButtons();
+		WireArmyButtons();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -402,6 +403,28 @@ public static class GameHost
 	private static void WireHud(rHUD hud)
 	{
 		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
+	}
+
+	// The army's screens and dialogs hold their handlers' buttons, as the prefabs wired them: the level-up
+	// dialog, the stats screen with its skills and armory tabs, the market's menu and army menu, the
+	// soldiers', purchase and sell dialogs, and the yes/no and need-currency dialogs.
+	private static void WireArmyButtons()
+	{
+		Buttons<eCloseLevelUp>((GameObject)Resources.Load("LevelUp"));
+		GameObject stats = (GameObject)Resources.Load("stats");
+		rStats statsRefs = stats.GetComponent<rStats>();
+		Buttons<eStats>(stats);
+		Buttons<eSkills>(statsRefs.skillsViewRef.gameObject);
+		Buttons<eArmory>(statsRefs.armoryViewRef.gameObject);
+		GameObject market = (GameObject)Resources.Load("MarketPrefab");
+		rMainMarket menus = market.GetComponent<rMainMarket>();
+		Buttons<eMarketClick>(market, menus.marketMenu);
+		Buttons<eArmyMarketClick>(market, menus.armyMenu);
+		Buttons<eBuySoldiersDlg>((GameObject)Resources.Load("BuySoldiersDlg"));
+		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
+		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
+		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
+		Buttons<eNeedCurrency>((GameObject)Resources.Load("NeedCurrencyDlg"));
 	}
 
 	// The market's menu and section menus, the item pack panel and the purchase and yes/no dialogs hold
