@@ -202,6 +202,7 @@ public static class GameHost
 		WireHandlers(chat);
 		PlaceUpgradeButton(hud);
 		WireHud(hud);
+		WireBaseAndQuestButtons(hud);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -375,6 +376,29 @@ public static class GameHost
 	private static void WireHud(rHUD hud)
 	{
 		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
+	}
+
+	// The buttons of the market's menus, the tapped object's dialog, the base's dialogs, the leaderboard,
+	// the spy HUD, the hub's HUD and panels and the battle, each named for the handler its On Click calls,
+	// as the prefabs wired them.
+	private static void WireBaseAndQuestButtons(rHUD hud)
+	{
+		rMainMarket market = ((GameObject)Resources.Load("MarketPrefab")).GetComponent<rMainMarket>();
+		Buttons<eMarketClick>(market.gameObject, market.marketMenu);
+		Buttons<eBaseClick>(market.baseMenu);
+		Buttons<eIsoDlgTaps>(hud.isoDlgObjTapped);
+		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
+		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
+		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));
+		Buttons<eDominionClick>((GameObject)Resources.Load("Dominion"));
+		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
+		Buttons<eLeaderboard>((GameObject)Resources.Load("LeaderboardPanel"));
+		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
+		Buttons<eSpyHUD>((GameObject)Resources.Load("SpyHUD"));
+		Buttons<eHubHUD>((GameObject)Resources.Load("HubHUD"));
+		Buttons<eQuestRewardPanel>((GameObject)Resources.Load("QuestRewardPanel"));
+		Buttons<eHubCompletionView>((GameObject)Resources.Load("HubCompletionView"));
+		Buttons<eBattle>((GameObject)Resources.Load("BattlePrefab"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

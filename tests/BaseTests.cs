@@ -33,7 +33,7 @@ public class BaseTests : GameTest
 	private static void OpenBuildings()
 	{
 		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
-		new GameObject("menu").AddComponent<eMarketClick>().BaseClicked();
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "BaseClicked");
 		EngineLoop.RunFrames(10);
 	}
 
@@ -43,9 +43,10 @@ public class BaseTests : GameTest
 		UICamera.Notify(Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId).gameObject, "OnClick", null);
 	}
 
-	private static eIsoDlgTaps IsoDlg()
+	// A click on the tapped object's dialog's button that calls the eIsoDlgTaps handler named.
+	private static void IsoDlg(string handler)
 	{
-		return new GameObject("IsoDlg").AddComponent<eIsoDlgTaps>();
+		Click(Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped, handler);
 	}
 
 	// A building the player owns at (10, 10), collected ago seconds ago.
@@ -81,7 +82,7 @@ public class BaseTests : GameTest
 	{
 		OpenBuildings();
 		TapMarketItem(BUILDING);
-		IsoDlg().PlaceTap();
+		IsoDlg("PlaceTap");
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == BUILDING && o.InstanceId != null));
 		return Singleton<cIso>.Instance.objectsArray.First(o => o.ItemID == BUILDING);
 	}
@@ -112,7 +113,7 @@ public class BaseTests : GameTest
 		OpenBuildings();
 		TapMarketItem(3002);
 		TapMarketItem(BUILDING);
-		IsoDlg().PlaceTap();
+		IsoDlg("PlaceTap");
 		EngineLoop.RunFrames(10);
 
 		Assert.Equal(objects, Singleton<cIso>.Instance.objectsArray.Count);
@@ -128,8 +129,8 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
 		ClickHud("MenuBtnClicked");
-		new GameObject("menu").AddComponent<eMarketClick>().BaseClicked();
-		new GameObject("base").AddComponent<eBaseClick>().FloorsTabClicked();
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "BaseClicked");
+		Click(Singleton<cBase>.Instance.baseMarketRef.gameObject, "FloorsTabClicked");
 		EngineLoop.RunFrames(5);
 
 		// Floor 1 (3501, 50 gold): its card in the Floors tab, tapped, then placed.
@@ -138,7 +139,7 @@ public class BaseTests : GameTest
 		card.GetComponent<eMarketBaseItemClick>();
 		EngineLoop.RunFrames(1);
 		UICamera.Notify(card.gameObject, "OnClick", null);
-		IsoDlg().PlaceTap();
+		IsoDlg("PlaceTap");
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == 3501 && o.InstanceId != null));
 
 		Assert.Equal(950, player.Coins);
@@ -155,7 +156,7 @@ public class BaseTests : GameTest
 
 		OpenBuildings();
 		TapMarketItem(BUILDING);
-		IsoDlg().PlaceTap();
+		IsoDlg("PlaceTap");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 100);
 
 		Assert.Empty(player.Inventory);
@@ -171,7 +172,7 @@ public class BaseTests : GameTest
 
 		// Not matured yet: the tap opens the object's dialog, no income is collected.
 		Tap(building);
-		IsoDlg().InfoTap();
+		IsoDlg("InfoTap");
 
 		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
 		Assert.Equal(0, ServerRequests("cp/f/"));
@@ -201,8 +202,8 @@ public class BaseTests : GameTest
 		mIsoObjectExt building = Placed("b1");
 
 		Tap(building);
-		IsoDlg().UpgradeTap();
-		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		IsoDlg("UpgradeTap");
+		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
 		RunUntil(() => building.CurrentUpgradeLevel == 2);
 
 		Assert.Equal(2, player.Inventory["b1"].UpgradeLevel);
@@ -218,9 +219,9 @@ public class BaseTests : GameTest
 		mIsoObjectExt building = Placed("b1");
 
 		Tap(building);
-		IsoDlg().UpgradeTap();
-		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
-		new GameObject("YesNo").AddComponent<eYesNoDialog>().YesButtonTapped();
+		IsoDlg("UpgradeTap");
+		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
+		Click(Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
 		RunUntil(() => building.CurrentUpgradeLevel == 2);
 
 		Assert.EndsWith("/1", server.Requests.Last(r => r.StartsWith("GET ugi/f/")));
@@ -240,7 +241,7 @@ public class BaseTests : GameTest
 
 		Tap(defence);
 		UICamera.Notify(upgrade, "OnClick", null);
-		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
 		RunUntil(() => defence.CurrentUpgradeLevel == 3);
 		Assert.Equal(3, player.Inventory["d1"].UpgradeLevel);
 		Assert.Equal(600, player.Coins);
@@ -262,8 +263,8 @@ public class BaseTests : GameTest
 		mIsoObjectExt building = Placed("b1");
 
 		Tap(building);
-		IsoDlg().SellTap();
-		new GameObject("SellDlg").AddComponent<eSellObjectDlg>().OkClicked();
+		IsoDlg("SellTap");
+		Click(Object.FindObjectOfType<rSellObjectDlg>().gameObject, "OkClicked");
 		RunUntil(() => Placed("b1") == null && Singleton<cData>.Instance.PlayerData.Gold == 1250);
 
 		Assert.Equal(1250, player.Coins);
@@ -278,7 +279,7 @@ public class BaseTests : GameTest
 		mIsoObjectExt building = Placed("b1");
 
 		Tap(building);
-		IsoDlg().StoreTap();
+		IsoDlg("StoreTap");
 		RunUntil(() => building.IsStored && Placed("b1") == null);
 		Assert.True(player.Inventory["b1"].Stored);
 
@@ -286,7 +287,7 @@ public class BaseTests : GameTest
 		Singleton<cInventory>.Instance.OnStorageTabClicked();
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
-		IsoDlg().PlaceTap();
+		IsoDlg("PlaceTap");
 		RunUntil(() => ServerRequests("ui/f/") == 1 && !building.IsStored);
 
 		Assert.Same(building, Placed("b1"));
@@ -304,7 +305,7 @@ public class BaseTests : GameTest
 		Singleton<cInventory>.Instance.OnStorageTabClicked();
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
-		IsoDlg().PlaceTap();
+		IsoDlg("PlaceTap");
 		RunUntil(() => ServerRequests("ui/f/") == 1 && Placed("b1") != null && !Placed("b1").IsStored);
 
 		// The server and the client keep the income time it had: ready, and collected.
@@ -356,7 +357,7 @@ public class BaseTests : GameTest
 
 		ClickHud("DominionBtnClicked");
 		Assert.Equal("Region 2", Singleton<rDominion>.Instance.selectDominionLabel[2].text);
-		new GameObject("Dominion").AddComponent<eDominionClick>().Dominion1BtnClicked();
+		Click(Object.FindObjectOfType<rDominion>().gameObject, "Dominion1BtnClicked");
 		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && Placed("b2") != null && !Singleton<cDominion>.Instance.isOpen);
 
 		Assert.Null(Placed("b1"));
@@ -370,11 +371,11 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 
 		ClickHud("DominionBtnClicked");
-		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
-		click.Dominion1BtnClicked();
+		GameObject dominion = Object.FindObjectOfType<rDominion>().gameObject;
+		Click(dominion, "Dominion1BtnClicked");
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
 		Assert.True(Singleton<rDominion>.Instance.dominionDialog.activeSelf);
-		click.DominionBuyClicked();
+		Click(dominion, "DominionBuyClicked");
 		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && !Singleton<cDominion>.Instance.isOpen);
 
 		Assert.Equal(0, player.Gems);
@@ -390,9 +391,9 @@ public class BaseTests : GameTest
 		LoadPastTutorial(p => p.Gems = 19);
 
 		ClickHud("DominionBtnClicked");
-		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
-		click.Dominion1BtnClicked();
-		click.DominionBuyClicked();
+		GameObject dominion = Object.FindObjectOfType<rDominion>().gameObject;
+		Click(dominion, "Dominion1BtnClicked");
+		Click(dominion, "DominionBuyClicked");
 		EngineLoop.RunFrames(10);
 
 		Assert.Equal(0, ServerRequests("dp/f/"));
@@ -416,7 +417,7 @@ public class BaseTests : GameTest
 
 		Click(cell.gameObject);
 		Assert.Equal("3", Object.FindObjectOfType<rMultiSellDlg>().itemCount.text);
-		new GameObject("MultiSellDlg").AddComponent<eMultiSellDlg>().Sell();
+		Click(Object.FindObjectOfType<rMultiSellDlg>().gameObject, "Sell");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1050);
 
 		Assert.Equal(2, player.Inventory["w1"].Count);
@@ -445,9 +446,8 @@ public class BaseTests : GameTest
 		// The rival's Scout button in the leaderboard's top players, opened from the HUD.
 		ClickHud("LeaderboardClicked");
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
-		new GameObject().AddComponent<eLeaderboard>().TopPlayersTabTapped();
-		Object.FindObjectsOfType<rTopPlayersLeaderboardCell>().Single(cell => cell.playerNameLabel.text == "Rival")
-			.gameObject.AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
+		Click(Object.FindObjectOfType<rLeaderboard>().gameObject, "TopPlayersTabTapped");
+		Click(Object.FindObjectsOfType<rTopPlayersLeaderboardCell>().Single(cell => cell.playerNameLabel.text == "Rival").gameObject, "ScoutButtonTapped");
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
 		// The spy HUD's opening animation.
 		EngineLoop.RunFrames(30);
@@ -460,7 +460,7 @@ public class BaseTests : GameTest
 		Assert.Equal(new[] { "Iron Wolves", "40", "3", "1", "+12", "-6" },
 			new[] { hud.allianceName.text, hud.honorPointsValue.text, hud.fightWonValue.text, hud.fightLostvalue.text, hud.honourPointWin.text, hud.honourPointLose.text });
 
-		new GameObject("SpyHUD").AddComponent<eSpyHUD>().BackClicked();
+		Click(hud.gameObject, "BackClicked");
 		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);
 		Assert.Null(Placed("r1"));
 		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
