@@ -396,9 +396,26 @@ public static class GameHost
 		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
 		Buttons<eSpyHUD>((GameObject)Resources.Load("SpyHUD"));
 		Buttons<eHubHUD>((GameObject)Resources.Load("HubHUD"));
-		Buttons<eQuestRewardPanel>((GameObject)Resources.Load("QuestRewardPanel"));
-		Buttons<eHubCompletionView>((GameObject)Resources.Load("HubCompletionView"));
-		Buttons<eBattle>((GameObject)Resources.Load("BattlePrefab"));
+		GameObject reward = (GameObject)Resources.Load("QuestRewardPanel");
+		OnClick(reward.GetComponent<rQuestRewardPanel>().closeButton, reward.GetComponent<eQuestRewardPanel>(), "CloseTapped");
+		// The views' own buttons, which the code enables and shows, where their references name them.
+		GameObject hub = (GameObject)Resources.Load("HubCompletionView");
+		rHubCompletionView chest = hub.GetComponent<rHubCompletionView>();
+		eHubCompletionView chestTaps = hub.GetComponent<eHubCompletionView>();
+		OnClick(chest.closeButton, chestTaps, "Close");
+		OnClick(chest.chestButton, chestTaps, "ChestTapped");
+		OnClick(chest.rewardGemCloseButton, chestTaps, "RewardGemTapped");
+		OnClick(chest.rewardHeroCloseButton, chestTaps, "RewardHeroTapped");
+		GameObject battle = (GameObject)Resources.Load("BattlePrefab");
+		rBattle fight = battle.GetComponent<rBattle>();
+		eBattle fightTaps = Buttons<eBattle>(battle);
+		OnClick(fight.attackBtn, fightTaps, "AttackBtnClicked");
+		OnClick(battle.GetComponent<rBattleEnd>().battleEndDoneBtn, fightTaps, "DoneBtnClicked");
+		// Each flee dialog's continue button.
+		foreach (GameObject flee in new[] { fight.fleeDialogBeforeFirstAttack, fight.fleeDialogAfterFirstAttack })
+		{
+			OnClick(flee.transform.Find("ContinueFleeBtnClicked").GetComponent<UIButton>(), fightTaps, "ContinueFleeBtnClicked");
+		}
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

@@ -42,7 +42,7 @@ public class QuestTests : GameTest
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsHubMapOpenedPreviously);
 
 		// The avatar walked to the last tile, and the hub keeps where it stands when the map closes.
-		new GameObject().AddComponent<eHubHUD>().CloseButtonTapped();
+		Click(HubHud(), "CloseButtonTapped");
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("3", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
@@ -83,6 +83,12 @@ public class QuestTests : GameTest
 		AssertNoException();
 	}
 
+	// The hub's HUD the quest map opened, whose buttons call its eHubHUD handlers.
+	private static GameObject HubHud()
+	{
+		return Singleton<cHubHUDView>.Instance.hubHUDRef.gameObject;
+	}
+
 	private static mQuest Quest(int id)
 	{
 		return Singleton<cData>.Instance.GameData.QuestItems[id.ToString()];
@@ -94,7 +100,7 @@ public class QuestTests : GameTest
 		LoadPastTutorial();
 		OpenFirstHub(1);
 
-		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
+		Click(HubHud(), "DoQuestButtonTapped");
 		RunUntil(() => Quest(1301).UserAttempts == 1);
 
 		Assert.Equal(9, Data.Energy);
@@ -112,10 +118,9 @@ public class QuestTests : GameTest
 		OpenFirstHub(1);
 
 		// No energy, but potions enough: the refill dialog, whose yes turns auto-drink on; the next tap does the quest.
-		eHubHUD hud = new GameObject().AddComponent<eHubHUD>();
-		hud.DoQuestButtonTapped();
-		new GameObject().AddComponent<eYesNoDialog>().YesButtonTapped();
-		hud.DoQuestButtonTapped();
+		Click(HubHud(), "DoQuestButtonTapped");
+		Click(UnityEngine.Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
+		Click(HubHud(), "DoQuestButtonTapped");
 		RunUntil(() => Quest(1301).UserAttempts == 1);
 
 		Assert.Contains("GET job/do_job/" + player.UniqueId + "/1301/5003/5002", server.Requests);
@@ -137,9 +142,9 @@ public class QuestTests : GameTest
 		Assert.Equal(1, Quest(1302).CompletionCount);
 		OpenFirstHub(1);
 
-		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
+		Click(HubHud(), "DoQuestButtonTapped");
 		RunUntil(() => Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef != null, 1200);
-		new GameObject().AddComponent<eQuestRewardPanel>().CloseTapped();
+		UICamera.Notify(Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef.closeButton.gameObject, "OnClick", null);
 		rHubCompletionView view = UnityEngine.Object.FindObjectOfType<rHubCompletionView>();
 		Assert.Equal(25, Data.Gems);
 		Assert.True(Singleton<cData>.Instance.GameData.HubsItems["722"].IsCompleted);
@@ -147,17 +152,16 @@ public class QuestTests : GameTest
 		Assert.Contains(server.Requests, r => r.StartsWith("GET sq/f/" + player.UniqueId + "/6002/"));
 
 		RunUntil(() => view.chestButton.enabled);
-		eHubCompletionView handlers = new GameObject().AddComponent<eHubCompletionView>();
-		handlers.ChestTapped();
+		UICamera.Notify(view.chestButton.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(5);
 		Assert.Equal("5 gems", view.rewardLabel.text);
 		// Then the hub's reward hero (the catalog's rewardHero), which joins the player's heroes; the hero's
 		// tap closes the view, as the hub gives no item.
-		handlers.RewardGemTapped();
+		UICamera.Notify(view.rewardGemCloseButton.gameObject, "OnClick", null);
 		Assert.Equal("Hero 2", view.heroNameLabel.text);
 		Assert.Contains(Singleton<cData>.Instance.PlayerData.HeroDictionary.Values, h => h.HeroID == 2002);
 		Assert.Contains(2002, player.Heroes.Values);
-		handlers.RewardHeroTapped();
+		UICamera.Notify(view.rewardHeroCloseButton.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(5);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<rHubCompletionView>());
 		AssertNoException();
@@ -240,7 +244,7 @@ public class QuestTests : GameTest
 		LoadPastTutorial(p => p.ArmyCount = 0);
 		OpenFirstHub(1);
 
-		new GameObject().AddComponent<eHubHUD>().DoQuestButtonTapped();
+		Click(HubHud(), "DoQuestButtonTapped");
 		EngineLoop.RunFrames(10);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>());
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET job/do_job/"));
@@ -287,10 +291,9 @@ public class QuestTests : GameTest
 		Assert.Equal("Rival", battle.DefenderPlayer.Name);
 		Assert.Equal(9, Data.Stamina);
 
-		eBattle handlers = new GameObject().AddComponent<eBattle>();
 		while (Singleton<cBattle>.Instance.battleData.HasMoreTurns())
 		{
-			handlers.AttackBtnClicked();
+			UICamera.Notify(Singleton<cBattleView>.Instance.rBattle.attackBtn.gameObject, "OnClick", null);
 			RunUntil(() => !Singleton<cBattleView>.Instance.attackInProgress, 1200);
 		}
 		RunUntil(() => Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.enabled, 1200);
@@ -308,7 +311,7 @@ public class QuestTests : GameTest
 
 		// The player reads the result, then leaves it for the raid list.
 		EngineLoop.RunFrames(120);
-		handlers.DoneBtnClicked();
+		UICamera.Notify(Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cBattle>.Instance.isOpen);
 		Assert.True(Singleton<cRaids>.Instance.isOpen);
@@ -319,10 +322,9 @@ public class QuestTests : GameTest
 	public void J38_FleeingCostsNothingBeforeTheFirstAttackAndHonourAndStaminaAfterIt()
 	{
 		GameServerPlayer rival = AttackRival(20);
-		eBattle handlers = new GameObject().AddComponent<eBattle>();
-		handlers.FleeBtnClicked();
+		Click(Singleton<cBattleView>.Instance.rBattle.gameObject, "FleeBtnClicked");
 		Assert.True(Singleton<cBattleView>.Instance.rBattle.fleeDialogBeforeFirstAttack.activeSelf);
-		handlers.ContinueFleeBtnClicked();
+		Click(Singleton<cBattleView>.Instance.rBattle.fleeDialogBeforeFirstAttack, "ContinueFleeBtnClicked");
 		// No step was made: the battle is submitted as lost with no steps and closes at once.
 		Assert.False(Singleton<cBattle>.Instance.isOpen);
 		RunUntil(() => !Singleton<cBattle>.Instance.isBattleActive);
@@ -333,12 +335,12 @@ public class QuestTests : GameTest
 		// The raid list opens again; after one attack, fleeing costs the flee honour and stamina.
 		AttackRivalFromTheRaidList();
 		mBattle battle = Singleton<cBattle>.Instance.battleData;
-		handlers.AttackBtnClicked();
+		UICamera.Notify(Singleton<cBattleView>.Instance.rBattle.attackBtn.gameObject, "OnClick", null);
 		RunUntil(() => !Singleton<cBattleView>.Instance.attackInProgress, 1200);
-		handlers.FleeBtnClicked();
+		Click(Singleton<cBattleView>.Instance.rBattle.gameObject, "FleeBtnClicked");
 		Assert.True(Singleton<cBattleView>.Instance.rBattle.fleeDialogAfterFirstAttack.activeSelf);
 		Assert.Equal("6", Singleton<cBattleView>.Instance.rBattle.fleeDialogAfterFirstAttack_HPLose_Text.text);
-		handlers.ContinueFleeBtnClicked();
+		Click(Singleton<cBattleView>.Instance.rBattle.fleeDialogAfterFirstAttack, "ContinueFleeBtnClicked");
 		RunUntil(() => Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.enabled, 1200);
 		Assert.True(battle.AttackerFlees);
 		Assert.False(battle.AttackerWon);
@@ -360,10 +362,9 @@ public class QuestTests : GameTest
 		mBattle battle = Singleton<cBattle>.Instance.battleData;
 		Assert.False(battle.AttackerWon);
 
-		eBattle handlers = new GameObject().AddComponent<eBattle>();
 		while (battle.HasMoreTurns())
 		{
-			handlers.AttackBtnClicked();
+			UICamera.Notify(Singleton<cBattleView>.Instance.rBattle.attackBtn.gameObject, "OnClick", null);
 			RunUntil(() => !Singleton<cBattleView>.Instance.attackInProgress, 1200);
 		}
 		RunUntil(() => Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.enabled, 1200);
@@ -377,7 +378,7 @@ public class QuestTests : GameTest
 		Assert.Equal(5, rival.ArmyCount);
 
 		EngineLoop.RunFrames(120);
-		handlers.DoneBtnClicked();
+		UICamera.Notify(Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(5);
 		// Back from the raid list the battle returned to, then the HUD's attack.
 		EngineLoop.PressKey(KeyCode.Escape);
