@@ -385,8 +385,29 @@ public static class GameHost
 	{
 		rMainMarket market = ((GameObject)Resources.Load("MarketPrefab")).GetComponent<rMainMarket>();
 		Buttons<eMarketClick>(market.gameObject, market.marketMenu);
-		Buttons<eBaseClick>(market.baseMenu);
-		Buttons<eIsoDlgTaps>(hud.isoDlgObjTapped);
+		// The base menu's tabs call their handlers.
+		rBaseMarket tabs = market.baseMenu.GetComponent<rBaseMarket>();
+		eBaseClick tabTaps = Buttons<eBaseClick>(market.baseMenu);
+		OnClick(tabs.baseBuildingTab, tabTaps, "BuildingsTabClicked");
+		OnClick(tabs.baseDefenceTab, tabTaps, "DefenceTabClicked");
+		OnClick(tabs.baseDecoreTab, tabTaps, "DecoreTabClicked");
+		OnClick(tabs.baseFloorsTab, tabTaps, "FloorsTabClicked");
+		// The tapped object's dialog: its info, sell and plant buttons carry the UIButton and sprite its
+		// references name (as its upgrade button does); each button calls its eIsoDlgTaps handler.
+		rIsoDlgBtn iso = hud.isoDlgObjTapped.GetComponent<rIsoDlgBtn>();
+		eIsoDlgTaps isoTaps = hud.isoDlgObjTapped.GetComponent<eIsoDlgTaps>();
+		iso.infoBtnUIButton = iso.infoBtn.GetComponent<UIButton>();
+		iso.infoBtnSprite = iso.infoBtn.GetComponent<UISprite>();
+		iso.sellBtnUIButton = iso.sellBtn.GetComponent<UIButton>();
+		iso.sellBtnSprite = iso.sellBtn.GetComponent<UISprite>();
+		iso.plantBtnUIButton = iso.plantBtn.GetComponent<UIButton>();
+		iso.plantBtnSprite = iso.plantBtn.GetComponent<UISprite>();
+		OnClick(iso.placeBtnUIButton, isoTaps, "PlaceTap");
+		OnClick(iso.rotateBtnUIButton, isoTaps, "RotateTap");
+		OnClick(iso.infoBtnUIButton, isoTaps, "InfoTap");
+		OnClick(iso.storeBtnUIButton, isoTaps, "StoreTap");
+		OnClick(iso.sellBtnUIButton, isoTaps, "SellTap");
+		OnClick(iso.plantBtnUIButton, isoTaps, "PlantTap");
 		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
 		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));

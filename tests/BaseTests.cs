@@ -43,16 +43,22 @@ public class BaseTests : GameTest
 		UICamera.Notify(Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId).gameObject, "OnClick", null);
 	}
 
-	// A click on the tapped object's dialog's button that calls the eIsoDlgTaps handler named.
-	private static void IsoDlg(string handler)
+	// A click on a button of the tapped object's dialog.
+	private static void IsoDlg(System.Func<rIsoDlgBtn, UIButton> button)
 	{
-		Click(Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped, handler);
+		UICamera.Notify(button(Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>()).gameObject, "OnClick", null);
 	}
 
 	// A building the player owns at (10, 10), collected ago seconds ago.
 	private static void SeedBuilding(GameServerPlayer p, int ago)
 	{
 		p.Inventory["b1"] = new GameServerItem { ItemId = BUILDING, X = 10, Y = 10, TimeStamp = Now() - ago };
+	}
+
+	// Defence 1 (3401, 400 coins, 3 levels) at (10, 10), at the level given.
+	private static void SeedDefence(GameServerPlayer p, int level)
+	{
+		p.Inventory["d1"] = new GameServerItem { ItemId = 3401, X = 10, Y = 10, TimeStamp = Now(), UpgradeLevel = level };
 	}
 
 	private static int Now()
@@ -82,7 +88,7 @@ public class BaseTests : GameTest
 	{
 		OpenBuildings();
 		TapMarketItem(BUILDING);
-		IsoDlg("PlaceTap");
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == BUILDING && o.InstanceId != null));
 		return Singleton<cIso>.Instance.objectsArray.First(o => o.ItemID == BUILDING);
 	}
@@ -113,7 +119,7 @@ public class BaseTests : GameTest
 		OpenBuildings();
 		TapMarketItem(3002);
 		TapMarketItem(BUILDING);
-		IsoDlg("PlaceTap");
+		IsoDlg(d => d.placeBtnUIButton);
 		EngineLoop.RunFrames(10);
 
 		Assert.Equal(objects, Singleton<cIso>.Instance.objectsArray.Count);
@@ -130,7 +136,7 @@ public class BaseTests : GameTest
 		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
 		ClickHud("MenuBtnClicked");
 		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "BaseClicked");
-		Click(Singleton<cBase>.Instance.baseMarketRef.gameObject, "FloorsTabClicked");
+		UICamera.Notify(Singleton<cBase>.Instance.baseMarketRef.baseFloorsTab.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(5);
 
 		// Floor 1 (3501, 50 gold): its card in the Floors tab, tapped, then placed.
@@ -139,7 +145,7 @@ public class BaseTests : GameTest
 		card.GetComponent<eMarketBaseItemClick>();
 		EngineLoop.RunFrames(1);
 		UICamera.Notify(card.gameObject, "OnClick", null);
-		IsoDlg("PlaceTap");
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == 3501 && o.InstanceId != null));
 
 		Assert.Equal(950, player.Coins);
@@ -156,7 +162,7 @@ public class BaseTests : GameTest
 
 		OpenBuildings();
 		TapMarketItem(BUILDING);
-		IsoDlg("PlaceTap");
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 100);
 
 		Assert.Empty(player.Inventory);
@@ -172,7 +178,7 @@ public class BaseTests : GameTest
 
 		// Not matured yet: the tap opens the object's dialog, no income is collected.
 		Tap(building);
-		IsoDlg("InfoTap");
+		IsoDlg(d => d.infoBtnUIButton);
 
 		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
 		Assert.Equal(0, ServerRequests("cp/f/"));
@@ -198,44 +204,44 @@ public class BaseTests : GameTest
 	[Fact]
 	public void J11_UpgradingABuildingRaisesItsLevelForItsPrice()
 	{
-		LoadPastTutorial(p => SeedBuilding(p, 0));
-		mIsoObjectExt building = Placed("b1");
+		// The tapped object's dialog shows its upgrade button for defences.
+		LoadPastTutorial(p => SeedDefence(p, 1));
+		mIsoObjectExt building = Placed("d1");
 
 		Tap(building);
-		IsoDlg("UpgradeTap");
+		IsoDlg(d => d.upgradeBtnUIButton);
 		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
 		RunUntil(() => building.CurrentUpgradeLevel == 2);
 
-		Assert.Equal(2, player.Inventory["b1"].UpgradeLevel);
-		Assert.Equal(500, player.Coins);
-		Assert.Equal(500, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(2, player.Inventory["d1"].UpgradeLevel);
+		Assert.Equal(600, player.Coins);
+		Assert.Equal(600, Singleton<cData>.Instance.PlayerData.Gold);
 		AssertNoException();
 	}
 
 	[Fact]
 	public void J11_AnUpgradeTheGoldCannotCoverIsPaidFromTheVault()
 	{
-		LoadPastTutorial(p => { SeedBuilding(p, 0); p.Coins = 300; p.BankCoins = 400; });
-		mIsoObjectExt building = Placed("b1");
+		LoadPastTutorial(p => { SeedDefence(p, 1); p.Coins = 300; p.BankCoins = 400; });
+		mIsoObjectExt building = Placed("d1");
 
 		Tap(building);
-		IsoDlg("UpgradeTap");
+		IsoDlg(d => d.upgradeBtnUIButton);
 		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
 		Click(Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
 		RunUntil(() => building.CurrentUpgradeLevel == 2);
 
 		Assert.EndsWith("/1", server.Requests.Last(r => r.StartsWith("GET ugi/f/")));
 		Assert.Equal(0, player.Coins);
-		Assert.Equal(200, player.BankCoins);
-		Assert.Equal(200, Singleton<cData>.Instance.PlayerData.BankCoins);
+		Assert.Equal(300, player.BankCoins);
+		Assert.Equal(300, Singleton<cData>.Instance.PlayerData.BankCoins);
 		AssertNoException();
 	}
 
 	[Fact]
 	public void J11_ADefenceUpgradesToItsMaxLevelAndNoFurther()
 	{
-		// Defence 1 (3401) at level 2 of its 3.
-		LoadPastTutorial(p => p.Inventory["d1"] = new GameServerItem { ItemId = 3401, X = 10, Y = 10, TimeStamp = Now(), UpgradeLevel = 2 });
+		LoadPastTutorial(p => SeedDefence(p, 2));
 		mIsoObjectExt defence = Placed("d1");
 		GameObject upgrade = Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>().upgradeBtn;
 
@@ -263,7 +269,7 @@ public class BaseTests : GameTest
 		mIsoObjectExt building = Placed("b1");
 
 		Tap(building);
-		IsoDlg("SellTap");
+		IsoDlg(d => d.sellBtnUIButton);
 		Click(Object.FindObjectOfType<rSellObjectDlg>().gameObject, "OkClicked");
 		RunUntil(() => Placed("b1") == null && Singleton<cData>.Instance.PlayerData.Gold == 1250);
 
@@ -279,7 +285,7 @@ public class BaseTests : GameTest
 		mIsoObjectExt building = Placed("b1");
 
 		Tap(building);
-		IsoDlg("StoreTap");
+		IsoDlg(d => d.storeBtnUIButton);
 		RunUntil(() => building.IsStored && Placed("b1") == null);
 		Assert.True(player.Inventory["b1"].Stored);
 
@@ -287,7 +293,7 @@ public class BaseTests : GameTest
 		Singleton<cInventory>.Instance.OnStorageTabClicked();
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
-		IsoDlg("PlaceTap");
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => ServerRequests("ui/f/") == 1 && !building.IsStored);
 
 		Assert.Same(building, Placed("b1"));
@@ -305,7 +311,7 @@ public class BaseTests : GameTest
 		Singleton<cInventory>.Instance.OnStorageTabClicked();
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
-		IsoDlg("PlaceTap");
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => ServerRequests("ui/f/") == 1 && Placed("b1") != null && !Placed("b1").IsStored);
 
 		// The server and the client keep the income time it had: ready, and collected.
