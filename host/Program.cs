@@ -411,11 +411,23 @@ public static class GameHost
 		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
 		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));
-		Buttons<eDominionClick>((GameObject)Resources.Load("Dominion"));
+		// The region panel's select buttons (one a region, which the code shows or hides) and its buy
+		// dialog's buttons.
+		rDominion regions = ((GameObject)Resources.Load("Dominion")).GetComponent<rDominion>();
+		eDominionClick regionTaps = Buttons<eDominionClick>(regions.gameObject);
+		for (int i = 0; i < 5; i++)
+		{
+			OnClick(regions.selectDominionBtn[i].GetComponent<UIButton>(), regionTaps, "Dominion" + i + "BtnClicked");
+		}
+		OnClick(regions.dominionDialog.transform.Find("DominionBuyClicked").GetComponent<UIButton>(), regionTaps, "DominionBuyClicked");
+		OnClick(regions.dominionDialog.transform.Find("DominionCancelClicked").GetComponent<UIButton>(), regionTaps, "DominionCancelClicked");
 		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
 		Buttons<eLeaderboard>((GameObject)Resources.Load("LeaderboardPanel"));
-		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
-		Buttons<eSpyHUD>((GameObject)Resources.Load("SpyHUD"));
+		// A top player's scout button, which the code hides on the player's own row.
+		GameObject topPlayer = (GameObject)Resources.Load("TopPlayersLeaderboardCell");
+		OnClick(topPlayer.GetComponent<rTopPlayersLeaderboardCell>().scoutButton.GetComponent<UIButton>(), topPlayer.GetComponent<eTopPlayersLeaderBoardCell>(), "ScoutButtonTapped");
+		GameObject spy = (GameObject)Resources.Load("SpyHUD");
+		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, Buttons<eSpyHUD>(spy), "AttackClicked");
 		Buttons<eHubHUD>((GameObject)Resources.Load("HubHUD"));
 		GameObject reward = (GameObject)Resources.Load("QuestRewardPanel");
 		OnClick(reward.GetComponent<rQuestRewardPanel>().closeButton, reward.GetComponent<eQuestRewardPanel>(), "CloseTapped");

@@ -363,7 +363,7 @@ public class BaseTests : GameTest
 
 		ClickHud("DominionBtnClicked");
 		Assert.Equal("Region 2", Singleton<rDominion>.Instance.selectDominionLabel[2].text);
-		Click(Object.FindObjectOfType<rDominion>().gameObject, "Dominion1BtnClicked");
+		UICamera.Notify(Singleton<rDominion>.Instance.selectDominionBtn[1], "OnClick", null);
 		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && Placed("b2") != null && !Singleton<cDominion>.Instance.isOpen);
 
 		Assert.Null(Placed("b1"));
@@ -377,11 +377,10 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 
 		ClickHud("DominionBtnClicked");
-		GameObject dominion = Object.FindObjectOfType<rDominion>().gameObject;
-		Click(dominion, "Dominion1BtnClicked");
+		UICamera.Notify(Singleton<rDominion>.Instance.selectDominionBtn[1], "OnClick", null);
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
 		Assert.True(Singleton<rDominion>.Instance.dominionDialog.activeSelf);
-		Click(dominion, "DominionBuyClicked");
+		Click(Singleton<rDominion>.Instance.dominionDialog, "DominionBuyClicked");
 		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && !Singleton<cDominion>.Instance.isOpen);
 
 		Assert.Equal(0, player.Gems);
@@ -397,9 +396,8 @@ public class BaseTests : GameTest
 		LoadPastTutorial(p => p.Gems = 19);
 
 		ClickHud("DominionBtnClicked");
-		GameObject dominion = Object.FindObjectOfType<rDominion>().gameObject;
-		Click(dominion, "Dominion1BtnClicked");
-		Click(dominion, "DominionBuyClicked");
+		UICamera.Notify(Singleton<rDominion>.Instance.selectDominionBtn[1], "OnClick", null);
+		Click(Singleton<rDominion>.Instance.dominionDialog, "DominionBuyClicked");
 		EngineLoop.RunFrames(10);
 
 		Assert.Equal(0, ServerRequests("dp/f/"));
@@ -453,7 +451,7 @@ public class BaseTests : GameTest
 		ClickHud("LeaderboardClicked");
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
 		Click(Object.FindObjectOfType<rLeaderboard>().gameObject, "TopPlayersTabTapped");
-		Click(Object.FindObjectsOfType<rTopPlayersLeaderboardCell>().Single(cell => cell.playerNameLabel.text == "Rival").gameObject, "ScoutButtonTapped");
+		UICamera.Notify(Object.FindObjectsOfType<rTopPlayersLeaderboardCell>().Single(cell => cell.playerNameLabel.text == "Rival").scoutButton.gameObject, "OnClick", null);
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
 		// The spy HUD's opening animation.
 		EngineLoop.RunFrames(30);
