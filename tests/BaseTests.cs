@@ -29,10 +29,10 @@ public class BaseTests : GameTest
 		player = server.Player(uid);
 	}
 
-	// The market's buildings, as the market's Base button opens them.
+	// The market's buildings, as the HUD's market button and the market's Base button open them.
 	private static void OpenBuildings()
 	{
-		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
+		ClickHud("MenuBtnClicked");
 		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "BaseClicked");
 		EngineLoop.RunFrames(10);
 	}
