@@ -205,6 +205,7 @@ public static class GameHost
 		WireMarketButtons();
 		WireSocialButtons();
 		WireArmyButtons();
+		WireBaseAndQuestButtons(hud);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -440,6 +441,79 @@ public static class GameHost
 		Buttons<eItemPackView>((GameObject)Resources.Load("ItemPackPanel"));
 		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
 		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
+	}
+
+	// The buttons of the market's menus, the tapped object's dialog, the base's dialogs, the leaderboard,
+	// the spy HUD, the hub's HUD and panels and the battle, each named for the handler its On Click calls,
+	// as the prefabs wired them.
+	private static void WireBaseAndQuestButtons(rHUD hud)
+	{
+		rMainMarket market = ((GameObject)Resources.Load("MarketPrefab")).GetComponent<rMainMarket>();
+		Buttons<eMarketClick>(market.gameObject, market.marketMenu);
+		// The base menu's tabs call their handlers.
+		rBaseMarket tabs = market.baseMenu.GetComponent<rBaseMarket>();
+		eBaseClick tabTaps = Buttons<eBaseClick>(market.baseMenu);
+		OnClick(tabs.baseBuildingTab, tabTaps, "BuildingsTabClicked");
+		OnClick(tabs.baseDefenceTab, tabTaps, "DefenceTabClicked");
+		OnClick(tabs.baseDecoreTab, tabTaps, "DecoreTabClicked");
+		OnClick(tabs.baseFloorsTab, tabTaps, "FloorsTabClicked");
+		// The tapped object's dialog: its info, sell and plant buttons carry the UIButton and sprite its
+		// references name (as its upgrade button does); each button calls its eIsoDlgTaps handler.
+		rIsoDlgBtn iso = hud.isoDlgObjTapped.GetComponent<rIsoDlgBtn>();
+		eIsoDlgTaps isoTaps = hud.isoDlgObjTapped.GetComponent<eIsoDlgTaps>();
+		iso.infoBtnUIButton = iso.infoBtn.GetComponent<UIButton>();
+		iso.infoBtnSprite = iso.infoBtn.GetComponent<UISprite>();
+		iso.sellBtnUIButton = iso.sellBtn.GetComponent<UIButton>();
+		iso.sellBtnSprite = iso.sellBtn.GetComponent<UISprite>();
+		iso.plantBtnUIButton = iso.plantBtn.GetComponent<UIButton>();
+		iso.plantBtnSprite = iso.plantBtn.GetComponent<UISprite>();
+		OnClick(iso.placeBtnUIButton, isoTaps, "PlaceTap");
+		OnClick(iso.rotateBtnUIButton, isoTaps, "RotateTap");
+		OnClick(iso.infoBtnUIButton, isoTaps, "InfoTap");
+		OnClick(iso.storeBtnUIButton, isoTaps, "StoreTap");
+		OnClick(iso.sellBtnUIButton, isoTaps, "SellTap");
+		OnClick(iso.plantBtnUIButton, isoTaps, "PlantTap");
+		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
+		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
+		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));
+		// The region panel's select buttons (one a region, which the code shows or hides) and its buy
+		// dialog's buttons.
+		rDominion regions = ((GameObject)Resources.Load("Dominion")).GetComponent<rDominion>();
+		eDominionClick regionTaps = Buttons<eDominionClick>(regions.gameObject);
+		for (int i = 0; i < 5; i++)
+		{
+			OnClick(regions.selectDominionBtn[i].GetComponent<UIButton>(), regionTaps, "Dominion" + i + "BtnClicked");
+		}
+		OnClick(regions.dominionDialog.transform.Find("DominionBuyClicked").GetComponent<UIButton>(), regionTaps, "DominionBuyClicked");
+		OnClick(regions.dominionDialog.transform.Find("DominionCancelClicked").GetComponent<UIButton>(), regionTaps, "DominionCancelClicked");
+		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
+		Buttons<eLeaderboard>((GameObject)Resources.Load("LeaderboardPanel"));
+		// A top player's scout button, which the code hides on the player's own row.
+		GameObject topPlayer = (GameObject)Resources.Load("TopPlayersLeaderboardCell");
+		OnClick(topPlayer.GetComponent<rTopPlayersLeaderboardCell>().scoutButton.GetComponent<UIButton>(), topPlayer.GetComponent<eTopPlayersLeaderBoardCell>(), "ScoutButtonTapped");
+		GameObject spy = (GameObject)Resources.Load("SpyHUD");
+		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, Buttons<eSpyHUD>(spy), "AttackClicked");
+		Buttons<eHubHUD>((GameObject)Resources.Load("HubHUD"));
+		GameObject reward = (GameObject)Resources.Load("QuestRewardPanel");
+		OnClick(reward.GetComponent<rQuestRewardPanel>().closeButton, reward.GetComponent<eQuestRewardPanel>(), "CloseTapped");
+		// The views' own buttons, which the code enables and shows, where their references name them.
+		GameObject hub = (GameObject)Resources.Load("HubCompletionView");
+		rHubCompletionView chest = hub.GetComponent<rHubCompletionView>();
+		eHubCompletionView chestTaps = hub.GetComponent<eHubCompletionView>();
+		OnClick(chest.closeButton, chestTaps, "Close");
+		OnClick(chest.chestButton, chestTaps, "ChestTapped");
+		OnClick(chest.rewardGemCloseButton, chestTaps, "RewardGemTapped");
+		OnClick(chest.rewardHeroCloseButton, chestTaps, "RewardHeroTapped");
+		GameObject battle = (GameObject)Resources.Load("BattlePrefab");
+		rBattle fight = battle.GetComponent<rBattle>();
+		eBattle fightTaps = Buttons<eBattle>(battle);
+		OnClick(fight.attackBtn, fightTaps, "AttackBtnClicked");
+		OnClick(battle.GetComponent<rBattleEnd>().battleEndDoneBtn, fightTaps, "DoneBtnClicked");
+		// Each flee dialog's continue button.
+		foreach (GameObject flee in new[] { fight.fleeDialogBeforeFirstAttack, fight.fleeDialogAfterFirstAttack })
+		{
+			OnClick(flee.transform.Find("ContinueFleeBtnClicked").GetComponent<UIButton>(), fightTaps, "ContinueFleeBtnClicked");
+		}
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

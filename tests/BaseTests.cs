@@ -29,11 +29,11 @@ public class BaseTests : GameTest
 		player = server.Player(uid);
 	}
 
-	// The market's buildings, as the market's Base button opens them.
+	// The market's buildings, as the HUD's market button and the market's Base button open them.
 	private static void OpenBuildings()
 	{
-		Singleton<cMarket>.Instance.Open(cMarket.MarketType.mainDialog);
-		new GameObject("menu").AddComponent<eMarketClick>().BaseClicked();
+		ClickHud("MenuBtnClicked");
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "BaseClicked");
 		EngineLoop.RunFrames(10);
 	}
 
@@ -43,15 +43,22 @@ public class BaseTests : GameTest
 		UICamera.Notify(Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId).gameObject, "OnClick", null);
 	}
 
-	private static eIsoDlgTaps IsoDlg()
+	// A click on a button of the tapped object's dialog.
+	private static void IsoDlg(System.Func<rIsoDlgBtn, UIButton> button)
 	{
-		return new GameObject("IsoDlg").AddComponent<eIsoDlgTaps>();
+		UICamera.Notify(button(Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>()).gameObject, "OnClick", null);
 	}
 
 	// A building the player owns at (10, 10), collected ago seconds ago.
 	private static void SeedBuilding(GameServerPlayer p, int ago)
 	{
 		p.Inventory["b1"] = new GameServerItem { ItemId = BUILDING, X = 10, Y = 10, TimeStamp = Now() - ago };
+	}
+
+	// Defence 1 (3401, 400 coins, 3 levels) at (10, 10), at the level given.
+	private static void SeedDefence(GameServerPlayer p, int level)
+	{
+		p.Inventory["d1"] = new GameServerItem { ItemId = 3401, X = 10, Y = 10, TimeStamp = Now(), UpgradeLevel = level };
 	}
 
 	private static int Now()
@@ -81,7 +88,7 @@ public class BaseTests : GameTest
 	{
 		OpenBuildings();
 		TapMarketItem(BUILDING);
-		IsoDlg().PlaceTap();
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == BUILDING && o.InstanceId != null));
 		return Singleton<cIso>.Instance.objectsArray.First(o => o.ItemID == BUILDING);
 	}
@@ -112,7 +119,7 @@ public class BaseTests : GameTest
 		OpenBuildings();
 		TapMarketItem(3002);
 		TapMarketItem(BUILDING);
-		IsoDlg().PlaceTap();
+		IsoDlg(d => d.placeBtnUIButton);
 		EngineLoop.RunFrames(10);
 
 		Assert.Equal(objects, Singleton<cIso>.Instance.objectsArray.Count);
@@ -128,8 +135,8 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 		Singleton<cPlayerPrefs>.Instance.IsItemPackRemovedFromMarket = true;
 		ClickHud("MenuBtnClicked");
-		new GameObject("menu").AddComponent<eMarketClick>().BaseClicked();
-		new GameObject("base").AddComponent<eBaseClick>().FloorsTabClicked();
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "BaseClicked");
+		UICamera.Notify(Singleton<cBase>.Instance.baseMarketRef.baseFloorsTab.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(5);
 
 		// Floor 1 (3501, 50 gold): its card in the Floors tab, tapped, then placed.
@@ -138,7 +145,7 @@ public class BaseTests : GameTest
 		card.GetComponent<eMarketBaseItemClick>();
 		EngineLoop.RunFrames(1);
 		UICamera.Notify(card.gameObject, "OnClick", null);
-		IsoDlg().PlaceTap();
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == 3501 && o.InstanceId != null));
 
 		Assert.Equal(950, player.Coins);
@@ -155,7 +162,7 @@ public class BaseTests : GameTest
 
 		OpenBuildings();
 		TapMarketItem(BUILDING);
-		IsoDlg().PlaceTap();
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 100);
 
 		Assert.Empty(player.Inventory);
@@ -171,7 +178,7 @@ public class BaseTests : GameTest
 
 		// Not matured yet: the tap opens the object's dialog, no income is collected.
 		Tap(building);
-		IsoDlg().InfoTap();
+		IsoDlg(d => d.infoBtnUIButton);
 
 		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
 		Assert.Equal(0, ServerRequests("cp/f/"));
@@ -197,50 +204,50 @@ public class BaseTests : GameTest
 	[Fact]
 	public void J11_UpgradingABuildingRaisesItsLevelForItsPrice()
 	{
-		LoadPastTutorial(p => SeedBuilding(p, 0));
-		mIsoObjectExt building = Placed("b1");
+		// The tapped object's dialog shows its upgrade button for defences.
+		LoadPastTutorial(p => SeedDefence(p, 1));
+		mIsoObjectExt building = Placed("d1");
 
 		Tap(building);
-		IsoDlg().UpgradeTap();
-		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		IsoDlg(d => d.upgradeBtnUIButton);
+		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
 		RunUntil(() => building.CurrentUpgradeLevel == 2);
 
-		Assert.Equal(2, player.Inventory["b1"].UpgradeLevel);
-		Assert.Equal(500, player.Coins);
-		Assert.Equal(500, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(2, player.Inventory["d1"].UpgradeLevel);
+		Assert.Equal(600, player.Coins);
+		Assert.Equal(600, Singleton<cData>.Instance.PlayerData.Gold);
 		AssertNoException();
 	}
 
 	[Fact]
 	public void J11_AnUpgradeTheGoldCannotCoverIsPaidFromTheVault()
 	{
-		LoadPastTutorial(p => { SeedBuilding(p, 0); p.Coins = 300; p.BankCoins = 400; });
-		mIsoObjectExt building = Placed("b1");
+		LoadPastTutorial(p => { SeedDefence(p, 1); p.Coins = 300; p.BankCoins = 400; });
+		mIsoObjectExt building = Placed("d1");
 
 		Tap(building);
-		IsoDlg().UpgradeTap();
-		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
-		new GameObject("YesNo").AddComponent<eYesNoDialog>().YesButtonTapped();
+		IsoDlg(d => d.upgradeBtnUIButton);
+		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
+		Click(Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
 		RunUntil(() => building.CurrentUpgradeLevel == 2);
 
 		Assert.EndsWith("/1", server.Requests.Last(r => r.StartsWith("GET ugi/f/")));
 		Assert.Equal(0, player.Coins);
-		Assert.Equal(200, player.BankCoins);
-		Assert.Equal(200, Singleton<cData>.Instance.PlayerData.BankCoins);
+		Assert.Equal(300, player.BankCoins);
+		Assert.Equal(300, Singleton<cData>.Instance.PlayerData.BankCoins);
 		AssertNoException();
 	}
 
 	[Fact]
 	public void J11_ADefenceUpgradesToItsMaxLevelAndNoFurther()
 	{
-		// Defence 1 (3401) at level 2 of its 3.
-		LoadPastTutorial(p => p.Inventory["d1"] = new GameServerItem { ItemId = 3401, X = 10, Y = 10, TimeStamp = Now(), UpgradeLevel = 2 });
+		LoadPastTutorial(p => SeedDefence(p, 2));
 		mIsoObjectExt defence = Placed("d1");
 		GameObject upgrade = Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>().upgradeBtn;
 
 		Tap(defence);
 		UICamera.Notify(upgrade, "OnClick", null);
-		new GameObject("UpgradeDlg").AddComponent<eUpgrade>().UpgradeTap();
+		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
 		RunUntil(() => defence.CurrentUpgradeLevel == 3);
 		Assert.Equal(3, player.Inventory["d1"].UpgradeLevel);
 		Assert.Equal(600, player.Coins);
@@ -262,8 +269,8 @@ public class BaseTests : GameTest
 		mIsoObjectExt building = Placed("b1");
 
 		Tap(building);
-		IsoDlg().SellTap();
-		new GameObject("SellDlg").AddComponent<eSellObjectDlg>().OkClicked();
+		IsoDlg(d => d.sellBtnUIButton);
+		Click(Object.FindObjectOfType<rSellObjectDlg>().gameObject, "OkClicked");
 		RunUntil(() => Placed("b1") == null && Singleton<cData>.Instance.PlayerData.Gold == 1250);
 
 		Assert.Equal(1250, player.Coins);
@@ -278,7 +285,7 @@ public class BaseTests : GameTest
 		mIsoObjectExt building = Placed("b1");
 
 		Tap(building);
-		IsoDlg().StoreTap();
+		IsoDlg(d => d.storeBtnUIButton);
 		RunUntil(() => building.IsStored && Placed("b1") == null);
 		Assert.True(player.Inventory["b1"].Stored);
 
@@ -286,7 +293,7 @@ public class BaseTests : GameTest
 		Singleton<cInventory>.Instance.OnStorageTabClicked();
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
-		IsoDlg().PlaceTap();
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => ServerRequests("ui/f/") == 1 && !building.IsStored);
 
 		Assert.Same(building, Placed("b1"));
@@ -304,7 +311,7 @@ public class BaseTests : GameTest
 		Singleton<cInventory>.Instance.OnStorageTabClicked();
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
-		IsoDlg().PlaceTap();
+		IsoDlg(d => d.placeBtnUIButton);
 		RunUntil(() => ServerRequests("ui/f/") == 1 && Placed("b1") != null && !Placed("b1").IsStored);
 
 		// The server and the client keep the income time it had: ready, and collected.
@@ -356,7 +363,7 @@ public class BaseTests : GameTest
 
 		ClickHud("DominionBtnClicked");
 		Assert.Equal("Region 2", Singleton<rDominion>.Instance.selectDominionLabel[2].text);
-		new GameObject("Dominion").AddComponent<eDominionClick>().Dominion1BtnClicked();
+		UICamera.Notify(Singleton<rDominion>.Instance.selectDominionBtn[1], "OnClick", null);
 		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && Placed("b2") != null && !Singleton<cDominion>.Instance.isOpen);
 
 		Assert.Null(Placed("b1"));
@@ -370,11 +377,10 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 
 		ClickHud("DominionBtnClicked");
-		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
-		click.Dominion1BtnClicked();
+		UICamera.Notify(Singleton<rDominion>.Instance.selectDominionBtn[1], "OnClick", null);
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
 		Assert.True(Singleton<rDominion>.Instance.dominionDialog.activeSelf);
-		click.DominionBuyClicked();
+		Click(Singleton<rDominion>.Instance.dominionDialog, "DominionBuyClicked");
 		RunUntil(() => Singleton<cData>.Instance.GameData.CurrentRegion == 1 && !Singleton<cDominion>.Instance.isOpen);
 
 		Assert.Equal(0, player.Gems);
@@ -390,9 +396,8 @@ public class BaseTests : GameTest
 		LoadPastTutorial(p => p.Gems = 19);
 
 		ClickHud("DominionBtnClicked");
-		eDominionClick click = new GameObject("Dominion").AddComponent<eDominionClick>();
-		click.Dominion1BtnClicked();
-		click.DominionBuyClicked();
+		UICamera.Notify(Singleton<rDominion>.Instance.selectDominionBtn[1], "OnClick", null);
+		Click(Singleton<rDominion>.Instance.dominionDialog, "DominionBuyClicked");
 		EngineLoop.RunFrames(10);
 
 		Assert.Equal(0, ServerRequests("dp/f/"));
@@ -416,7 +421,7 @@ public class BaseTests : GameTest
 
 		Click(cell.gameObject);
 		Assert.Equal("3", Object.FindObjectOfType<rMultiSellDlg>().itemCount.text);
-		new GameObject("MultiSellDlg").AddComponent<eMultiSellDlg>().Sell();
+		Click(Object.FindObjectOfType<rMultiSellDlg>().gameObject, "Sell");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1050);
 
 		Assert.Equal(2, player.Inventory["w1"].Count);
@@ -445,9 +450,8 @@ public class BaseTests : GameTest
 		// The rival's Scout button in the leaderboard's top players, opened from the HUD.
 		ClickHud("LeaderboardClicked");
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
-		new GameObject().AddComponent<eLeaderboard>().TopPlayersTabTapped();
-		Object.FindObjectsOfType<rTopPlayersLeaderboardCell>().Single(cell => cell.playerNameLabel.text == "Rival")
-			.gameObject.AddComponent<eTopPlayersLeaderBoardCell>().ScoutButtonTapped();
+		Click(Object.FindObjectOfType<rLeaderboard>().gameObject, "TopPlayersTabTapped");
+		UICamera.Notify(Object.FindObjectsOfType<rTopPlayersLeaderboardCell>().Single(cell => cell.playerNameLabel.text == "Rival").scoutButton.gameObject, "OnClick", null);
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Placed("r1") != null);
 		// The spy HUD's opening animation.
 		EngineLoop.RunFrames(30);
@@ -460,7 +464,7 @@ public class BaseTests : GameTest
 		Assert.Equal(new[] { "Iron Wolves", "40", "3", "1", "+12", "-6" },
 			new[] { hud.allianceName.text, hud.honorPointsValue.text, hud.fightWonValue.text, hud.fightLostvalue.text, hud.honourPointWin.text, hud.honourPointLose.text });
 
-		new GameObject("SpyHUD").AddComponent<eSpyHUD>().BackClicked();
+		Click(hud.gameObject, "BackClicked");
 		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);
 		Assert.Null(Placed("r1"));
 		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
