@@ -202,6 +202,7 @@ public static class GameHost
 		WireHandlers(chat);
 		PlaceUpgradeButton(hud);
 		WireHud(hud);
+		WireAllianceAndSettingsButtons();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -375,6 +376,28 @@ public static class GameHost
 	private static void WireHud(rHUD hud)
 	{
 		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
+	}
+
+	// The buttons of the alliance screen's tabs and groups, of an alliance list cell's info button, of the
+	// inbox, its message cells and message panel, and of the common dialog, each calling its handler.
+	private static void WireAllianceAndSettingsButtons()
+	{
+		GameObject alliance = (GameObject)Resources.Load("AllianceManager");
+		rAllianceManager refs = alliance.GetComponent<rAllianceManager>();
+		Buttons<eAllianceManager>(alliance);
+		Buttons<eSearchAllianceUpdated>(refs.joinAllianceGrpRef.gameObject);
+		Buttons<eAllianceInfoUpdated>(refs.allianceInfoGrpRef.gameObject);
+		Buttons<eCreateAllianceUpdated>(refs.createAllinaceRefs.gameObject);
+		Buttons<eMyAllianceUpdated>(refs.myAllianceGrpRefs.gameObject);
+		Buttons<eManageAllianceUpdated>(refs.manageAllianceGrpRefs.gameObject);
+		Buttons<eAllianceSubMenu>(refs.allianceSubMenu.gameObject);
+		Buttons<eSendAllianceMessage>(refs.sendAllianceRequestRef.gameObject);
+		// The cell's info button, a child of the cell, takes the click itself (OnClick).
+		((GameObject)Resources.Load("SearchAllianceCell")).GetComponent<rSearchAllianceCell>().infoBtnDragScroll.GetComponent<eSearchAllianceCell>();
+		Buttons<eInbox>((GameObject)Resources.Load("Inbox"));
+		Buttons<eSocialMessage>((GameObject)Resources.Load("SocialMessageCell"));
+		Buttons<eSocialMessageDisplay>((GameObject)Resources.Load("SocialMessageDisplay"));
+		Buttons<eCommonDialog>((GameObject)Resources.Load("CommonDialog"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

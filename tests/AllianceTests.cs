@@ -43,7 +43,7 @@ public class AllianceTests : GameTest
 		Singleton<cPoller>.Instance.PollServer();
 		RunUntil(() => me.Messages.Count == 0);
 		Singleton<cHUD>.Instance.InboxClicked();
-		Singleton<cInboxView>.Instance.Inbox.AddComponent<eInbox>().ShowInboxList();
+		Click(Singleton<cInboxView>.Instance.Inbox, "ShowInboxList");
 		return Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetComponentsInChildren<rSocialMessage>(true).Single(c => c.messageId == messageId);
 	}
 
@@ -78,10 +78,8 @@ public class AllianceTests : GameTest
 	// Clicks the info button of a cell of the alliance list: the button is a child of the cell.
 	void ClickInfo(rSearchAllianceCell cell)
 	{
-		eSearchAllianceCell button = new GameObject("infoBtn").AddComponent<eSearchAllianceCell>();
-		button.transform.parent = cell.transform;
 		EngineLoop.RunFrames(1);
-		UICamera.Notify(button.gameObject, "OnClick", null);
+		UICamera.Notify(cell.infoBtnDragScroll.gameObject, "OnClick", null);
 	}
 
 	[Fact]
@@ -97,19 +95,18 @@ public class AllianceTests : GameTest
 		Assert.Equal(10, SearchCells().Length);
 		Assert.Equal("1/2", SearchRefs.pageCountLbl.text);
 
-		eSearchAllianceUpdated handlers = SearchRefs.gameObject.AddComponent<eSearchAllianceUpdated>();
-		handlers.OpenNextPage();
+		Click(SearchRefs.gameObject, "OpenNextPage");
 		Answered("GET guild_info/get_list/" + uid + "/1/0");
 		Assert.Equal(new[] { "Band 11", "Iron Wolves" }, SearchCells().Select(c => c.allianceNameLbl.text).OrderBy(n => n).ToArray());
 		Assert.Equal("2/2", SearchRefs.pageCountLbl.text);
 
 		SearchRefs.searchInput.value = "wo";
-		handlers.Search();
+		Click(SearchRefs.gameObject, "Search");
 		Assert.True(SearchRefs.minimumSearchKeyLengthLbl.gameObject.activeSelf);
 		Assert.Equal(0, Sent("POST guild_info/search"));
 
 		SearchRefs.searchInput.value = "wolv";
-		handlers.Search();
+		Click(SearchRefs.gameObject, "Search");
 		Answered("POST guild_info/search");
 		rSearchAllianceCell found = Assert.Single(SearchCells());
 		Assert.Equal("Iron Wolves", found.allianceNameLbl.text);
@@ -144,16 +141,16 @@ public class AllianceTests : GameTest
 		GameServerAlliance open = server.AddAlliance(server.AddPlayer("Bram", 10), "Open Gate", "1");
 
 		OpenInfo("Quiet Hall");
-		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Join();
+		Click(Refs.allianceInfoGrpRef.gameObject, "Join");
 		Answered("POST guild_requests/join");
 		Assert.Equal(Text("KEY_REQUEST_SENT"), DialogText());
 		Assert.Contains(me, quiet.Applicants);
 		Assert.Equal("7", (string)quietLeader.Messages.Values.Single()["i435"]);
 		Assert.True(string.IsNullOrEmpty(Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId));
 
-		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Back();
+		Click(Refs.allianceInfoGrpRef.gameObject, "Back");
 		OpenInfo("Open Gate");
-		Refs.allianceInfoGrpRef.gameObject.AddComponent<eAllianceInfoUpdated>().Join();
+		Click(Refs.allianceInfoGrpRef.gameObject, "Join");
 		Answered("POST guild_requests/join", 2);
 		Assert.Equal(open.Id, me.AllianceId);
 		Assert.Equal(open.Id, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId);
@@ -170,12 +167,12 @@ public class AllianceTests : GameTest
 		GameServerPlayer finn = server.AddPlayer("Finn", 6);
 		server.AskToJoin(finn, alliance, "Let me in");
 		rSocialMessage cell = PolledInboxCell();
-		cell.gameObject.AddComponent<eSocialMessage>().ViewMessage();
+		Click(cell.gameObject, "ViewMessage");
 		GameObject display = Singleton<cSocialMessageView>.Instance.message;
 		Assert.Equal("Finn", display.GetComponent<rSocialMessageDisplay>().allianceReqFromLbl.text);
 		Assert.Equal("Let me in", display.GetComponent<rSocialMessageDisplay>().allianceReqMessageLbl.text);
 
-		display.AddComponent<eSocialMessageDisplay>().AcceptAllianceJoinRequest();
+		Click(display, "AcceptAllianceJoinRequest");
 		Answered("POST guild_requests/accept");
 		Assert.Contains(finn, alliance.Members);
 		Assert.Equal(3, finn.AllianceRank);
@@ -188,12 +185,11 @@ public class AllianceTests : GameTest
 	{
 		Start();
 		Singleton<cAllianceManager>.Instance.Open();
-		Refs.gameObject.AddComponent<eAllianceManager>().OpenCreateTab();
+		Click(Refs.gameObject, "OpenCreateTab");
 		Refs.createAllinaceRefs.nameInput.value = "Iron Wolves";
-		eCreateAllianceUpdated create = Refs.createAllinaceRefs.gameObject.AddComponent<eCreateAllianceUpdated>();
-		create.SelectSigil();
+		Click(Refs.createAllinaceRefs.gameObject, "SelectSigil");
 		UICamera.Notify(Refs.createAllinaceRefs.selectSigilGrp.sigilRefs[5], "OnClick", null);
-		create.CreateAlliance();
+		Click(Refs.createAllinaceRefs.gameObject, "CreateAlliance");
 		Answered("POST guild_manage/create");
 
 		mAlliance mine = Singleton<cData>.Instance.PlayerData.AllianceInfo;
@@ -215,17 +211,16 @@ public class AllianceTests : GameTest
 		me.Gems = 5;
 		Relaunch();
 		Singleton<cAllianceManager>.Instance.Open();
-		Refs.gameObject.AddComponent<eAllianceManager>().OpenCreateTab();
-		eCreateAllianceUpdated create = Refs.createAllinaceRefs.gameObject.AddComponent<eCreateAllianceUpdated>();
+		Click(Refs.gameObject, "OpenCreateTab");
 		Refs.createAllinaceRefs.nameInput.value = "Iron Wolves";
-		create.CreateAlliance();
+		Click(Refs.createAllinaceRefs.gameObject, "CreateAlliance");
 		rNeedCurrency needGems = Object.FindObjectOfType<rNeedCurrency>();
 		Assert.NotNull(needGems);
 		Assert.Equal(Text("KEY_NEED_MORE_GEMS"), needGems.title.text);
 
 		Singleton<cData>.Instance.PlayerData.Gems = me.Gems = 20;
 		Refs.createAllinaceRefs.nameInput.value = "Wo";
-		create.CreateAlliance();
+		Click(Refs.createAllinaceRefs.gameObject, "CreateAlliance");
 		Assert.True(Refs.createAllinaceRefs.minimumNameLengthLbl.gameObject.activeSelf);
 		EngineLoop.RunFrames(5);
 		Assert.Equal(0, Sent("POST guild_manage/create"));
@@ -245,7 +240,7 @@ public class AllianceTests : GameTest
 		Assert.Equal("Open Gate", Refs.myAllianceGrpRefs.allianceNameLbl.text);
 		Assert.Equal(2, Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Length);
 
-		Refs.myAllianceGrpRefs.gameObject.AddComponent<eMyAllianceUpdated>().Leave();
+		Click(Refs.myAllianceGrpRefs.gameObject, "Leave");
 		Singleton<cYesNoDialog>.Instance.YesButtonFunctionality();
 		Answered("POST guild_manage/leave");
 		Assert.Null(me.AllianceId);
@@ -279,7 +274,7 @@ public class AllianceTests : GameTest
 		Assert.Equal("We hunt at night", alliance.Description);
 
 		Singleton<cAllianceManager>.Instance.LoadOptions();
-		Refs.manageAllianceGrpRefs.gameObject.AddComponent<eManageAllianceUpdated>().DisbandAlliance();
+		Click(Refs.manageAllianceGrpRefs.gameObject, "DisbandAlliance");
 		Singleton<cYesNoDialog>.Instance.YesButtonFunctionality();
 		Answered("POST guild_manage/disband");
 		Assert.Null(server.Alliance(alliance.Id));
@@ -305,16 +300,16 @@ public class AllianceTests : GameTest
 	// Presses the OK button of the dialog shown last.
 	static void PressOk()
 	{
-		Object.FindObjectsOfType<rCommonDlg>().Last().gameObject.AddComponent<eCommonDialog>().CommonDialogButtonTapped();
+		Click(Object.FindObjectsOfType<rCommonDlg>().Last().gameObject, "CommonDialogButtonTapped");
 	}
 
-	// Opens the member's menu, picks an action, presses OK on the result and waits for the member list
-	// fetched again.
-	void ActOnMember(string name, System.Action<eAllianceSubMenu> action, string request)
+	// Opens the member's menu, clicks the action's button, presses OK on the result and waits for the
+	// member list fetched again.
+	void ActOnMember(string name, string action, string request)
 	{
 		ClickMember(name, eMyAllianceMemberCell.ButtonType.more);
 		Assert.Equal(name, Refs.allianceSubMenu.nameLabel.text);
-		action(Refs.allianceSubMenu.gameObject.AddComponent<eAllianceSubMenu>());
+		Click(Refs.allianceSubMenu.gameObject, action);
 		Answered(request, Sent(request) + 1);
 		int fetched = Sent("GET guild_info/get_guild/");
 		PressOk();
@@ -329,15 +324,15 @@ public class AllianceTests : GameTest
 		GameServerPlayer eri = alliance.Members.Single(m => m.Name == "Eri");
 		OpenMyAlliance();
 
-		ActOnMember("Eri", menu => menu.WarCheifClicked(), "POST guild_manage/promote_vp");
+		ActOnMember("Eri", "WarCheifClicked", "POST guild_manage/promote_vp");
 		Assert.Equal(2, eri.AllianceRank);
-		ActOnMember("Dag", menu => menu.DemoteClicked(), "POST guild_manage/promote_vp");
+		ActOnMember("Dag", "DemoteClicked", "POST guild_manage/promote_vp");
 		Assert.Equal(3, dag.AllianceRank);
-		ActOnMember("Eri", menu => menu.KickClicked(), "POST guild_manage/kick");
+		ActOnMember("Eri", "KickClicked", "POST guild_manage/kick");
 		Assert.DoesNotContain(eri, alliance.Members);
 		Assert.Equal(2, Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Length);
 
-		ActOnMember("Dag", menu => menu.LeaderClicked(), "POST guild_manage/appoint");
+		ActOnMember("Dag", "LeaderClicked", "POST guild_manage/appoint");
 		Assert.Equal(1, dag.AllianceRank);
 		Assert.Equal(3, me.AllianceRank);
 		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank);
@@ -510,10 +505,10 @@ public class AllianceTests : GameTest
 	{
 		GameServerAlliance alliance = StartAsWarlord();
 		OpenMyAlliance();
-		Refs.myAllianceGrpRefs.gameObject.AddComponent<eMyAllianceUpdated>().Announce();
+		Click(Refs.myAllianceGrpRefs.gameObject, "Announce");
 		Refs.sendAllianceRequestRef.subject.value = "War";
 		Refs.sendAllianceRequestRef.body.value = "Gather at dawn";
-		Refs.sendAllianceRequestRef.gameObject.AddComponent<eSendAllianceMessage>().Send();
+		Click(Refs.sendAllianceRequestRef.gameObject, "Send");
 		Answered("POST guild_manage/message_all");
 		Assert.Equal(Text("KEY_ANNOUNCEMENT_MADE"), DialogText());
 		Assert.False(Refs.sendAllianceRequestRef.gameObject.activeSelf);
