@@ -143,6 +143,8 @@ public static class GameHost
 		GameObject uiCamera = SceneObject("UICamera");
 		uiCamera.transform.parent = SceneObject("UI Root").transform;
 		uiCamera.GetComponent<UICamera>();
+		// The update prompt's buttons call eUpdateDialog.
+		Buttons<eUpdateDialog>((GameObject)Resources.Load("UpdateDialog"));
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the

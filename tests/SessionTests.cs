@@ -80,7 +80,7 @@ public class SessionTests : GameTest
 		EngineLoop.RunFrames(600);
 		Assert.Equal(kLoading.LOADING_PHASE.FinalizeLoading, GameHost.Phase);
 
-		new GameObject("UpdateDialog").AddComponent<eUpdateDialog>().DoUgrade();
+		Click(UnityEngine.Object.FindObjectOfType<rUpdateDialog>().gameObject, "DoUgrade");
 		Assert.True(GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null));
 		Assert.Equal(server.Url + "store", Application.OpenedUrls.Last());
 		Assert.True((DateTime.Now - Convert.ToDateTime(Singleton<cPlayerPrefs>.Instance.OptionalUpdateShownEpochTime)).TotalMinutes < 1);
@@ -104,11 +104,11 @@ public class SessionTests : GameTest
 		EngineLoop.RunFrames(600);
 		Assert.NotEqual(kLoading.LOADING_PHASE.LoadingCompleted, GameHost.Phase);
 
-		eUpdateDialog dialog = new GameObject("UpdateDialog").AddComponent<eUpdateDialog>();
-		dialog.DoUgrade();
+		GameObject dialog = UnityEngine.Object.FindObjectOfType<rUpdateDialog>().gameObject;
+		Click(dialog, "DoUgrade");
 		Assert.Equal(server.Url + "store", Application.OpenedUrls.Last());
 		Assert.True(Singleton<cUpdateView>.Instance.askingForUpdate);
-		dialog.Cancel();
+		Click(dialog, "Cancel");
 		Assert.True(EngineLoop.QuitRequested);
 		AssertNoException();
 	}
