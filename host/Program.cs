@@ -143,8 +143,9 @@ public static class GameHost
 		GameObject uiCamera = SceneObject("UICamera");
 		uiCamera.transform.parent = SceneObject("UI Root").transform;
 		uiCamera.GetComponent<UICamera>();
-		// The update prompt's buttons call eUpdateDialog.
+		// The update prompt's and the crash dialog's buttons, which may open while loading.
 		Buttons<eUpdateDialog>((GameObject)Resources.Load("UpdateDialog"));
+		Buttons<eCrashDialog>((GameObject)Resources.Load("CrashDialog"));
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
@@ -381,7 +382,8 @@ public static class GameHost
 	}
 
 	// The buttons of the alliance screen's tabs and groups, of an alliance list cell's info button, of the
-	// inbox, its message cells and message panel, and of the common dialog, each calling its handler.
+	// inbox, its message cells and message panel, of the common dialog, the ignored players' dialog, the
+	// stats and the battle, each calling its handler.
 	private static void WireAllianceAndSettingsButtons()
 	{
 		GameObject alliance = (GameObject)Resources.Load("AllianceManager");
@@ -400,6 +402,12 @@ public static class GameHost
 		Buttons<eSocialMessage>((GameObject)Resources.Load("SocialMessageCell"));
 		Buttons<eSocialMessageDisplay>((GameObject)Resources.Load("SocialMessageDisplay"));
 		Buttons<eCommonDialog>((GameObject)Resources.Load("CommonDialog"));
+		// The ignored players' dialog, and its cells' name button, which selects the cell.
+		Buttons<eIgnoredUserList>((GameObject)Resources.Load("IgnoredUserList"));
+		GameObject ignoredName = (GameObject)Resources.Load("IgnoredUserName");
+		OnClick(ignoredName.GetComponent<rIgnoredName>().nameBtn.GetComponent<UIButton>(), ignoredName.GetComponent<eIgnoredUserList>(), "SelectIgnoredUser");
+		Buttons<eStats>((GameObject)Resources.Load("stats"));
+		Buttons<eBattle>((GameObject)Resources.Load("BattlePrefab"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

@@ -294,14 +294,14 @@ public class SettingsTests : GameTest
 		UIButton unignore = list.ignoreBtn.GetComponent<UIButton>();
 		Assert.False(unignore.isEnabled);
 
-		cells[1].gameObject.AddComponent<eIgnoredUserList>().SelectIgnoredUser();
+		UICamera.Notify(cells[1].nameBtn.gameObject, "OnClick", null);
 		Assert.True(unignore.isEnabled);
 		Assert.True(cells[1].checkMark.gameObject.activeSelf);
-		Handler<eIgnoredUserList>().UnignoreUser();
+		Click(list.gameObject, "UnignoreUser");
 		EngineLoop.RunFrames(1);
 		Assert.Equal(new[] { "Loud" }, list.ignoredUserGrid.GetComponentsInChildren<rIgnoredName>(true).Select(c => c.nameLbl.text).ToArray());
 		Assert.False(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Rude"));
-		Handler<eIgnoredUserList>().CloseButtonTapped();
+		Click(list.gameObject, "CloseButtonTapped");
 		EngineLoop.RunFrames(2);
 		Assert.True(list == null);
 		AssertNoException();
