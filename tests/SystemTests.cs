@@ -66,7 +66,7 @@ public class SystemTests : GameTest
 		rCrashDialog dialog = SettingsTests.View<rCrashDialog>();
 		Assert.Equal(cLocale.Instance.GetString("KEY_UNITY_CRASH"), dialog.text.text);
 
-		dialog.gameObject.AddComponent<eCrashDialog>().ReportButtonClicked();
+		Click(dialog.gameObject, "ReportButtonClicked");
 		Assert.Equal("https://game-support.example", Application.OpenedUrls.Last());
 		Assert.True(EngineLoop.QuitRequested);
 		Assert.Equal(2, EngineLoop.ExceptionCount);
