@@ -197,7 +197,8 @@ public class HeroTests : GameTest
 		// Your champions, from the stats.
 		Singleton<cViewYourHeroesDialog>.Instance.Close();
 		altar.CloseButtonTapped();
-		new GameObject("stats").AddComponent<eStats>().ViewChampions();
+		ClickHud("StatBtnClicked");
+		Click(Singleton<cStats>.Instance.statsRef.gameObject, "ViewChampions");
 		EngineLoop.RunFrames(5);
 		rViewChampionsDialog champions = Object.FindObjectOfType<rViewChampionsDialog>();
 		Assert.Equal("500", champions.championCardList[2].GetComponent<rViewChampionsCell>().hero.HeroInstanceID);
