@@ -101,10 +101,10 @@ public class TutorialTests : GameTest
 		UICamera.Notify(Object.FindObjectOfType<rRaidsCell>().attackBtn, "OnClick", null);
 		RunUntil(() => Singleton<cBattle>.Instance.isOpen);
 		Assert.Equal("KEY_TUTORIAL_TAP_TO_ATTACK", View.battleAttackLbl.text);
-		eBattle battle = new GameObject().AddComponent<eBattle>();
+		GameObject battle = Singleton<cBattleView>.Instance.rBattle.gameObject;
 		while (Singleton<cBattle>.Instance.battleData.HasMoreTurns())
 		{
-			battle.AttackBtnClicked();
+			Click(battle, "AttackBtnClicked");
 			RunUntil(() => !Singleton<cBattleView>.Instance.attackInProgress, 1200);
 		}
 		RunUntil(() => Singleton<cBattleView>.Instance.rBattleEnd.battleEndDoneBtn.enabled, 1200);
@@ -114,7 +114,7 @@ public class TutorialTests : GameTest
 
 		// The victory popup, then done: the level-up the battle earned.
 		Tap<eTutorial>(t => assistant.BattleAssitantPopupClicked(), 30);
-		battle.DoneBtnClicked();
+		Click(battle, "DoneBtnClicked");
 		EngineLoop.RunFrames(120);
 		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.Level);
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.AssignSkills, Tutorial.tutorialStep);
