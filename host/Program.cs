@@ -406,6 +406,18 @@ public static class GameHost
 		Buttons<eIgnoredUserList>((GameObject)Resources.Load("IgnoredUserList"));
 		GameObject ignoredName = (GameObject)Resources.Load("IgnoredUserName");
 		OnClick(ignoredName.GetComponent<rIgnoredName>().nameBtn.GetComponent<UIButton>(), ignoredName.GetComponent<eIgnoredUserList>(), "SelectIgnoredUser");
+		// The settings screen's tabs and close, and each tab's own buttons in its container; the dialogs it
+		// and the quest map open.
+		rSettings settings = ((GameObject)Resources.Load("Settings")).GetComponent<rSettings>();
+		Buttons<eSettings>(settings.gameObject);
+		Buttons<eGeneralSettings>(settings.gameObject, settings.tabsItemsContainer[0].gameObject);
+		Buttons<eLocalNotificationSettings>(settings.gameObject, settings.tabsItemsContainer[1].gameObject);
+		Buttons<eLanguageSelect>(settings.gameObject, settings.tabsItemsContainer[2].gameObject);
+		Buttons<eRenameDialog>((GameObject)Resources.Load("RenameDialog"));
+		Buttons<eSetRecoveryEmailDialog>((GameObject)Resources.Load("SetRecoveryEmailDialog"));
+		Buttons<eEmailAlreadyExistsDialog>((GameObject)Resources.Load("EmailAlreadyExistsDialog"));
+		Buttons<eRecoverAccountDialog>((GameObject)Resources.Load("RecoverAccountDialog"));
+		Buttons<eAvatarSelection>((GameObject)Resources.Load("AvatarSelection"));
 		Buttons<eStats>((GameObject)Resources.Load("stats"));
 		Buttons<eBattle>((GameObject)Resources.Load("BattlePrefab"));
 	}

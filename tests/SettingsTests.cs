@@ -45,6 +45,18 @@ public class SettingsTests : GameTest
 		return new GameObject(typeof(T).Name).AddComponent<T>();
 	}
 
+	// A click on the button of the view last opened, or of the settings screen's tab (0 general,
+	// 1 notifications, 2 languages).
+	static void ClickView<T>(string handler) where T : Component
+	{
+		Click(View<T>().gameObject, handler);
+	}
+
+	static void ClickTab(int tab, string handler)
+	{
+		Click(View<rSettings>().tabsItemsContainer[tab].gameObject, handler);
+	}
+
 	// The texts of the common dialogs on screen.
 	internal static string[] DialogTexts()
 	{
@@ -70,17 +82,16 @@ public class SettingsTests : GameTest
 		Assert.True(settings.noHeroImage.gameObject.activeInHierarchy);
 		Assert.False(settings.heroImage.gameObject.activeInHierarchy);
 
-		eSettings tabs = Handler<eSettings>();
-		tabs.NotificationsTabTapped();
+		Click(settings.gameObject, "NotificationsTabTapped");
 		Assert.False(settings.tabsItemsContainer[0].gameObject.activeSelf);
 		Assert.True(settings.tabsItemsContainer[1].gameObject.activeSelf);
 		Assert.Equal("tabSelected", settings.tabList[1].normalSprite);
 		Assert.Equal("tabUnselected", settings.tabList[0].normalSprite);
-		tabs.LanguagesTabTapped();
+		Click(settings.gameObject, "LanguagesTabTapped");
 		Assert.True(settings.tabsItemsContainer[2].gameObject.activeSelf);
 		Assert.Equal(Text("KEY_ENGLISH"), settings.englishButtonLabel.text);
 
-		tabs.CloseTapped();
+		Click(settings.gameObject, "CloseTapped");
 		EngineLoop.RunFrames(2);
 		Assert.True(settings == null);
 		AssertNoException();
@@ -91,20 +102,18 @@ public class SettingsTests : GameTest
 	{
 		OpenSettings();
 		Assert.True(Singleton<cData>.Instance.GameData.IsSfxEnable);
-		eGeneralSettings general = Handler<eGeneralSettings>();
-
-		general.SoundFXToggleTapped();
-		general.MusicToggleTapped();
+		ClickTab(0, "SoundFXToggleTapped");
+		ClickTab(0, "MusicToggleTapped");
 		EngineLoop.RunFrames(60);
 		Assert.True(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		Assert.Equal(0f, DarkTonic.MasterAudio.PlaylistController.InstanceByName("PlaylistController").Volume);
-		Handler<eSettings>().CloseTapped();
+		ClickView<rSettings>("CloseTapped");
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_SOUND_FX, 1));
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_MUSIC, 1));
 
 		// Opened again, the screen starts from the kept state: one tap turns the effects back on.
 		ClickHud("SettingsClicked");
-		general.SoundFXToggleTapped();
+		ClickTab(0, "SoundFXToggleTapped");
 		Assert.False(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsSfxEnable);
 		AssertNoException();
@@ -114,7 +123,7 @@ public class SettingsTests : GameTest
 	public void J70_OnlyTheChosenRemindersAreScheduledOnPause()
 	{
 		rSettings settings = OpenSettings();
-		Handler<eSettings>().NotificationsTabTapped();
+		ClickView<rSettings>("NotificationsTabTapped");
 		Assert.True(settings.energyToggleButton.value);
 		mPlayer player = Singleton<cData>.Instance.PlayerData;
 		player.Energy = player.EnergyCap - 3;
@@ -122,14 +131,14 @@ public class SettingsTests : GameTest
 
 		// The toggle flips as the click reaches it, then its handler reads it.
 		settings.energyToggleButton.value = false;
-		Handler<eLocalNotificationSettings>().EnergyToggleClicked();
+		ClickTab(1, "EnergyToggleClicked");
 		EngineLoop.Broadcast("OnApplicationPause", true);
 		Assert.Contains(LocalNotifications.Scheduled, n => n.Key.StartsWith("INACTIVE_USER_NOTIFICATION_KEY"));
 		Assert.DoesNotContain(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.ENERGY_NOTIFICATION_ENABLED, 1));
 
 		settings.energyToggleButton.value = true;
-		Handler<eLocalNotificationSettings>().EnergyToggleClicked();
+		ClickTab(1, "EnergyToggleClicked");
 		Assert.True(cLocalNotification.Instance.settings.EnergyNotificationEnable);
 		player.Energy = player.EnergyCap - 3;
 		Singleton<cData>.Instance.GameData.NextEnergySec = 100;
@@ -142,18 +151,18 @@ public class SettingsTests : GameTest
 	public void J71_ChineseIsKeptSentOnTheNextConnectionAndLabelsFollowIt()
 	{
 		rSettings settings = OpenSettings();
-		Handler<eSettings>().LanguagesTabTapped();
+		ClickView<rSettings>("LanguagesTabTapped");
 		Assert.Equal("English", settings.englishButtonLabel.text);
 		int before = server.Requests.Count;
 
-		Handler<eLanguageSelect>().ChineseButtonClicked();
+		ClickTab(2, "ChineseButtonClicked");
 		RunUntilReloaded(before);
 
 		Assert.Equal((int)SystemLanguage.Chinese, PlayerPrefs.GetInt(kPlayerPrefs.LANGUAGE));
 		Assert.EndsWith("/lang_chinese/GooglePlay", server.Requests.Skip(before).First(r => r.StartsWith("GET ec/f/")));
 		Assert.Equal("lang_chinese", server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Language);
 		ClickHud("SettingsClicked");
-		Handler<eSettings>().LanguagesTabTapped();
+		ClickView<rSettings>("LanguagesTabTapped");
 		Assert.Equal("英语", View<rSettings>().englishButtonLabel.text);
 		AssertNoException();
 	}
@@ -164,19 +173,18 @@ public class SettingsTests : GameTest
 		rSettings settings = OpenSettings();
 		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
 		Assert.True(settings.renameFreeButton.gameObject.activeSelf);
-		Handler<eGeneralSettings>().RenameUserTapped();
+		ClickTab(0, "RenameUserTapped");
 		rRenameDialog dialog = View<rRenameDialog>();
-		eRenameDialog buttons = Handler<eRenameDialog>();
 
 		// All digits: refused before any request.
 		dialog.usernameInputField.text = "12345";
-		buttons.OkTapped();
+		Click(dialog.gameObject, "OkTapped");
 		EngineLoop.RunFrames(2);
 		Assert.Equal(Text("KEY_INVALID_NAME_ALL_NUMERIC"), dialog.invalidUsernameLabel.text);
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("POST rn/f/"));
 
 		dialog.usernameInputField.text = "Warden";
-		buttons.OkTapped();
+		Click(dialog.gameObject, "OkTapped");
 		RunUntil(() => player.Name == "Warden");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.PlayerName == "Warden");
 		Assert.Equal("Warden", settings.usernameLabel.text);
@@ -187,16 +195,16 @@ public class SettingsTests : GameTest
 		// The free rename is spent: the next costs the EC's rename cost in gems.
 		Assert.True(settings.renamePaidButton.gameObject.activeSelf);
 		Assert.Equal(GameServer.RenameCost.ToString(), settings.renameCostLabel.text);
-		Handler<eGeneralSettings>().RenameUserTapped();
+		ClickTab(0, "RenameUserTapped");
 		View<rRenameDialog>().usernameInputField.text = "Keeper";
-		Handler<eRenameDialog>().OkTapped();
+		ClickView<rRenameDialog>("OkTapped");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.PlayerName == "Keeper");
 		Assert.Equal(20 - GameServer.RenameCost, player.Gems);
 		Assert.Equal(player.Gems, Data.Gems);
 
 		// Too few gems: no dialog, no request.
 		Data.Gems = GameServer.RenameCost - 1;
-		Handler<eGeneralSettings>().RenameUserTapped();
+		ClickTab(0, "RenameUserTapped");
 		Assert.Contains(Text("KEY_NOT_ENOUGH_CRYSTALS"), DialogTexts());
 		Assert.Equal(2, RequestCount("POST rn/f/"));
 		AssertNoException();
@@ -207,25 +215,24 @@ public class SettingsTests : GameTest
 	{
 		OpenSettings();
 		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
-		eGeneralSettings general = Handler<eGeneralSettings>();
-		general.SetRecoveryEmailTapped();
+		ClickTab(0, "SetRecoveryEmailTapped");
 		View<rSetRecoveryEmailDialog>().emailInputField.text = "not-an-address";
-		Handler<eSetRecoveryEmailDialog>().OkTapped();
+		ClickView<rSetRecoveryEmailDialog>("OkTapped");
 		Assert.Contains(Text("KEY_INVALID_EMAIL"), DialogTexts());
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET register_email/"));
 
 		View<rSetRecoveryEmailDialog>().emailInputField.text = "first@mail.test";
-		Handler<eSetRecoveryEmailDialog>().OkTapped();
+		ClickView<rSetRecoveryEmailDialog>("OkTapped");
 		RunUntil(() => player.RecoveryEmail != null);
 		RunUntil(() => DialogTexts().Contains(Text("KEY_EMAIL_SUCCESSFULLY_REGISTERED")));
 
 		// Another address: the server asks first, the dialog's Continue overrides.
-		general.SetRecoveryEmailTapped();
+		ClickTab(0, "SetRecoveryEmailTapped");
 		View<rSetRecoveryEmailDialog>().emailInputField.text = "second@mail.test";
-		Handler<eSetRecoveryEmailDialog>().OkTapped();
+		ClickView<rSetRecoveryEmailDialog>("OkTapped");
 		RunUntil(() => View<rEmailAlreadyExistsDialog>() != null);
 		Assert.Equal("first@mail.test", player.RecoveryEmail);
-		Handler<eEmailAlreadyExistsDialog>().ContinueButtonTapped();
+		ClickView<rEmailAlreadyExistsDialog>("ContinueButtonTapped");
 		RunUntil(() => player.RecoveryEmail == "second@mail.test");
 		Assert.EndsWith("/second@mail.test/5002/lang_english", server.Requests.Last(r => r.StartsWith("GET register_email/")));
 		AssertNoException();
@@ -249,27 +256,26 @@ public class SettingsTests : GameTest
 		LoadPastTutorial();
 		Assert.NotEqual(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
 		ClickHud("SettingsClicked");
-		Handler<eGeneralSettings>().RecoverAccountTapped();
+		ClickTab(0, "RecoverAccountTapped");
 		rRecoverAccountDialog dialog = View<rRecoverAccountDialog>();
-		eRecoverAccountDialog buttons = Handler<eRecoverAccountDialog>();
 
 		// A PIN of the wrong length is refused before any request; a wrong PIN by the server.
 		dialog.usernameInputField.text = first.Name;
 		dialog.recoveryPinInputField.text = "12345";
-		buttons.RecoverAccountTapped();
+		Click(dialog.gameObject, "RecoverAccountTapped");
 		Assert.False(dialog.confirmationDialog.activeSelf);
 		Assert.Contains(Text("KEY_INVALID_PLAYER_NAME"), DialogTexts());
 		dialog.recoveryPinInputField.text = first.RecoveryPin == "123456789" ? "987654321" : "123456789";
-		buttons.RecoverAccountTapped();
-		buttons.ConfirmationDialogOkButtonTapped();
+		Click(dialog.gameObject, "RecoverAccountTapped");
+		Click(dialog.gameObject, "ConfirmationDialogOkButtonTapped");
 		RunUntil(() => DialogTexts().Count(t => t == Text("KEY_INVALID_PLAYER_NAME")) == 2);
 		Assert.NotEqual(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
 
 		dialog.recoveryPinInputField.text = first.RecoveryPin;
-		buttons.RecoverAccountTapped();
+		Click(dialog.gameObject, "RecoverAccountTapped");
 		Assert.True(dialog.confirmationDialog.activeSelf);
 		int before = server.Requests.Count;
-		buttons.ConfirmationDialogOkButtonTapped();
+		Click(dialog.gameObject, "ConfirmationDialogOkButtonTapped");
 		RunUntilReloaded(before);
 
 		Assert.Equal(first.UniqueId, PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
@@ -286,7 +292,7 @@ public class SettingsTests : GameTest
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Loud");
 		Singleton<cData>.Instance.GameData.AddPlayerToIgnoredPlayersList("Rude");
 		ClickHud("SettingsClicked");
-		Handler<eGeneralSettings>().ShowIgnoredUserList();
+		ClickTab(0, "ShowIgnoredUserList");
 
 		rIgnoredUserList list = View<rIgnoredUserList>();
 		rIgnoredName[] cells = list.ignoredUserGrid.GetComponentsInChildren<rIgnoredName>(true);
@@ -315,18 +321,17 @@ public class SettingsTests : GameTest
 		ClickHud("JobsClicked");
 		Assert.NotNull(View<rAvatarSelection>());
 
-		eAvatarSelection taps = Handler<eAvatarSelection>();
-		taps.OkTap();
+		ClickView<rAvatarSelection>("OkTap");
 		Assert.NotNull(View<rAvatarSelection>());
-		taps.MaleAvatarTap();
-		taps.FemaleAvatarTap();
+		ClickView<rAvatarSelection>("MaleAvatarTap");
+		ClickView<rAvatarSelection>("FemaleAvatarTap");
 		Assert.Equal(cAvatarSelection.Avatar.Female, Singleton<cAvatarSelection>.Instance.selectedAvatar);
 		Assert.True(View<rAvatarSelection>().femaleAvatarGlow.activeSelf);
 		Assert.False(View<rAvatarSelection>().maleAvatarGlow.activeSelf);
 		Assert.Equal((int)GenderEnum.Unknown, Singleton<cData>.Instance.PlayerData.Gender);
 
 		// OK keeps the gender and opens the quest map on the first continent.
-		taps.OkTap();
+		ClickView<rAvatarSelection>("OkTap");
 		EngineLoop.RunFrames(2);
 		Assert.Equal(kServer.GSV_GENDER_FEMALE, Singleton<cData>.Instance.PlayerData.Gender);
 		Assert.True(View<rAvatarSelection>() == null);
@@ -352,7 +357,8 @@ public class SettingsTests : GameTest
 		Singleton<cUserFeedback>.Instance.FetchNotificationCount();
 		Assert.True(hud.userFeedbackNotificationBubble.activeSelf);
 		Assert.Equal("1", hud.userFeedbackNotificationCount.text);
-		Handler<eGeneralSettings>().FeedbackTapped();
+		ClickHud("SettingsClicked");
+		ClickTab(0, "FeedbackTapped");
 		Assert.False(hud.userFeedbackNotificationBubble.activeSelf);
 		AssertNoException();
 	}
