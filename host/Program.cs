@@ -205,7 +205,7 @@ public static class GameHost
 		WireHandlers(chat);
 		PlaceUpgradeButton(hud);
 		WireHud(hud);
-		WireAllianceAndSettingsButtons();
+		WireAllianceAndSettingsButtons(hud);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -383,8 +383,9 @@ public static class GameHost
 
 	// The buttons of the alliance screen's tabs and groups, of an alliance list cell's info button, of the
 	// inbox, its message cells and message panel, of the common dialog, the ignored players' dialog, the
-	// stats and the battle, each calling its handler.
-	private static void WireAllianceAndSettingsButtons()
+	// settings and the dialogs it opens, the stats and the battle, and of what the tutorial goes through,
+	// each calling its handler.
+	private static void WireAllianceAndSettingsButtons(rHUD hud)
 	{
 		GameObject alliance = (GameObject)Resources.Load("AllianceManager");
 		rAllianceManager refs = alliance.GetComponent<rAllianceManager>();
@@ -418,8 +419,22 @@ public static class GameHost
 		Buttons<eEmailAlreadyExistsDialog>((GameObject)Resources.Load("EmailAlreadyExistsDialog"));
 		Buttons<eRecoverAccountDialog>((GameObject)Resources.Load("RecoverAccountDialog"));
 		Buttons<eAvatarSelection>((GameObject)Resources.Load("AvatarSelection"));
-		Buttons<eStats>((GameObject)Resources.Load("stats"));
+		rStats stats = ((GameObject)Resources.Load("stats")).GetComponent<rStats>();
+		Buttons<eStats>(stats.gameObject);
+		Buttons<eSkills>(stats.skillsViewRef.gameObject);
 		Buttons<eBattle>((GameObject)Resources.Load("BattlePrefab"));
+		// The tutorial's assistant and name dialog, and the level-up, army market, purchase dialogs, hub HUD,
+		// reward panel and placing dialog that it goes through.
+		rTutorial tutorial = ((GameObject)Resources.Load("TutorialNew")).GetComponent<rTutorial>();
+		Buttons<eTutorial>(tutorial.gameObject);
+		Buttons<eRegisterNameDialog>(tutorial.registerName);
+		Buttons<eCloseAndSpendSkills>((GameObject)Resources.Load("LevelUp"));
+		Buttons<eArmyMarketClick>(((GameObject)Resources.Load("MarketPrefab")).GetComponent<rMainMarket>().armyMenu);
+		Buttons<eBuySoldiersDlg>((GameObject)Resources.Load("BuySoldiersDlg"));
+		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
+		Buttons<eHubHUD>((GameObject)Resources.Load("HubHUD"));
+		Buttons<eQuestRewardPanel>((GameObject)Resources.Load("QuestRewardPanel"));
+		Buttons<eIsoDlgTaps>(hud.isoDlgPrePurchase);
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

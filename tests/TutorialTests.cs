@@ -8,9 +8,10 @@ public class TutorialTests : GameTest
 	static cTutorialNew Tutorial { get { return Singleton<cTutorialNew>.Instance; } }
 	static rTutorial View { get { return Singleton<cTutorialViewNew>.Instance.refTutorial; } }
 
-	static void Tap<T>(System.Action<T> tap, int frames = 120) where T : MonoBehaviour
+	// A click on the view's button for the handler, then the frames it takes.
+	static void Tap(GameObject view, string handler, int frames = 120)
 	{
-		tap(new GameObject(typeof(T).Name).AddComponent<T>());
+		Click(view, handler);
 		EngineLoop.RunFrames(frames);
 	}
 
@@ -28,11 +29,10 @@ public class TutorialTests : GameTest
 		EngineLoop.RunFrames(200);
 		Assert.True(Tutorial.IsTutorialStarted());
 		Assert.Equal("\"KEY_TUTORIAL_INTRODUCTION\"", View.assistantMessage.text);
-		eTutorial assistant = View.GetComponent<eTutorial>();
 
 		// The camp: the assistant's two messages, the market, the tent card, its place on the map.
-		Tap<eTutorial>(t => assistant.AssistantClicked());
-		Tap<eTutorial>(t => assistant.AssistantClicked());
+		Tap(View.gameObject, "AssistantClicked");
+		Tap(View.gameObject, "AssistantClicked");
 		ClickHud("MenuBtnClicked");
 		EngineLoop.RunFrames(60);
 		TapCardUnder(View.selectInfantryTentArrow);
@@ -40,41 +40,41 @@ public class TutorialTests : GameTest
 		// A tap on the map moves the tent there; Place buys it where it stands.
 		mIsoObjectExt tent = Singleton<cIso>.Instance.isoLib.getSelectedObject();
 		FingerGestures.RaiseTap(TileOnScreen(14, 17));
-		Tap<eIsoDlgTaps>(t => t.PlaceTap());
+		Tap(Singleton<cHUD>.Instance.hudRefs.isoDlgPrePurchase, "PlaceTap");
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.PurchaseSoldier, Tutorial.tutorialStep);
 		GameServerItem placed = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Inventory[tent.InstanceId];
 		Assert.Equal(new[] { 14, 17 }, new[] { placed.X, placed.Y });
 
 		// A soldier, then a weapon, an armour and a mount (placed on the map) from the army market.
-		Tap<eTutorial>(t => assistant.AssistantClicked());
-		Tap<eArmyMarketClick>(t => t.PurchaseSoldiers(), 10);
-		Tap<eBuySoldiersDlg>(t => t.Buy());
-		Tap<eTutorial>(t => assistant.AssistantClicked());
+		Tap(View.gameObject, "AssistantClicked");
+		Tap(Singleton<cArmyMarket>.Instance.armyMarketRef.gameObject, "PurchaseSoldiers", 10);
+		Tap(Object.FindObjectOfType<rBuySoldiersDlg>().gameObject, "Buy");
+		Tap(View.gameObject, "AssistantClicked");
 		foreach (GameObject arrow in new[] { View.selectWeaponArrow, View.selectArmourArrow, View.selectMountArrow })
 		{
 			TapCardUnder(arrow);
-			Tap<eMultiPurchaseDlg>(t => t.Buy());
+			Tap(Object.FindObjectOfType<rMultiPurchaseDlg>().gameObject, "Buy");
 		}
 		Assert.False(View.mountPopup.activeSelf);
-		Tap<eIsoDlgTaps>(t => t.PlaceTap());
+		Tap(Singleton<cHUD>.Instance.hudRefs.isoDlgPrePurchase, "PlaceTap");
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.IntermissionDoQuest, Tutorial.tutorialStep);
 		Assert.Equal("\"KEY_TUTORIAL_SOLDIER_EQUIPPED\"", View.assistantMessage.text);
 
 		// The next message sends the player to the quests.
-		Tap<eTutorial>(t => assistant.AssistantClicked());
+		Tap(View.gameObject, "AssistantClicked");
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.GoToQuest, Tutorial.tutorialStep);
 		Assert.False(Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted);
 
 		// The quest map opens on the first hub; its first quest is loaded and the assistant welcomes.
-		Tap<eTutorial>(t => assistant.AssistantClicked());
+		Tap(View.gameObject, "AssistantClicked");
 		ClickHud("JobsClicked");
 		EngineLoop.RunFrames(1);
 		RunUntil(() => Tutorial.tutorialStep == cTutorialNew.TUTORIAL_STEP.DoQuest, 1200);
 		Assert.True(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("\"KEY_TUTORIAL_WELCOME_TO_BORDERLANDS\"", View.assistantMessage.text);
-		Tap<eTutorial>(t => assistant.AssistantClicked());
-		Tap<eHubHUD>(t => t.DoQuestButtonTapped(), 300);
-		Tap<eHubHUD>(t => t.DoQuestButtonTapped(), 1);
+		Tap(View.gameObject, "AssistantClicked");
+		Tap(Singleton<cHubHUDView>.Instance.hubHUDRef.gameObject, "DoQuestButtonTapped", 300);
+		Tap(Singleton<cHubHUDView>.Instance.hubHUDRef.gameObject, "DoQuestButtonTapped", 1);
 		RunUntil(() => Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef != null, 1200);
 		// The second attempt completed the quest and found the hero who leads the army.
 		Assert.Equal(3, Singleton<cData>.Instance.GameData.QuestItems["1301"].UserAttempts);
@@ -84,15 +84,15 @@ public class TutorialTests : GameTest
 		Assert.Equal("KEY_TUTORIAL_HERO_FOUND", View.closeHeroDialogLbl.text);
 
 		// The hero's popup, then (once the chest is gone) the panel's close: back to the camp, ready to fight.
-		Tap<eTutorial>(t => assistant.HeroDialogAssitantPopupClicked(), 90);
-		Tap<eQuestRewardPanel>(t => t.CloseTapped(), 60);
+		Tap(View.gameObject, "HeroDialogAssitantPopupClicked", 90);
+		Tap(Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef.gameObject, "CloseTapped", 60);
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.DoBattle, Tutorial.tutorialStep);
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("\"KEY_TUTORIAL_READY_TO_FIGHT\"", View.assistantMessage.text);
 
 		// The attack button, the raid list's one target, its attack: the battle. The server's tutorial opponent
 		// is of level 5, so the battle's experience (its level + 1) brings the player to level 2.
-		Tap<eTutorial>(t => assistant.AssistantClicked());
+		Tap(View.gameObject, "AssistantClicked");
 		Assert.Equal("KEY_TUTORIAL_GO_TO_BATTLE", View.battleLbl.text);
 		ClickHud("AttackClicked");
 		EngineLoop.RunFrames(1);
@@ -113,7 +113,7 @@ public class TutorialTests : GameTest
 		Assert.True(View.doAttackArrow.activeSelf);
 
 		// The victory popup, then done: the level-up the battle earned.
-		Tap<eTutorial>(t => assistant.BattleAssitantPopupClicked(), 30);
+		Tap(View.gameObject, "BattleAssitantPopupClicked", 30);
 		Click(battle, "DoneBtnClicked");
 		EngineLoop.RunFrames(120);
 		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.Level);
@@ -121,11 +121,11 @@ public class TutorialTests : GameTest
 		Assert.Equal("KEY_TUTORIAL_TIME_TO_SPEND", View.levelUpLbl.text);
 
 		// Spend: the skill points all go to energy, and the save closes the stats for the name's registration.
-		Tap<eTutorial>(t => assistant.levelUpAssitantPopupClicked(), 30);
-		Tap<eCloseAndSpendSkills>(t => t.SpendTapped(), 30);
+		Tap(View.gameObject, "levelUpAssitantPopupClicked", 30);
+		Tap(Object.FindObjectOfType<rLevelUp>().gameObject, "SpendTapped", 30);
 		Assert.Equal("KEY_TUTORIAL_ASSIGN_SKILL_POINTS", View.assignSkillsLbl.text);
-		Tap<eSkills>(t => t.AddEnergySkill(), 5);
-		Tap<eSkills>(t => t.AssignSkills(), 60);
+		Tap(Singleton<cStats>.Instance.statsRef.skillsViewRef.gameObject, "AddEnergySkill", 5);
+		Tap(Singleton<cStats>.Instance.statsRef.skillsViewRef.gameObject, "AssignSkills", 60);
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.RegisterName, Tutorial.tutorialStep);
 		Assert.Equal(0, Singleton<cData>.Instance.PlayerData.SkillPoints);
 		Assert.True(View.registerName.activeSelf);
@@ -133,11 +133,11 @@ public class TutorialTests : GameTest
 
 		// The name: the tutorial is complete, and the assistant leaves for the goals.
 		View.registerName.GetComponent<rRegisterNameDialog>().usernameInputField.text = "Warlord";
-		Tap<eRegisterNameDialog>(t => t.OkTapped(), 60);
+		Tap(View.registerName, "OkTapped", 60);
 		Assert.Equal("Warlord", Singleton<cData>.Instance.PlayerData.PlayerName);
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.IntermissionCompleteGoals, Tutorial.tutorialStep);
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted);
-		Tap<eTutorial>(t => assistant.AssistantClicked(), 60);
+		Tap(View.gameObject, "AssistantClicked", 60);
 		Assert.False(View.assistantBlocker.activeSelf);
 		Assert.False(Singleton<cHUD>.Instance.hudRefs.menuBlocker.activeSelf);
 
