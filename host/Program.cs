@@ -424,7 +424,7 @@ public static class GameHost
 		Buttons<eSkills>(stats.skillsViewRef.gameObject);
 		Buttons<eBattle>((GameObject)Resources.Load("BattlePrefab"));
 		// The tutorial's assistant and name dialog, and the level-up, army market, purchase dialogs, hub HUD,
-		// reward panel and placing dialog that it goes through.
+		// reward panel's close and the place button (which the game enables) that it goes through.
 		rTutorial tutorial = ((GameObject)Resources.Load("TutorialNew")).GetComponent<rTutorial>();
 		Buttons<eTutorial>(tutorial.gameObject);
 		Buttons<eRegisterNameDialog>(tutorial.registerName);
@@ -433,8 +433,9 @@ public static class GameHost
 		Buttons<eBuySoldiersDlg>((GameObject)Resources.Load("BuySoldiersDlg"));
 		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
 		Buttons<eHubHUD>((GameObject)Resources.Load("HubHUD"));
-		Buttons<eQuestRewardPanel>((GameObject)Resources.Load("QuestRewardPanel"));
-		Buttons<eIsoDlgTaps>(hud.isoDlgPrePurchase);
+		GameObject reward = (GameObject)Resources.Load("QuestRewardPanel");
+		OnClick(reward.GetComponent<rQuestRewardPanel>().closeButton, reward.GetComponent<eQuestRewardPanel>(), "CloseTapped");
+		OnClick(hud.isoDlgObjTapped.GetComponent<rIsoDlgBtn>().placeBtnUIButton, hud.isoDlgObjTapped.GetComponent<eIsoDlgTaps>(), "PlaceTap");
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

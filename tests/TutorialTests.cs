@@ -15,6 +15,13 @@ public class TutorialTests : GameTest
 		EngineLoop.RunFrames(frames);
 	}
 
+	// The place button of the map object's dialog, tapped.
+	static void TapPlace()
+	{
+		UICamera.Notify(Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>().placeBtnUIButton.gameObject, "OnClick", null);
+		EngineLoop.RunFrames(120);
+	}
+
 	// A market card the tutorial's arrow points at, tapped.
 	static void TapCardUnder(GameObject arrow)
 	{
@@ -40,7 +47,7 @@ public class TutorialTests : GameTest
 		// A tap on the map moves the tent there; Place buys it where it stands.
 		mIsoObjectExt tent = Singleton<cIso>.Instance.isoLib.getSelectedObject();
 		FingerGestures.RaiseTap(TileOnScreen(14, 17));
-		Tap(Singleton<cHUD>.Instance.hudRefs.isoDlgPrePurchase, "PlaceTap");
+		TapPlace();
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.PurchaseSoldier, Tutorial.tutorialStep);
 		GameServerItem placed = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID)).Inventory[tent.InstanceId];
 		Assert.Equal(new[] { 14, 17 }, new[] { placed.X, placed.Y });
@@ -56,7 +63,7 @@ public class TutorialTests : GameTest
 			Tap(Object.FindObjectOfType<rMultiPurchaseDlg>().gameObject, "Buy");
 		}
 		Assert.False(View.mountPopup.activeSelf);
-		Tap(Singleton<cHUD>.Instance.hudRefs.isoDlgPrePurchase, "PlaceTap");
+		TapPlace();
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.IntermissionDoQuest, Tutorial.tutorialStep);
 		Assert.Equal("\"KEY_TUTORIAL_SOLDIER_EQUIPPED\"", View.assistantMessage.text);
 
@@ -85,7 +92,8 @@ public class TutorialTests : GameTest
 
 		// The hero's popup, then (once the chest is gone) the panel's close: back to the camp, ready to fight.
 		Tap(View.gameObject, "HeroDialogAssitantPopupClicked", 90);
-		Tap(Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef.gameObject, "CloseTapped", 60);
+		UICamera.Notify(Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef.closeButton.gameObject, "OnClick", null);
+		EngineLoop.RunFrames(60);
 		Assert.Equal(cTutorialNew.TUTORIAL_STEP.DoBattle, Tutorial.tutorialStep);
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("\"KEY_TUTORIAL_READY_TO_FIGHT\"", View.assistantMessage.text);
