@@ -143,6 +143,9 @@ public static class GameHost
 		GameObject uiCamera = SceneObject("UICamera");
 		uiCamera.transform.parent = SceneObject("UI Root").transform;
 		uiCamera.GetComponent<UICamera>();
+		// The update prompt's and the crash dialog's buttons, which may open while loading.
+		Buttons<eUpdateDialog>((GameObject)Resources.Load("UpdateDialog"));
+		Buttons<eCrashDialog>((GameObject)Resources.Load("CrashDialog"));
 	}
 
 	// "ISO": eLoadingIso, the references that cHUD (rHUD) and the chat view (rChat) look up, the
@@ -206,6 +209,7 @@ public static class GameHost
 		WireSocialButtons();
 		WireArmyButtons();
 		WireBaseAndQuestButtons(hud);
+		WireAllianceAndSettingsButtons();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -321,7 +325,6 @@ public static class GameHost
 		Buttons<eInbox>((GameObject)Resources.Load("Inbox"));
 		Buttons<eSocialMessage>((GameObject)Resources.Load("SocialMessageCell"));
 		Buttons<eSocialMessageDisplay>((GameObject)Resources.Load("SocialMessageDisplay"));
-		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 		Buttons<eCommonDialog>((GameObject)Resources.Load("CommonDialog"));
 		Buttons<eAnnouncement>((GameObject)Resources.Load("AnnouncementDialog"));
 		Buttons<eEvent>((GameObject)Resources.Load("EventNew"));
@@ -407,8 +410,8 @@ public static class GameHost
 	}
 
 	// The army's screens and dialogs hold their handlers' buttons, as the prefabs wired them: the level-up
-	// dialog, the stats screen with its skills and armory tabs, the market's menu and army menu, the
-	// soldiers', purchase and sell dialogs, and the yes/no and need-currency dialogs.
+	// dialog, the stats screen with its skills and armory tabs, the soldiers' and sell dialogs, and the
+	// need-currency dialog.
 	private static void WireArmyButtons()
 	{
 		Buttons<eCloseLevelUp>((GameObject)Resources.Load("LevelUp"));
@@ -417,14 +420,8 @@ public static class GameHost
 		Buttons<eStats>(stats);
 		Buttons<eSkills>(statsRefs.skillsViewRef.gameObject);
 		Buttons<eArmory>(statsRefs.armoryViewRef.gameObject);
-		GameObject market = (GameObject)Resources.Load("MarketPrefab");
-		rMainMarket menus = market.GetComponent<rMainMarket>();
-		Buttons<eMarketClick>(market, menus.marketMenu);
-		Buttons<eArmyMarketClick>(market, menus.armyMenu);
 		Buttons<eBuySoldiersDlg>((GameObject)Resources.Load("BuySoldiersDlg"));
-		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
 		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
-		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 		Buttons<eNeedCurrency>((GameObject)Resources.Load("NeedCurrencyDlg"));
 	}
 
@@ -436,20 +433,18 @@ public static class GameHost
 		rMainMarket menus = market.GetComponent<rMainMarket>();
 		Buttons<eMarketClick>(market, menus.marketMenu);
 		Buttons<eArmyMarketClick>(market, menus.armyMenu);
-		Buttons<eBaseClick>(market, menus.baseMenu);
 		Buttons<eExpansionClick>(market, menus.expansionMenu);
 		Buttons<eItemPackView>((GameObject)Resources.Load("ItemPackPanel"));
 		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
 		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 	}
 
-	// The buttons of the market's menus, the tapped object's dialog, the base's dialogs, the leaderboard,
-	// the spy HUD, the hub's HUD and panels and the battle, each named for the handler its On Click calls,
-	// as the prefabs wired them.
+	// The buttons of the base menu's tabs, the tapped object's dialog, the base's dialogs, the regions, a top
+	// player's scout, the spy HUD, the hub's HUD and panels and the battle, each named for the handler its
+	// On Click calls, as the prefabs wired them.
 	private static void WireBaseAndQuestButtons(rHUD hud)
 	{
 		rMainMarket market = ((GameObject)Resources.Load("MarketPrefab")).GetComponent<rMainMarket>();
-		Buttons<eMarketClick>(market.gameObject, market.marketMenu);
 		// The base menu's tabs call their handlers.
 		rBaseMarket tabs = market.baseMenu.GetComponent<rBaseMarket>();
 		eBaseClick tabTaps = Buttons<eBaseClick>(market.baseMenu);
@@ -474,7 +469,6 @@ public static class GameHost
 		OnClick(iso.sellBtnUIButton, isoTaps, "SellTap");
 		OnClick(iso.plantBtnUIButton, isoTaps, "PlantTap");
 		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
-		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));
 		// The region panel's select buttons (one a region, which the code shows or hides) and its buy
 		// dialog's buttons.
@@ -486,8 +480,6 @@ public static class GameHost
 		}
 		OnClick(regions.dominionDialog.transform.Find("DominionBuyClicked").GetComponent<UIButton>(), regionTaps, "DominionBuyClicked");
 		OnClick(regions.dominionDialog.transform.Find("DominionCancelClicked").GetComponent<UIButton>(), regionTaps, "DominionCancelClicked");
-		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
-		Buttons<eLeaderboard>((GameObject)Resources.Load("LeaderboardPanel"));
 		// A top player's scout button, which the code hides on the player's own row.
 		GameObject topPlayer = (GameObject)Resources.Load("TopPlayersLeaderboardCell");
 		OnClick(topPlayer.GetComponent<rTopPlayersLeaderboardCell>().scoutButton.GetComponent<UIButton>(), topPlayer.GetComponent<eTopPlayersLeaderBoardCell>(), "ScoutButtonTapped");
@@ -514,6 +506,49 @@ public static class GameHost
 		{
 			OnClick(flee.transform.Find("ContinueFleeBtnClicked").GetComponent<UIButton>(), fightTaps, "ContinueFleeBtnClicked");
 		}
+	}
+
+	// The buttons of the alliance screen's tabs and groups, of an alliance list cell's info button, of the
+	// ignored players' dialog, the settings and the dialogs it opens, and of the tutorial's assistant, name
+	// dialog and level-up, each calling its handler.
+	private static void WireAllianceAndSettingsButtons()
+	{
+		GameObject alliance = (GameObject)Resources.Load("AllianceManager");
+		rAllianceManager refs = alliance.GetComponent<rAllianceManager>();
+		Buttons<eAllianceManager>(alliance);
+		Buttons<eSearchAllianceUpdated>(refs.joinAllianceGrpRef.gameObject);
+		Buttons<eAllianceInfoUpdated>(refs.allianceInfoGrpRef.gameObject);
+		Buttons<eCreateAllianceUpdated>(refs.createAllinaceRefs.gameObject);
+		Buttons<eMyAllianceUpdated>(refs.myAllianceGrpRefs.gameObject);
+		Buttons<eManageAllianceUpdated>(refs.manageAllianceGrpRefs.gameObject);
+		Buttons<eAllianceSubMenu>(refs.allianceSubMenu.gameObject);
+		Buttons<eSendAllianceMessage>(refs.sendAllianceRequestRef.gameObject);
+		// The cell's info button, a child of the cell, takes the click itself (OnClick).
+		((GameObject)Resources.Load("SearchAllianceCell")).GetComponent<rSearchAllianceCell>().infoBtnDragScroll.GetComponent<eSearchAllianceCell>();
+		// The ignored players' dialog, and its cells' name button, which selects the cell.
+		Buttons<eIgnoredUserList>((GameObject)Resources.Load("IgnoredUserList"));
+		GameObject ignoredName = (GameObject)Resources.Load("IgnoredUserName");
+		OnClick(ignoredName.GetComponent<rIgnoredName>().nameBtn.GetComponent<UIButton>(), ignoredName.GetComponent<eIgnoredUserList>(), "SelectIgnoredUser");
+		// The settings screen's tabs and close, and each tab's own buttons in its container; the dialogs it
+		// and the quest map open.
+		rSettings settings = ((GameObject)Resources.Load("Settings")).GetComponent<rSettings>();
+		// The developer panel's button is the screen's own, which the code hides.
+		eSettings settingsTaps = Buttons<eSettings>(settings.gameObject);
+		UnityEngine.Object.DestroyImmediate(settings.transform.Find("DevPanelButtonTapped").gameObject);
+		OnClick(settings.devPanelButton, settingsTaps, "DevPanelButtonTapped");
+		Buttons<eGeneralSettings>(settings.gameObject, settings.tabsItemsContainer[0].gameObject);
+		Buttons<eLocalNotificationSettings>(settings.gameObject, settings.tabsItemsContainer[1].gameObject);
+		Buttons<eLanguageSelect>(settings.gameObject, settings.tabsItemsContainer[2].gameObject);
+		Buttons<eRenameDialog>((GameObject)Resources.Load("RenameDialog"));
+		Buttons<eSetRecoveryEmailDialog>((GameObject)Resources.Load("SetRecoveryEmailDialog"));
+		Buttons<eEmailAlreadyExistsDialog>((GameObject)Resources.Load("EmailAlreadyExistsDialog"));
+		Buttons<eRecoverAccountDialog>((GameObject)Resources.Load("RecoverAccountDialog"));
+		Buttons<eAvatarSelection>((GameObject)Resources.Load("AvatarSelection"));
+		// The tutorial's assistant and name dialog, and the level-up's spend-skills button.
+		rTutorial tutorial = ((GameObject)Resources.Load("TutorialNew")).GetComponent<rTutorial>();
+		Buttons<eTutorial>(tutorial.gameObject);
+		Buttons<eRegisterNameDialog>(tutorial.registerName);
+		Buttons<eCloseAndSpendSkills>((GameObject)Resources.Load("LevelUp"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button
