@@ -42,7 +42,7 @@ public class AllianceTests : GameTest
 		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
 		Singleton<cPoller>.Instance.PollServer();
 		RunUntil(() => me.Messages.Count == 0);
-		Singleton<cHUD>.Instance.InboxClicked();
+		ClickHud("InboxClicked");
 		Click(Singleton<cInboxView>.Instance.Inbox, "ShowInboxList");
 		return Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetComponentsInChildren<rSocialMessage>(true).Single(c => c.messageId == messageId);
 	}
@@ -67,7 +67,7 @@ public class AllianceTests : GameTest
 
 	void OpenMyAlliance()
 	{
-		Singleton<cAllianceManager>.Instance.Open();
+		ClickHud("AllianceEmbassyClicked");
 		RunUntil(() => Singleton<cMyAllianceUpdated>.Instance.allianceData != null && !Singleton<cMyAllianceUpdated>.Instance.getDataFromServer);
 	}
 
@@ -90,7 +90,8 @@ public class AllianceTests : GameTest
 		{
 			server.AddAlliance(server.AddPlayer("Chief" + i, 5), i == 12 ? "Iron Wolves" : "Band " + i, "1");
 		}
-		Singleton<cAllianceManager>.Instance.Open();
+		Relaunch();
+		ClickHud("AllianceEmbassyClicked");
 		Answered("GET guild_info/get_list/" + uid + "/0/0");
 		Assert.Equal(10, SearchCells().Length);
 		Assert.Equal("1/2", SearchRefs.pageCountLbl.text);
@@ -125,7 +126,7 @@ public class AllianceTests : GameTest
 	{
 		if (!Singleton<cAllianceManager>.Instance.IsOpen)
 		{
-			Singleton<cAllianceManager>.Instance.Open();
+			ClickHud("AllianceEmbassyClicked");
 			Answered("GET guild_info/get_list/");
 		}
 		ClickInfo(SearchCells().Single(c => c.allianceNameLbl.text == name));
@@ -139,6 +140,7 @@ public class AllianceTests : GameTest
 		GameServerPlayer quietLeader = server.AddPlayer("Hild", 8);
 		GameServerAlliance quiet = server.AddAlliance(quietLeader, "Quiet Hall", "2");
 		GameServerAlliance open = server.AddAlliance(server.AddPlayer("Bram", 10), "Open Gate", "1");
+		Relaunch();
 
 		OpenInfo("Quiet Hall");
 		Click(Refs.allianceInfoGrpRef.gameObject, "Join");
@@ -184,7 +186,8 @@ public class AllianceTests : GameTest
 	public void J48_CreateAnAllianceMakesThePlayerItsLeader()
 	{
 		Start();
-		Singleton<cAllianceManager>.Instance.Open();
+		Relaunch();
+		ClickHud("AllianceEmbassyClicked");
 		Click(Refs.gameObject, "OpenCreateTab");
 		Refs.createAllinaceRefs.nameInput.value = "Iron Wolves";
 		Click(Refs.createAllinaceRefs.gameObject, "SelectSigil");
@@ -210,7 +213,7 @@ public class AllianceTests : GameTest
 		Start();
 		me.Gems = 5;
 		Relaunch();
-		Singleton<cAllianceManager>.Instance.Open();
+		ClickHud("AllianceEmbassyClicked");
 		Click(Refs.gameObject, "OpenCreateTab");
 		Refs.createAllinaceRefs.nameInput.value = "Iron Wolves";
 		Click(Refs.createAllinaceRefs.gameObject, "CreateAlliance");
@@ -241,7 +244,7 @@ public class AllianceTests : GameTest
 		Assert.Equal(2, Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Length);
 
 		Click(Refs.myAllianceGrpRefs.gameObject, "Leave");
-		Singleton<cYesNoDialog>.Instance.YesButtonFunctionality();
+		PressYes();
 		Answered("POST guild_manage/leave");
 		Assert.Null(me.AllianceId);
 		Assert.DoesNotContain(me, alliance.Members);
@@ -255,7 +258,7 @@ public class AllianceTests : GameTest
 	{
 		GameServerAlliance alliance = StartAsWarlord();
 		OpenMyAlliance();
-		Singleton<cMyAllianceUpdated>.Instance.LeaveAllianceClicked();
+		Click(Refs.myAllianceGrpRefs.gameObject, "Leave");
 		Assert.Equal(Text("KEY_APPOINT_LEADER_TO_LEAVE"), DialogText());
 		Assert.Equal(0, Sent("POST guild_manage/leave"));
 		Assert.Equal(alliance.Id, me.AllianceId);
@@ -267,15 +270,15 @@ public class AllianceTests : GameTest
 	{
 		GameServerAlliance alliance = StartAsWarlord();
 		OpenMyAlliance();
-		Singleton<cAllianceManager>.Instance.LoadOptions();
+		Click(Refs.gameObject, "OpenOptionsTab");
 		Refs.manageAllianceGrpRefs.descInput.value = "We hunt at night";
-		Singleton<cAllianceManager>.Instance.LoadMyAlliance();
+		Click(Refs.gameObject, "OpenMyAllianceTab");
 		Answered("POST guild_manage/edit_alliance");
 		Assert.Equal("We hunt at night", alliance.Description);
 
-		Singleton<cAllianceManager>.Instance.LoadOptions();
+		Click(Refs.gameObject, "OpenOptionsTab");
 		Click(Refs.manageAllianceGrpRefs.gameObject, "DisbandAlliance");
-		Singleton<cYesNoDialog>.Instance.YesButtonFunctionality();
+		PressYes();
 		Answered("POST guild_manage/disband");
 		Assert.Null(server.Alliance(alliance.Id));
 		Assert.Null(me.AllianceId);
@@ -295,6 +298,12 @@ public class AllianceTests : GameTest
 		rMyAllianceMemberCell cell = MemberCell(name);
 		EngineLoop.RunFrames(1);
 		UICamera.Notify(type == eMyAllianceMemberCell.ButtonType.supply ? cell.supplyBtnGo : cell.moreBtnGo, "OnClick", null);
+	}
+
+	// Presses the yes button of the yes/no dialog shown last.
+	static void PressYes()
+	{
+		Click(Object.FindObjectsOfType<rYesNoDialog>().Last().gameObject, "YesButtonTapped");
 	}
 
 	// Presses the OK button of the dialog shown last.
@@ -470,7 +479,7 @@ public class AllianceTests : GameTest
 		menu.OnMessageButtonClicked();
 		Assert.False(chat.contextMenu.gameObject.activeSelf);
 		Assert.Equal("Ulf", Singleton<cSocialMessageView>.Instance.message.GetComponent<rSocialMessageDisplay>().newToNameLbl.text);
-		Singleton<cInbox>.Instance.CloseMessageDisplay();
+		Click(Singleton<cSocialMessageView>.Instance.message, "CloseSocialMessageDisplay");
 
 		TapLine("Ulf");
 		menu.OnSendGiftButtonClicked();
@@ -515,6 +524,8 @@ public class AllianceTests : GameTest
 		// Each member's inbox holds it (type "8"); the warlord's next poll brings it to the inbox list.
 		Assert.All(alliance.Members, m => Assert.Equal(new object[] { me.Name, "8", "War", "Gather at dawn" },
 			new[] { "i31", "i435", "i433", "i431" }.Select(k => m.Messages.Values.Single()[k])));
+		PressOk();
+		Click(Refs.gameObject, "Close");
 		rSocialMessage cell = PolledInboxCell();
 		Assert.Equal(me.Name, cell.fromNameLbl.text);
 		AssertNoException();
