@@ -306,13 +306,14 @@ public class SocialTests : GameTest
 		{
 			bo = server.AddPlayer("Bo");
 			server.AddMember(server.AddAlliance(bo, "Iron Wolves", "1"), server.Player(uid), 3);
+			server.Player(uid).Inventory["b1"] = new GameServerItem { ItemId = 3001, X = 10, Y = 10, TimeStamp = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
 		});
 		// Bo's supply reaches the player on the next poll.
 		server.SendSupply(uid, "Bo", bo.AllianceId);
 		int coins = Singleton<cData>.Instance.PlayerData.Gold;
 		RunUntilNextPoll();
 
-		Singleton<cHUD>.Instance.giftClicked();
+		TapGiftIcon();
 		UICamera.Notify(View<rGiftItem>("GiftSupplyItem").gameObject, "OnClick", null);
 		RunUntil(() => View<rGiftOpened>("GiftOpened") != null);
 		Assert.Equal(coins + GameServer.GiftGold, Singleton<cData>.Instance.PlayerData.Gold);
