@@ -210,6 +210,7 @@ public static class GameHost
 		WireArmyButtons();
 		WireBaseAndQuestButtons(hud);
 		WireAllianceAndSettingsButtons();
+		WireAllianceAndSocialTaps(chat);
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -549,6 +550,24 @@ public static class GameHost
 		Buttons<eTutorial>(tutorial.gameObject);
 		Buttons<eRegisterNameDialog>(tutorial.registerName);
 		Buttons<eCloseAndSpendSkills>((GameObject)Resources.Load("LevelUp"));
+	}
+
+	// The chat panel's buttons (uGUI), its context menu's and its yes/no cell's, each named for the handler
+	// of eChat, eContextMenu or eActionCell that its On Click calls, as the scene wired them.
+	private static void WireAllianceAndSocialTaps(GameObject chat)
+	{
+		rChat refs = chat.GetComponent<rChat>();
+		foreach (MonoBehaviour handlers in new MonoBehaviour[] { chat.GetComponent<eChat>(), refs.contextMenu.GetComponent<eContextMenu>(), refs.actionCellController.GetComponent<eActionCell>() })
+		{
+			foreach (System.Reflection.MethodInfo handler in handlers.GetType().GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+			{
+				if (handler.GetParameters().Length == 0)
+				{
+					UnityEngine.Events.UnityAction call = (UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), handlers, handler);
+					handlers.transform.Find(handler.Name).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(call);
+				}
+			}
+		}
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

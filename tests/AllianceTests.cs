@@ -409,10 +409,18 @@ public class AllianceTests : GameTest
 
 	static string LastLine(System.Collections.Generic.IEnumerable<mChatMessage> lines) { return lines.Last().messageContent; }
 
+	// Presses the chat's button (uGUI) whose On Click calls the handler named; the player sees it.
+	static void Press(Component view, string handler)
+	{
+		GameObject button = view.transform.Find(handler).gameObject;
+		Assert.True(button.activeInHierarchy);
+		button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+	}
+
 	void Say(string text)
 	{
 		ChatPanel.chatRef.messageInputField.text = text;
-		ChatPanel.OnSendButtonClicked();
+		Press(ChatPanel, "OnSendButtonClicked");
 		RunUntil(() => me.ChatSent.Contains(text));
 	}
 
@@ -421,12 +429,12 @@ public class AllianceTests : GameTest
 	{
 		GameServerAlliance alliance = StartAsWarlord();
 		GameServerPlayer dag = alliance.Members.Single(m => m.Name == "Dag");
-		ChatPanel.OnSliderButtonClicked();
+		Press(ChatPanel, "OnSliderButtonClicked");
 		Assert.Equal(SNS.ChatPanelState.Open, Chat.chatPanelState);
 
 		Say("Hello all");
 		Assert.Equal("Hello all", LastLine(Chat.chatModel.displayedGlobalMessages));
-		ChatPanel.OnAllianceButtonClicked();
+		Press(ChatPanel, "OnAllianceButtonClicked");
 		Say("Gather at dawn");
 		Assert.Equal("Gather at dawn", LastLine(Chat.chatModel.displayedAllianceMessages));
 		Assert.DoesNotContain(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Gather at dawn");
@@ -436,7 +444,7 @@ public class AllianceTests : GameTest
 		RunUntil(() => Chat.chatModel.displayedAllianceMessages.Any(m => m.messageContent == "On my way"), 900);
 		Assert.Equal("Anyone up?", LastLine(Chat.chatModel.displayedGlobalMessages));
 		// Back on the global tab, its table shows the line that came while the alliance tab was open.
-		ChatPanel.OnGlobalButtonClicked();
+		Press(ChatPanel, "OnGlobalButtonClicked");
 		Tacticsoft.TableView table = Chat.tableView;
 		Assert.Contains("Anyone up?", Enumerable.Range(table.visibleRowRange.from, table.visibleRowRange.count).Select(r => table.GetCellAtRow(r)).OfType<UserCell>().Select(c => c.message.text));
 		// Our own lines come back from the server once only: the line shown when sent.
@@ -471,18 +479,17 @@ public class AllianceTests : GameTest
 		server.Say(ulf, 1, "Anyone up?");
 		RunUntil(() => Chat.chatModel.displayedGlobalMessages.Any(m => m.messageContent == "Anyone up?"), 900);
 		rChat chat = ChatPanel.chatRef;
-		eContextMenu menu = chat.contextMenu.GetComponent<eContextMenu>();
 
 		TapLine("Ulf");
 		Assert.True(chat.contextMenu.gameObject.activeSelf);
 		Assert.Equal("Ulf", chat.contextMenu.username.text);
-		menu.OnMessageButtonClicked();
+		Press(chat.contextMenu, "OnMessageButtonClicked");
 		Assert.False(chat.contextMenu.gameObject.activeSelf);
 		Assert.Equal("Ulf", Singleton<cSocialMessageView>.Instance.message.GetComponent<rSocialMessageDisplay>().newToNameLbl.text);
 		Click(Singleton<cSocialMessageView>.Instance.message, "CloseSocialMessageDisplay");
 
 		TapLine("Ulf");
-		menu.OnSendGiftButtonClicked();
+		Press(chat.contextMenu, "OnSendGiftButtonClicked");
 		Answered("POST guild_supplies/send_gift/");
 		Assert.Single(ulf.Gifts);
 
@@ -491,8 +498,9 @@ public class AllianceTests : GameTest
 		for (int i = 0; i < answers.Length; i++)
 		{
 			TapLine("Ulf");
-			menu.OnReportButtonClicked();
-			chat.actionCellController.DoAction();
+			Press(chat.contextMenu, "OnReportButtonClicked");
+			EngineLoop.RunFrames(1);
+			Press(chat.actionCellController, "YesClicked");
 			RunUntil(() => chat.basicInfoCellController.IsOpen);
 			Assert.Equal(answers[i], chat.basicInfoCellController.GetComponent<InfoCellData>().Message.text);
 			RunUntil(() => !chat.basicInfoCellController.IsOpen);
@@ -500,7 +508,7 @@ public class AllianceTests : GameTest
 		Assert.Equal(2, Sent("POST chat/chat_report_user/"));
 
 		TapLine("Ulf");
-		menu.OnIgnoreButtonClicked();
+		Press(chat.contextMenu, "OnIgnoreButtonClicked");
 		Assert.True(Singleton<cData>.Instance.GameData.IsPlayerIgnored("Ulf"));
 		int polls = Sent("GET chat/get_messages/" + uid + "/5003");
 		server.Say(ulf, 1, "Hello?");
