@@ -409,14 +409,6 @@ public class AllianceTests : GameTest
 
 	static string LastLine(System.Collections.Generic.IEnumerable<mChatMessage> lines) { return lines.Last().messageContent; }
 
-	// Presses the chat's button (uGUI) whose On Click calls the handler named; the player sees it.
-	static void Press(Component view, string handler)
-	{
-		GameObject button = view.transform.Find(handler).gameObject;
-		Assert.True(button.activeInHierarchy);
-		button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-	}
-
 	void Say(string text)
 	{
 		ChatPanel.chatRef.messageInputField.text = text;
@@ -463,12 +455,6 @@ public class AllianceTests : GameTest
 		Assert.False(chat.messageInputField.interactable);
 		Assert.Equal(ChatUtils.FormatTime(300), chat.banTimerCell.GetComponent<InfoCellData>().Message.text);
 		AssertNoException();
-	}
-
-	// Taps the chat line of the player named, in the cell the table shows for it.
-	static void TapLine(string name)
-	{
-		Object.FindObjectsOfType<UserCell>().Single(c => c.username.text == name).button.onClick.Invoke();
 	}
 
 	[Fact]

@@ -103,6 +103,20 @@ public abstract class GameTest : IDisposable
 		UICamera.Notify(view.transform.Find(handler).gameObject, "OnClick", null);
 	}
 
+	// Presses the chat's button (uGUI) whose On Click calls the handler named; the player sees it.
+	protected static void Press(Component view, string handler)
+	{
+		GameObject button = view.transform.Find(handler).gameObject;
+		Assert.True(button.activeInHierarchy);
+		button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+	}
+
+	// Taps the chat line of the player named, in the cell the table shows for it.
+	protected static void TapLine(string name)
+	{
+		UnityEngine.Object.FindObjectsOfType<UserCell>().Single(c => c.username.text == name).button.onClick.Invoke();
+	}
+
 	protected static void AssertNoException()
 	{
 		Assert.True(EngineLoop.ExceptionCount == 0, string.Join("\n", EngineLoop.Errors));

@@ -55,6 +55,14 @@ public class SocialTests : GameTest
 		Click(View<rYesNoDialog>("YesNoDialog").gameObject, handler);
 	}
 
+	// Taps the player's chat line, once the chat shows it, and the gift button of the menu it opens.
+	private void GiftFromChat(string name)
+	{
+		RunUntil(() => Object.FindObjectsOfType<UserCell>().Any(c => c.username.text == name), 900);
+		TapLine(name);
+		Press(Object.FindObjectOfType<rChat>().contextMenu, "OnSendGiftButtonClicked");
+	}
+
 	private int Answered(string request)
 	{
 		return server.Requests.Count(r => r == request);
@@ -328,8 +336,9 @@ public class SocialTests : GameTest
 	{
 		LoadAndClick();
 		GameServerPlayer bo = server.AddPlayer("Bo");
+		server.Say(bo, 1, "Hi");
 
-		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		GiftFromChat("Bo");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.SendGiftCount == 1);
 		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
 		Assert.Equal("KEY_GIFT_SUCCESSFULLY_SENT", DialogText());
@@ -343,14 +352,14 @@ public class SocialTests : GameTest
 	public void GiftsStayWithinTheDailyLimits()
 	{
 		LoadWithBuilding();
-		server.AddPlayer("Bo");
+		server.Say(server.AddPlayer("Bo"), 1, "Hi");
 		GameServerPlayer me = server.Player(uid);
 		server.DeliverGift(me, "Bo", 10);
 		me.SendGiftCount = GameServer.MaxGiftSendAllowed;
 		RunUntilNextPoll();
 
 		// The client thinks it may still send; the server refuses past the limit.
-		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		GiftFromChat("Bo");
 		RunUntil(() => Answered("POST guild_supplies/send_gift/0/5003") == 1 && View<rCommonDlg>("CommonDialog") != null);
 		EngineLoop.RunFrames(2);
 		Assert.Equal("KEY_GIFT_LIMIT_REACHED", View<rCommonDlg>("CommonDialog").title.text);
@@ -359,7 +368,7 @@ public class SocialTests : GameTest
 
 		// The client knows the limit: no request.
 		Singleton<cData>.Instance.PlayerData.SendGiftCount = GameServer.MaxGiftSendAllowed;
-		Singleton<cChatView>.Instance.OnSendGiftButtonClicked("Bo");
+		GiftFromChat("Bo");
 		Assert.Equal("KEY_UNABLE_TO_SEND_GIFT", View<rCommonDlg>("CommonDialog").title.text);
 		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
 		Click(View<rCommonDlg>("CommonDialog").gameObject, "CommonDialogButtonTapped");
