@@ -210,6 +210,7 @@ public static class GameHost
 		WireArmyButtons();
 		WireBaseAndQuestButtons(hud);
 		WireAllianceAndSettingsButtons();
+		WireMarketAndBaseTaps();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -549,6 +550,22 @@ public static class GameHost
 		Buttons<eTutorial>(tutorial.gameObject);
 		Buttons<eRegisterNameDialog>(tutorial.registerName);
 		Buttons<eCloseAndSpendSkills>((GameObject)Resources.Load("LevelUp"));
+	}
+
+	// The premium market's gem and gold cards, each a button that buys its pack (ePremiumItemBuy), and the
+	// farm's plant, harvest, revive and revive-crop dialogs' buttons, as the prefabs wired them.
+	private static void WireMarketAndBaseTaps()
+	{
+		rPremiumMarket premium = ((GameObject)Resources.Load("PremiumMarketPrefab")).GetComponent<rPremiumMarket>();
+		foreach (GameObject card in new[] { premium.gemsItem1, premium.gemsItem2, premium.gemsItem3, premium.gemsItem4, premium.gemsItem5, premium.gemsItem6,
+			premium.goldItem1, premium.goldItem2, premium.goldItem3, premium.goldItem4, premium.goldItem5, premium.goldItem6 })
+		{
+			OnClick(card.GetComponent<UIButton>(), card.GetComponent<ePremiumItemBuy>(), "Buy");
+		}
+		Buttons<ePlantTapped>((GameObject)Resources.Load("PlantDlg"));
+		Buttons<eHarvestTaps>((GameObject)Resources.Load("HarvestDlg"));
+		Buttons<eReviveTaps>((GameObject)Resources.Load("ReviveDlg"));
+		Buttons<eReviveCropTaps>((GameObject)Resources.Load("ReviveCropDlg"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

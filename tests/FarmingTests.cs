@@ -35,6 +35,12 @@ public class FarmingTests : GameTest
 			.Concat(Singleton<cFarming>.Instance.GetWiltedFarmPlots()).First(plot => plot.InstanceId == instanceId);
 	}
 
+	// The tapped plot's menu: its Plant button.
+	private static void ClickPlant()
+	{
+		UICamera.Notify(Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>().plantBtnUIButton.gameObject, "OnClick", null);
+	}
+
 	// The plot menu's Plant, the market's seed of crop 3201, and (with more than one empty plot) the plant
 	// dialog's slider at the given count of plots and its Plant.
 	private static void PlantFromMenu(mIsoObjectExt plot, int count)
@@ -42,7 +48,7 @@ public class FarmingTests : GameTest
 		// Dialogs closed before are gone at the end of the frame.
 		EngineLoop.RunFrames(1);
 		Tap(plot);
-		Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<eIsoDlgTaps>().PlantTap();
+		ClickPlant();
 		rCropMarketItem seed = Object.FindObjectsOfType<rCropMarketItem>().First(card => card.tapEvent.itemData.catalogItem.ItemID == 3201);
 		UICamera.Notify(seed.button.gameObject, "OnClick", null);
 		rPlantDlg dialog = Object.FindObjectOfType<rPlantDlg>();
@@ -50,7 +56,7 @@ public class FarmingTests : GameTest
 		{
 			int steps = Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count;
 			dialog.slider.value = (count - 1f) / (steps - 1);
-			dialog.GetComponent<ePlantTapped>().PlantTapped();
+			Click(dialog.gameObject, "PlantTapped");
 		}
 	}
 
@@ -59,7 +65,7 @@ public class FarmingTests : GameTest
 	{
 		LoadAfter(player => { });
 		Tap(Plot("1"));
-		Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<eIsoDlgTaps>().PlantTap();
+		ClickPlant();
 		rCropMarketItem seed = Object.FindObjectsOfType<rCropMarketItem>().First(card => card.tapEvent.itemData.catalogItem.ItemID == 3201);
 		UICamera.Notify(seed.button.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(1);
@@ -68,7 +74,7 @@ public class FarmingTests : GameTest
 		rPlantDlg dialog = Object.FindObjectOfType<rPlantDlg>();
 		Assert.Equal("4/4", dialog.lblPlotsRemaining.text);
 		Assert.Equal("80", dialog.lblCostValue.text);
-		dialog.GetComponent<ePlantTapped>().PlantTapped();
+		Click(dialog.gameObject, "PlantTapped");
 		RunUntil(() => Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count == 0);
 		Assert.Equal(1000 - 4 * 20, server.Player(Uid).Coins);
 		AssertNoException();
@@ -109,9 +115,9 @@ public class FarmingTests : GameTest
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("POST dbpc103/f/"));
 
 		// One seed costs 20: the vault pays the 10 the coins lack, once the player agrees.
-		Singleton<cNeedCurrency>.Instance.CloseDlg();
+		Click(Singleton<rNeedCurrency>.Instance.gameObject, "Close");
 		PlantFromMenu(plot, 1);
-		Singleton<cVaultDialogView>.Instance.PurchaseConfirmed();
+		Click(Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
 		RunUntil(() => plot.CropItemID == 3201);
 
 		Assert.Equal(0, server.Player(Uid).Coins);
@@ -136,7 +142,7 @@ public class FarmingTests : GameTest
 		Assert.Equal(5010, server.Player(Uid).Inventory["1"].CropItemId);
 
 		// The cancelled planting no longer holds the market: one seed (20) can be planted.
-		Singleton<cCommonDialog>.Instance.BackButtonPressed();
+		Click(Object.FindObjectOfType<rCommonDlg>().gameObject, "CommonDialogButtonTapped");
 		PlantFromMenu(plot, 1);
 		RunUntil(() => plot.CropItemID == 3201);
 		Assert.Equal(10, server.Player(Uid).Coins);
@@ -153,7 +159,7 @@ public class FarmingTests : GameTest
 
 		// More than one grown plot: the harvest dialog offers this crop or all.
 		Tap(Plot("1"));
-		Object.FindObjectOfType<eHarvestTaps>().AllCropsTapped();
+		Click(Object.FindObjectOfType<eHarvestTaps>().gameObject, "AllCropsTapped");
 		RunUntil(() => Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count == 3);
 
 		Assert.Equal("POST dbsc103/f/" + Uid, server.Requests.Single(r => r.StartsWith("POST dbsc103/f/")));
@@ -180,8 +186,8 @@ public class FarmingTests : GameTest
 		// Revive: two wilted plots, the dialog offers this crop or all; this one takes the one potion.
 		mIsoObjectExt revived = Plot("3");
 		Tap(revived);
-		Object.FindObjectOfType<rReviveDlg>().GetComponent<eReviveTaps>().ReviveTapped();
-		Object.FindObjectOfType<eReviveCropTaps>().ThisCropTapped();
+		Click(Object.FindObjectOfType<rReviveDlg>().gameObject, "ReviveTapped");
+		Click(Object.FindObjectOfType<eReviveCropTaps>().gameObject, "ThisCropTapped");
 		RunUntil(() => server.Requests.Any(r => r.StartsWith("POST revive_crop/f/")));
 		RunUntil(() => !Singleton<cFarming>.Instance.IsFarmPlotWilted(revived));
 		Assert.Equal(server.Player(Uid).Inventory["3"].CropTimeStamp, revived.CropTimeStamp);
@@ -191,10 +197,10 @@ public class FarmingTests : GameTest
 		// No potion left: the dialog stays and says so; cleaning empties the plot.
 		mIsoObjectExt cleaned = Plot("4");
 		Tap(cleaned);
-		eReviveTaps taps = Object.FindObjectOfType<rReviveDlg>().GetComponent<eReviveTaps>();
-		taps.ReviveTapped();
-		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_OUT_OF_POTIONS"), taps.GetComponent<rReviveDlg>().instructionsLbl.text);
-		taps.CleanTapped();
+		rReviveDlg taps = Object.FindObjectOfType<rReviveDlg>();
+		Click(taps.gameObject, "ReviveTapped");
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_OUT_OF_POTIONS"), taps.instructionsLbl.text);
+		Click(taps.gameObject, "CleanTapped");
 		RunUntil(() => Singleton<cFarming>.Instance.IsFarmPlotEmpty(cleaned));
 		Assert.Equal("POST cnc103/f/" + Uid, server.Requests.Single(r => r.StartsWith("POST cnc103/f/")));
 		Assert.Equal(5010, server.Player(Uid).Inventory["4"].CropItemId);

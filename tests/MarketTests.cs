@@ -55,7 +55,7 @@ public class MarketTests : GameTest
 		Assert.Equal("$0.99", market.gemsItem1.GetComponent<rPremiumItem>().itemLocalisedPrice.text);
 
 		// The store answers unpaid: nothing is sent, nothing granted.
-		market.gemsItem3.GetComponent<ePremiumItemBuy>().Buy();
+		UICamera.Notify(market.gemsItem3, "OnClick", null);
 		EngineLoop.RunFrames(5);
 		Assert.Equal(0, RequestCount("POST dap/f"));
 		Assert.Equal(20, Data.Gems);
@@ -80,7 +80,7 @@ public class MarketTests : GameTest
 		rPremiumMarket market = OpenPremiumMarket(false);
 		Singleton<cData>.Instance.GameData.IsPrepModeON = true;
 
-		market.gemsItem1.GetComponent<ePremiumItemBuy>().Buy();
+		UICamera.Notify(market.gemsItem1, "OnClick", null);
 		EngineLoop.RunFrames(5);
 
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PREP_MODE_DESC"), DialogText());
@@ -158,7 +158,7 @@ public class MarketTests : GameTest
 		LoadPastTutorial();
 		rPremiumMarket market = OpenPremiumMarket(true);
 
-		market.goldItem1.GetComponent<ePremiumItemBuy>().Buy();
+		UICamera.Notify(market.goldItem1, "OnClick", null);
 		RunUntil(() => Data.Gold == 2000);
 
 		Assert.Contains("GET lc/f/" + player.UniqueId + "/5101", server.Requests);
