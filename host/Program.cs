@@ -553,7 +553,8 @@ public static class GameHost
 	}
 
 	// The premium market's gem and gold cards, each a button that buys its pack (ePremiumItemBuy), and the
-	// farm's plant, harvest, revive and revive-crop dialogs' buttons, as the prefabs wired them.
+	// farm's plant, harvest, revive and revive-crop dialogs' buttons and the inventory's tabs, as the prefabs
+	// wired them.
 	private static void WireMarketAndBaseTaps()
 	{
 		rPremiumMarket premium = ((GameObject)Resources.Load("PremiumMarketPrefab")).GetComponent<rPremiumMarket>();
@@ -566,6 +567,10 @@ public static class GameHost
 		Buttons<eHarvestTaps>((GameObject)Resources.Load("HarvestDlg"));
 		Buttons<eReviveTaps>((GameObject)Resources.Load("ReviveDlg"));
 		Buttons<eReviveCropTaps>((GameObject)Resources.Load("ReviveCropDlg"));
+		// The inventory's tabs call cInventory's tab callbacks.
+		GameObject inventory = (GameObject)Resources.Load("inventory");
+		EventDelegate.Set(inventory.transform.Find("OnInventoryTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnInventoryTabClicked());
+		EventDelegate.Set(inventory.transform.Find("OnStorageTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnStorageTabClicked());
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

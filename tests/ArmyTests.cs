@@ -47,14 +47,14 @@ public class ArmyTests : GameTest
 	public void J32_NoLevelUpBelowTheThresholdOrAtTheCap()
 	{
 		LoadPastTutorial(p => p.Experience = 9);
-		Singleton<cLevelUp>.Instance.CheckForLevelUp();
+		ClickHud("GiftBtnClicked");
 		EngineLoop.RunFrames(30);
 		Assert.Equal(0, RequestCount("GET lu/f/"));
 
 		// At the last level of the catalog's table the experience no longer counts.
 		Data.Level = Singleton<cData>.Instance.GameData.MaxLevelCap;
 		Data.Experience = 1000;
-		Singleton<cLevelUp>.Instance.CheckForLevelUp();
+		ClickHud("GiftBtnClicked");
 		EngineLoop.RunFrames(30);
 		Assert.Equal(0, RequestCount("GET lu/f/"));
 		AssertNoException();

@@ -290,7 +290,7 @@ public class BaseTests : GameTest
 		Assert.True(player.Inventory["b1"].Stored);
 
 		ClickHud("inventoryBtnClicked");
-		Singleton<cInventory>.Instance.OnStorageTabClicked();
+		Click(Singleton<cInventory>.Instance.inventoryRefs.gameObject, "OnStorageTabClicked");
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
 		IsoDlg(d => d.placeBtnUIButton);
@@ -308,7 +308,7 @@ public class BaseTests : GameTest
 		LoadPastTutorial(p => p.Inventory["b1"] = new GameServerItem { ItemId = BUILDING, Stored = true, TimeStamp = Now() - 7200 });
 
 		ClickHud("inventoryBtnClicked");
-		Singleton<cInventory>.Instance.OnStorageTabClicked();
+		Click(Singleton<cInventory>.Instance.inventoryRefs.gameObject, "OnStorageTabClicked");
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
 		IsoDlg(d => d.placeBtnUIButton);

@@ -105,33 +105,19 @@ public class MarketTests : GameTest
 		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
 	}
 
+	// The check the start makes once billing is initialised: the next start sends the purchase again, and
+	// its reply reaches the HUD once the map is there.
 	[Fact]
 	public void J41_APendingPurchaseIsSentAgainAtTheNextStartAndCleared()
 	{
 		LoadPastTutorial();
 		// The store's purchase was stored as pending, and its confirmation was lost.
 		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-3", "tran-3");
-
-		// The check the start makes once billing is initialised.
-		Singleton<cInappHelper>.Instance.CheckForPendingPurchases();
-		RunUntil(() => Data.Gems == 30);
-
-		Assert.Equal(1, RequestCount("POST dap/f"));
-		Assert.Equal(30, player.Gems);
-		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
-		AssertNoException();
-	}
-
-	// The retry the start makes itself: its reply reaches the HUD once the map is there.
-	[Fact]
-	public void J41_APendingPurchaseRetriedByTheStartReachesTheHud()
-	{
-		LoadPastTutorial();
-		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-5", "tran-5");
 		EngineLoop.Reset();
 		Load();
-		RunUntil(() => Singleton<cPlayerPrefs>.Instance.PendingPurchase == null);
+		RunUntil(() => Data.Gems == 30 && Singleton<cPlayerPrefs>.Instance.PendingPurchase == null);
 
+		Assert.Equal(1, RequestCount("POST dap/f"));
 		Assert.Equal(30, player.Gems);
 		Assert.Equal("30", Singleton<cHUD>.Instance.hudRefs.diamonds.text);
 		AssertNoException();
@@ -144,7 +130,8 @@ public class MarketTests : GameTest
 		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-4", "tran-4");
 		Singleton<cPlayerPrefs>.Instance.IcrementPurchaseRetryCountByOne();
 
-		Singleton<cInappHelper>.Instance.CheckForPendingPurchases();
+		EngineLoop.Reset();
+		Load();
 		EngineLoop.RunFrames(5);
 
 		Assert.Equal(0, RequestCount("POST dap/f"));
@@ -342,7 +329,7 @@ public class MarketTests : GameTest
 
 		// Out of energy: the refill dialog offers the potion owned, and refilling turns on drinking it.
 		Singleton<cRefillDialogView>.Instance.Open(cRefillDialogView.BoostType.Energy, true);
-		Singleton<cRefillDialogView>.Instance.RefillTapped();
+		Click(Opened("YesNoDialog"), "YesButtonTapped");
 		Assert.True(Singleton<cData>.Instance.GameData.IsAutoDrinkEnable);
 		AssertNoException();
 	}
