@@ -552,9 +552,9 @@ public static class GameHost
 		Buttons<eCloseAndSpendSkills>((GameObject)Resources.Load("LevelUp"));
 	}
 
-	// The premium market's gem and gold cards, each a button that buys its pack (ePremiumItemBuy), and the
-	// farm's plant, harvest, revive and revive-crop dialogs' buttons and the inventory's tabs, as the prefabs
-	// wired them.
+	// The premium market's gem and gold cards, each a button that buys its pack (ePremiumItemBuy), the
+	// boosts and expansions market's card with its tap handler, the farm's plant, harvest, revive and
+	// revive-crop dialogs' buttons and the inventory's tabs, as the prefabs wired them.
 	private static void WireMarketAndBaseTaps()
 	{
 		rPremiumMarket premium = ((GameObject)Resources.Load("PremiumMarketPrefab")).GetComponent<rPremiumMarket>();
@@ -563,6 +563,7 @@ public static class GameHost
 		{
 			OnClick(card.GetComponent<UIButton>(), card.GetComponent<ePremiumItemBuy>(), "Buy");
 		}
+		((GameObject)Resources.Load("marketExpansionItem")).GetComponent<eMarketBoostExpandItemClick>();
 		Buttons<ePlantTapped>((GameObject)Resources.Load("PlantDlg"));
 		Buttons<eHarvestTaps>((GameObject)Resources.Load("HarvestDlg"));
 		Buttons<eReviveTaps>((GameObject)Resources.Load("ReviveDlg"));

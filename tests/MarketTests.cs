@@ -245,15 +245,6 @@ public class MarketTests : GameTest
 		AssertNoException();
 	}
 
-	// The VIP market's card of a VIP item or hero, its tap handler started as when the card shows.
-	private static eMarketBaseItemClick VipCard(int itemId)
-	{
-		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "item" && g.GetComponent<rMarketItem>().ItemId == itemId);
-		eMarketBaseItemClick click = card.GetComponent<eMarketBaseItemClick>();
-		click.Start();
-		return click;
-	}
-
 	[Fact]
 	public void J44_AVipHeroIsBoughtWithGemsOnceTheTierIsReached()
 	{
@@ -317,9 +308,8 @@ public class MarketTests : GameTest
 		Click(OpenMarket().marketRef.marketMenu, "BoostsClicked");
 
 		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "marketExpansionItem(Clone)" && g.GetComponent<rMarketItem>().ItemId == 5003);
-		eMarketBoostExpandItemClick click = card.GetComponent<eMarketBoostExpandItemClick>();
-		click.Start();
-		click.OnClick();
+		EngineLoop.RunFrames(1);
+		UICamera.Notify(card, "OnClick", null);
 		Click(Opened("MultiPurchaseDlg"), "Buy");
 		RunUntil(() => Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount == 1);
 
