@@ -159,7 +159,7 @@ public class FarmingTests : GameTest
 
 		// More than one grown plot: the harvest dialog offers this crop or all.
 		Tap(Plot("1"));
-		Click(Object.FindObjectOfType<eHarvestTaps>().gameObject, "AllCropsTapped");
+		Click(Object.FindObjectOfType<rHarvestDlg>().gameObject, "AllCropsTapped");
 		RunUntil(() => Singleton<cFarming>.Instance.GetEmptyFarmPlots().Count == 3);
 
 		Assert.Equal("POST dbsc103/f/" + Uid, server.Requests.Single(r => r.StartsWith("POST dbsc103/f/")));
@@ -187,7 +187,7 @@ public class FarmingTests : GameTest
 		mIsoObjectExt revived = Plot("3");
 		Tap(revived);
 		Click(Object.FindObjectOfType<rReviveDlg>().gameObject, "ReviveTapped");
-		Click(Object.FindObjectOfType<eReviveCropTaps>().gameObject, "ThisCropTapped");
+		Click(Object.FindObjectOfType<rReviveCropDlg>().gameObject, "ThisCropTapped");
 		RunUntil(() => server.Requests.Any(r => r.StartsWith("POST revive_crop/f/")));
 		RunUntil(() => !Singleton<cFarming>.Instance.IsFarmPlotWilted(revived));
 		Assert.Equal(server.Player(Uid).Inventory["3"].CropTimeStamp, revived.CropTimeStamp);
