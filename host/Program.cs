@@ -211,6 +211,7 @@ public static class GameHost
 		WireBaseAndQuestButtons(hud);
 		WireAllianceAndSettingsButtons();
 		WireAllianceAndSocialTaps(chat);
+		WireMarketAndBaseTaps();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -568,6 +569,28 @@ public static class GameHost
 				}
 			}
 		}
+	}
+
+	// The premium market's gem and gold cards, each a button that buys its pack (ePremiumItemBuy), the
+	// boosts and expansions market's card with its tap handler, the farm's plant, harvest, revive and
+	// revive-crop dialogs' buttons and the inventory's tabs, as the prefabs wired them.
+	private static void WireMarketAndBaseTaps()
+	{
+		rPremiumMarket premium = ((GameObject)Resources.Load("PremiumMarketPrefab")).GetComponent<rPremiumMarket>();
+		foreach (GameObject card in new[] { premium.gemsItem1, premium.gemsItem2, premium.gemsItem3, premium.gemsItem4, premium.gemsItem5, premium.gemsItem6,
+			premium.goldItem1, premium.goldItem2, premium.goldItem3, premium.goldItem4, premium.goldItem5, premium.goldItem6 })
+		{
+			OnClick(card.GetComponent<UIButton>(), card.GetComponent<ePremiumItemBuy>(), "Buy");
+		}
+		((GameObject)Resources.Load("marketExpansionItem")).GetComponent<eMarketBoostExpandItemClick>();
+		Buttons<ePlantTapped>((GameObject)Resources.Load("PlantDlg"));
+		Buttons<eHarvestTaps>((GameObject)Resources.Load("HarvestDlg"));
+		Buttons<eReviveTaps>((GameObject)Resources.Load("ReviveDlg"));
+		Buttons<eReviveCropTaps>((GameObject)Resources.Load("ReviveCropDlg"));
+		// The inventory's tabs call cInventory's tab callbacks.
+		GameObject inventory = (GameObject)Resources.Load("inventory");
+		EventDelegate.Set(inventory.transform.Find("OnInventoryTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnInventoryTabClicked());
+		EventDelegate.Set(inventory.transform.Find("OnStorageTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnStorageTabClicked());
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

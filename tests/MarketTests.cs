@@ -55,7 +55,7 @@ public class MarketTests : GameTest
 		Assert.Equal("$0.99", market.gemsItem1.GetComponent<rPremiumItem>().itemLocalisedPrice.text);
 
 		// The store answers unpaid: nothing is sent, nothing granted.
-		market.gemsItem3.GetComponent<ePremiumItemBuy>().Buy();
+		UICamera.Notify(market.gemsItem3, "OnClick", null);
 		EngineLoop.RunFrames(5);
 		Assert.Equal(0, RequestCount("POST dap/f"));
 		Assert.Equal(20, Data.Gems);
@@ -80,7 +80,7 @@ public class MarketTests : GameTest
 		rPremiumMarket market = OpenPremiumMarket(false);
 		Singleton<cData>.Instance.GameData.IsPrepModeON = true;
 
-		market.gemsItem1.GetComponent<ePremiumItemBuy>().Buy();
+		UICamera.Notify(market.gemsItem1, "OnClick", null);
 		EngineLoop.RunFrames(5);
 
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PREP_MODE_DESC"), DialogText());
@@ -105,33 +105,19 @@ public class MarketTests : GameTest
 		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
 	}
 
+	// The check the start makes once billing is initialised: the next start sends the purchase again, and
+	// its reply reaches the HUD once the map is there.
 	[Fact]
 	public void J41_APendingPurchaseIsSentAgainAtTheNextStartAndCleared()
 	{
 		LoadPastTutorial();
 		// The store's purchase was stored as pending, and its confirmation was lost.
 		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-3", "tran-3");
-
-		// The check the start makes once billing is initialised.
-		Singleton<cInappHelper>.Instance.CheckForPendingPurchases();
-		RunUntil(() => Data.Gems == 30);
-
-		Assert.Equal(1, RequestCount("POST dap/f"));
-		Assert.Equal(30, player.Gems);
-		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
-		AssertNoException();
-	}
-
-	// The retry the start makes itself: its reply reaches the HUD once the map is there.
-	[Fact]
-	public void J41_APendingPurchaseRetriedByTheStartReachesTheHud()
-	{
-		LoadPastTutorial();
-		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-5", "tran-5");
 		EngineLoop.Reset();
 		Load();
-		RunUntil(() => Singleton<cPlayerPrefs>.Instance.PendingPurchase == null);
+		RunUntil(() => Data.Gems == 30 && Singleton<cPlayerPrefs>.Instance.PendingPurchase == null);
 
+		Assert.Equal(1, RequestCount("POST dap/f"));
 		Assert.Equal(30, player.Gems);
 		Assert.Equal("30", Singleton<cHUD>.Instance.hudRefs.diamonds.text);
 		AssertNoException();
@@ -144,7 +130,8 @@ public class MarketTests : GameTest
 		Singleton<cInappHelper>.Instance.AddPendingPurchase("gems.pack1", "receipt-4", "tran-4");
 		Singleton<cPlayerPrefs>.Instance.IcrementPurchaseRetryCountByOne();
 
-		Singleton<cInappHelper>.Instance.CheckForPendingPurchases();
+		EngineLoop.Reset();
+		Load();
 		EngineLoop.RunFrames(5);
 
 		Assert.Equal(0, RequestCount("POST dap/f"));
@@ -158,7 +145,7 @@ public class MarketTests : GameTest
 		LoadPastTutorial();
 		rPremiumMarket market = OpenPremiumMarket(true);
 
-		market.goldItem1.GetComponent<ePremiumItemBuy>().Buy();
+		UICamera.Notify(market.goldItem1, "OnClick", null);
 		RunUntil(() => Data.Gold == 2000);
 
 		Assert.Contains("GET lc/f/" + player.UniqueId + "/5101", server.Requests);
@@ -258,15 +245,6 @@ public class MarketTests : GameTest
 		AssertNoException();
 	}
 
-	// The VIP market's card of a VIP item or hero, its tap handler started as when the card shows.
-	private static eMarketBaseItemClick VipCard(int itemId)
-	{
-		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "item" && g.GetComponent<rMarketItem>().ItemId == itemId);
-		eMarketBaseItemClick click = card.GetComponent<eMarketBaseItemClick>();
-		click.Start();
-		return click;
-	}
-
 	[Fact]
 	public void J44_AVipHeroIsBoughtWithGemsOnceTheTierIsReached()
 	{
@@ -330,9 +308,8 @@ public class MarketTests : GameTest
 		Click(OpenMarket().marketRef.marketMenu, "BoostsClicked");
 
 		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "marketExpansionItem(Clone)" && g.GetComponent<rMarketItem>().ItemId == 5003);
-		eMarketBoostExpandItemClick click = card.GetComponent<eMarketBoostExpandItemClick>();
-		click.Start();
-		click.OnClick();
+		EngineLoop.RunFrames(1);
+		UICamera.Notify(card, "OnClick", null);
 		Click(Opened("MultiPurchaseDlg"), "Buy");
 		RunUntil(() => Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount == 1);
 
@@ -342,7 +319,7 @@ public class MarketTests : GameTest
 
 		// Out of energy: the refill dialog offers the potion owned, and refilling turns on drinking it.
 		Singleton<cRefillDialogView>.Instance.Open(cRefillDialogView.BoostType.Energy, true);
-		Singleton<cRefillDialogView>.Instance.RefillTapped();
+		Click(Opened("YesNoDialog"), "YesButtonTapped");
 		Assert.True(Singleton<cData>.Instance.GameData.IsAutoDrinkEnable);
 		AssertNoException();
 	}
