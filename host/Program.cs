@@ -210,6 +210,7 @@ public static class GameHost
 		WireArmyButtons();
 		WireBaseAndQuestButtons(hud);
 		WireAllianceAndSettingsButtons();
+		WireHeroAndQuestTaps();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
 	}
 
@@ -549,6 +550,33 @@ public static class GameHost
 		Buttons<eTutorial>(tutorial.gameObject);
 		Buttons<eRegisterNameDialog>(tutorial.registerName);
 		Buttons<eCloseAndSpendSkills>((GameObject)Resources.Load("LevelUp"));
+	}
+
+	// The altar's panel and tabs, the summon tiers, the summoned hero's view, the evolve and enhance panels,
+	// the hero and feeder selectors, the feeder slider, the hero list and the error and maintenance dialogs
+	// hold their handlers' buttons, as the prefabs wired them.
+	private static void WireHeroAndQuestTaps()
+	{
+		Buttons<eAltarMainPanel>((GameObject)Resources.Load("AltarMainPanel"));
+		Buttons<eSummon>((GameObject)Resources.Load("SummonTier"));
+		Buttons<eSummonHero>((GameObject)Resources.Load("SummonHeroViewPanel"));
+		Buttons<eEvolvePanel>((GameObject)Resources.Load("EvolvePanel"));
+		Buttons<eEnhancePanel>((GameObject)Resources.Load("EnhancePanel"));
+		Buttons<eHeroSelectorScreen>((GameObject)Resources.Load("HeroSelectorScreen"));
+		// A hero card takes the tap itself (OnClick).
+		((GameObject)Resources.Load("HeroSelectorScreenCard")).GetComponent<eHeroSelectorScreenCard>();
+		Buttons<eFeederSelectorScreen>((GameObject)Resources.Load("FeederSelectorScreen"));
+		Buttons<eHeroSliderSelector>((GameObject)Resources.Load("HeroSelectorSliderPanel"));
+		Buttons<eViewYourHeroesDialog>((GameObject)Resources.Load("ViewYourHeroesDialog"));
+		// Each champion card's assign and info buttons.
+		foreach (GameObject card in ((GameObject)Resources.Load("ChampionsPanel")).GetComponent<rChampionsPanel>().championCardList)
+		{
+			rChampionCard cardRefs = card.GetComponent<rChampionCard>();
+			OnClick(cardRefs.assignButton, card.GetComponent<eChampionCard>(), "ChampionTapped");
+			OnClick(cardRefs.infoButton, card.GetComponent<eChampionCard>(), "ChampionInfoTapped");
+		}
+		Buttons<eErrorDialog>((GameObject)Resources.Load("ErrorDialog"));
+		Buttons<eMaintenanceDialog>((GameObject)Resources.Load("MaintenanceDialog"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

@@ -17,18 +17,25 @@ public class HeroTests : GameTest
 		EngineLoop.RunFrames(90);
 	}
 
-	// Opens the altar on the tab, as the HUD's and the market's taps do, and lets its views build.
-	private static eAltarMainPanel OpenAltar(cAltarMainPanel.CurrentTab tab)
+	// Opens the altar from the HUD's market and taps its tab (if any), and lets its views build.
+	private static GameObject OpenAltar(cAltarMainPanel.CurrentTab tab)
 	{
-		Singleton<cAltarMainPanel>.Instance.OpenAltarOfHeroes(false, tab);
+		ClickHud("MenuBtnClicked");
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "AltarOfHerosClicked");
 		EngineLoop.RunFrames(5);
-		return Singleton<cAltarMainPanelView>.Instance.altarOfHeroes.GetComponent<eAltarMainPanel>();
+		GameObject altar = Singleton<cAltarMainPanelView>.Instance.altarOfHeroes;
+		if (tab != cAltarMainPanel.CurrentTab.None)
+		{
+			Click(altar, tab + "ButtonTapped");
+			EngineLoop.RunFrames(5);
+		}
+		return altar;
 	}
 
 	// The hero selector's card of the hero, as tapped.
 	private static void TapHeroCard(string heroId)
 	{
-		Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == heroId).GetComponent<eHeroSelectorScreenCard>().OnClick();
+		UICamera.Notify(Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == heroId).gameObject, "OnClick", null);
 		EngineLoop.RunFrames(1);
 	}
 
@@ -37,16 +44,16 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player => { });
 
-		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		GameObject altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
 		Assert.Equal(DG.Tweening.AutoPlay.None, DG.Tweening.DOTween.defaultAutoPlay);
 		Assert.True(Singleton<cIso>.Instance.isUIOpen);
-		altar.SummonButtonTapped();
+		Click(altar, "SummonButtonTapped");
 		EngineLoop.RunFrames(5);
 		Assert.NotNull(Singleton<cSummonView>.Instance.summonTier);
-		altar.EnhanceButtonTapped();
-		altar.EvolveButtonTapped();
-		altar.AssignButtonTapped();
-		altar.CloseButtonTapped();
+		Click(altar, "EnhanceButtonTapped");
+		Click(altar, "EvolveButtonTapped");
+		Click(altar, "AssignButtonTapped");
+		Click(altar, "CloseButtonTapped");
 		EngineLoop.RunFrames(5);
 
 		Assert.Equal(DG.Tweening.AutoPlay.All, DG.Tweening.DOTween.defaultAutoPlay);
@@ -61,7 +68,7 @@ public class HeroTests : GameTest
 		LoadAfter(player => { });
 		OpenAltar(cAltarMainPanel.CurrentTab.Summon);
 
-		Singleton<cSummonView>.Instance.summonTier.GetComponent<eSummon>().SummonTier1Tapped();
+		Click(Singleton<cSummonView>.Instance.summonTier, "SummonTier1Tapped");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.HeroDictionary.Count == 1);
 
 		Assert.Equal("GET hero_summon/summon_tier/" + Uid + "/1", server.Requests.Last(r => r.StartsWith("GET hero_summon/")));
@@ -99,11 +106,11 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player => { });
 		OpenAltar(cAltarMainPanel.CurrentTab.Summon);
-		Singleton<cSummonView>.Instance.summonTier.GetComponent<eSummon>().SummonTier1Tapped();
+		Click(Singleton<cSummonView>.Instance.summonTier, "SummonTier1Tapped");
 		RunUntil(() => Singleton<cSummonHeroView>.Instance.summonHeroView != null);
 
 		// Closed while it grows: the card is gone before its background has faded in.
-		Singleton<cSummonHeroView>.Instance.summonHeroView.GetComponent<eSummonHero>().CloseButtonTapped();
+		Click(Singleton<cSummonHeroView>.Instance.summonHeroView, "CloseButtonTapped");
 		RunUntil(() => Singleton<cSummonHeroView>.Instance.summonHeroView == null);
 		EngineLoop.RunFrames(120);
 
@@ -116,7 +123,7 @@ public class HeroTests : GameTest
 		LoadAfter(player => { player.Gems = 9; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Summon);
 
-		Singleton<cSummonView>.Instance.summonTier.GetComponent<eSummon>().SummonTier1Tapped();
+		Click(Singleton<cSummonView>.Instance.summonTier, "SummonTier1Tapped");
 		EngineLoop.RunFrames(5);
 
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_NEED_MORE_GEMS"), Singleton<rNeedCurrency>.Instance.title.text);
@@ -129,10 +136,10 @@ public class HeroTests : GameTest
 	public void TheFreeDailySummonGivesAHeroAndWaitsADay()
 	{
 		LoadAfter(player => { });
-		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		GameObject altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
 		Assert.True(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
 
-		altar.FreeSummonButtonTapped();
+		Click(altar, "FreeSummonButtonTapped");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.HeroDictionary.Count == 1);
 
 		Assert.Equal("GET hero_summon/summon_daily/" + Uid, server.Requests.Last(r => r.StartsWith("GET hero_summon/")));
@@ -143,7 +150,7 @@ public class HeroTests : GameTest
 		Assert.Equal(server.Player(Uid).Gems, Singleton<cData>.Instance.PlayerData.Gems);
 
 		// The next start, before the day is out: the free summon stays off.
-		altar.CloseButtonTapped();
+		Click(altar, "CloseButtonTapped");
 		EngineLoop.Reset();
 		Load();
 		OpenAltar(cAltarMainPanel.CurrentTab.None);
@@ -164,9 +171,9 @@ public class HeroTests : GameTest
 		Assert.False(leftHandCard.assignButton.enabled);
 		Assert.True(leaderCard.assignButton.enabled);
 
-		leaderCard.GetComponent<eChampionCard>().ChampionTapped();
+		UICamera.Notify(leaderCard.assignButton.gameObject, "OnClick", null);
 		rHeroSelectorScreenCard heroCard = Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(card => card.hero != null && card.hero.HeroInstanceID == "501");
-		heroCard.GetComponent<eHeroSelectorScreenCard>().OnClick();
+		UICamera.Notify(heroCard.gameObject, "OnClick", null);
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Leader != null);
 
 		Assert.Equal("GET altar_of_heroes/assign_champion/" + Uid + "/i2005/501", server.Requests.Last(r => r.StartsWith("GET altar_of_heroes/")));
@@ -184,19 +191,20 @@ public class HeroTests : GameTest
 		LoadAfter(player => { player.Heroes["500"] = 2001; player.Heroes["501"] = 2002; player.Champions["i2005"] = "500"; });
 
 		// Your heroes, from the altar; a hero's card opens its detail.
-		eAltarMainPanel altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
-		altar.ViewHeroesButtonTapped();
+		GameObject altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
+		Click(altar, "ViewHeroesButtonTapped");
 		rViewHeroesHeroCell[] cells = Object.FindObjectsOfType<rViewHeroesHeroCell>().Where(cell => cell.hero != null).ToArray();
 		Assert.Equal(new[] { "500", "501" }, cells.Select(cell => cell.hero.HeroInstanceID).OrderBy(id => id));
 		rViewHeroesHeroCell champion = cells.Single(cell => cell.hero.HeroInstanceID == "500");
 		Assert.Equal("10", champion.heroAttack.text);
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.Leader.GetChampionName(), champion.championTypeLabel.text);
-		champion.GetComponent<eViewHeroesHeroCell>().OnClick();
+		UICamera.Notify(champion.gameObject, "OnClick", null);
 		Assert.NotNull(Object.FindObjectOfType<rHeroDetailView>());
 
 		// Your champions, from the stats.
-		Singleton<cViewYourHeroesDialog>.Instance.Close();
-		altar.CloseButtonTapped();
+		Click(Object.FindObjectOfType<rViewYourHeroesDialog>().gameObject, "CloseButtonTapped");
+		Click(altar, "CloseButtonTapped");
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "Close");
 		ClickHud("StatBtnClicked");
 		Click(Singleton<cStats>.Instance.statsRef.gameObject, "ViewChampions");
 		EngineLoop.RunFrames(5);
@@ -211,13 +219,13 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player => { player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
-		eEvolvePanel evolve = Object.FindObjectOfType<rEvolvePanel>().GetComponent<eEvolvePanel>();
+		GameObject evolve = Object.FindObjectOfType<rEvolvePanel>().gameObject;
 
-		evolve.HeroToBeEvolvedTapped();
+		Click(evolve, "HeroToBeEvolvedTapped");
 		TapHeroCard("600");
-		evolve.FeederTapped();
+		Click(evolve, "FeederTapped");
 		TapHeroCard("601");
-		evolve.EvolveButtonTapped();
+		Click(evolve, "EvolveButtonTapped");
 		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("601"));
 
 		Assert.Equal("GET hero_evolution/evolve/" + Uid + "/600/601/0", server.Requests.Last(r => r.StartsWith("GET hero_evolution/")));
@@ -245,17 +253,17 @@ public class HeroTests : GameTest
 			player.Heroes["702"] = 2001;
 		});
 		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
-		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
+		GameObject enhance = Object.FindObjectOfType<rEnhancePanel>().gameObject;
 
-		enhance.HeroToBeEnhancedTapped();
+		Click(enhance, "HeroToBeEnhancedTapped");
 		TapHeroCard("700");
-		enhance.FeederTapped();
+		Click(enhance, "FeederTapped");
 		foreach (rFeederSelectorScreenCard card in Object.FindObjectsOfType<rFeederSelectorScreenCard>().Where(card => card.feeders != null && card.feeders.Count > 0))
 		{
-			card.GetComponent<eFeederSelectorScreenCard>().OnClick();
+			UICamera.Notify(card.gameObject, "OnClick", null);
 		}
-		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().DoneButtonTapped();
-		enhance.EnhanceButtonTapped();
+		Click(Object.FindObjectOfType<rFeederSelectorScreen>().gameObject, "DoneButtonTapped");
+		Click(enhance, "EnhanceButtonTapped");
 		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("701"));
 
 		Assert.Equal("POST hero_enhancement/enhance/" + Uid + "/700/0", server.Requests.Last(r => r.StartsWith("POST hero_enhancement/")));
@@ -279,10 +287,10 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player => { player.Heroes["700"] = 2002; player.Heroes["701"] = 2001; player.Heroes["702"] = 2001; player.Heroes["703"] = 2001; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
-		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
-		enhance.HeroToBeEnhancedTapped();
+		GameObject enhance = Object.FindObjectOfType<rEnhancePanel>().gameObject;
+		Click(enhance, "HeroToBeEnhancedTapped");
 		TapHeroCard("700");
-		enhance.FeederTapped();
+		Click(enhance, "FeederTapped");
 
 		// The three alike feeders are one card; its slider, moved to the middle, picks two of them.
 		rFeederSelectorScreenCard stack = Object.FindObjectsOfType<rFeederSelectorScreenCard>().Single(card => card.feeders != null && card.feeders.Count > 0);
@@ -290,9 +298,9 @@ public class HeroTests : GameTest
 		rHeroSliderSelector panel = Object.FindObjectOfType<rHeroSliderSelector>();
 		panel.slider.value = 0.5f;
 		Assert.Equal("2/3", panel.selectedCountLabel.text);
-		panel.GetComponent<eHeroSliderSelector>().OkButtonTapped();
-		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().DoneButtonTapped();
-		enhance.EnhanceButtonTapped();
+		Click(panel.gameObject, "OkButtonTapped");
+		Click(Object.FindObjectOfType<rFeederSelectorScreen>().gameObject, "DoneButtonTapped");
+		Click(enhance, "EnhanceButtonTapped");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.HeroDictionary.Count == 2);
 
 		Assert.Equal(20, Singleton<cData>.Instance.PlayerData.HeroDictionary["700"].Exp);
@@ -306,18 +314,18 @@ public class HeroTests : GameTest
 		// 703 has other experience than 700, so each has a card of its own.
 		LoadAfter(player => { player.Heroes["700"] = 2002; player.Heroes["701"] = 2001; player.Heroes["703"] = 2002; player.HeroProgress["703"] = new Dictionary<string, int> { { "f134", 5 } }; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
-		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
-		enhance.HeroToBeEnhancedTapped();
-		eHeroSelectorScreen heroTabs = Object.FindObjectOfType<rHeroSelectorScreen>().GetComponent<eHeroSelectorScreen>();
+		GameObject enhance = Object.FindObjectOfType<rEnhancePanel>().gameObject;
+		Click(enhance, "HeroToBeEnhancedTapped");
+		GameObject heroTabs = Object.FindObjectOfType<rHeroSelectorScreen>().gameObject;
 		Func<string[]> heroes = () => Object.FindObjectsOfType<rHeroSelectorScreenCard>().Where(c => c.hero != null && c.gameObject.activeInHierarchy).Select(c => c.hero.HeroInstanceID).OrderBy(id => id).ToArray();
-		heroTabs.CommonTabTapped();
+		Click(heroTabs, "CommonTabTapped");
 		Assert.Equal(new[] { "701" }, heroes());
-		heroTabs.AllTabTapped();
+		Click(heroTabs, "AllTabTapped");
 		Assert.Equal(new[] { "700", "701", "703" }, heroes());
 
 		TapHeroCard("700");
-		enhance.FeederTapped();
-		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().UncommonTabTapped();
+		Click(enhance, "FeederTapped");
+		Click(Object.FindObjectOfType<rFeederSelectorScreen>().gameObject, "UncommonTabTapped");
 		Assert.Equal(new[] { "703" }, Object.FindObjectsOfType<rFeederSelectorScreenCard>().Where(c => c.feeders != null && c.feeders.Count > 0 && c.gameObject.activeInHierarchy).Select(c => c.feeders[0].HeroInstanceID));
 		AssertNoException();
 	}
@@ -327,15 +335,15 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player => { player.Coins = 50; player.BankCoins = 100; player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
-		eEvolvePanel evolve = Object.FindObjectOfType<rEvolvePanel>().GetComponent<eEvolvePanel>();
-		evolve.HeroToBeEvolvedTapped();
+		GameObject evolve = Object.FindObjectOfType<rEvolvePanel>().gameObject;
+		Click(evolve, "HeroToBeEvolvedTapped");
 		TapHeroCard("600");
-		evolve.FeederTapped();
+		Click(evolve, "FeederTapped");
 		TapHeroCard("601");
 
-		evolve.EvolveButtonTapped();
+		Click(evolve, "EvolveButtonTapped");
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET hero_evolution/"));
-		Singleton<cVaultDialogView>.Instance.PurchaseConfirmed();
+		Click(Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
 		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("601"));
 
 		Assert.Equal("GET hero_evolution/evolve/" + Uid + "/600/601/1", server.Requests.Last(r => r.StartsWith("GET hero_evolution/")));
@@ -352,14 +360,14 @@ public class HeroTests : GameTest
 		// The server knows of a spend the client has not seen yet.
 		server.Player(Uid).Coins = 10;
 		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
-		eEnhancePanel enhance = Object.FindObjectOfType<rEnhancePanel>().GetComponent<eEnhancePanel>();
-		enhance.HeroToBeEnhancedTapped();
+		GameObject enhance = Object.FindObjectOfType<rEnhancePanel>().gameObject;
+		Click(enhance, "HeroToBeEnhancedTapped");
 		TapHeroCard("700");
-		enhance.FeederTapped();
-		Object.FindObjectsOfType<rFeederSelectorScreenCard>().Single(card => card.feeders != null && card.feeders.Count > 0).GetComponent<eFeederSelectorScreenCard>().OnClick();
-		Object.FindObjectOfType<rFeederSelectorScreen>().GetComponent<eFeederSelectorScreen>().DoneButtonTapped();
+		Click(enhance, "FeederTapped");
+		UICamera.Notify(Object.FindObjectsOfType<rFeederSelectorScreenCard>().Single(card => card.feeders != null && card.feeders.Count > 0).gameObject, "OnClick", null);
+		Click(Object.FindObjectOfType<rFeederSelectorScreen>().gameObject, "DoneButtonTapped");
 
-		enhance.EnhanceButtonTapped();
+		Click(enhance, "EnhanceButtonTapped");
 		RunUntil(() => Singleton<cCommonDialog>.Instance.IsOpen);
 
 		Assert.Contains(server.Requests, r => r.StartsWith("POST hero_enhancement/"));

@@ -147,7 +147,7 @@ public class SessionTests : GameTest
 		Assert.Contains("\"UserID\":\"" + uid + "\"", server.ErrorReports[0]);
 
 		int requests = server.Requests.Count;
-		dialog.GetComponent<eErrorDialog>().ErrorDialogBtnClick();
+		Click(dialog.gameObject, "ErrorDialogBtnClick");
 		RunUntil(() => GameHost.Phase != kLoading.LOADING_PHASE.LoadingCompleted, 5);
 		Assert.True(GameHost.RunUntilLoaded(GameHost.DefaultFrameLimit, null));
 		Assert.Contains(server.Requests.Skip(requests), r => r.StartsWith("GET ec/f/" + uid + "/"));
@@ -191,7 +191,7 @@ public class SessionTests : GameTest
 		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
 
 		int requests = server.Requests.Count;
-		dialog.GetComponent<eErrorDialog>().ErrorDialogBtnClick();
+		Click(dialog.gameObject, "ErrorDialogBtnClick");
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cErrorHandler>.Instance.connectionError);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<rErrorDialog>());
@@ -218,7 +218,7 @@ public class SessionTests : GameTest
 		EngineLoop.RunFrames(5);
 		Assert.Empty(server.ErrorReports);
 
-		dialog.GetComponent<eMaintenanceDialog>().Quit();
+		Click(dialog.gameObject, "Quit");
 		Assert.True(EngineLoop.QuitRequested);
 		AssertNoException();
 	}
@@ -254,7 +254,7 @@ public class SessionTests : GameTest
 		LocalNotifications.CancelAll();
 		EngineLoop.PressKey(KeyCode.Escape);
 		EngineLoop.RunFrames(1);
-		UnityEngine.Object.FindObjectOfType<rYesNoDialog>().GetComponent<eYesNoDialog>().YesButtonTapped();
+		Click(UnityEngine.Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
 		Assert.True(EngineLoop.QuitRequested);
 		Assert.NotEmpty(LocalNotifications.Scheduled);
 		AssertNoException();
@@ -328,7 +328,7 @@ public class SessionTests : GameTest
 		input.value = "";
 		input.Insert(name);
 		int requests = server.Requests.Count;
-		dialog.GetComponent<eRegisterNameDialog>().OkTapped();
+		Click(dialog.gameObject, "OkTapped");
 		EngineLoop.RunFrames(1);
 		if (server.Requests.Count == requests) return false;
 		RunUntil(() => !Singleton<SNSLoader>.Instance.isShowing);
