@@ -352,9 +352,11 @@ public class SettingsTests : GameTest
 		Assert.Equal(shown + 1, UserSupport.conversationsShown);
 		Assert.False(hud.userFeedbackNotificationBubble.activeSelf);
 
-		// Support answers: the next count (as the HUD asks for it when it shows) lights the badge.
+		// Support answers: at the next start the HUD asks for the count as it shows, which lights the badge.
 		UserSupport.Reply("We are on it");
-		Singleton<cUserFeedback>.Instance.FetchNotificationCount();
+		EngineLoop.Reset();
+		Load();
+		hud = Singleton<cHUD>.Instance.hudRefs;
 		Assert.True(hud.userFeedbackNotificationBubble.activeSelf);
 		Assert.Equal("1", hud.userFeedbackNotificationCount.text);
 		ClickHud("SettingsClicked");

@@ -44,7 +44,14 @@ public class SystemTests : GameTest
 		Assert.Contains("DOMINION_LOAD", events);
 		Assert.Contains("CustomEvent DOMINION_LOAD", UnityEngine.Analytics.Analytics.Recorded.Skip(unity));
 
-		Singleton<cAnalytics>.Instance.LogTutorialStepEnd(3);
+		// The tutorial's market step ends as the player taps the HUD's market button.
+		EngineLoop.RunFrames(200);
+		rTutorial tutorial = Singleton<cTutorialViewNew>.Instance.refTutorial;
+		Click(tutorial.gameObject, "AssistantClicked");
+		EngineLoop.RunFrames(120);
+		Click(tutorial.gameObject, "AssistantClicked");
+		EngineLoop.RunFrames(120);
+		ClickHud("MenuBtnClicked");
 		Assert.Equal("tutorial:step03:end", GameAnalyticsSDK.GameAnalytics.designEvents.Last());
 		AssertNoException();
 	}
