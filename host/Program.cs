@@ -553,8 +553,8 @@ public static class GameHost
 	}
 
 	// The altar's panel and tabs, the summon tiers, the summoned hero's view, the evolve and enhance panels,
-	// the hero and feeder selectors, the feeder slider, the hero list and the error and maintenance dialogs
-	// hold their handlers' buttons, as the prefabs wired them.
+	// the hero and feeder selectors, the feeder slider, the hero list, the error and maintenance dialogs and
+	// the harvest dialog hold their handlers' buttons, as the prefabs wired them.
 	private static void WireHeroAndQuestTaps()
 	{
 		Buttons<eAltarMainPanel>((GameObject)Resources.Load("AltarMainPanel"));
@@ -577,6 +577,7 @@ public static class GameHost
 		}
 		Buttons<eErrorDialog>((GameObject)Resources.Load("ErrorDialog"));
 		Buttons<eMaintenanceDialog>((GameObject)Resources.Load("MaintenanceDialog"));
+		Buttons<eHarvestTaps>((GameObject)Resources.Load("HarvestDlg"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

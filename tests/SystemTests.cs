@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using DarkTonic.MasterAudio;
 using UnityEngine;
@@ -110,16 +111,13 @@ public class SystemTests : GameTest
 	[Fact]
 	public void J66_AGoalCountsTheHarvestsItTracksAndPaysItsRewardOnce()
 	{
-		PlayerPrefs.SetInt(kPlayerPrefs.DELETED_PLAYER, 1);
-		PlayerPrefs.SetInt(kPlayerPrefs.IS_TUTORIAL_COMPLETED, 1);
-		Load();
-		GameServerPlayer player = server.Player(PlayerPrefs.GetString(kPlayerPrefs.UNIQUE_ID));
+		GameServerPlayer player = LoadPastTutorialAfter(p => Grow(p, 2));
 		ClickHud("GoalsButtonClicked");
-		Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
-		Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
+		HarvestAll();
 		RunUntil(() => player.GoalCounts.ContainsKey(6001) && player.GoalCounts[6001] == "2");
 
-		// The next start restores the count the server keeps.
+		// The next start, with three grown plots, restores the count the server keeps.
+		Grow(player, 3);
 		EngineLoop.Reset();
 		Load();
 		ClickHud("GoalsButtonClicked");
@@ -127,11 +125,9 @@ public class SystemTests : GameTest
 		Assert.Equal(2, goal.currentCount);
 		int gold = Singleton<cData>.Instance.PlayerData.Gold;
 
-		for (int i = 0; i < 3; i++)
-		{
-			Singleton<cGoalsUpdate>.Instance.Update_GOAL_HARVEST(3201);
-		}
-		RunUntil(() => player.GoalsPaid.Contains(6001) && Singleton<cData>.Instance.PlayerData.Gold == gold + 100);
+		// The three crops' income (60 each) and the goal's reward.
+		HarvestAll();
+		RunUntil(() => player.GoalsPaid.Contains(6001) && Singleton<cData>.Instance.PlayerData.Gold == gold + 3 * 60 + 100);
 		Assert.Equal(5, goal.currentCount);
 		Assert.Contains(goal, Singleton<cGoals>.Instance.goalsModel.completedGoals);
 		Assert.StartsWith("GET sq/f/" + player.UniqueId + "/6001/5/5002/", server.Requests.Last(r => r.StartsWith("GET sq/f/")));
@@ -140,8 +136,26 @@ public class SystemTests : GameTest
 		Singleton<cGoalServer>.Instance.saveGoalData(goal);
 		RunUntil(() => server.Requests.Count(r => r.StartsWith("GET sq/f/")) == 6);
 		EngineLoop.RunFrames(30);
-		Assert.Equal(gold + 100, Singleton<cData>.Instance.PlayerData.Gold);
-		Assert.Equal(gold + 100, player.Coins);
+		Assert.Equal(gold + 3 * 60 + 100, Singleton<cData>.Instance.PlayerData.Gold);
+		Assert.Equal(gold + 3 * 60 + 100, player.Coins);
 		AssertNoException();
+	}
+
+	// The player's plots "1" to "n", each with crop 3201 grown (planted 400 s ago, grown after 300 s).
+	private static void Grow(GameServerPlayer player, int n)
+	{
+		for (int i = 1; i <= n; i++)
+		{
+			player.Inventory[i.ToString()] = GameServer.FarmPlot(8 + 2 * i, 10);
+			player.Inventory[i.ToString()].CropItemId = 3201;
+			player.Inventory[i.ToString()].CropTimeStamp = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds - 400;
+		}
+	}
+
+	// A tap on a grown plot, and the harvest dialog's All.
+	private static void HarvestAll()
+	{
+		Tap(Singleton<cFarming>.Instance.GetGrownFarmPlots().First());
+		Click(UnityEngine.Object.FindObjectOfType<rHarvestDlg>().gameObject, "AllCropsTapped");
 	}
 }
