@@ -201,10 +201,9 @@ public static class GameHost
 		WireVault(dialogs.vaultDlg);
 		PlaceScreens(hud);
 		PlaceMaps();
-		PlaceHubCompletion();
 		WireHandlers(chat);
-		PlaceUpgradeButton(hud);
-		WireHud(hud);
+		// The HUD's buttons stand in its container, each named for the eHUDClick handler its On Click calls.
+		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
 		WireMarketButtons();
 		WireSocialButtons();
 		WireArmyButtons();
@@ -230,10 +229,12 @@ public static class GameHost
 	// zone (three hubs) hold their lists; their arrows, zone and hub buttons call eContinent and eZone. Each
 	// hub's path holds a plain tile before each of the bundled catalog's quests of the hub (job numbers
 	// from 1), tapped through eTile. The battle's armies hold two soldiers each, its ten hero cards their
-	// grade border, and its flee dialogs wait hidden.
+	// grade border, and its flee dialogs wait hidden. The hub completion view holds an icon per hero order
+	// (five) and a star per evolution.
 	private static void PlaceMaps()
 	{
 		Prefab<rDominion>("Dominion", 6);
+		Prefab<rHubCompletionView>("HubCompletionView", 5);
 		rContinent continents = Prefab<rContinent>("Continents", 3);
 		eContinent arrows = continents.GetComponent<eContinent>();
 		OnClick(continents.previousButton, arrows, "PreviousArrowTapped");
@@ -308,12 +309,6 @@ public static class GameHost
 			call.parameters[0].obj = button.gameObject;
 		}
 		button.onClick.Add(call);
-	}
-
-	// The hub completion view's prefab holds an icon per hero order (five) and a star per evolution.
-	private static void PlaceHubCompletion()
-	{
-		Prefab<rHubCompletionView>("HubCompletionView", 5);
 	}
 
 	// The social screens' buttons, each named for its handler, as the prefabs wired them: the leaderboard's
@@ -405,13 +400,6 @@ public static class GameHost
 		EventDelegate.Set(vip.transform.Find("closeBtn").GetComponent<UIButton>().onClick, vipHandlers.Close);
 	}
 
-	// The HUD's buttons stand in its container, each named for the eHUDClick handler its On Click calls,
-	// as the scene wired them.
-	private static void WireHud(rHUD hud)
-	{
-		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
-	}
-
 	// The army's screens and dialogs hold their handlers' buttons, as the prefabs wired them: the level-up
 	// dialog, the stats screen with its skills and armory tabs, the soldiers' and sell dialogs, and the
 	// need-currency dialog.
@@ -455,10 +443,12 @@ public static class GameHost
 		OnClick(tabs.baseDefenceTab, tabTaps, "DefenceTabClicked");
 		OnClick(tabs.baseDecoreTab, tabTaps, "DecoreTabClicked");
 		OnClick(tabs.baseFloorsTab, tabTaps, "FloorsTabClicked");
-		// The tapped object's dialog: its info, sell and plant buttons carry the UIButton and sprite its
-		// references name (as its upgrade button does); each button calls its eIsoDlgTaps handler.
+		// The tapped object's dialog: its upgrade, info, sell and plant buttons carry the UIButton and sprite
+		// its references name; each button calls its eIsoDlgTaps handler.
 		rIsoDlgBtn iso = hud.isoDlgObjTapped.GetComponent<rIsoDlgBtn>();
 		eIsoDlgTaps isoTaps = hud.isoDlgObjTapped.GetComponent<eIsoDlgTaps>();
+		iso.upgradeBtnUIButton = iso.upgradeBtn.GetComponent<UIButton>();
+		iso.upgradeBtnSprite = iso.upgradeBtn.GetComponent<UISprite>();
 		iso.infoBtnUIButton = iso.infoBtn.GetComponent<UIButton>();
 		iso.infoBtnSprite = iso.infoBtn.GetComponent<UISprite>();
 		iso.sellBtnUIButton = iso.sellBtn.GetComponent<UIButton>();
@@ -471,6 +461,7 @@ public static class GameHost
 		OnClick(iso.storeBtnUIButton, isoTaps, "StoreTap");
 		OnClick(iso.sellBtnUIButton, isoTaps, "SellTap");
 		OnClick(iso.plantBtnUIButton, isoTaps, "PlantTap");
+		OnClick(iso.upgradeBtnUIButton, isoTaps, "UpgradeTap");
 		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
 		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));
 		// The region panel's select buttons (one a region, which the code shows or hides) and its buy
@@ -634,16 +625,6 @@ public static class GameHost
 			}
 		}
 		return handlers;
-	}
-
-	// The tapped object's dialog: its upgrade button carries the UIButton and sprite its references name,
-	// and a click on it calls the dialog's UpgradeTap.
-	private static void PlaceUpgradeButton(rHUD hud)
-	{
-		rIsoDlgBtn refs = hud.isoDlgObjTapped.GetComponent<rIsoDlgBtn>();
-		refs.upgradeBtnUIButton = refs.upgradeBtn.GetComponent<UIButton>();
-		refs.upgradeBtnSprite = refs.upgradeBtn.GetComponent<UISprite>();
-		refs.upgradeBtnUIButton.onClick.Add(new EventDelegate(hud.isoDlgObjTapped.GetComponent<eIsoDlgTaps>(), "UpgradeTap"));
 	}
 
 	// The info cell controller again, made once its cell is there (the placeholder could not give the

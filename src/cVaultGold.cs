@@ -47,12 +47,8 @@ public class cVaultGold : Singleton<cVaultGold>
 	public void Deposit()
 	{
 		int amount = Amount();
-		if (amount <= 0 || amount > Singleton<cData>.Instance.PlayerData.Gold)
-		{
-			Singleton<cCommonDialog>.Instance.Show("KEY_OOPS", "KEY_LOST_COINS", cCommonDialog.dialogButtonType.Ok, null);
-			return;
-		}
-		Singleton<cVaultGoldServer>.Instance.Deposit(amount);
+		if (!Refused(amount, Singleton<cData>.Instance.PlayerData.Gold))
+			Singleton<cVaultGoldServer>.Instance.Deposit(amount);
 	}
 
 	/// <summary>
@@ -61,12 +57,17 @@ public class cVaultGold : Singleton<cVaultGold>
 	public void Withdraw()
 	{
 		int amount = Amount();
-		if (amount <= 0 || amount > Singleton<cData>.Instance.PlayerData.BankCoins)
-		{
-			Singleton<cCommonDialog>.Instance.Show("KEY_OOPS", "KEY_LOST_COINS", cCommonDialog.dialogButtonType.Ok, null);
-			return;
-		}
-		Singleton<cVaultGoldServer>.Instance.Withdraw(amount);
+		if (!Refused(amount, Singleton<cData>.Instance.PlayerData.BankCoins))
+			Singleton<cVaultGoldServer>.Instance.Withdraw(amount);
+	}
+
+	// An amount of at least one coin and no more than is held goes on; else the player is told.
+	private bool Refused(int amount, int held)
+	{
+		if (amount > 0 && amount <= held)
+			return false;
+		Singleton<cCommonDialog>.Instance.Show("KEY_OOPS", "KEY_LOST_COINS", cCommonDialog.dialogButtonType.Ok, null);
+		return true;
 	}
 
 	private int Amount()
