@@ -75,8 +75,6 @@ public class cChampionsPanelView : Singleton<cChampionsPanelView> {
 	public void PopulateChampionCard(mHero champion, rChampionCard championCard, bool isLocked, int unlockLevel)
 	{
 		championCard.champion = champion;
-		// The locked branch does not hide orderIcons or infoButton, so a card that was filled
-		// before keeps showing them.
 		if(isLocked)
 		{
 			NGUITools.SetActive(championCard.questionMarkImage.gameObject, false);
@@ -84,6 +82,11 @@ public class cChampionsPanelView : Singleton<cChampionsPanelView> {
 			NGUITools.SetActive(championCard.championImage.gameObject, false);
 			NGUITools.SetActive(championCard.attackDefensePlaceholder.gameObject, false);
 			NGUITools.SetActive(championCard.cardFrame.gameObject, false);
+			foreach(UISprite orderIcon in championCard.orderIcons)
+			{
+				NGUITools.SetActive(orderIcon.gameObject, false);
+			}
+			NGUITools.SetActive(championCard.infoButton.gameObject, false);
 			NGUITools.SetActive(championCard.championSlotBackground.gameObject, true);
 			championCard.championSlotBackground.color = kAltarOfHeroes.BASE_COLORS[0];
 			

@@ -760,8 +760,8 @@ public class cIso : Singleton<cIso>
 		}
 		if (isoLib != null && isoLib.theIsoView.selectedObject != null)
 		{
-			isoLib.theIsoView.unselectObject();
 			Singleton<cIsoUI>.Instance.ObjectUnselected();
+			isoLib.theIsoView.unselectObject();
 		}
 	}
 
@@ -1003,6 +1003,7 @@ public class cIso : Singleton<cIso>
 		}
 		addToCurrentPlayerInventory(isoObject);
 		Tick();
+		Singleton<cHUD>.Instance.EnableHud();
 	}
 
 	/// <summary>

@@ -299,6 +299,8 @@ public class BaseTests : GameTest
 		Assert.Same(building, Placed("b1"));
 		Assert.False(player.Inventory["b1"].Stored);
 		Assert.True(player.Inventory["b1"].X >= 0);
+		// The HUD, hidden while the building was placed, is back.
+		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
 		AssertNoException();
 	}
 
@@ -463,6 +465,12 @@ public class BaseTests : GameTest
 		rSpyHUD hud = Object.FindObjectOfType<rSpyHUD>();
 		Assert.Equal(new[] { "Iron Wolves", "40", "3", "1", "+12", "-6" },
 			new[] { hud.allianceName.text, hud.honorPointsValue.text, hud.fightWonValue.text, hud.fightLostvalue.text, hud.honourPointWin.text, hud.honourPointLose.text });
+		// A tap on the rival's building opens its info; a tap on free ground closes it.
+		Tap(Placed("r1"));
+		Assert.Equal("Decoration 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
+		FingerGestures.RaiseTap(TileOnScreen(20, 20));
+		EngineLoop.RunFrames(2);
+		Assert.Null(Object.FindObjectOfType<rIsoInfo>());
 
 		Click(hud.gameObject, "BackClicked");
 		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);

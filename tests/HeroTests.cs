@@ -169,6 +169,8 @@ public class HeroTests : GameTest
 		rChampionCard leftHandCard = Object.FindObjectOfType<rChampionsPanel>().championCardList[1].GetComponent<rChampionCard>();
 		Assert.True(leftHandCard.lockImage.gameObject.activeSelf);
 		Assert.False(leftHandCard.assignButton.enabled);
+		Assert.False(leftHandCard.infoButton.gameObject.activeSelf);
+		Assert.DoesNotContain(leftHandCard.orderIcons, icon => icon.gameObject.activeSelf);
 		Assert.True(leaderCard.assignButton.enabled);
 
 		UICamera.Notify(leaderCard.assignButton.gameObject, "OnClick", null);

@@ -201,6 +201,8 @@ public class QuestTests : GameTest
 		RunUntil(() => RaidRow("Rival") != null);
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<rRaidsCell>());
 		Assert.Equal("5", RaidRow("Rival").armySizeLbl.text);
+		// A win pays Rival's level + 1 in experience, as the battle does.
+		Assert.Equal("4", RaidRow("Rival").xpLootLbl.text);
 		UICamera.Notify(RaidRow("Rival").scoutBtnLbl.transform.parent.gameObject, "OnClick", null);
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode);
 		Assert.Equal("Rival", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));

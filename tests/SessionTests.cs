@@ -142,6 +142,8 @@ public class SessionTests : GameTest
 		Assert.Equal(Text("KEY_CODE") + ": E-3", dialog.errorCode.text);
 		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
 		Assert.False(Singleton<cData>.Instance.GameData.StartGameTicker);
+		// The failed poll's own dialog finds its text: no error is logged.
+		Assert.True(EngineLoop.ErrorCount == 0, string.Join("\n", EngineLoop.Errors));
 		RunUntil(() => server.ErrorReports.Count > 0);
 		Assert.Contains("\"ErrorCode\":\"S_InvalidUser\"", server.ErrorReports[0]);
 		Assert.Contains("\"UserID\":\"" + uid + "\"", server.ErrorReports[0]);
@@ -217,6 +219,7 @@ public class SessionTests : GameTest
 		Assert.True(Singleton<cErrorHandler>.Instance.connectionError);
 		EngineLoop.RunFrames(5);
 		Assert.Empty(server.ErrorReports);
+		Assert.True(EngineLoop.ErrorCount == 0, string.Join("\n", EngineLoop.Errors));
 
 		Click(dialog.gameObject, "Quit");
 		Assert.True(EngineLoop.QuitRequested);

@@ -119,29 +119,44 @@ public class SettingsTests : GameTest
 		AssertNoException();
 	}
 
+	// The energy is one point short of full, the point due at half past the hour given (today or tomorrow):
+	// the full-energy reminder's time, whatever the hour now.
+	private static void EnergyFullAt(int hour)
+	{
+		Data.Energy = Data.EnergyCap - 1;
+		System.DateTime at = System.DateTime.Today.AddHours(hour + 0.5);
+		if (at < System.DateTime.Now.AddMinutes(1)) at = at.AddDays(1);
+		Singleton<cData>.Instance.GameData.NextEnergySec = (int)(at - System.DateTime.Now).TotalSeconds;
+	}
+
 	[Fact]
 	public void J70_OnlyTheChosenRemindersAreScheduledOnPause()
 	{
 		rSettings settings = OpenSettings();
 		ClickView<rSettings>("NotificationsTabTapped");
 		Assert.True(settings.energyToggleButton.value);
-		mPlayer player = Singleton<cData>.Instance.PlayerData;
-		player.Energy = player.EnergyCap - 3;
-		Singleton<cData>.Instance.GameData.NextEnergySec = 100;
+		Assert.True(settings.donotDisturbToggleButton.value);
 
-		// The toggle flips as the click reaches it, then its handler reads it.
+		// The toggle flips as the click reaches it, then its handler reads it. Energy full by day: held
+		// back by the toggle alone.
 		settings.energyToggleButton.value = false;
 		ClickTab(1, "EnergyToggleClicked");
+		EnergyFullAt(12);
 		EngineLoop.Broadcast("OnApplicationPause", true);
 		Assert.Contains(LocalNotifications.Scheduled, n => n.Key.StartsWith("INACTIVE_USER_NOTIFICATION_KEY"));
 		Assert.DoesNotContain(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.ENERGY_NOTIFICATION_ENABLED, 1));
 
+		// Energy full at night (22:00 to 10:00): do-not-disturb, on by default, holds it back until the
+		// player turns it off.
 		settings.energyToggleButton.value = true;
 		ClickTab(1, "EnergyToggleClicked");
 		Assert.True(cLocalNotification.Instance.settings.EnergyNotificationEnable);
-		player.Energy = player.EnergyCap - 3;
-		Singleton<cData>.Instance.GameData.NextEnergySec = 100;
+		EnergyFullAt(23);
+		EngineLoop.Broadcast("OnApplicationPause", true);
+		Assert.DoesNotContain(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
+		settings.donotDisturbToggleButton.value = false;
+		ClickTab(1, "DonotDisturbAtNightToggleClicked");
 		EngineLoop.Broadcast("OnApplicationPause", true);
 		Assert.Contains(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
 		AssertNoException();

@@ -1,8 +1,8 @@
 // Plain stand-in of the game's server: raids and battles.
 // GET gr/f/{uid}/{catalogVersion}/{5003 | 5002 tutorial}: the raid targets. Answers the other players the
 // server knows that have an army (i71), nearest in level first, at most RAID_LIST_SIZE: name, leader hero,
-// army, level and the honour a win gains or a loss costs, which grow with the opponent's level over the
-// player's.
+// army, level, the experience a win pays (i3184, as the battle pays it) and the honour a win gains or a loss
+// costs, which grow with the opponent's level over the player's.
 // POST battle/perform_battle (and battle_tutorial/perform_battle) {player_name, uid}: fights the battle
 // and answers it (i3133) for the client to replay. It costs one stamina. Each champion slot the attacker
 // fills, then the army, is a step: the slot's attack (hero's attack; the army's attack score and soldiers)
@@ -65,6 +65,7 @@ public partial class GameServer
 				{ "i2017", 1 },
 				{ "i15", opponent.ArmyCount },
 				{ "i28", opponent.Level },
+				{ "i3184", BattleExperience(opponent) },
 				{ "i3283", honour },
 				{ "i3284", Math.Max(1, honour / 2) },
 				{ "i452", "5010" },
@@ -76,6 +77,12 @@ public partial class GameServer
 	private static int RaidHonour(GameServerPlayer player, GameServerPlayer opponent)
 	{
 		return Math.Max(1, RAID_HONOUR + opponent.Level - player.Level);
+	}
+
+	// The experience a win over the defender pays.
+	private static int BattleExperience(GameServerPlayer defender)
+	{
+		return defender.Level + 1;
 	}
 
 	// The battle times the loading reads (i757, i784 in the tutorial), added to the EC reply.
@@ -148,7 +155,7 @@ public partial class GameServer
 		battle.DefenderHealthLost = Math.Max(1, defender.Health) - defenderHealth;
 		battle.AttackerWon = battle.DefenderHealthLost > battle.AttackerHealthLost;
 		battle.Coins = defender.Coins / LOOT_SHARE;
-		battle.Experience = defender.Level + 1;
+		battle.Experience = BattleExperience(defender);
 		battle.HonourGain = RaidHonour(attacker, defender);
 		battle.HonourLoss = Math.Max(1, battle.HonourGain / 2);
 		battle.Id = (nextBattleId++).ToString();
