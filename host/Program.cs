@@ -366,6 +366,13 @@ public static class GameHost
 
 		GameObject buySoldiers = (GameObject)Resources.Load("BuySoldiersDlg");
 		EventDelegate.Set(buySoldiers.GetComponent<rBuySoldiersDlg>().slider.onChange, buySoldiers.GetComponent<eBuySoldiersDlg>().SliderValueUpdate);
+		GameObject multiSell = (GameObject)Resources.Load("MultiSellDlg");
+		EventDelegate.Set(multiSell.GetComponent<rMultiSellDlg>().slider.onChange, multiSell.GetComponent<eMultiSellDlg>().SliderValueUpdate);
+		// The purchase dialog's slider stands at its first step (one item), which the weapon dialog keeps.
+		GameObject multiPurchase = (GameObject)Resources.Load("MultiPurchaseDlg");
+		UISlider purchaseSlider = multiPurchase.GetComponent<rMultiPurchaseDlg>().slider;
+		purchaseSlider.value = 0f;
+		EventDelegate.Set(purchaseSlider.onChange, multiPurchase.GetComponent<eMultiPurchaseDlg>().SliderValueUpdate);
 		GameObject plant = (GameObject)Resources.Load("PlantDlg");
 		EventDelegate.Set(plant.GetComponent<rPlantDlg>().slider.onChange, plant.GetComponent<ePlantSlider>().SliderValueChanged);
 		GameObject heroSlider = (GameObject)Resources.Load("HeroSelectorSliderPanel");
@@ -430,9 +437,9 @@ public static class GameHost
 		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 	}
 
-	// The buttons of the base menu's tabs, the tapped object's dialog, the base's dialogs, the regions, a top
-	// player's scout, the spy HUD, the hub's HUD and panels and the battle, each named for the handler its
-	// On Click calls, as the prefabs wired them.
+	// The buttons of the base menu's tabs, the tapped object's, placing and info dialogs, the base's dialogs,
+	// the regions, a top player's scout, the spy HUD, the hub's HUD and panels and the battle, each named for
+	// the handler its On Click calls, as the prefabs wired them.
 	private static void WireBaseAndQuestButtons(rHUD hud)
 	{
 		rMainMarket market = ((GameObject)Resources.Load("MarketPrefab")).GetComponent<rMainMarket>();
@@ -444,7 +451,8 @@ public static class GameHost
 		OnClick(tabs.baseDecoreTab, tabTaps, "DecoreTabClicked");
 		OnClick(tabs.baseFloorsTab, tabTaps, "FloorsTabClicked");
 		// The tapped object's dialog: its upgrade, info, sell and plant buttons carry the UIButton and sprite
-		// its references name; each button calls its eIsoDlgTaps handler.
+		// its references name; each button calls its eIsoDlgTaps handler. It shows no Place (the placing
+		// dialog's), but its Rotate, which the code disables while planting.
 		rIsoDlgBtn iso = hud.isoDlgObjTapped.GetComponent<rIsoDlgBtn>();
 		eIsoDlgTaps isoTaps = hud.isoDlgObjTapped.GetComponent<eIsoDlgTaps>();
 		iso.upgradeBtnUIButton = iso.upgradeBtn.GetComponent<UIButton>();
@@ -455,13 +463,20 @@ public static class GameHost
 		iso.sellBtnSprite = iso.sellBtn.GetComponent<UISprite>();
 		iso.plantBtnUIButton = iso.plantBtn.GetComponent<UIButton>();
 		iso.plantBtnSprite = iso.plantBtn.GetComponent<UISprite>();
-		OnClick(iso.placeBtnUIButton, isoTaps, "PlaceTap");
 		OnClick(iso.rotateBtnUIButton, isoTaps, "RotateTap");
 		OnClick(iso.infoBtnUIButton, isoTaps, "InfoTap");
 		OnClick(iso.storeBtnUIButton, isoTaps, "StoreTap");
 		OnClick(iso.sellBtnUIButton, isoTaps, "SellTap");
 		OnClick(iso.plantBtnUIButton, isoTaps, "PlantTap");
 		OnClick(iso.upgradeBtnUIButton, isoTaps, "UpgradeTap");
+		// The placing dialog, shown while a bought or restored object is placed: its Place and Rotate, which
+		// its references name, and its Cancel.
+		rIsoDlgBtn placing = hud.isoDlgPrePurchase.GetComponent<rIsoDlgBtn>();
+		eIsoDlgTaps placingTaps = hud.isoDlgPrePurchase.GetComponent<eIsoDlgTaps>();
+		OnClick(placing.placeBtnUIButton, placingTaps, "PlaceTap");
+		OnClick(placing.rotateBtnUIButton, placingTaps, "RotateTap");
+		OnClick(placing.transform.Find("CancelTap").GetComponent<UIButton>(), placingTaps, "CancelTap");
+		Buttons<eIsoInfoTaps>((GameObject)Resources.Load("IsoInfoDlg"));
 		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
 		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));
 		// The region panel's select buttons (one a region, which the code shows or hides) and its buy
@@ -565,7 +580,7 @@ public static class GameHost
 
 	// The premium market's gem and gold cards, each a button that buys its pack (ePremiumItemBuy), the
 	// boosts and expansions market's card with its tap handler, the farm's plant, harvest, revive and
-	// revive-crop dialogs' buttons and the inventory's tabs, as the prefabs wired them.
+	// revive-crop dialogs' buttons and the inventory's tabs and close, as the prefabs wired them.
 	private static void WireMarketAndBaseTaps()
 	{
 		rPremiumMarket premium = ((GameObject)Resources.Load("PremiumMarketPrefab")).GetComponent<rPremiumMarket>();
@@ -579,8 +594,9 @@ public static class GameHost
 		Buttons<eHarvestTaps>((GameObject)Resources.Load("HarvestDlg"));
 		Buttons<eReviveTaps>((GameObject)Resources.Load("ReviveDlg"));
 		Buttons<eReviveCropTaps>((GameObject)Resources.Load("ReviveCropDlg"));
-		// The inventory's tabs call cInventory's tab callbacks.
+		// The inventory's tabs call cInventory's tab callbacks; its close button eInventory's.
 		GameObject inventory = (GameObject)Resources.Load("inventory");
+		Buttons<eInventory>(inventory);
 		EventDelegate.Set(inventory.transform.Find("OnInventoryTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnInventoryTabClicked());
 		EventDelegate.Set(inventory.transform.Find("OnStorageTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnStorageTabClicked());
 	}
@@ -613,13 +629,15 @@ public static class GameHost
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button
-	// for each handler of the prefab's T, named for the handler its On Click calls. Returns the handlers.
+	// for each handler of the prefab's T, named for the handler its On Click calls; a handler that a slider
+	// of the prefab calls (its On Value Change, wired before) has no button. Returns the handlers.
 	public static T Buttons<T>(GameObject prefab, GameObject under = null) where T : MonoBehaviour
 	{
 		T handlers = prefab.GetComponent<T>();
+		UISlider[] sliders = prefab.GetComponentsInChildren<UISlider>(true);
 		foreach (System.Reflection.MethodInfo handler in typeof(T).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 		{
-			if (handler.GetParameters().Length == 0)
+			if (handler.GetParameters().Length == 0 && !Array.Exists(sliders, s => s.onChange.Exists(d => d.methodName == handler.Name)))
 			{
 				OnClick((under ?? prefab).transform.Find(handler.Name).GetComponent<UIButton>(), handlers, handler.Name);
 			}

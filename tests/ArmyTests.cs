@@ -214,10 +214,16 @@ public class ArmyTests : GameTest
 		GameObject market = OpenArmyMarket();
 		Click(market, "WeaponsTabClicked");
 		EngineLoop.RunFrames(2);
+		// Two weapons, as the dialog's slider moved to its second step shows them.
 		TapMarketCard(4001);
-		Click(UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>().gameObject, "Buy");
-		RunUntil(() => Data.AttackScore == 3);
-		Assert.Equal(900, Data.Gold);
+		rMultiPurchaseDlg dialog = UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>();
+		dialog.slider.value = 1f / (dialog.slider.numberOfSteps - 1);
+		Assert.Equal("200", dialog.coinsCost.text);
+		Click(dialog.gameObject, "Buy");
+		RunUntil(() => Data.ItemCounterDic.GetValue(4001) == 2);
+		Assert.Equal(800, Data.Gold);
+		Assert.Contains(server.Requests, r => r.StartsWith("GET dp/f/" + player.UniqueId + "/4001/2/"));
+		Assert.Equal(3, Data.AttackScore);
 		Assert.Equal(1, Data.DefenseScore);
 
 		Click(market, "ArmoursTabClicked");
@@ -225,7 +231,7 @@ public class ArmyTests : GameTest
 		TapMarketCard(4101);
 		Click(UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>().gameObject, "Buy");
 		RunUntil(() => Data.DefenseScore == 4);
-		Assert.Equal(800, Data.Gold);
+		Assert.Equal(700, Data.Gold);
 		Assert.Equal(1, Data.ItemCounterDic.GetValue(4101));
 		AssertNoException();
 	}

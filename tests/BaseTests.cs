@@ -43,10 +43,12 @@ public class BaseTests : GameTest
 		UICamera.Notify(Object.FindObjectsOfType<rMarketItem>().First(c => c.ItemId == itemId).gameObject, "OnClick", null);
 	}
 
-	// A click on a button of the tapped object's dialog.
-	private static void IsoDlg(System.Func<rIsoDlgBtn, UIButton> button)
+	// A click on a button of the tapped object's dialog, or of the placing dialog, which shows while a bought or
+	// restored object is placed.
+	private static void IsoDlg(System.Func<rIsoDlgBtn, UIButton> button, bool placing = false)
 	{
-		UICamera.Notify(button(Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>()).gameObject, "OnClick", null);
+		rHUD hud = Singleton<cHUD>.Instance.hudRefs;
+		UICamera.Notify(button((placing ? hud.isoDlgPrePurchase : hud.isoDlgObjTapped).GetComponent<rIsoDlgBtn>()).gameObject, "OnClick", null);
 	}
 
 	// A building the player owns at (10, 10), collected ago seconds ago.
@@ -83,12 +85,14 @@ public class BaseTests : GameTest
 		return server.Requests.Count(r => r.StartsWith("GET " + prefix) || r.StartsWith("POST " + prefix));
 	}
 
-	// Buys a building and places it where cIso put it; returns it once the server's reply is in.
-	private mIsoObjectExt BuyBuilding()
+	// Buys a building and places it where cIso put it (turned first, if asked); returns it once the server's
+	// reply is in.
+	private mIsoObjectExt BuyBuilding(bool rotate = false)
 	{
 		OpenBuildings();
 		TapMarketItem(BUILDING);
-		IsoDlg(d => d.placeBtnUIButton);
+		if (rotate) IsoDlg(d => d.rotateBtnUIButton, true);
+		IsoDlg(d => d.placeBtnUIButton, true);
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == BUILDING && o.InstanceId != null));
 		return Singleton<cIso>.Instance.objectsArray.First(o => o.ItemID == BUILDING);
 	}
@@ -99,13 +103,33 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 		int gold = Singleton<cData>.Instance.PlayerData.Gold;
 
-		mIsoObjectExt building = BuyBuilding();
+		mIsoObjectExt building = BuyBuilding(true);
 
 		Assert.Equal(gold - 500, Singleton<cData>.Instance.PlayerData.Gold);
 		Assert.Equal(gold - 500, player.Coins);
 		Assert.Equal(BUILDING, player.Inventory[building.InstanceId].ItemId);
+		Assert.StartsWith("1_", player.Inventory[building.InstanceId].Flip);
 		Assert.True(Singleton<cData>.Instance.GameData.CurrentPlayerInventory.ContainsKey(building.InstanceId));
 		Assert.NotNull(building.IsoUserData);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J08_ACancelledPlacingTakesTheBuildingOffTheMapUnpaid()
+	{
+		LoadPastTutorial();
+		int objects = Singleton<cIso>.Instance.objectsArray.Count;
+		OpenBuildings();
+		TapMarketItem(BUILDING);
+		Assert.Equal(objects + 1, Singleton<cIso>.Instance.objectsArray.Count);
+
+		Click(Singleton<cHUD>.Instance.hudRefs.isoDlgPrePurchase, "CancelTap");
+		EngineLoop.RunFrames(10);
+
+		Assert.Equal(objects, Singleton<cIso>.Instance.objectsArray.Count);
+		Assert.False(Singleton<cIsoUI>.Instance.isPrePurchasing);
+		Assert.Equal(0, ServerRequests("dp/f/"));
+		Assert.Equal(1000, player.Coins);
 		AssertNoException();
 	}
 
@@ -119,7 +143,7 @@ public class BaseTests : GameTest
 		OpenBuildings();
 		TapMarketItem(3002);
 		TapMarketItem(BUILDING);
-		IsoDlg(d => d.placeBtnUIButton);
+		IsoDlg(d => d.placeBtnUIButton, true);
 		EngineLoop.RunFrames(10);
 
 		Assert.Equal(objects, Singleton<cIso>.Instance.objectsArray.Count);
@@ -145,7 +169,7 @@ public class BaseTests : GameTest
 		card.GetComponent<eMarketBaseItemClick>();
 		EngineLoop.RunFrames(1);
 		UICamera.Notify(card.gameObject, "OnClick", null);
-		IsoDlg(d => d.placeBtnUIButton);
+		IsoDlg(d => d.placeBtnUIButton, true);
 		RunUntil(() => Singleton<cIso>.Instance.objectsArray.Any(o => o.ItemID == 3501 && o.InstanceId != null));
 
 		Assert.Equal(950, player.Coins);
@@ -162,7 +186,7 @@ public class BaseTests : GameTest
 
 		OpenBuildings();
 		TapMarketItem(BUILDING);
-		IsoDlg(d => d.placeBtnUIButton);
+		IsoDlg(d => d.placeBtnUIButton, true);
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 100);
 
 		Assert.Empty(player.Inventory);
@@ -182,6 +206,11 @@ public class BaseTests : GameTest
 
 		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
 		Assert.Equal(0, ServerRequests("cp/f/"));
+
+		// The info's Close: the dialog is gone the next frame.
+		Click(Object.FindObjectOfType<rIsoInfo>().gameObject, "CloseTap");
+		EngineLoop.RunFrames(2);
+		Assert.Null(Object.FindObjectOfType<rIsoInfo>());
 		AssertNoException();
 	}
 
@@ -268,8 +297,10 @@ public class BaseTests : GameTest
 		LoadPastTutorial(p => SeedBuilding(p, 0));
 		mIsoObjectExt building = Placed("b1");
 
+		// Sold from its info dialog.
 		Tap(building);
-		IsoDlg(d => d.sellBtnUIButton);
+		IsoDlg(d => d.infoBtnUIButton);
+		Click(Object.FindObjectOfType<rIsoInfo>().gameObject, "SellItem");
 		Click(Object.FindObjectOfType<rSellObjectDlg>().gameObject, "OkClicked");
 		RunUntil(() => Placed("b1") == null && Singleton<cData>.Instance.PlayerData.Gold == 1250);
 
@@ -293,7 +324,7 @@ public class BaseTests : GameTest
 		Click(Singleton<cInventory>.Instance.inventoryRefs.gameObject, "OnStorageTabClicked");
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
-		IsoDlg(d => d.placeBtnUIButton);
+		IsoDlg(d => d.placeBtnUIButton, true);
 		RunUntil(() => ServerRequests("ui/f/") == 1 && !building.IsStored);
 
 		Assert.Same(building, Placed("b1"));
@@ -311,7 +342,7 @@ public class BaseTests : GameTest
 		Click(Singleton<cInventory>.Instance.inventoryRefs.gameObject, "OnStorageTabClicked");
 		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.isStored && c.instanceId == "b1"));
 		Click(Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "b1").gameObject);
-		IsoDlg(d => d.placeBtnUIButton);
+		IsoDlg(d => d.placeBtnUIButton, true);
 		RunUntil(() => ServerRequests("ui/f/") == 1 && Placed("b1") != null && !Placed("b1").IsStored);
 
 		// The server and the client keep the income time it had: ready, and collected.
@@ -408,28 +439,37 @@ public class BaseTests : GameTest
 	}
 
 	[Fact]
-	public void J15_SellingAWeaponFromTheInventoryLowersItsCountAndPays()
+	public void J15_SellingArmoursFromTheInventoryLowersTheirCountAndPays()
 	{
-		LoadPastTutorial(p => p.Inventory["w1"] = new GameServerItem { ItemId = 4001, Count = 3 });
+		LoadPastTutorial(p => p.Inventory["a1"] = new GameServerItem { ItemId = 4101, Count = 2 });
 
 		ClickHud("inventoryBtnClicked");
-		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.instanceId == "w1"));
-		rInventoryItem cell = Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "w1");
+		RunUntil(() => Object.FindObjectsOfType<rInventoryItem>().Any(c => c.instanceId == "a1"));
+		rInventoryItem cell = Object.FindObjectsOfType<rInventoryItem>().First(c => c.instanceId == "a1");
 		Assert.False(cell.isStored);
-		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
-		Assert.Equal("3", cell.itemCount.text);
+		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4101));
+		Assert.Equal("2", cell.itemCount.text);
 
+		// Both, as the sell dialog's slider moved to its end shows them.
 		Click(cell.gameObject);
-		Assert.Equal("3", Object.FindObjectOfType<rMultiSellDlg>().itemCount.text);
-		Click(Object.FindObjectOfType<rMultiSellDlg>().gameObject, "Sell");
-		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1050);
+		rMultiSellDlg dialog = Object.FindObjectOfType<rMultiSellDlg>();
+		Assert.Equal("2", dialog.itemCount.text);
+		dialog.slider.value = 1f;
+		Assert.Equal("2", dialog.itemQuantity.text);
+		Assert.Equal("100", dialog.coinsCost.text);
+		Click(dialog.gameObject, "Sell");
+		RunUntil(() => Singleton<cData>.Instance.PlayerData.Gold == 1100);
 
-		Assert.Equal(2, player.Inventory["w1"].Count);
-		Assert.Equal(1050, player.Coins);
-		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4001));
-		// The list is built again with one cell for the item.
+		Assert.False(player.Inventory.ContainsKey("a1"));
+		Assert.Equal(1100, player.Coins);
+		Assert.Equal(0, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(4101));
+		// The list is built again without the item; the inventory's Close brings the HUD back.
 		EngineLoop.RunFrames(3);
-		Assert.Single(Object.FindObjectsOfType<rInventoryItem>(), c => c.instanceId == "w1");
+		Assert.DoesNotContain(Object.FindObjectsOfType<rInventoryItem>(), c => c.instanceId == "a1");
+		Click(Singleton<cInventory>.Instance.inventoryRefs.gameObject, "Close");
+		EngineLoop.RunFrames(1);
+		Assert.False(Singleton<cInventory>.Instance.isOpen);
+		Assert.Null(Object.FindObjectOfType<rInventory>());
 		AssertNoException();
 	}
 

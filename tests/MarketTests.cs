@@ -302,7 +302,7 @@ public class MarketTests : GameTest
 	}
 
 	[Fact]
-	public void J45_AnEnergyPotionBoughtInTheBoostsMarketIsOwnedAndRefillsOn()
+	public void J45_AnEnergyPotionBoughtInTheBoostsMarketIsOwned()
 	{
 		LoadPastTutorial();
 		Click(OpenMarket().marketRef.marketMenu, "BoostsClicked");
@@ -316,11 +316,6 @@ public class MarketTests : GameTest
 		Assert.Equal(1, RequestCount("GET dp/f/" + player.UniqueId + "/5003/1/"));
 		Assert.Equal(15, Data.Gems);
 		Assert.Equal(15, player.Gems);
-
-		// Out of energy: the refill dialog offers the potion owned, and refilling turns on drinking it.
-		Singleton<cRefillDialogView>.Instance.Open(cRefillDialogView.BoostType.Energy, true);
-		Click(Opened("YesNoDialog"), "YesButtonTapped");
-		Assert.True(Singleton<cData>.Instance.GameData.IsAutoDrinkEnable);
 		AssertNoException();
 	}
 

@@ -114,10 +114,19 @@ public class QuestTests : GameTest
 	[Fact]
 	public void J45_WithAutoDrinkOnAQuestDrinksAPotionForTheEnergyItLacks()
 	{
-		LoadPastTutorial(p => { p.Energy = 0; p.Inventory["e1"] = new GameServerItem { ItemId = 5003, Count = 2 }; });
+		LoadPastTutorial(p => p.Energy = 0);
 		OpenFirstHub(1);
 
-		// No energy, but potions enough: the refill dialog, whose yes turns auto-drink on; the next tap does the quest.
+		// No energy and no potion: the potion's purchase dialog, its slider moved to two.
+		Click(HubHud(), "DoQuestButtonTapped");
+		rMultiPurchaseDlg dialog = UnityEngine.Object.FindObjectOfType<rMultiPurchaseDlg>();
+		dialog.slider.value = 1f / (dialog.slider.numberOfSteps - 1);
+		Assert.Equal("2", dialog.itemQuantity.text);
+		Click(dialog.gameObject, "Buy");
+		RunUntil(() => Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount == 2);
+		Assert.Equal(10, player.Gems);
+
+		// Potions enough: the refill dialog, whose yes turns auto-drink on; the next tap does the quest.
 		Click(HubHud(), "DoQuestButtonTapped");
 		Click(UnityEngine.Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
 		Click(HubHud(), "DoQuestButtonTapped");
@@ -126,7 +135,7 @@ public class QuestTests : GameTest
 		Assert.Contains("GET job/do_job/" + player.UniqueId + "/1301/5003/5002", server.Requests);
 		Assert.Equal(1050, Data.Gold);
 		Assert.Equal(1, Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount);
-		Assert.Equal(1, player.Inventory["e1"].Count);
+		Assert.Equal(1, player.Inventory.Values.Single(i => i.ItemId == 5003).Count);
 		Assert.Equal(0, player.Energy);
 		EngineLoop.RunFrames(300);
 		AssertNoException();

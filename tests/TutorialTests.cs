@@ -15,10 +15,10 @@ public class TutorialTests : GameTest
 		EngineLoop.RunFrames(frames);
 	}
 
-	// The place button of the map object's dialog, tapped.
+	// The place button of the placing dialog, tapped.
 	static void TapPlace()
 	{
-		UICamera.Notify(Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.GetComponent<rIsoDlgBtn>().placeBtnUIButton.gameObject, "OnClick", null);
+		UICamera.Notify(Singleton<cHUD>.Instance.hudRefs.isoDlgPrePurchase.GetComponent<rIsoDlgBtn>().placeBtnUIButton.gameObject, "OnClick", null);
 		EngineLoop.RunFrames(120);
 	}
 
