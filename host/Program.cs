@@ -226,11 +226,11 @@ public static class GameHost
 	}
 
 	// The region panel holds its five regions' entries (and six labels). The continents (three) and each
-	// zone (three hubs) hold their lists; their arrows, zone and hub buttons call eContinent and eZone. Each
-	// hub's path holds a plain tile before each of the bundled catalog's quests of the hub (job numbers
-	// from 1), tapped through eTile. The battle's armies hold two soldiers each, its ten hero cards their
-	// grade border, and its flee dialogs wait hidden. The hub completion view holds an icon per hero order
-	// (five) and a star per evolution.
+	// zone (three hubs) hold their lists; their arrows, zone, hub, back and close buttons call eContinent
+	// and eZone. Each hub's path holds a plain tile before each of the bundled catalog's quests of the hub
+	// (job numbers from 1), tapped through eTile. The battle's armies hold two soldiers each, its ten hero
+	// cards their grade border, and its flee dialogs wait hidden. The hub completion view holds an icon per
+	// hero order (five) and a star per evolution.
 	private static void PlaceMaps()
 	{
 		Prefab<rDominion>("Dominion", 6);
@@ -239,6 +239,7 @@ public static class GameHost
 		eContinent arrows = continents.GetComponent<eContinent>();
 		OnClick(continents.previousButton, arrows, "PreviousArrowTapped");
 		OnClick(continents.nextButton, arrows, "NextArrowTapped");
+		OnClick(continents.transform.Find("CloseButtonTapped").GetComponent<UIButton>(), arrows, "CloseButtonTapped");
 		List<UIButton>[] zoneButtons = { continents.zone1ButtonList, continents.zone2ButtonList, continents.zone3ButtonList, continents.zone4ButtonList };
 		for (int z = 0; z < zoneButtons.Length; z++)
 		{
@@ -247,9 +248,10 @@ public static class GameHost
 		foreach (string zone in kQuests.ZONES.Values)
 		{
 			rZone zoneRef = Prefab<rZone>(zone, 3);
+			eZone zoneTaps = Buttons<eZone>(zoneRef.gameObject);
 			for (int h = 0; h < zoneRef.hubPackageList.Count; h++)
 			{
-				OnClick(zoneRef.hubPackageList[h].GetComponent<UIButton>(), zoneRef.GetComponent<eZone>(), "HubTapped", "Button" + (h + 1));
+				OnClick(zoneRef.hubPackageList[h].GetComponent<UIButton>(), zoneTaps, "HubTapped", "Button" + (h + 1));
 			}
 		}
 		Dictionary<string, object> catalog = (Dictionary<string, object>)PlistCS.Plist.readPlist(Path.Combine(Application.streamingAssetsPath, "LiveCatalog.plist"));
@@ -564,8 +566,8 @@ public static class GameHost
 	}
 
 	// The premium market's gem and gold cards, each a button that buys its pack (ePremiumItemBuy), the
-	// boosts and expansions market's card with its tap handler, the farm's plant, harvest, revive and
-	// revive-crop dialogs' buttons and the inventory's tabs, as the prefabs wired them.
+	// boosts and expansions market's card with its tap handler, the farm's plant, harvest, revive, revive-crop
+	// and clean-crop dialogs' buttons and the inventory's tabs, as the prefabs wired them.
 	private static void WireMarketAndBaseTaps()
 	{
 		rPremiumMarket premium = ((GameObject)Resources.Load("PremiumMarketPrefab")).GetComponent<rPremiumMarket>();
@@ -579,25 +581,31 @@ public static class GameHost
 		Buttons<eHarvestTaps>((GameObject)Resources.Load("HarvestDlg"));
 		Buttons<eReviveTaps>((GameObject)Resources.Load("ReviveDlg"));
 		Buttons<eReviveCropTaps>((GameObject)Resources.Load("ReviveCropDlg"));
+		Buttons<eCleanCropTaps>((GameObject)Resources.Load("CleanCropDlg"));
 		// The inventory's tabs call cInventory's tab callbacks.
 		GameObject inventory = (GameObject)Resources.Load("inventory");
 		EventDelegate.Set(inventory.transform.Find("OnInventoryTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnInventoryTabClicked());
 		EventDelegate.Set(inventory.transform.Find("OnStorageTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnStorageTabClicked());
 	}
 
-	// The altar's panel and tabs, the summon tiers, the summoned hero's view, the evolve and enhance panels,
-	// the hero and feeder selectors, the feeder slider, the hero list, and the error and maintenance dialogs
-	// hold their handlers' buttons, as the prefabs wired them.
+	// The altar's panel and tabs, the summon tiers, the summoned hero's view, the evolve and enhance panels
+	// and their result panels, the hero and feeder selectors, the feeder slider, the hero list, the hero's
+	// detail, the champions dialog, and the error and maintenance dialogs hold their handlers' buttons, as the
+	// prefabs wired them.
 	private static void WireHeroAndQuestTaps()
 	{
-		Buttons<eAltarMainPanel>((GameObject)Resources.Load("AltarMainPanel"));
+		GameObject altar = (GameObject)Resources.Load("AltarMainPanel");
+		Buttons<eAltarMainPanel>(altar);
+		// The free summon's collider is its button's, which the code turns off while no free summon is due.
+		altar.GetComponent<rAltarMainPanel>().freeSummonCollider = altar.transform.Find("FreeSummonButtonTapped").GetComponent<BoxCollider>();
 		Buttons<eSummon>((GameObject)Resources.Load("SummonTier"));
 		Buttons<eSummonHero>((GameObject)Resources.Load("SummonHeroViewPanel"));
 		Buttons<eEvolvePanel>((GameObject)Resources.Load("EvolvePanel"));
 		Buttons<eEnhancePanel>((GameObject)Resources.Load("EnhancePanel"));
 		Buttons<eHeroSelectorScreen>((GameObject)Resources.Load("HeroSelectorScreen"));
-		// A hero card takes the tap itself (OnClick).
-		((GameObject)Resources.Load("HeroSelectorScreenCard")).GetComponent<eHeroSelectorScreenCard>();
+		// A hero card takes the tap itself (OnClick); its info button calls InfoButtonTapped.
+		GameObject heroCard = (GameObject)Resources.Load("HeroSelectorScreenCard");
+		OnClick(heroCard.transform.Find("InfoButtonTapped").GetComponent<UIButton>(), heroCard.GetComponent<eHeroSelectorScreenCard>(), "InfoButtonTapped");
 		Buttons<eFeederSelectorScreen>((GameObject)Resources.Load("FeederSelectorScreen"));
 		Buttons<eHeroSliderSelector>((GameObject)Resources.Load("HeroSelectorSliderPanel"));
 		Buttons<eViewYourHeroesDialog>((GameObject)Resources.Load("ViewYourHeroesDialog"));
@@ -608,8 +616,36 @@ public static class GameHost
 			OnClick(cardRefs.assignButton, card.GetComponent<eChampionCard>(), "ChampionTapped");
 			OnClick(cardRefs.infoButton, card.GetComponent<eChampionCard>(), "ChampionInfoTapped");
 		}
+		// The hero's detail closes by the button the code enables once it has opened.
+		GameObject detail = (GameObject)Resources.Load("HeroDetailViewPanel");
+		OnClick(detail.GetComponent<rHeroDetailView>().closeButton, detail.GetComponent<eHeroDetailView>(), "CloseButtonTapped");
+		GameObject evolved = (GameObject)Resources.Load("EvolutionResultPanel");
+		rEvolutionResultPanel evolvedRefs = evolved.GetComponent<rEvolutionResultPanel>();
+		ResultButtons(evolved.GetComponent<eEvolutionResultPanel>(), evolvedRefs.closeButton, evolvedRefs.hintCloseButton1, evolvedRefs.hintCloseButton2);
+		GameObject enhanced = (GameObject)Resources.Load("EnhancementResultPanel");
+		rEnhancementResultPanel enhancedRefs = enhanced.GetComponent<rEnhancementResultPanel>();
+		ResultButtons(enhanced.GetComponent<eEnhancementResultPanel>(), enhancedRefs.closeButton, enhancedRefs.hintCloseButton1, enhancedRefs.hintCloseButton2);
+		// The champions dialog's close, and each champion's info button, which the code shows or hides by its image.
+		GameObject champions = (GameObject)Resources.Load("ViewChampionsDialog");
+		Buttons<eViewChampionsDialog>(champions);
+		foreach (GameObject card in champions.GetComponent<rViewChampionsDialog>().championCardList)
+		{
+			rViewChampionsCell cell = card.GetComponent<rViewChampionsCell>();
+			cell.infoButtonImage = cell.infoButton.GetComponent<UISprite>();
+			OnClick(cell.infoButton, card.GetComponent<eViewChampionsCell>(), "HeroTapped");
+		}
 		Buttons<eErrorDialog>((GameObject)Resources.Load("ErrorDialog"));
 		Buttons<eMaintenanceDialog>((GameObject)Resources.Load("MaintenanceDialog"));
+	}
+
+	// A result panel's close (the button of its close sprite), its hint button and the hint's two close buttons,
+	// which the code enables while the hint shows.
+	private static void ResultButtons(MonoBehaviour handlers, UISprite close, UIButton hintClose1, UIButton hintClose2)
+	{
+		OnClick(close.GetComponent<UIButton>(), handlers, "CloseButtonTapped");
+		OnClick(handlers.transform.Find("HintButtonTapped").GetComponent<UIButton>(), handlers, "HintButtonTapped");
+		OnClick(hintClose1, handlers, "CloseHintButtonTapped");
+		OnClick(hintClose2, handlers, "CloseHintButtonTapped");
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

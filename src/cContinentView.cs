@@ -35,6 +35,11 @@ public class cContinentView : Singleton<cContinentView>
 	
 	public void Close()
 	{
+		// A second close (the zone map's, after the zone closed this view as it opened) does nothing.
+		if(continentRef == null)
+		{
+			return;
+		}
 		Singleton<cViewStack>.Instance.PopView(continents);
 		continents = null;
 		

@@ -463,6 +463,13 @@ public class BaseTests : GameTest
 		rSpyHUD hud = Object.FindObjectOfType<rSpyHUD>();
 		Assert.Equal(new[] { "Iron Wolves", "40", "3", "1", "+12", "-6" },
 			new[] { hud.allianceName.text, hud.honorPointsValue.text, hud.fightWonValue.text, hud.fightLostvalue.text, hud.honourPointWin.text, hud.honourPointLose.text });
+		// The rival's champions, closed by the dialog's own button.
+		Click(hud.gameObject, "ChampionClicked");
+		rViewChampionsDialog champions = Object.FindObjectOfType<rViewChampionsDialog>();
+		Assert.Equal("h1", champions.championCardList[2].GetComponent<rViewChampionsCell>().hero.HeroInstanceID);
+		Click(champions.gameObject, "CloseButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(Object.FindObjectOfType<rViewChampionsDialog>());
 
 		Click(hud.gameObject, "BackClicked");
 		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);

@@ -177,13 +177,14 @@ public class FarmingTests : GameTest
 	{
 		LoadAfter(player =>
 		{
+			Plant(player, "2", 5000);
 			Plant(player, "3", 5000);
 			Plant(player, "4", 5000);
 			player.Inventory["9"] = new GameServerItem { ItemId = 5002, Count = 1 };
 		});
 		Assert.Equal(1, Singleton<cData>.Instance.GameData.ReGrowthBoostObject.OwnedCount);
 
-		// Revive: two wilted plots, the dialog offers this crop or all; this one takes the one potion.
+		// Revive: three wilted plots, the dialog offers this crop or all; this one takes the one potion.
 		mIsoObjectExt revived = Plot("3");
 		Tap(revived);
 		Click(Object.FindObjectOfType<rReviveDlg>().gameObject, "ReviveTapped");
@@ -194,16 +195,19 @@ public class FarmingTests : GameTest
 		Assert.Equal(0, server.Player(Uid).Inventory["9"].Count);
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.ReGrowthBoostObject.OwnedCount);
 
-		// No potion left: the dialog stays and says so; cleaning empties the plot.
+		// No potion left: the dialog stays and says so; cleaning, with two wilted plots, offers this crop or
+		// all; all empties both.
 		mIsoObjectExt cleaned = Plot("4");
 		Tap(cleaned);
 		rReviveDlg taps = Object.FindObjectOfType<rReviveDlg>();
 		Click(taps.gameObject, "ReviveTapped");
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_OUT_OF_POTIONS"), taps.instructionsLbl.text);
 		Click(taps.gameObject, "CleanTapped");
-		RunUntil(() => Singleton<cFarming>.Instance.IsFarmPlotEmpty(cleaned));
+		Click(Object.FindObjectOfType<rCleanCropDlg>().gameObject, "AllCropsTapped");
+		RunUntil(() => Singleton<cFarming>.Instance.IsFarmPlotEmpty(cleaned) && Singleton<cFarming>.Instance.IsFarmPlotEmpty(Plot("2")));
 		Assert.Equal("POST cnc103/f/" + Uid, server.Requests.Single(r => r.StartsWith("POST cnc103/f/")));
 		Assert.Equal(5010, server.Player(Uid).Inventory["4"].CropItemId);
+		Assert.Equal(5010, server.Player(Uid).Inventory["2"].CropItemId);
 		Assert.Single(server.Requests, r => r.StartsWith("POST revive_crop/f/"));
 		AssertNoException();
 	}

@@ -39,6 +39,17 @@ public class HeroTests : GameTest
 		EngineLoop.RunFrames(1);
 	}
 
+	// A tap on the info of the hero: its detail opens; once open, its close button closes it.
+	private static void ViewDetail(GameObject info, mHero hero)
+	{
+		UICamera.Notify(info, "OnClick", null);
+		rHeroDetailView detail = Object.FindObjectOfType<rHeroDetailView>();
+		Assert.Equal(hero.GetModifiedHeroName(), detail.heroNameLabel.text);
+		Assert.True(EngineLoop.RunUntil(() => detail.closeButton.isEnabled, 300));
+		UICamera.Notify(detail.closeButton.gameObject, "OnClick", null);
+		Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<rHeroDetailView>() == null, 300));
+	}
+
 	[Fact]
 	public void TheAltarOpensOnItsTabsAndCloses()
 	{
@@ -149,12 +160,15 @@ public class HeroTests : GameTest
 		Assert.False(Singleton<cSummon>.Instance.CheckForFreeSummon());
 		Assert.Equal(server.Player(Uid).Gems, Singleton<cData>.Instance.PlayerData.Gems);
 
-		// The next start, before the day is out: the free summon stays off.
+		// The next start, before the day is out: the free summon stays off, and a tap on the grey chest sends nothing.
 		Click(altar, "CloseButtonTapped");
 		EngineLoop.Reset();
 		Load();
-		OpenAltar(cAltarMainPanel.CurrentTab.None);
+		altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
 		Assert.False(Singleton<cAltarMainPanel>.Instance.freeSummonAvailable);
+		Click(altar, "FreeSummonButtonTapped");
+		EngineLoop.RunFrames(30);
+		Assert.Single(server.Requests, r => r.StartsWith("GET hero_summon/summon_daily/"));
 		Assert.Single(Singleton<cData>.Instance.PlayerData.HeroDictionary);
 		AssertNoException();
 	}
@@ -198,8 +212,7 @@ public class HeroTests : GameTest
 		rViewHeroesHeroCell champion = cells.Single(cell => cell.hero.HeroInstanceID == "500");
 		Assert.Equal("10", champion.heroAttack.text);
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.Leader.GetChampionName(), champion.championTypeLabel.text);
-		UICamera.Notify(champion.gameObject, "OnClick", null);
-		Assert.NotNull(Object.FindObjectOfType<rHeroDetailView>());
+		ViewDetail(champion.gameObject, champion.hero);
 
 		// Your champions, from the stats.
 		Click(Object.FindObjectOfType<rViewYourHeroesDialog>().gameObject, "CloseButtonTapped");
@@ -209,37 +222,57 @@ public class HeroTests : GameTest
 		Click(Singleton<cStats>.Instance.statsRef.gameObject, "ViewChampions");
 		EngineLoop.RunFrames(5);
 		rViewChampionsDialog champions = Object.FindObjectOfType<rViewChampionsDialog>();
-		Assert.Equal("500", champions.championCardList[2].GetComponent<rViewChampionsCell>().hero.HeroInstanceID);
+		rViewChampionsCell leader = champions.championCardList[2].GetComponent<rViewChampionsCell>();
+		Assert.Equal("500", leader.hero.HeroInstanceID);
 		Assert.Null(champions.championCardList[0].GetComponent<rViewChampionsCell>().hero);
+		// An empty slot shows no info button; the leader's opens the leader's detail.
+		Assert.False(champions.championCardList[0].GetComponent<rViewChampionsCell>().infoButton.gameObject.activeSelf);
+		ViewDetail(leader.infoButton.gameObject, leader.hero);
+		Click(champions.gameObject, "CloseButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(Object.FindObjectOfType<rViewChampionsDialog>());
 		AssertNoException();
 	}
 
 	[Fact]
 	public void EvolvingAHeroWithAFeederOfItsKindPaysAndRemovesTheFeeder()
 	{
-		LoadAfter(player => { player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; });
+		LoadAfter(player => { player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; player.Heroes["602"] = 2001; player.Heroes["603"] = 2001; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
-		GameObject evolve = Object.FindObjectOfType<rEvolvePanel>().gameObject;
-
-		Click(evolve, "HeroToBeEvolvedTapped");
-		TapHeroCard("600");
-		Click(evolve, "FeederTapped");
-		TapHeroCard("601");
-		Click(evolve, "EvolveButtonTapped");
-		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("601"));
+		Evolve("600", "601");
 
 		Assert.Equal("GET hero_evolution/evolve/" + Uid + "/600/601/0", server.Requests.Last(r => r.StartsWith("GET hero_evolution/")));
 		// Grade 1: 100, and 10 for each level of the two heroes.
 		Assert.Equal(1000 - 120, server.Player(Uid).Coins);
 		Assert.Equal(1000 - 120, Singleton<cData>.Instance.PlayerData.Gold);
 		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.HeroDictionary["600"].Evolution);
-		Assert.Equal(new[] { "600" }, server.Player(Uid).Heroes.Keys);
+		Assert.Equal(new[] { "600", "602", "603" }, server.Player(Uid).Heroes.Keys);
 		EngineLoop.RunFrames(300);
 		// The result compares the hero before and after: grade 1's mastery cap of evolution 1, then of 2.
 		rEvolutionResultPanel result = Object.FindObjectOfType<rEvolutionResultPanel>();
 		Assert.Equal("10", result.masteryPreviousValueLabel.text);
 		Assert.Equal("20", result.masteryUpdatedValueLabel.text);
+
+		// The result closed by its button, the next evolve.
+		UICamera.Notify(result.closeButton.gameObject, "OnClick", null);
+		RunUntil(() => Object.FindObjectOfType<rEvolutionResultPanel>() == null);
+		Evolve("602", "603");
+		Assert.Equal(1000 - 2 * 120, server.Player(Uid).Coins);
+		Assert.Equal(2, Singleton<cData>.Instance.PlayerData.HeroDictionary["602"].Evolution);
+		EngineLoop.RunFrames(300);
 		AssertNoException();
+	}
+
+	// The evolve panel's hero and feeder, picked from the selector, and its Evolve, until the feeder is gone.
+	private void Evolve(string heroId, string feederId)
+	{
+		GameObject evolve = Object.FindObjectOfType<rEvolvePanel>().gameObject;
+		Click(evolve, "HeroToBeEvolvedTapped");
+		TapHeroCard(heroId);
+		Click(evolve, "FeederTapped");
+		TapHeroCard(feederId);
+		Click(evolve, "EvolveButtonTapped");
+		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey(feederId));
 	}
 
 	[Fact]
@@ -247,24 +280,16 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player =>
 		{
-			// A feeder of the hero's own base (and order) and one of another.
+			// A feeder of the hero's own base (and order) and one of another; for the next, one of another
+			// experience (a card of its own).
 			player.Heroes["700"] = 2002;
 			player.Heroes["701"] = 2002;
 			player.Heroes["702"] = 2001;
+			player.Heroes["703"] = 2001;
+			player.HeroProgress["703"] = new Dictionary<string, int> { { "f134", 5 } };
 		});
 		OpenAltar(cAltarMainPanel.CurrentTab.Enhance);
-		GameObject enhance = Object.FindObjectOfType<rEnhancePanel>().gameObject;
-
-		Click(enhance, "HeroToBeEnhancedTapped");
-		TapHeroCard("700");
-		Click(enhance, "FeederTapped");
-		foreach (rFeederSelectorScreenCard card in Object.FindObjectsOfType<rFeederSelectorScreenCard>().Where(card => card.feeders != null && card.feeders.Count > 0))
-		{
-			UICamera.Notify(card.gameObject, "OnClick", null);
-		}
-		Click(Object.FindObjectOfType<rFeederSelectorScreen>().gameObject, "DoneButtonTapped");
-		Click(enhance, "EnhanceButtonTapped");
-		RunUntil(() => !Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey("701"));
+		Enhance("700", "701", "702");
 
 		Assert.Equal("POST hero_enhancement/enhance/" + Uid + "/700/0", server.Requests.Last(r => r.StartsWith("POST hero_enhancement/")));
 		// 50, and 10 for each feeder at the hero's level 1.
@@ -273,13 +298,37 @@ public class HeroTests : GameTest
 		// Feeders of 20 and 10 experience: 30, under the grade 2 cap of level 1.
 		Assert.Equal(30, hero.Exp);
 		Assert.Equal(1, hero.Level);
-		Assert.Equal(new[] { "700" }, server.Player(Uid).Heroes.Keys);
+		Assert.Equal(new[] { "700", "703" }, server.Player(Uid).Heroes.Keys);
 		EngineLoop.RunFrames(300);
 		// Not pure (one feeder is of another base); one feeder of the hero's order.
 		rEnhancementResultPanel result = Object.FindObjectOfType<rEnhancementResultPanel>();
 		Assert.Equal("KEY_ORDER_ALIGNMENT", result.bonus1Label.text);
 		Assert.Equal("1", result.feedersCountLabel.text);
+
+		// The result closed by its button, the next enhance: 10 more experience, for 60.
+		UICamera.Notify(result.closeButton.gameObject, "OnClick", null);
+		RunUntil(() => Object.FindObjectOfType<rEnhancementResultPanel>() == null);
+		Enhance("700", "703");
+		Assert.Equal(40, Singleton<cData>.Instance.PlayerData.HeroDictionary["700"].Exp);
+		Assert.Equal(1000 - 70 - 60, server.Player(Uid).Coins);
+		EngineLoop.RunFrames(300);
 		AssertNoException();
+	}
+
+	// The enhance panel's hero and feeders, picked from the selectors, and its Enhance, until the feeders are gone.
+	private void Enhance(string heroId, params string[] feederIds)
+	{
+		GameObject enhance = Object.FindObjectOfType<rEnhancePanel>().gameObject;
+		Click(enhance, "HeroToBeEnhancedTapped");
+		TapHeroCard(heroId);
+		Click(enhance, "FeederTapped");
+		foreach (rFeederSelectorScreenCard card in Object.FindObjectsOfType<rFeederSelectorScreenCard>().Where(card => card.feeders != null && card.feeders.Count > 0 && feederIds.Contains(card.feeders[0].HeroInstanceID)))
+		{
+			UICamera.Notify(card.gameObject, "OnClick", null);
+		}
+		Click(Object.FindObjectOfType<rFeederSelectorScreen>().gameObject, "DoneButtonTapped");
+		Click(enhance, "EnhanceButtonTapped");
+		RunUntil(() => !feederIds.Any(Singleton<cData>.Instance.PlayerData.HeroDictionary.ContainsKey));
 	}
 
 	[Fact]
@@ -322,6 +371,8 @@ public class HeroTests : GameTest
 		Assert.Equal(new[] { "701" }, heroes());
 		Click(heroTabs, "AllTabTapped");
 		Assert.Equal(new[] { "700", "701", "703" }, heroes());
+		rHeroSelectorScreenCard card = Object.FindObjectsOfType<rHeroSelectorScreenCard>().Single(c => c.hero != null && c.hero.HeroInstanceID == "700");
+		ViewDetail(card.transform.Find("InfoButtonTapped").gameObject, card.hero);
 
 		TapHeroCard("700");
 		Click(enhance, "FeederTapped");

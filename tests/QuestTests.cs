@@ -73,13 +73,42 @@ public class QuestTests : GameTest
 		Assert.False(map.previousButton.gameObject.activeSelf);
 		Assert.True(map.nextButton.gameObject.activeSelf);
 
-		// The first zone, then its first hub: the map of the hub's two quests.
+		// The first zone, back to the continents by its button, the first zone again, then its first hub: the
+		// map of the hub's two quests.
 		UICamera.Notify(map.zone1ButtonList[0].gameObject, "OnClick", null);
 		rZone zone = UnityEngine.Object.FindObjectOfType<rZone>();
 		Assert.Equal("Hub 1", zone.hubNameLabel[0].text);
+		Click(zone.gameObject, "BackButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rZone>());
+		map = UnityEngine.Object.FindObjectOfType<rContinent>();
+		UICamera.Notify(map.zone1ButtonList[0].gameObject, "OnClick", null);
+		zone = UnityEngine.Object.FindObjectOfType<rZone>();
 		UICamera.Notify(zone.hubPackageList[0].gameObject, "OnClick", null);
 		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal(new[] { 1301, 1302 }, Singleton<cHubMapPanel>.Instance.HubSpecificQuests.Select(q => q.ItemID));
+		AssertNoException();
+	}
+
+	// The zone map's close leaves the quest maps for the base, as the continent map's close does.
+	[Fact]
+	public void J33_TheZoneAndContinentMapsCloseByTheirButtons()
+	{
+		LoadPastTutorial();
+		Data.Gender = 1;
+		ClickHud("JobsClicked");
+		UICamera.Notify(UnityEngine.Object.FindObjectOfType<rContinent>().zone1ButtonList[0].gameObject, "OnClick", null);
+		Click(UnityEngine.Object.FindObjectOfType<rZone>().gameObject, "CloseButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rZone>());
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rContinent>());
+		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
+
+		ClickHud("JobsClicked");
+		Click(UnityEngine.Object.FindObjectOfType<rContinent>().gameObject, "CloseButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rContinent>());
+		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
 		AssertNoException();
 	}
 
