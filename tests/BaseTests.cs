@@ -511,6 +511,13 @@ public class BaseTests : GameTest
 		FingerGestures.RaiseTap(TileOnScreen(20, 20));
 		EngineLoop.RunFrames(2);
 		Assert.Null(Object.FindObjectOfType<rIsoInfo>());
+		// The rival's champions, closed by the dialog's own button.
+		Click(hud.gameObject, "ChampionClicked");
+		rViewChampionsDialog champions = Object.FindObjectOfType<rViewChampionsDialog>();
+		Assert.Equal("h1", champions.championCardList[2].GetComponent<rViewChampionsCell>().hero.HeroInstanceID);
+		Click(champions.gameObject, "CloseButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(Object.FindObjectOfType<rViewChampionsDialog>());
 
 		Click(hud.gameObject, "BackClicked");
 		RunUntil(() => !Singleton<cData>.Instance.GameData.IsSpyMode && Placed("b1") != null);
