@@ -314,10 +314,18 @@ public static class GameHost
 	// The social screens' buttons, each named for its handler, as the prefabs wired them: the leaderboard's
 	// tabs and its top players' scout button, the league and event rewards' claim buttons, the inbox's tabs,
 	// its message rows and message panels, the yes/no and common dialogs, the announcement, the event
-	// screen's events and the opened gift's buttons. A gift card is tapped itself (eGiftItem.OnClick).
+	// screen's events, the message-sent dialog, the gift shop's close and the opened gift's buttons. A gift
+	// card is tapped itself (eGiftItem.OnClick). The leaderboard's previous winners buttons wait hidden until
+	// the game shows them (to a player who was in the last tournament).
 	private static void WireSocialButtons()
 	{
-		Buttons<eLeaderboard>((GameObject)Resources.Load("LeaderboardPanel"));
+		rLeaderboard board = ((GameObject)Resources.Load("LeaderboardPanel")).GetComponent<rLeaderboard>();
+		eLeaderboard boardTaps = Buttons<eLeaderboard>(board.gameObject, null, "PreviousWinnersButtonTapped");
+		foreach (UISprite winners in new[] { board.previousWinnersButton, board.joinScreenPreviousWinnersButton })
+		{
+			winners.gameObject.SetActive(false);
+			OnClick(winners.GetComponent<UIButton>(), boardTaps, "PreviousWinnersButtonTapped");
+		}
 		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
 		Buttons<eChampionshipRewardPanel>((GameObject)Resources.Load("ChampionshipRewardPanel"));
 		Buttons<eInbox>((GameObject)Resources.Load("Inbox"));
@@ -327,6 +335,8 @@ public static class GameHost
 		Buttons<eAnnouncement>((GameObject)Resources.Load("AnnouncementDialog"));
 		Buttons<eEvent>((GameObject)Resources.Load("EventNew"));
 		Buttons<eEventClaimReward>((GameObject)Resources.Load("EventRewardDialog"));
+		Buttons<eMessageSent>((GameObject)Resources.Load("MessageSent"));
+		Buttons<eGifts>((GameObject)Resources.Load("Gifts"));
 		((GameObject)Resources.Load("GiftSupplyItem")).GetComponent<eGiftItem>();
 		GameObject opened = (GameObject)Resources.Load("GiftOpened");
 		foreach (string handler in new[] { "sendBack", "closeGiftOpened" })
@@ -390,6 +400,9 @@ public static class GameHost
 				picker.sigilRefs[i].GetComponent<eSelectSigil>().id = i;
 			}
 		}
+		// The manage tab's picker closes by its own button (the create tab's by eCreateAllianceUpdated's).
+		rSelectSigil manageSigil = alliance.manageAllianceGrpRefs.selectSigilGrp;
+		OnClick(manageSigil.transform.Find("Close").GetComponent<UIButton>(), manageSigil.GetComponent<eSelectSigil>(), "Close");
 
 		GameObject vip = (GameObject)Resources.Load("VipPrefab");
 		rVipMarket vipRefs = vip.GetComponent<rVipMarket>();
@@ -416,8 +429,9 @@ public static class GameHost
 		Buttons<eNeedCurrency>((GameObject)Resources.Load("NeedCurrencyDlg"));
 	}
 
-	// The market's menu and section menus, the item pack panel and the purchase and yes/no dialogs hold
-	// their handlers' buttons, as the prefabs wired them.
+	// The market's menu and section menus, the item pack panel, the reward panel's buttons (the item pack's
+	// and an event reward's) and the purchase and yes/no dialogs hold their handlers' buttons, as the prefabs
+	// wired them.
 	private static void WireMarketButtons()
 	{
 		GameObject market = (GameObject)Resources.Load("MarketPrefab");
@@ -426,6 +440,11 @@ public static class GameHost
 		Buttons<eArmyMarketClick>(market, menus.armyMenu);
 		Buttons<eExpansionClick>(market, menus.expansionMenu);
 		Buttons<eItemPackView>((GameObject)Resources.Load("ItemPackPanel"));
+		rItemPackBoughtPanel bought = ((GameObject)Resources.Load("ItemPackBoughtPanel")).GetComponent<rItemPackBoughtPanel>();
+		eItemPackBoughtPanel boughtTaps = bought.GetComponent<eItemPackBoughtPanel>();
+		OnClick(bought.rewardGemCloseButton, boughtTaps, "RewardGemTapped");
+		OnClick(bought.rewardHeroCloseButton, boughtTaps, "RewardHeroTapped");
+		OnClick(bought.rewardItemCloseButton, boughtTaps, "RewardItemTapped");
 		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
 		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 	}
@@ -502,9 +521,10 @@ public static class GameHost
 		}
 	}
 
-	// The buttons of the alliance screen's tabs and groups, of an alliance list cell's info button, of the
-	// ignored players' dialog, the settings and the dialogs it opens, and of the tutorial's assistant, name
-	// dialog and level-up, each calling its handler.
+	// The buttons of the alliance screen's tabs and groups (its welcome and guide too), of an alliance list
+	// cell's info button, of the ignored players' dialog, the settings and the dialogs it opens, and of the
+	// tutorial's assistant, name dialog and level-up, each calling its handler; the settings' toggles call
+	// theirs on change.
 	private static void WireAllianceAndSettingsButtons()
 	{
 		GameObject alliance = (GameObject)Resources.Load("AllianceManager");
@@ -517,6 +537,8 @@ public static class GameHost
 		Buttons<eManageAllianceUpdated>(refs.manageAllianceGrpRefs.gameObject);
 		Buttons<eAllianceSubMenu>(refs.allianceSubMenu.gameObject);
 		Buttons<eSendAllianceMessage>(refs.sendAllianceRequestRef.gameObject);
+		Buttons<eWelcomeToAlliance>(refs.welcometoAllianceRef.gameObject);
+		Buttons<eAllianceGuide>(refs.guideGrpRefs.gameObject);
 		// The cell's info button, a child of the cell, takes the click itself (OnClick).
 		((GameObject)Resources.Load("SearchAllianceCell")).GetComponent<rSearchAllianceCell>().infoBtnDragScroll.GetComponent<eSearchAllianceCell>();
 		// The ignored players' dialog, and its cells' name button, which selects the cell.
@@ -530,8 +552,15 @@ public static class GameHost
 		eSettings settingsTaps = Buttons<eSettings>(settings.gameObject);
 		UnityEngine.Object.DestroyImmediate(settings.transform.Find("DevPanelButtonTapped").gameObject);
 		OnClick(settings.devPanelButton, settingsTaps, "DevPanelButtonTapped");
-		Buttons<eGeneralSettings>(settings.gameObject, settings.tabsItemsContainer[0].gameObject);
-		Buttons<eLocalNotificationSettings>(settings.gameObject, settings.tabsItemsContainer[1].gameObject);
+		eGeneralSettings general = Buttons<eGeneralSettings>(settings.gameObject, settings.tabsItemsContainer[0].gameObject, "SoundFXToggleTapped", "MusicToggleTapped");
+		EventDelegate.Set(settings.soundFXToggleButton.onChange, general.SoundFXToggleTapped);
+		EventDelegate.Set(settings.musicToggleButton.onChange, general.MusicToggleTapped);
+		eLocalNotificationSettings reminders = settings.GetComponent<eLocalNotificationSettings>();
+		EventDelegate.Set(settings.staminaToggleButton.onChange, reminders.StaminaToggleClicked);
+		EventDelegate.Set(settings.energyToggleButton.onChange, reminders.EnergyToggleClicked);
+		EventDelegate.Set(settings.cropsToggleButton.onChange, reminders.CropsToggleClicked);
+		EventDelegate.Set(settings.dailySummonToggleButton.onChange, reminders.DailySummonToggleClicked);
+		EventDelegate.Set(settings.donotDisturbToggleButton.onChange, reminders.DonotDisturbAtNightToggleClicked);
 		Buttons<eLanguageSelect>(settings.gameObject, settings.tabsItemsContainer[2].gameObject);
 		Buttons<eRenameDialog>((GameObject)Resources.Load("RenameDialog"));
 		Buttons<eSetRecoveryEmailDialog>((GameObject)Resources.Load("SetRecoveryEmailDialog"));
@@ -546,18 +575,24 @@ public static class GameHost
 	}
 
 	// The chat panel's buttons (uGUI), its context menu's and its yes/no cell's, each named for the handler
-	// of eChat, eContextMenu or eActionCell that its On Click calls, as the scene wired them.
+	// of eChat, eContextMenu or eActionCell that its On Click calls, as the scene wired them; the press
+	// (pointer down) of each calls OnButtonDown, the context menu's or else the chat's.
 	private static void WireAllianceAndSocialTaps(GameObject chat)
 	{
 		rChat refs = chat.GetComponent<rChat>();
 		foreach (MonoBehaviour handlers in new MonoBehaviour[] { chat.GetComponent<eChat>(), refs.contextMenu.GetComponent<eContextMenu>(), refs.actionCellController.GetComponent<eActionCell>() })
 		{
+			MonoBehaviour pressed = handlers as eContextMenu ?? (MonoBehaviour)chat.GetComponent<eChat>();
 			foreach (System.Reflection.MethodInfo handler in handlers.GetType().GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 			{
 				if (handler.GetParameters().Length == 0)
 				{
 					UnityEngine.Events.UnityAction call = (UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), handlers, handler);
-					handlers.transform.Find(handler.Name).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(call);
+					Transform button = handlers.transform.Find(handler.Name);
+					button.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(call);
+					UnityEngine.EventSystems.EventTrigger.Entry press = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.PointerDown };
+					press.callback.AddListener((UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>), pressed, "OnButtonDown"));
+					button.GetComponent<UnityEngine.EventSystems.EventTrigger>().triggers.Add(press);
 				}
 			}
 		}
@@ -586,8 +621,10 @@ public static class GameHost
 	}
 
 	// The altar's panel and tabs, the summon tiers, the summoned hero's view, the evolve and enhance panels,
-	// the hero and feeder selectors, the feeder slider, the hero list, and the error and maintenance dialogs
-	// hold their handlers' buttons, as the prefabs wired them.
+	// the hero and feeder selectors, the feeder slider, the hero list, the goals panel's close and a goal
+	// cell's info button, the goal info and completion panels, and the error and maintenance dialogs hold
+	// their handlers' buttons, as the prefabs wired them (the goals' prefabs as the game loads them, typed).
+	// The goals panel's tabs (a group, Active on) call its tab handlers on change.
 	private static void WireHeroAndQuestTaps()
 	{
 		Buttons<eAltarMainPanel>((GameObject)Resources.Load("AltarMainPanel"));
@@ -608,18 +645,29 @@ public static class GameHost
 			OnClick(cardRefs.assignButton, card.GetComponent<eChampionCard>(), "ChampionTapped");
 			OnClick(cardRefs.infoButton, card.GetComponent<eChampionCard>(), "ChampionInfoTapped");
 		}
+		rGoalsPanel goals = Resources.Load<GameObject>("GoalsPanel").GetComponent<rGoalsPanel>();
+		eGoalsPanel goalTaps = goals.GetComponent<eGoalsPanel>();
+		goals.activeGoalsTab.group = goals.completedGoalsTab.group = 1;
+		goals.activeGoalsTab.value = true;
+		EventDelegate.Set(goals.activeGoalsTab.onChange, goalTaps.ActiveGoalsTabClicked);
+		EventDelegate.Set(goals.completedGoalsTab.onChange, goalTaps.CompletedGoalsTabClicked);
+		OnClick(goals.transform.Find("CloseButtonClicked").GetComponent<UIButton>(), goalTaps, "CloseButtonClicked");
+		OnClick(goals.goalsCell.GetComponent<rGoalCell>().infoButton, goals.goalsCell.GetComponent<eGoalCell>(), "InfoButtonClicked");
+		Buttons<eGoalInfoPanel>(Resources.Load<GameObject>("GoalInfoPanel"));
+		Buttons<eGoalCompletionPanel>(Resources.Load<GameObject>("GoalCompletionPanel"));
 		Buttons<eErrorDialog>((GameObject)Resources.Load("ErrorDialog"));
 		Buttons<eMaintenanceDialog>((GameObject)Resources.Load("MaintenanceDialog"));
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button
-	// for each handler of the prefab's T, named for the handler its On Click calls. Returns the handlers.
-	public static T Buttons<T>(GameObject prefab, GameObject under = null) where T : MonoBehaviour
+	// for each handler of the prefab's T but those excepted (called by another widget), named for the
+	// handler its On Click calls. Returns the handlers.
+	public static T Buttons<T>(GameObject prefab, GameObject under = null, params string[] except) where T : MonoBehaviour
 	{
 		T handlers = prefab.GetComponent<T>();
 		foreach (System.Reflection.MethodInfo handler in typeof(T).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 		{
-			if (handler.GetParameters().Length == 0)
+			if (handler.GetParameters().Length == 0 && Array.IndexOf(except, handler.Name) < 0)
 			{
 				OnClick((under ?? prefab).transform.Find(handler.Name).GetComponent<UIButton>(), handlers, handler.Name);
 			}

@@ -65,12 +65,12 @@ public class cGeneralSettings : Singleton<cGeneralSettings>
     }
 
     /// <summary>
-    /// Flips the sound effects flag, stores it in game data and player prefs, and mutes the Master
-    /// Audio mixer when effects are off.
+    /// Sets the sound effects flag to its toggle, stores it in game data and player prefs, and mutes
+    /// the Master Audio mixer when effects are off.
     /// </summary>
     public void ChangeSoundFXSettings()
     {
-        settingsState.SoundfxOn = !settingsState.SoundfxOn;
+        settingsState.SoundfxOn = UIToggle.current.value;
         Singleton<cData>.Instance.GameData.IsSfxEnable = settingsState.SoundfxOn;
         Singleton<cGeneralSettingsView>.Instance.RefreshSoundFXButtonState(settingsState.SoundfxOn);
         Singleton<cPlayerPrefs>.Instance.IsSfxEnable = Singleton<cData>.Instance.GameData.IsSfxEnable;
@@ -79,7 +79,7 @@ public class cGeneralSettings : Singleton<cGeneralSettings>
 
     public void ChangeMusicSettings()
     {
-        settingsState.MusicOn = !settingsState.MusicOn;
+        settingsState.MusicOn = UIToggle.current.value;
         Singleton<cGeneralSettingsView>.Instance.RefreshMusicButtonState(settingsState.MusicOn);
         Singleton<cData>.Instance.GameData.IsMusicEnable = settingsState.MusicOn;
         Singleton<cPlayerPrefs>.Instance.IsMusicEnable = Singleton<cData>.Instance.GameData.IsMusicEnable;

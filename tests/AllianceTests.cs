@@ -158,6 +158,8 @@ public class AllianceTests : GameTest
 		Assert.Equal(open.Id, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId);
 		Assert.Equal("Open Gate", Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceName);
 		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank);
+		ClickWelcomeOk();
+		Assert.Equal("Open Gate", Refs.myAllianceGrpRefs.allianceNameLbl.text);
 		AssertNoException();
 	}
 
@@ -182,6 +184,16 @@ public class AllianceTests : GameTest
 		AssertNoException();
 	}
 
+	// Clicks the Ok of the welcome shown after joining or creating, and waits for the alliance fetched.
+	void ClickWelcomeOk()
+	{
+		Assert.True(Refs.welcometoAllianceRef.gameObject.activeInHierarchy);
+		int fetched = Sent("GET guild_info/get_guild/");
+		Click(Refs.welcometoAllianceRef.gameObject, "Ok");
+		Answered("GET guild_info/get_guild/", fetched + 1);
+		Assert.False(Refs.welcometoAllianceRef.gameObject.activeSelf);
+	}
+
 	[Fact]
 	public void J48_CreateAnAllianceMakesThePlayerItsLeader()
 	{
@@ -204,6 +216,10 @@ public class AllianceTests : GameTest
 		Assert.Equal(1, mine.AllianceRank);
 		Assert.Equal(20 - 10, me.Gems);
 		Assert.Equal(me.Gems, Singleton<cData>.Instance.PlayerData.Gems);
+
+		// The welcome's Ok shows the new alliance, fetched from the server.
+		ClickWelcomeOk();
+		Assert.Equal("Iron Wolves", Refs.myAllianceGrpRefs.allianceNameLbl.text);
 		AssertNoException();
 	}
 
@@ -242,6 +258,10 @@ public class AllianceTests : GameTest
 		OpenMyAlliance();
 		Assert.Equal("Open Gate", Refs.myAllianceGrpRefs.allianceNameLbl.text);
 		Assert.Equal(2, Refs.myAllianceGrpRefs.grid.GetComponentsInChildren<rMyAllianceMemberCell>(true).Length);
+		Click(Refs.myAllianceGrpRefs.gameObject, "Help");
+		Assert.True(Refs.guideGrpRefs.gameObject.activeInHierarchy);
+		Click(Refs.guideGrpRefs.gameObject, "Close");
+		Assert.False(Refs.guideGrpRefs.gameObject.activeSelf);
 
 		Click(Refs.myAllianceGrpRefs.gameObject, "Leave");
 		PressYes();
@@ -272,9 +292,15 @@ public class AllianceTests : GameTest
 		OpenMyAlliance();
 		Click(Refs.gameObject, "OpenOptionsTab");
 		Refs.manageAllianceGrpRefs.descInput.value = "We hunt at night";
+		rSelectSigil picker = Refs.manageAllianceGrpRefs.selectSigilGrp;
+		Click(Refs.manageAllianceGrpRefs.gameObject, "SelectSigil");
+		UICamera.Notify(picker.sigilRefs[7], "OnClick", null);
+		Click(picker.gameObject, "Close");
+		Assert.False(picker.gameObject.activeSelf);
 		Click(Refs.gameObject, "OpenMyAllianceTab");
 		Answered("POST guild_manage/edit_alliance");
 		Assert.Equal("We hunt at night", alliance.Description);
+		Assert.Equal(7, alliance.Sigil);
 
 		Click(Refs.gameObject, "OpenOptionsTab");
 		Click(Refs.manageAllianceGrpRefs.gameObject, "DisbandAlliance");

@@ -103,12 +103,21 @@ public abstract class GameTest : IDisposable
 		UICamera.Notify(view.transform.Find(handler).gameObject, "OnClick", null);
 	}
 
-	// Presses the chat's button (uGUI) whose On Click calls the handler named; the player sees it.
+	// Presses the chat's button (uGUI) whose On Click calls the handler named; the player sees it: the press
+	// (pointer down), then the click.
 	protected static void Press(Component view, string handler)
 	{
 		GameObject button = view.transform.Find(handler).gameObject;
 		Assert.True(button.activeInHierarchy);
+		button.GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
 		button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+	}
+
+	// A tap on the toggle the player sees: it flips and raises its On Value Change.
+	protected static void Tap(UIToggle toggle)
+	{
+		Assert.True(toggle.gameObject.activeInHierarchy);
+		UICamera.Notify(toggle.gameObject, "OnClick", null);
 	}
 
 	// Taps the chat line of the player named, in the cell the table shows for it.

@@ -100,10 +100,10 @@ public class SettingsTests : GameTest
 	[Fact]
 	public void J69_SoundAndMusicTogglesAreKeptAndReachTheMixer()
 	{
-		OpenSettings();
+		rSettings settings = OpenSettings();
 		Assert.True(Singleton<cData>.Instance.GameData.IsSfxEnable);
-		ClickTab(0, "SoundFXToggleTapped");
-		ClickTab(0, "MusicToggleTapped");
+		Tap(settings.soundFXToggleButton);
+		Tap(settings.musicToggleButton);
 		EngineLoop.RunFrames(60);
 		Assert.True(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		Assert.Equal(0f, DarkTonic.MasterAudio.PlaylistController.InstanceByName("PlaylistController").Volume);
@@ -111,11 +111,16 @@ public class SettingsTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_SOUND_FX, 1));
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_MUSIC, 1));
 
-		// Opened again, the screen starts from the kept state: one tap turns the effects back on.
+		// Kept over a relaunch: the screen starts from the kept state, and one tap turns the effects back on.
+		EngineLoop.Reset();
+		Load();
+		Assert.True(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		ClickHud("SettingsClicked");
-		ClickTab(0, "SoundFXToggleTapped");
+		Assert.False(View<rSettings>().soundFXToggleButton.value);
+		Tap(View<rSettings>().soundFXToggleButton);
 		Assert.False(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsSfxEnable);
+		Assert.False(Singleton<cData>.Instance.GameData.IsMusicEnable);
 		AssertNoException();
 	}
 
@@ -129,16 +134,14 @@ public class SettingsTests : GameTest
 		player.Energy = player.EnergyCap - 3;
 		Singleton<cData>.Instance.GameData.NextEnergySec = 100;
 
-		// The toggle flips as the click reaches it, then its handler reads it.
-		settings.energyToggleButton.value = false;
-		ClickTab(1, "EnergyToggleClicked");
+		// The tap flips the toggle, and its On Value Change reads it.
+		Tap(settings.energyToggleButton);
 		EngineLoop.Broadcast("OnApplicationPause", true);
 		Assert.Contains(LocalNotifications.Scheduled, n => n.Key.StartsWith("INACTIVE_USER_NOTIFICATION_KEY"));
 		Assert.DoesNotContain(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.ENERGY_NOTIFICATION_ENABLED, 1));
 
-		settings.energyToggleButton.value = true;
-		ClickTab(1, "EnergyToggleClicked");
+		Tap(settings.energyToggleButton);
 		Assert.True(cLocalNotification.Instance.settings.EnergyNotificationEnable);
 		player.Energy = player.EnergyCap - 3;
 		Singleton<cData>.Instance.GameData.NextEnergySec = 100;

@@ -117,16 +117,28 @@ public class SocialTests : GameTest
 		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
 		string[] names = view.leagueLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rLeagueLeaderboardCell>().playerNameLabel.text).ToArray();
 		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
+		// The player was in no tournament before this one: no previous winners to see.
+		Assert.False(view.previousWinnersButton.gameObject.activeInHierarchy);
 		AssertNoException();
 	}
 
 	[Fact]
 	public void LeagueRewardIsClaimedAndTheLeaguePanelsOpen()
 	{
-		LoadAndClick();
-		server.Player(uid).TournamentLeague = "1";
-		server.Player(uid).TournamentGroup = "1";
-		server.AddLeagueReward(uid, "t7", 1, 25, 3);
+		LoadPastTutorialAfter(p =>
+		{
+			GameServerPlayer ana = server.AddPlayer("Ana");
+			foreach (GameServerPlayer q in new[] { p, ana })
+			{
+				q.TournamentLeague = "1";
+				q.TournamentGroup = "1";
+			}
+			// Ana won the tournament before the last one, and the last one, where the player came second.
+			server.AddLeagueReward(ana.UniqueId, "t6", 1, 50, 5);
+			server.AddLeagueReward(ana.UniqueId, "t7", 1, 50, 5);
+			server.AddLeagueReward(p.UniqueId, "t7", 2, 25, 3);
+		});
+		uid = Uid;
 		int gems = Singleton<cData>.Instance.PlayerData.Gems;
 
 		ClickHud("LeaderboardClicked");
@@ -139,12 +151,15 @@ public class SocialTests : GameTest
 		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.LeagueStars);
 		Assert.Empty(server.Player(uid).LeagueRewards);
 
-		GameObject tabs = View<rLeaderboard>("LeaderboardPanel").gameObject;
-		Click(tabs, "PreviousWinnersButtonTapped");
-		Click(tabs, "LeaguesInfoButtonTapped");
+		// The player was in the last tournament: the previous winners are offered, each once.
+		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
+		UICamera.Notify(view.previousWinnersButton.gameObject, "OnClick", null);
+		Click(view.gameObject, "LeaguesInfoButtonTapped");
 		EngineLoop.RunFrames(2);
+		rChampionshipWinnersPanel winners = View<rChampionshipWinnersPanel>("ChampionshipWinnersPanel");
+		Assert.Equal(new[] { "Ana", Singleton<cData>.Instance.PlayerData.PlayerName }, winners.gridView.GetComponentsInChildren<rChampionshipWinnersCell>().Select(c => c.playerNameLabel.text).ToArray());
 		string league = Singleton<cData>.Instance.GameData.LeaguesData["1"].Name;
-		Assert.Equal(league + " " + Singleton<cLocale>.Instance.GetString("KEY_CHAMPIONSHIP"), View<rChampionshipWinnersPanel>("ChampionshipWinnersPanel").leagueTypeLabel.text);
+		Assert.Equal(league + " " + Singleton<cLocale>.Instance.GetString("KEY_CHAMPIONSHIP"), winners.leagueTypeLabel.text);
 		Assert.Equal(league.Split(' ')[0], View<rLeaguesInfoPanel>("LeaguesInfoPanel").leagueInfoList[0].leagueNameLabel.text);
 		AssertNoException();
 	}
@@ -220,6 +235,9 @@ public class SocialTests : GameTest
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, sent["i31"]);
 		Assert.Equal("Hello", sent["i433"]);
 		Assert.Equal("Join my alliance", sent["i431"]);
+		Click(View<rMessageSent>("MessageSent").gameObject, "CloseDialog");
+		EngineLoop.RunFrames(2);
+		Assert.Null(View<rMessageSent>("MessageSent"));
 		AssertNoException();
 	}
 
@@ -328,6 +346,12 @@ public class SocialTests : GameTest
 		Assert.Equal(1, Singleton<cData>.Instance.PlayerData.SuppliesOpenedCount);
 		Assert.Equal("Bo", View<rGiftOpened>("GiftOpened").giftFromLbl.text);
 		Assert.Empty(server.Player(uid).Supplies);
+
+		// The opened supply and the gift shop close by their buttons.
+		Click(View<rGiftOpened>("GiftOpened").gameObject, "closeGiftOpened");
+		Click(View<rGifts>("Gifts").gameObject, "CloseClicked");
+		EngineLoop.RunFrames(2);
+		Assert.Null(View<rGifts>("Gifts"));
 		AssertNoException();
 	}
 
@@ -473,6 +497,14 @@ public class SocialTests : GameTest
 		Assert.Equal(1, Answered("GET claim_reward/f2/" + uid + "/e0"));
 		Assert.Contains("e0", Singleton<cEventClaimReward>.Instance.claimedRewardList);
 		Assert.Empty(server.Player(uid).EventRewards);
+
+		// The reward panel shows the gems; once shown, their button closes it.
+		rItemPackBoughtPanel panel = View<rItemPackBoughtPanel>("ItemPackBoughtPanel");
+		Assert.Equal("30", panel.rewardGemItemContainer.amountLabel.text);
+		RunUntil(() => panel.rewardGemCloseButton.isEnabled);
+		UICamera.Notify(panel.rewardGemCloseButton.gameObject, "OnClick", null);
+		EngineLoop.RunFrames(2);
+		Assert.True(panel == null);
 		AssertNoException();
 	}
 }

@@ -19,9 +19,10 @@ public class SystemTests : GameTest
 		Singleton<cAudioUtilities>.Instance.PlayBgmBattle();
 		Assert.Equal("Battle", music.PlaylistName);
 		Assert.True(music.IsPlaying);
+		// The press of a chat button plays the button sound.
 		int played = MasterAudio.SoundsPlayed.Count;
-		Singleton<cAudioUtilities>.Instance.PlaySfxButtonPress();
-		Assert.Equal(played + 1, MasterAudio.SoundsPlayed.Count);
+		Press(UnityEngine.Object.FindObjectOfType<eChat>(), "OnSliderButtonClicked");
+		Assert.Equal("ButtonPress", MasterAudio.SoundsPlayed[played]);
 
 		// Music off (J69 fades it out): a screen's fade back up leaves it silent.
 		Singleton<cData>.Instance.GameData.IsMusicEnable = false;
@@ -131,6 +132,29 @@ public class SystemTests : GameTest
 		Assert.Equal(5, goal.currentCount);
 		Assert.Contains(goal, Singleton<cGoals>.Instance.goalsModel.completedGoals);
 		Assert.StartsWith("GET sq/f/" + player.UniqueId + "/6001/5/5002/", server.Requests.Last(r => r.StartsWith("GET sq/f/")));
+
+		// The completion and goals panels close by their buttons; opened again, the goals panel shows the goal
+		// on its Completed tab, whose info button opens the goal's info, closed by its own.
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rGoalCompletionPanel>() != null);
+		Click(UnityEngine.Object.FindObjectOfType<rGoalCompletionPanel>().gameObject, "CloseButtonClicked");
+		rGoalsPanel panel = UnityEngine.Object.FindObjectOfType<rGoalsPanel>();
+		Click(panel.gameObject, "CloseButtonClicked");
+		EngineLoop.RunFrames(2);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rGoalCompletionPanel>());
+		Assert.True(panel == null);
+		ClickHud("GoalsButtonClicked");
+		panel = UnityEngine.Object.FindObjectOfType<rGoalsPanel>();
+		Tap(panel.completedGoalsTab);
+		Assert.True(panel.completedGoalScroll.gameObject.activeSelf);
+		Assert.False(panel.activeGoalScroll.gameObject.activeSelf);
+		rGoalCell cell = panel.completedGoalCellsGrid.GetComponentsInChildren<rGoalCell>().Single();
+		Assert.Equal(goal.name, cell.goalLabel.text);
+		UICamera.Notify(cell.infoButton.gameObject, "OnClick", null);
+		rGoalInfoPanel info = UnityEngine.Object.FindObjectOfType<rGoalInfoPanel>();
+		Assert.Equal(goal.name, info.panelTitle.text);
+		Click(info.gameObject, "CloseButtonClicked");
+		EngineLoop.RunFrames(2);
+		Assert.True(info == null);
 
 		// Reported again, the goal pays nothing more.
 		Singleton<cGoalServer>.Instance.saveGoalData(goal);

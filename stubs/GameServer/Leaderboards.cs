@@ -3,7 +3,8 @@
 // group), league stars (i812), top players by honour points (i810), no alliances (i814), the winners the
 // last tournament paid (i813), the player's first pending league reward (i3470) and the events the player qualified for
 // (i3378). GET claim_reward/f/{uid}/{tournamentId} pays the pending league reward (gems and league stars)
-// and answers the player block (i4). The EC reply and the poll carry the championship (i3469).
+// and answers the player block (i4), which tells whether the player was in the last tournament (i3472).
+// The EC reply and the poll carry the championship (i3469).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +12,7 @@ using System.Linq;
 public partial class GameServer
 {
 	private readonly List<object> previousWinners = new List<object>();
+	private string previousTournament;
 
 	private Reply Leaderboards(string[] s)
 	{
@@ -109,13 +111,21 @@ public partial class GameServer
 
 	/// <summary>
 	/// A pending league reward for the player: the tournament id, the position won, the gems and stars. The
-	/// player is among the previous tournament's winners from then on.
+	/// player was in the last tournament and is among its winners from then on; a reward of another
+	/// tournament makes that one the last, with its own winners.
 	/// </summary>
 	public void AddLeagueReward(string uid, string tournamentId, int position, int gems, int stars)
 	{
 		lock (gate)
 		{
+			if (tournamentId != previousTournament)
+			{
+				previousTournament = tournamentId;
+				previousWinners.Clear();
+				foreach (GameServerPlayer p in players.Values) p.InPreviousTournament = false;
+			}
 			GameServerPlayer player = players[uid];
+			player.InPreviousTournament = true;
 			Dictionary<string, object> reward = new Dictionary<string, object>
 			{
 				{ "i3471", position },
