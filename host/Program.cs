@@ -316,10 +316,18 @@ public static class GameHost
 	// The social screens' buttons, each named for its handler, as the prefabs wired them: the leaderboard's
 	// tabs and its top players' scout button, the league and event rewards' claim buttons, the inbox's tabs,
 	// its message rows and message panels, the yes/no and common dialogs, the announcement, the event
-	// screen's events and the opened gift's buttons. A gift card is tapped itself (eGiftItem.OnClick).
+	// screen's events, the message-sent dialog, the gift shop's close and the opened gift's buttons. A gift
+	// card is tapped itself (eGiftItem.OnClick). The leaderboard's previous winners buttons wait hidden until
+	// the game shows them (to a player who was in the last tournament).
 	private static void WireSocialButtons()
 	{
-		Buttons<eLeaderboard>((GameObject)Resources.Load("LeaderboardPanel"));
+		rLeaderboard board = ((GameObject)Resources.Load("LeaderboardPanel")).GetComponent<rLeaderboard>();
+		foreach (UISprite winners in new[] { board.previousWinnersButton, board.joinScreenPreviousWinnersButton })
+		{
+			winners.gameObject.SetActive(false);
+			OnClick(winners.GetComponent<UIButton>(), board.GetComponent<eLeaderboard>(), "PreviousWinnersButtonTapped");
+		}
+		Buttons<eLeaderboard>(board.gameObject);
 		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
 		Buttons<eChampionshipRewardPanel>((GameObject)Resources.Load("ChampionshipRewardPanel"));
 		Buttons<eInbox>((GameObject)Resources.Load("Inbox"));
@@ -329,6 +337,8 @@ public static class GameHost
 		Buttons<eAnnouncement>((GameObject)Resources.Load("AnnouncementDialog"));
 		Buttons<eEvent>((GameObject)Resources.Load("EventNew"));
 		Buttons<eEventClaimReward>((GameObject)Resources.Load("EventRewardDialog"));
+		Buttons<eMessageSent>((GameObject)Resources.Load("MessageSent"));
+		Buttons<eGifts>((GameObject)Resources.Load("Gifts"));
 		((GameObject)Resources.Load("GiftSupplyItem")).GetComponent<eGiftItem>();
 		GameObject opened = (GameObject)Resources.Load("GiftOpened");
 		foreach (string handler in new[] { "sendBack", "closeGiftOpened" })
@@ -399,6 +409,9 @@ public static class GameHost
 				picker.sigilRefs[i].GetComponent<eSelectSigil>().id = i;
 			}
 		}
+		// The manage tab's picker closes by its own button (the create tab's by eCreateAllianceUpdated's).
+		rSelectSigil manageSigil = alliance.manageAllianceGrpRefs.selectSigilGrp;
+		OnClick(manageSigil.transform.Find("Close").GetComponent<UIButton>(), manageSigil.GetComponent<eSelectSigil>(), "Close");
 
 		GameObject vip = (GameObject)Resources.Load("VipPrefab");
 		rVipMarket vipRefs = vip.GetComponent<rVipMarket>();
@@ -425,8 +438,9 @@ public static class GameHost
 		Buttons<eNeedCurrency>((GameObject)Resources.Load("NeedCurrencyDlg"));
 	}
 
-	// The market's menu and section menus, the item pack panel and the purchase and yes/no dialogs hold
-	// their handlers' buttons, as the prefabs wired them.
+	// The market's menu and section menus, the item pack panel, the reward panel's buttons (the item pack's
+	// and an event reward's) and the purchase and yes/no dialogs hold their handlers' buttons, as the prefabs
+	// wired them.
 	private static void WireMarketButtons()
 	{
 		GameObject market = (GameObject)Resources.Load("MarketPrefab");
@@ -435,6 +449,11 @@ public static class GameHost
 		Buttons<eArmyMarketClick>(market, menus.armyMenu);
 		Buttons<eExpansionClick>(market, menus.expansionMenu);
 		Buttons<eItemPackView>((GameObject)Resources.Load("ItemPackPanel"));
+		rItemPackBoughtPanel bought = ((GameObject)Resources.Load("ItemPackBoughtPanel")).GetComponent<rItemPackBoughtPanel>();
+		eItemPackBoughtPanel boughtTaps = bought.GetComponent<eItemPackBoughtPanel>();
+		OnClick(bought.rewardGemCloseButton, boughtTaps, "RewardGemTapped");
+		OnClick(bought.rewardHeroCloseButton, boughtTaps, "RewardHeroTapped");
+		OnClick(bought.rewardItemCloseButton, boughtTaps, "RewardItemTapped");
 		Buttons<eMultiPurchaseDlg>((GameObject)Resources.Load("MultiPurchaseDlg"));
 		Buttons<eYesNoDialog>((GameObject)Resources.Load("YesNoDialog"));
 	}
@@ -519,9 +538,10 @@ public static class GameHost
 		}
 	}
 
-	// The buttons of the alliance screen's tabs and groups, of an alliance list cell's info button, of the
-	// ignored players' dialog, the settings and the dialogs it opens, and of the tutorial's assistant, name
-	// dialog and level-up, each calling its handler.
+	// The buttons of the alliance screen's tabs and groups (its welcome and guide too), of an alliance list
+	// cell's info button, of the ignored players' dialog, the settings and the dialogs it opens, and of the
+	// tutorial's assistant, name dialog and level-up, each calling its handler; the settings' toggles call
+	// theirs on change.
 	private static void WireAllianceAndSettingsButtons()
 	{
 		GameObject alliance = (GameObject)Resources.Load("AllianceManager");
@@ -534,6 +554,8 @@ public static class GameHost
 		Buttons<eManageAllianceUpdated>(refs.manageAllianceGrpRefs.gameObject);
 		Buttons<eAllianceSubMenu>(refs.allianceSubMenu.gameObject);
 		Buttons<eSendAllianceMessage>(refs.sendAllianceRequestRef.gameObject);
+		Buttons<eWelcomeToAlliance>(refs.welcometoAllianceRef.gameObject);
+		Buttons<eAllianceGuide>(refs.guideGrpRefs.gameObject);
 		// The cell's info button, a child of the cell, takes the click itself (OnClick).
 		((GameObject)Resources.Load("SearchAllianceCell")).GetComponent<rSearchAllianceCell>().infoBtnDragScroll.GetComponent<eSearchAllianceCell>();
 		// The ignored players' dialog, and its cells' name button, which selects the cell.
@@ -547,8 +569,17 @@ public static class GameHost
 		eSettings settingsTaps = Buttons<eSettings>(settings.gameObject);
 		UnityEngine.Object.DestroyImmediate(settings.transform.Find("DevPanelButtonTapped").gameObject);
 		OnClick(settings.devPanelButton, settingsTaps, "DevPanelButtonTapped");
+		// The sound and music toggles' taps call their handlers, which flip the setting and set the toggle to it.
+		eGeneralSettings general = settings.GetComponent<eGeneralSettings>();
+		OnClick(settings.soundFXToggleButton.GetComponent<UIButton>(), general, "SoundFXToggleTapped");
+		OnClick(settings.musicToggleButton.GetComponent<UIButton>(), general, "MusicToggleTapped");
 		Buttons<eGeneralSettings>(settings.gameObject, settings.tabsItemsContainer[0].gameObject);
-		Buttons<eLocalNotificationSettings>(settings.gameObject, settings.tabsItemsContainer[1].gameObject);
+		eLocalNotificationSettings reminders = settings.GetComponent<eLocalNotificationSettings>();
+		EventDelegate.Set(settings.staminaToggleButton.onChange, reminders.StaminaToggleClicked);
+		EventDelegate.Set(settings.energyToggleButton.onChange, reminders.EnergyToggleClicked);
+		EventDelegate.Set(settings.cropsToggleButton.onChange, reminders.CropsToggleClicked);
+		EventDelegate.Set(settings.dailySummonToggleButton.onChange, reminders.DailySummonToggleClicked);
+		EventDelegate.Set(settings.donotDisturbToggleButton.onChange, reminders.DonotDisturbAtNightToggleClicked);
 		Buttons<eLanguageSelect>(settings.gameObject, settings.tabsItemsContainer[2].gameObject);
 		Buttons<eRenameDialog>((GameObject)Resources.Load("RenameDialog"));
 		Buttons<eSetRecoveryEmailDialog>((GameObject)Resources.Load("SetRecoveryEmailDialog"));
@@ -563,18 +594,24 @@ public static class GameHost
 	}
 
 	// The chat panel's buttons (uGUI), its context menu's and its yes/no cell's, each named for the handler
-	// of eChat, eContextMenu or eActionCell that its On Click calls, as the scene wired them.
+	// of eChat, eContextMenu or eActionCell that its On Click calls, as the scene wired them; the press
+	// (pointer down) of each calls OnButtonDown, the context menu's or else the chat's.
 	private static void WireAllianceAndSocialTaps(GameObject chat)
 	{
 		rChat refs = chat.GetComponent<rChat>();
 		foreach (MonoBehaviour handlers in new MonoBehaviour[] { chat.GetComponent<eChat>(), refs.contextMenu.GetComponent<eContextMenu>(), refs.actionCellController.GetComponent<eActionCell>() })
 		{
+			MonoBehaviour pressed = handlers as eContextMenu ?? (MonoBehaviour)chat.GetComponent<eChat>();
 			foreach (System.Reflection.MethodInfo handler in handlers.GetType().GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 			{
 				if (handler.GetParameters().Length == 0)
 				{
 					UnityEngine.Events.UnityAction call = (UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), handlers, handler);
-					handlers.transform.Find(handler.Name).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(call);
+					Transform button = handlers.transform.Find(handler.Name);
+					button.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(call);
+					UnityEngine.EventSystems.EventTrigger.Entry press = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.PointerDown };
+					press.callback.AddListener((UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>), pressed, "OnButtonDown"));
+					button.GetComponent<UnityEngine.EventSystems.EventTrigger>().triggers.Add(press);
 				}
 			}
 		}
@@ -606,8 +643,10 @@ public static class GameHost
 
 	// The altar's panel and tabs, the summon tiers, the summoned hero's view, the evolve and enhance panels
 	// and their result panels, the hero and feeder selectors, the feeder slider, the hero list, the hero's
-	// detail, the champions dialog, and the error and maintenance dialogs hold their handlers' buttons, as the
-	// prefabs wired them.
+	// detail, the champions dialog, the goals panel's close and a goal cell's info button, the goal info and
+	// completion panels, and the error and maintenance dialogs hold their handlers' buttons, as the prefabs
+	// wired them (the goals' prefabs as the game loads them, typed). The goals panel's tabs (a group, Active
+	// on) call its tab handlers on change.
 	private static void WireHeroAndQuestTaps()
 	{
 		GameObject altar = (GameObject)Resources.Load("AltarMainPanel");
@@ -650,6 +689,16 @@ public static class GameHost
 			cell.infoButtonImage = cell.infoButton.GetComponent<UISprite>();
 			OnClick(cell.infoButton, card.GetComponent<eViewChampionsCell>(), "HeroTapped");
 		}
+		rGoalsPanel goals = Resources.Load<GameObject>("GoalsPanel").GetComponent<rGoalsPanel>();
+		eGoalsPanel goalTaps = goals.GetComponent<eGoalsPanel>();
+		goals.activeGoalsTab.group = goals.completedGoalsTab.group = 1;
+		goals.activeGoalsTab.value = true;
+		EventDelegate.Set(goals.activeGoalsTab.onChange, goalTaps.ActiveGoalsTabClicked);
+		EventDelegate.Set(goals.completedGoalsTab.onChange, goalTaps.CompletedGoalsTabClicked);
+		OnClick(goals.transform.Find("CloseButtonClicked").GetComponent<UIButton>(), goalTaps, "CloseButtonClicked");
+		OnClick(goals.goalsCell.GetComponent<rGoalCell>().infoButton, goals.goalsCell.GetComponent<eGoalCell>(), "InfoButtonClicked");
+		Buttons<eGoalInfoPanel>(Resources.Load<GameObject>("GoalInfoPanel"));
+		Buttons<eGoalCompletionPanel>(Resources.Load<GameObject>("GoalCompletionPanel"));
 		Buttons<eErrorDialog>((GameObject)Resources.Load("ErrorDialog"));
 		Buttons<eMaintenanceDialog>((GameObject)Resources.Load("MaintenanceDialog"));
 	}
@@ -665,15 +714,18 @@ public static class GameHost
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button
-	// for each handler of the prefab's T, named for the handler its On Click calls; a handler that a slider
-	// of the prefab calls (its On Value Change, wired before) has no button. Returns the handlers.
+	// for each handler of the prefab's T, named for the handler its On Click calls; a handler that another
+	// widget of the prefab calls (a slider's On Value Change, a button's On Click, wired before) has no button
+	// of its own. Returns the handlers.
 	public static T Buttons<T>(GameObject prefab, GameObject under = null) where T : MonoBehaviour
 	{
 		T handlers = prefab.GetComponent<T>();
-		UISlider[] sliders = prefab.GetComponentsInChildren<UISlider>(true);
+		List<EventDelegate> wired = new List<EventDelegate>();
+		foreach (UISlider slider in prefab.GetComponentsInChildren<UISlider>(true)) wired.AddRange(slider.onChange);
+		foreach (UIButton button in prefab.GetComponentsInChildren<UIButton>(true)) wired.AddRange(button.onClick);
 		foreach (System.Reflection.MethodInfo handler in typeof(T).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 		{
-			if (handler.GetParameters().Length == 0 && !Array.Exists(sliders, s => s.onChange.Exists(d => d.methodName == handler.Name)))
+			if (handler.GetParameters().Length == 0 && !wired.Exists(d => d.target == handlers && d.methodName == handler.Name))
 			{
 				OnClick((under ?? prefab).transform.Find(handler.Name).GetComponent<UIButton>(), handlers, handler.Name);
 			}

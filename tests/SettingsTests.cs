@@ -100,10 +100,11 @@ public class SettingsTests : GameTest
 	[Fact]
 	public void J69_SoundAndMusicTogglesAreKeptAndReachTheMixer()
 	{
-		OpenSettings();
+		rSettings settings = OpenSettings();
 		Assert.True(Singleton<cData>.Instance.GameData.IsSfxEnable);
-		ClickTab(0, "SoundFXToggleTapped");
-		ClickTab(0, "MusicToggleTapped");
+		Tap(settings.soundFXToggleButton);
+		Tap(settings.musicToggleButton);
+		Assert.False(settings.soundFXToggleButton.value || settings.musicToggleButton.value);
 		EngineLoop.RunFrames(60);
 		Assert.True(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		Assert.Equal(0f, DarkTonic.MasterAudio.PlaylistController.InstanceByName("PlaylistController").Volume);
@@ -111,11 +112,16 @@ public class SettingsTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_SOUND_FX, 1));
 		Assert.Equal(0, PlayerPrefs.GetInt(kPlayerPrefs.GAME_MUSIC, 1));
 
-		// Opened again, the screen starts from the kept state: one tap turns the effects back on.
+		// Kept over a relaunch: the screen starts from the kept state, and one tap turns the effects back on.
+		EngineLoop.Reset();
+		Load();
+		Assert.True(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		ClickHud("SettingsClicked");
-		ClickTab(0, "SoundFXToggleTapped");
+		Assert.False(View<rSettings>().soundFXToggleButton.value);
+		Tap(View<rSettings>().soundFXToggleButton);
 		Assert.False(DarkTonic.MasterAudio.MasterAudio.MixerMuted);
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsSfxEnable);
+		Assert.False(Singleton<cData>.Instance.GameData.IsMusicEnable);
 		AssertNoException();
 	}
 
@@ -137,10 +143,9 @@ public class SettingsTests : GameTest
 		Assert.True(settings.energyToggleButton.value);
 		Assert.True(settings.donotDisturbToggleButton.value);
 
-		// The toggle flips as the click reaches it, then its handler reads it. Energy full by day: held
-		// back by the toggle alone.
-		settings.energyToggleButton.value = false;
-		ClickTab(1, "EnergyToggleClicked");
+		// The tap flips the toggle, and its On Value Change reads it. Energy full by day: held back by the
+		// toggle alone.
+		Tap(settings.energyToggleButton);
 		EnergyFullAt(12);
 		EngineLoop.Broadcast("OnApplicationPause", true);
 		Assert.Contains(LocalNotifications.Scheduled, n => n.Key.StartsWith("INACTIVE_USER_NOTIFICATION_KEY"));
@@ -149,14 +154,12 @@ public class SettingsTests : GameTest
 
 		// Energy full at night (22:00 to 10:00): do-not-disturb, on by default, holds it back until the
 		// player turns it off.
-		settings.energyToggleButton.value = true;
-		ClickTab(1, "EnergyToggleClicked");
+		Tap(settings.energyToggleButton);
 		Assert.True(cLocalNotification.Instance.settings.EnergyNotificationEnable);
 		EnergyFullAt(23);
 		EngineLoop.Broadcast("OnApplicationPause", true);
 		Assert.DoesNotContain(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
-		settings.donotDisturbToggleButton.value = false;
-		ClickTab(1, "DonotDisturbAtNightToggleClicked");
+		Tap(settings.donotDisturbToggleButton);
 		EngineLoop.Broadcast("OnApplicationPause", true);
 		Assert.Contains(LocalNotifications.Scheduled, n => n.Key == "FULL_ENERGY_NOTIFICATION_KEY");
 		AssertNoException();
