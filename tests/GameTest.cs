@@ -113,7 +113,7 @@ public abstract class GameTest : IDisposable
 		button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 	}
 
-	// A tap on the toggle the player sees: it flips and raises its On Value Change.
+	// A tap on the toggle the player sees: it flips, and its On Value Change (or its On Click) calls the handler.
 	protected static void Tap(UIToggle toggle)
 	{
 		Assert.True(toggle.gameObject.activeInHierarchy);
