@@ -129,8 +129,10 @@ public class AllianceTests : GameTest
 			ClickHud("AllianceEmbassyClicked");
 			Answered("GET guild_info/get_list/");
 		}
+		// Counted before the click: the request may reach the server before the click returns.
+		int fetched = Sent("GET guild_info/get_guild/");
 		ClickInfo(SearchCells().Single(c => c.allianceNameLbl.text == name));
-		Answered("GET guild_info/get_guild/", Sent("GET guild_info/get_guild/") + 1);
+		Answered("GET guild_info/get_guild/", fetched + 1);
 	}
 
 	[Fact]
@@ -344,8 +346,10 @@ public class AllianceTests : GameTest
 	{
 		ClickMember(name, eMyAllianceMemberCell.ButtonType.more);
 		Assert.Equal(name, Refs.allianceSubMenu.nameLabel.text);
+		// Counted before the click: the request may reach the server before the click returns.
+		int sent = Sent(request);
 		Click(Refs.allianceSubMenu.gameObject, action);
-		Answered(request, Sent(request) + 1);
+		Answered(request, sent + 1);
 		int fetched = Sent("GET guild_info/get_guild/");
 		PressOk();
 		Answered("GET guild_info/get_guild/", fetched + 1);
