@@ -645,8 +645,7 @@ public static class GameHost
 	// and their result panels, the hero and feeder selectors, the feeder slider, the hero list, the hero's
 	// detail, the champions dialog, the goals panel's close and a goal cell's info button, the goal info and
 	// completion panels, and the error and maintenance dialogs hold their handlers' buttons, as the prefabs
-	// wired them (the goals' prefabs as the game loads them, typed). The goals panel's tabs (a group, Active
-	// on) call its tab handlers on change.
+	// wired them. The goals panel's tabs (a group, Active on) call its tab handlers on change.
 	private static void WireHeroAndQuestTaps()
 	{
 		GameObject altar = (GameObject)Resources.Load("AltarMainPanel");
@@ -689,7 +688,7 @@ public static class GameHost
 			cell.infoButtonImage = cell.infoButton.GetComponent<UISprite>();
 			OnClick(cell.infoButton, card.GetComponent<eViewChampionsCell>(), "HeroTapped");
 		}
-		rGoalsPanel goals = Resources.Load<GameObject>("GoalsPanel").GetComponent<rGoalsPanel>();
+		rGoalsPanel goals = ((GameObject)Resources.Load("GoalsPanel")).GetComponent<rGoalsPanel>();
 		eGoalsPanel goalTaps = goals.GetComponent<eGoalsPanel>();
 		goals.activeGoalsTab.group = goals.completedGoalsTab.group = 1;
 		goals.activeGoalsTab.value = true;
@@ -697,8 +696,8 @@ public static class GameHost
 		EventDelegate.Set(goals.completedGoalsTab.onChange, goalTaps.CompletedGoalsTabClicked);
 		OnClick(goals.transform.Find("CloseButtonClicked").GetComponent<UIButton>(), goalTaps, "CloseButtonClicked");
 		OnClick(goals.goalsCell.GetComponent<rGoalCell>().infoButton, goals.goalsCell.GetComponent<eGoalCell>(), "InfoButtonClicked");
-		Buttons<eGoalInfoPanel>(Resources.Load<GameObject>("GoalInfoPanel"));
-		Buttons<eGoalCompletionPanel>(Resources.Load<GameObject>("GoalCompletionPanel"));
+		Buttons<eGoalInfoPanel>((GameObject)Resources.Load("GoalInfoPanel"));
+		Buttons<eGoalCompletionPanel>((GameObject)Resources.Load("GoalCompletionPanel"));
 		Buttons<eErrorDialog>((GameObject)Resources.Load("ErrorDialog"));
 		Buttons<eMaintenanceDialog>((GameObject)Resources.Load("MaintenanceDialog"));
 	}

@@ -303,11 +303,12 @@ namespace UnityEngine
         {
             if (path == null) return null;
             Type type = systemTypeInstance ?? typeof(Object);
-            string key = type.FullName + "|" + path;
-            Object found;
-            if (cache.TryGetValue(key, out found) && found != null) return found;
+            // A prefab is one asset whether it is asked for as an Object or as a GameObject.
+            string key = (type == typeof(GameObject) ? typeof(Object) : type).FullName + "|" + path;
+            Object cached, found;
+            if (cache.TryGetValue(key, out cached) && cached != null && type.IsInstanceOfType(cached)) return cached;
             found = LoadFile(path, type) ?? Blank(path, type);
-            if (found != null) cache[key] = found;
+            if (found != null && cached == null) cache[key] = found;
             return found;
         }
 
