@@ -637,9 +637,13 @@ public static class GameHost
 		// The inventory's tabs call cInventory's tab callbacks; its close button eInventory's.
 		GameObject inventory = (GameObject)Resources.Load("inventory");
 		Buttons<eInventory>(inventory);
-		EventDelegate.Set(inventory.transform.Find("OnInventoryTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnInventoryTabClicked());
-		EventDelegate.Set(inventory.transform.Find("OnStorageTabClicked").GetComponent<UIButton>().onClick, () => Singleton<cInventory>.Instance.OnStorageTabClicked());
+		EventDelegate.Set(inventory.transform.Find("OnInventoryTabClicked").GetComponent<UIButton>().onClick, OnInventoryTabClicked);
+		EventDelegate.Set(inventory.transform.Find("OnStorageTabClicked").GetComponent<UIButton>().onClick, OnStorageTabClicked);
 	}
+
+	// The inventory tabs' On Click, on cInventory as it is when tapped.
+	private static void OnInventoryTabClicked() { Singleton<cInventory>.Instance.OnInventoryTabClicked(); }
+	private static void OnStorageTabClicked() { Singleton<cInventory>.Instance.OnStorageTabClicked(); }
 
 	// The altar's panel and tabs, the summon tiers, the summoned hero's view, the evolve and enhance panels
 	// and their result panels, the hero and feeder selectors, the feeder slider, the hero list, the hero's

@@ -94,13 +94,16 @@ public abstract class GameTest : IDisposable
 	// A click on the HUD's button whose On Click calls the eHUDClick handler named.
 	protected static void ClickHud(string handler)
 	{
-		Click(Singleton<cHUD>.Instance.hudRefs.hudContainer, handler);
+		Click(Singleton<cHUD>.Instance.hudRefs.gameObject, handler);
 	}
 
-	// A click on the view's button whose On Click calls the handler named (as GameHost.Buttons placed it).
+	// A click on the view's button whose On Click calls the handler named: the one shown, if any (a hidden or
+	// disabled button takes no click).
 	protected static void Click(GameObject view, string handler)
 	{
-		UICamera.Notify(view.transform.Find(handler).gameObject, "OnClick", null);
+		UIButton[] buttons = view.GetComponentsInChildren<UIButton>(true).Where(b => b.onClick.Exists(d => d.methodName == handler)).ToArray();
+		Assert.True(buttons.Length > 0, "no button of " + view.name + " calls " + handler);
+		UICamera.Notify((buttons.FirstOrDefault(b => b.gameObject.activeInHierarchy) ?? buttons[0]).gameObject, "OnClick", null);
 	}
 
 	// Presses the chat's button (uGUI) whose On Click calls the handler named; the player sees it: the press
