@@ -546,12 +546,42 @@ public static class GameHost
 	{
 		GameObject alliance = (GameObject)Resources.Load("AllianceManager");
 		rAllianceManager refs = alliance.GetComponent<rAllianceManager>();
+		// The tabs stand in their groups (create and join, or the member's), which the code shows or hides;
+		// it hides the options tab from all but the warlord and disables the open tab.
+		foreach (UIButton tab in new[] { refs.joinTab, refs.createTab }) tab.transform.parent = refs.createOrJoinViewTabsGrp.transform;
+		foreach (UIButton tab in new[] { refs.myAllianceTab, refs.scanTab, refs.optionsTab }) tab.transform.parent = refs.MyAllianceViewTabsGrp.transform;
+		eAllianceManager tabTaps = alliance.GetComponent<eAllianceManager>();
+		OnClick(refs.joinTab, tabTaps, "OpenJoinTab");
+		OnClick(refs.createTab, tabTaps, "OpenCreateTab");
+		OnClick(refs.optionsTab, tabTaps, "OpenOptionsTab");
+		OnClick(refs.scanTab, tabTaps, "OpenScanTab");
+		OnClick(refs.myAllianceTab, tabTaps, "OpenMyAllianceTab");
 		Buttons<eAllianceManager>(alliance);
+		// The list's cancel and its paging buttons (in the paging group), shown by the code as the page allows.
+		rSearchAllianceUpdated search = refs.joinAllianceGrpRef;
+		eSearchAllianceUpdated searchTaps = search.GetComponent<eSearchAllianceUpdated>();
+		foreach (GameObject page in new[] { search.firstPageBtn, search.previousPageBtn, search.nextPageBtn, search.lastPageBtn }) page.transform.parent = search.pagingGrp.transform;
+		OnClick(search.cancelSearchBtn.GetComponent<UIButton>(), searchTaps, "CancelSearch");
+		OnClick(search.firstPageBtn.GetComponent<UIButton>(), searchTaps, "OpenFirstPage");
+		OnClick(search.previousPageBtn.GetComponent<UIButton>(), searchTaps, "OpenPreviousPage");
+		OnClick(search.nextPageBtn.GetComponent<UIButton>(), searchTaps, "OpenNextPage");
+		OnClick(search.lastPageBtn.GetComponent<UIButton>(), searchTaps, "OpenLastPage");
 		Buttons<eSearchAllianceUpdated>(refs.joinAllianceGrpRef.gameObject);
+		// The info's join, shown to a player without an alliance.
+		OnClick(refs.allianceInfoGrpRef.joinBtn.GetComponent<UIButton>(), refs.allianceInfoGrpRef.GetComponent<eAllianceInfoUpdated>(), "Join");
 		Buttons<eAllianceInfoUpdated>(refs.allianceInfoGrpRef.gameObject);
 		Buttons<eCreateAllianceUpdated>(refs.createAllinaceRefs.gameObject);
+		// The announce button, shown to the warlord and warchiefs.
+		OnClick(refs.myAllianceGrpRefs.announcementBtn.GetComponent<UIButton>(), refs.myAllianceGrpRefs.GetComponent<eMyAllianceUpdated>(), "Announce");
 		Buttons<eMyAllianceUpdated>(refs.myAllianceGrpRefs.gameObject);
 		Buttons<eManageAllianceUpdated>(refs.manageAllianceGrpRefs.gameObject);
+		// The member menu's rank rows, shown as the player's rank and the member's allow.
+		rAllianceSubMenu menu = refs.allianceSubMenu;
+		eAllianceSubMenu menuTaps = menu.GetComponent<eAllianceSubMenu>();
+		OnClick(menu.kickGo.GetComponent<UIButton>(), menuTaps, "KickClicked");
+		OnClick(menu.demoteGo.GetComponent<UIButton>(), menuTaps, "DemoteClicked");
+		OnClick(menu.warCheifGo.GetComponent<UIButton>(), menuTaps, "WarCheifClicked");
+		OnClick(menu.leaderGo.GetComponent<UIButton>(), menuTaps, "LeaderClicked");
 		Buttons<eAllianceSubMenu>(refs.allianceSubMenu.gameObject);
 		Buttons<eSendAllianceMessage>(refs.sendAllianceRequestRef.gameObject);
 		Buttons<eWelcomeToAlliance>(refs.welcometoAllianceRef.gameObject);
@@ -653,17 +683,40 @@ public static class GameHost
 	private static void WireHeroAndQuestTaps()
 	{
 		GameObject altar = (GameObject)Resources.Load("AltarMainPanel");
+		// The altar's tabs and close, which the code disables while an evolve or enhance runs.
+		rAltarMainPanel altarRefs = altar.GetComponent<rAltarMainPanel>();
+		eAltarMainPanel altarTaps = altar.GetComponent<eAltarMainPanel>();
+		OnClick(altarRefs.summonButton, altarTaps, "SummonButtonTapped");
+		OnClick(altarRefs.evolveButton, altarTaps, "EvolveButtonTapped");
+		OnClick(altarRefs.enhanceButton, altarTaps, "EnhanceButtonTapped");
+		OnClick(altarRefs.assignButton, altarTaps, "AssignButtonTapped");
+		OnClick(altarRefs.closeButton, altarTaps, "CloseButtonTapped");
 		Buttons<eAltarMainPanel>(altar);
 		// The free summon's collider is its button's, which the code turns off while no free summon is due.
 		altar.GetComponent<rAltarMainPanel>().freeSummonCollider = altar.transform.Find("FreeSummonButtonTapped").GetComponent<BoxCollider>();
 		Buttons<eSummon>((GameObject)Resources.Load("SummonTier"));
 		Buttons<eSummonHero>((GameObject)Resources.Load("SummonHeroViewPanel"));
+		// The evolve and enhance panels' hero, feeder and start buttons, which the code enables step by step.
+		rEvolvePanel evolveRefs = ((GameObject)Resources.Load("EvolvePanel")).GetComponent<rEvolvePanel>();
+		eEvolvePanel evolveTaps = evolveRefs.GetComponent<eEvolvePanel>();
+		OnClick(evolveRefs.heroButton, evolveTaps, "HeroToBeEvolvedTapped");
+		OnClick(evolveRefs.feederButton, evolveTaps, "FeederTapped");
+		OnClick(evolveRefs.evolveButton, evolveTaps, "EvolveButtonTapped");
 		Buttons<eEvolvePanel>((GameObject)Resources.Load("EvolvePanel"));
+		rEnhancePanel enhanceRefs = ((GameObject)Resources.Load("EnhancePanel")).GetComponent<rEnhancePanel>();
+		eEnhancePanel enhanceTaps = enhanceRefs.GetComponent<eEnhancePanel>();
+		OnClick(enhanceRefs.heroButton, enhanceTaps, "HeroToBeEnhancedTapped");
+		OnClick(enhanceRefs.feederButton, enhanceTaps, "FeederTapped");
+		OnClick(enhanceRefs.enhanceButton, enhanceTaps, "EnhanceButtonTapped");
 		Buttons<eEnhancePanel>((GameObject)Resources.Load("EnhancePanel"));
 		Buttons<eHeroSelectorScreen>((GameObject)Resources.Load("HeroSelectorScreen"));
 		// A hero card takes the tap itself (OnClick); its info button calls InfoButtonTapped.
 		GameObject heroCard = (GameObject)Resources.Load("HeroSelectorScreenCard");
 		OnClick(heroCard.transform.Find("InfoButtonTapped").GetComponent<UIButton>(), heroCard.GetComponent<eHeroSelectorScreenCard>(), "InfoButtonTapped");
+		// The feeder selector's done and reset, which the code enables once a feeder is picked.
+		rFeederSelectorScreen feederRefs = ((GameObject)Resources.Load("FeederSelectorScreen")).GetComponent<rFeederSelectorScreen>();
+		OnClick(feederRefs.doneButton, feederRefs.GetComponent<eFeederSelectorScreen>(), "DoneButtonTapped");
+		OnClick(feederRefs.resetButton, feederRefs.GetComponent<eFeederSelectorScreen>(), "ResetButtonTapped");
 		Buttons<eFeederSelectorScreen>((GameObject)Resources.Load("FeederSelectorScreen"));
 		Buttons<eHeroSliderSelector>((GameObject)Resources.Load("HeroSelectorSliderPanel"));
 		Buttons<eViewYourHeroesDialog>((GameObject)Resources.Load("ViewYourHeroesDialog"));

@@ -95,6 +95,12 @@ public class AllianceTests : GameTest
 		Answered("GET guild_info/get_list/" + uid + "/0/0");
 		Assert.Equal(10, SearchCells().Length);
 		Assert.Equal("1/2", SearchRefs.pageCountLbl.text);
+		// At the first page its previous and first buttons are hidden: a tap on them asks for nothing.
+		Assert.False(SearchRefs.previousPageBtn.activeInHierarchy);
+		Click(SearchRefs.gameObject, "OpenPreviousPage");
+		Click(SearchRefs.gameObject, "OpenFirstPage");
+		EngineLoop.RunFrames(5);
+		Assert.Equal(1, Sent("GET guild_info/get_list/"));
 
 		Click(SearchRefs.gameObject, "OpenNextPage");
 		Answered("GET guild_info/get_list/" + uid + "/1/0");
@@ -375,6 +381,14 @@ public class AllianceTests : GameTest
 		Assert.Equal(1, dag.AllianceRank);
 		Assert.Equal(3, me.AllianceRank);
 		Assert.Equal(3, Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank);
+
+		// Now a member, the player's menu on the leader offers no kick: a tap on it sends nothing.
+		ClickMember("Dag", eMyAllianceMemberCell.ButtonType.more);
+		Assert.False(Refs.allianceSubMenu.kickGo.activeInHierarchy);
+		Click(Refs.allianceSubMenu.gameObject, "KickClicked");
+		EngineLoop.RunFrames(5);
+		Assert.Equal(1, Sent("POST guild_manage/kick"));
+		Assert.Contains(dag, alliance.Members);
 		AssertNoException();
 	}
 
