@@ -398,9 +398,14 @@ public class AllianceTests : GameTest
 		Start();
 		GameServerAlliance alliance = server.AddAlliance(server.AddPlayer("Bram", 10), "Open Gate", "1");
 		server.AddMember(alliance, me, 2);
-		server.AddMember(alliance, server.AddPlayer("Eri", 4), 3);
+		GameServerPlayer eri = server.AddPlayer("Eri", 4);
+		server.AddMember(alliance, eri, 3);
 		Relaunch();
 		OpenMyAlliance();
+		// The options tab is the warlord's: hidden, a tap on it opens nothing.
+		Assert.False(Refs.optionsTab.gameObject.activeInHierarchy);
+		Click(Refs.gameObject, "OpenOptionsTab");
+		Assert.False(Refs.manageAllianceGrpRefs.gameObject.activeSelf);
 
 		ClickMember("Bram", eMyAllianceMemberCell.ButtonType.more);
 		Assert.False(Refs.allianceSubMenu.kickGo.activeSelf);
@@ -410,8 +415,9 @@ public class AllianceTests : GameTest
 		Assert.True(Refs.allianceSubMenu.kickGo.activeSelf);
 		Assert.False(Refs.allianceSubMenu.warCheifGo.activeSelf);
 
-		// The server holds the same rule.
-		Singleton<cMyAllianceServerUpdated>.Instance.KickPlayer("Bram");
+		// The server holds the same rule: Eri, made a warchief since the list came, is not kicked.
+		eri.AllianceRank = 2;
+		Click(Refs.allianceSubMenu.gameObject, "KickClicked");
 		Answered("POST guild_manage/kick");
 		Assert.Equal(Text("KEY_NOT_AUTHORISED"), DialogText());
 		Assert.Equal(3, alliance.Members.Count);
