@@ -277,6 +277,8 @@ public static class GameHost
 				OnClick(tileRef.tileButton, tile.GetComponent<eTile>(), "TileTapped");
 				path.Add(tile);
 			}
+			// The map's close and reset buttons call eHubMapPanel.
+			Buttons<eHubMapPanel>(hubMap);
 		}
 		GameObject battle = (GameObject)Resources.Load("BattlePrefab");
 		rGroundArmy army = battle.GetComponent<rGroundArmy>();
@@ -436,6 +438,7 @@ public static class GameHost
 		Buttons<eBuySoldiersDlg>((GameObject)Resources.Load("BuySoldiersDlg"));
 		Buttons<eMultiSellDlg>((GameObject)Resources.Load("MultiSellDlg"));
 		Buttons<eNeedCurrency>((GameObject)Resources.Load("NeedCurrencyDlg"));
+		Buttons<eLowArmyCapacityDlg>((GameObject)Resources.Load("LowArmyCapacityDlg"));
 	}
 
 	// The market's menu and section menus, the item pack panel, the reward panel's buttons (the item pack's
@@ -515,7 +518,20 @@ public static class GameHost
 		OnClick(topPlayer.GetComponent<rTopPlayersLeaderboardCell>().scoutButton.GetComponent<UIButton>(), topPlayer.GetComponent<eTopPlayersLeaderBoardCell>(), "ScoutButtonTapped");
 		GameObject spy = (GameObject)Resources.Load("SpyHUD");
 		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, Buttons<eSpyHUD>(spy), "AttackClicked");
-		Buttons<eHubHUD>((GameObject)Resources.Load("HubHUD"));
+		// The hub HUD's back and close are its own buttons, which the tutorial disables.
+		GameObject hubHud = (GameObject)Resources.Load("HubHUD");
+		rHubHUD hubRefs = hubHud.GetComponent<rHubHUD>();
+		eHubHUD hubTaps = hubHud.GetComponent<eHubHUD>();
+		OnClick(hubRefs.backButton.GetComponent<UIButton>(), hubTaps, "BackButtonTapped");
+		OnClick(hubRefs.closeButton.GetComponent<UIButton>(), hubTaps, "CloseButtonTapped");
+		Buttons<eHubHUD>(hubHud);
+		// The hub HUD's out-of-energy dialog: its close waits hidden until the code shows it (with a callback).
+		GameObject energy = (GameObject)Resources.Load("CommonDialogWithImage");
+		rCommonDialogWithImage energyRefs = energy.GetComponent<rCommonDialogWithImage>();
+		energyRefs.closeButton.gameObject.SetActive(false);
+		OnClick(energyRefs.closeButton, energy.GetComponent<eCommonDialogWithImage>(), "CloseButtonTapped");
+		Buttons<eCommonDialogWithImage>(energy);
+		Buttons<eNeedSoldiersDlg>((GameObject)Resources.Load("needSoldiersDialog"));
 		GameObject reward = (GameObject)Resources.Load("QuestRewardPanel");
 		OnClick(reward.GetComponent<rQuestRewardPanel>().closeButton, reward.GetComponent<eQuestRewardPanel>(), "CloseTapped");
 		// The views' own buttons, which the code enables and shows, where their references name them.
@@ -535,6 +551,33 @@ public static class GameHost
 		foreach (GameObject flee in new[] { fight.fleeDialogBeforeFirstAttack, fight.fleeDialogAfterFirstAttack })
 		{
 			OnClick(flee.transform.Find("ContinueFleeBtnClicked").GetComponent<UIButton>(), fightTaps, "ContinueFleeBtnClicked");
+		}
+		// The army info button is the battle's named one, under which its label stands: rBattle.armyInfo is the
+		// dialog it opens, which the code shows and hides.
+		fight.armyInfoBtnLbl.transform.parent = battle.transform.Find("ArmyInfoClicked");
+		// The log's button, and its view's close; the view waits hidden.
+		GameObject logView = battle.GetComponent<rBattleLog>().battleLogView;
+		logView.SetActive(false);
+		OnClick(logView.transform.Find("CloseBattleLogClicked").GetComponent<UIButton>(), battle.GetComponent<eBattleLog>(), "CloseBattleLogClicked");
+		Buttons<eBattleLog>(battle);
+		// The army info's close and help buttons, and its help's close; both wait hidden.
+		GameObject help = battle.GetComponent<rArmyInfo>().armyHelp;
+		help.transform.parent = fight.armyInfo.transform;
+		help.SetActive(false);
+		fight.armyInfo.SetActive(false);
+		OnClick(help.transform.Find("CloseArmyInfoHelp").GetComponent<UIButton>(), fight.armyInfo.GetComponent<eArmyInfo>(), "CloseArmyInfoHelp");
+		Buttons<eArmyInfo>(fight.armyInfo);
+		// An item cell of the army info takes the tap itself; the item's info closes by its button.
+		GameObject item = (GameObject)Resources.Load("itemArmyInfo");
+		OnClick(item.GetComponent<UIButton>(), item.GetComponent<eItemInfo>(), "ItemInfoClicked");
+		Buttons<eCrateItemInfo>((GameObject)Resources.Load("crateItemInfoDlg"));
+		// The ten hero frames, in cFramesView.FrameID's order, each calling its eFrame handler.
+		rFrames frames = battle.GetComponent<rFrames>();
+		UITexture[] frameCards = { frames.attackerLGuard, frames.attackerLHand, frames.attackerLeader, frames.attackerRHand, frames.attackerRGuard,
+			frames.defenderLGuard, frames.defenderLHand, frames.defenderLeader, frames.defenderRHand, frames.defenderRGuard };
+		for (int i = 0; i < frameCards.Length; i++)
+		{
+			OnClick(frameCards[i].GetComponent<UIButton>(), battle.GetComponent<eFrame>(), ((cFramesView.FrameID)(i + 1)).ToString());
 		}
 	}
 
@@ -628,6 +671,12 @@ public static class GameHost
 		{
 			OnClick(card.GetComponent<UIButton>(), card.GetComponent<ePremiumItemBuy>(), "Buy");
 		}
+		// Its tabs call their handlers; its close ePremiumMarket's.
+		ePremiumMarket premiumTaps = premium.GetComponent<ePremiumMarket>();
+		OnClick(premium.gemsTab, premiumTaps, "GemsTabClicked");
+		OnClick(premium.goldTab, premiumTaps, "GoldTabClicked");
+		Buttons<ePremiumMarket>(premium.gameObject);
+		Buttons<eCropMarketClosed>((GameObject)Resources.Load("CropMarket"));
 		((GameObject)Resources.Load("marketExpansionItem")).GetComponent<eMarketBoostExpandItemClick>();
 		Buttons<ePlantTapped>((GameObject)Resources.Load("PlantDlg"));
 		Buttons<eHarvestTaps>((GameObject)Resources.Load("HarvestDlg"));
@@ -665,6 +714,7 @@ public static class GameHost
 		GameObject heroCard = (GameObject)Resources.Load("HeroSelectorScreenCard");
 		OnClick(heroCard.transform.Find("InfoButtonTapped").GetComponent<UIButton>(), heroCard.GetComponent<eHeroSelectorScreenCard>(), "InfoButtonTapped");
 		Buttons<eFeederSelectorScreen>((GameObject)Resources.Load("FeederSelectorScreen"));
+		Buttons<eEvolutionFeederSelectorScreen>((GameObject)Resources.Load("EvolutionFeederSelectorScreen"));
 		Buttons<eHeroSliderSelector>((GameObject)Resources.Load("HeroSelectorSliderPanel"));
 		Buttons<eViewYourHeroesDialog>((GameObject)Resources.Load("ViewYourHeroesDialog"));
 		// Each champion card's assign and info buttons.
