@@ -292,7 +292,7 @@ public class QuestTests : GameTest
 	}
 
 	// Opens the raid list with Rival in it and attacks Rival from it, as its attack button does.
-	private GameServerPlayer AttackRival(int honour = 0, int rivalLeader = 0)
+	private GameServerPlayer AttackRival(int honour = 0, int rivalLeader = 0, int rivalWeapon = 0)
 	{
 		LoadPastTutorial(p => { AssignLeader(p); p.HonourPoints = honour; });
 		GameServerPlayer rival = server.AddPlayer("Rival", 3);
@@ -301,6 +301,10 @@ public class QuestTests : GameTest
 		{
 			rival.Heroes["r1"] = rivalLeader;
 			rival.Champions["i2005"] = "r1";
+		}
+		if (rivalWeapon != 0)
+		{
+			rival.Inventory["w1"] = new GameServerItem { ItemId = rivalWeapon };
 		}
 		ClickHud("AttackClicked");
 		AttackRivalFromTheRaidList();
@@ -323,13 +327,46 @@ public class QuestTests : GameTest
 	[Fact]
 	public void J37_AttackingARivalReplaysTheServersBattleAndSettlesIt()
 	{
-		GameServerPlayer rival = AttackRival();
+		// Rival's soldiers carry a weapon (attack 3, defence 1).
+		GameServerPlayer rival = AttackRival(rivalWeapon: 4001);
 		mBattle battle = Singleton<cBattle>.Instance.battleData;
 		// The leader's attack (10) beats Rival's empty leader slot; Rival's five soldiers beat the army.
 		Assert.Equal(2, battle.TotalBattleSteps);
 		Assert.True(battle.AttackerWon);
 		Assert.Equal("Rival", battle.DefenderPlayer.Name);
 		Assert.Equal(9, Data.Stamina);
+
+		// The log opens by its button and closes by its own.
+		GameObject view = Singleton<cBattleView>.Instance.rBattle.gameObject;
+		GameObject logView = Singleton<cBattleView>.Instance.rBattleLog.battleLogView;
+		Click(view, "BattleLogClicked");
+		Assert.True(logView.activeSelf);
+		Click(logView, "CloseBattleLogClicked");
+		Assert.False(logView.activeSelf);
+		// The army info: Rival's weapon, whose info closes by its button, and the help; then its close.
+		GameObject armyInfo = Singleton<cBattleView>.Instance.rBattle.armyInfo;
+		Click(view, "ArmyInfoClicked");
+		Assert.True(armyInfo.activeSelf);
+		Assert.Equal("5", view.GetComponent<rArmyInfo>().defenderArmySize_value.text);
+		Click(Singleton<cBattleView>.Instance.rBattle.defenderGrid.gameObject, "ItemInfoClicked");
+		rCrateItemInfo item = Singleton<cCrateItemInfo>.Instance.refs;
+		Assert.Equal("3", item.attackCount.text);
+		Click(item.gameObject, "Close");
+		Assert.Null(Singleton<cCrateItemInfo>.Instance.refs);
+		GameObject help = view.GetComponent<rArmyInfo>().armyHelp;
+		Click(armyInfo, "OpenArmyInfoHelp");
+		Assert.True(help.activeSelf);
+		Click(help, "CloseArmyInfoHelp");
+		Assert.False(help.activeSelf);
+		Click(armyInfo, "closeBtnClick");
+		Assert.False(armyInfo.activeSelf);
+		// The leader's frame opens the leader's detail, which closes by its button once open.
+		Click(view, "AttackerLeader");
+		rHeroDetailView detail = UnityEngine.Object.FindObjectOfType<rHeroDetailView>();
+		Assert.Equal(Data.Leader.GetModifiedHeroName(), detail.heroNameLabel.text);
+		RunUntil(() => detail.closeButton.isEnabled);
+		UICamera.Notify(detail.closeButton.gameObject, "OnClick", null);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rHeroDetailView>() == null);
 
 		while (Singleton<cBattle>.Instance.battleData.HasMoreTurns())
 		{
