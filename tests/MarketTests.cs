@@ -153,6 +153,20 @@ public class MarketTests : GameTest
 		Assert.Equal(15, player.Gems);
 		Assert.Equal("2000", market.userGoldLbl.text);
 		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PURCHASED_GOLD"), DialogText());
+
+		// The dialog closed, the gems tab, the gold tab again, then the market's close.
+		Click(Opened("CommonDialog"), "CommonDialogButtonTapped");
+		Click(market.gameObject, "GemsTabClicked");
+		Assert.True(market.GemsMarket.activeSelf);
+		Assert.False(market.GoldMarket.activeSelf);
+		Click(market.gameObject, "GoldTabClicked");
+		Assert.True(market.GoldMarket.activeSelf);
+		Assert.False(market.GemsMarket.activeSelf);
+		Click(market.gameObject, "Close");
+		EngineLoop.RunFrames(1);
+		Assert.False(Singleton<cPremiumMarketView>.Instance.isOpen);
+		Assert.True(market == null);
+		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
 		AssertNoException();
 	}
 
