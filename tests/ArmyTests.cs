@@ -197,6 +197,17 @@ public class ArmyTests : GameTest
 
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rLowArmyCapacityDlg>());
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET dp/f/"));
+
+		// Its close leaves the soldiers; asked again, its OK opens the base market for buildings.
+		Click(UnityEngine.Object.FindObjectOfType<rLowArmyCapacityDlg>().gameObject, "Close");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rLowArmyCapacityDlg>());
+		Click(market, "PurchaseSoldiers");
+		Click(UnityEngine.Object.FindObjectOfType<rLowArmyCapacityDlg>().gameObject, "Ok");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rLowArmyCapacityDlg>());
+		Assert.True(Singleton<cMarket>.Instance.marketRef.baseMenu.activeInHierarchy);
+		Assert.False(market.activeInHierarchy);
 		AssertNoException();
 	}
 

@@ -46,6 +46,14 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("3", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
+
+		// Reopened, the map's reset takes the avatar back to the first tile, where the close keeps it.
+		ClickHud("JobsClicked");
+		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		Click(UnityEngine.Object.FindObjectOfType<rHubMapPanel>().gameObject, "ResetButtonTapped");
+		Click(HubHud(), "CloseButtonTapped");
+		EngineLoop.RunFrames(5);
+		Assert.Equal("0", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
 		AssertNoException();
 	}
 
@@ -87,6 +95,12 @@ public class QuestTests : GameTest
 		UICamera.Notify(zone.hubPackageList[0].gameObject, "OnClick", null);
 		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal(new[] { 1301, 1302 }, Singleton<cHubMapPanel>.Instance.HubSpecificQuests.Select(q => q.ItemID));
+
+		// The hub HUD's back returns to the zone.
+		Click(HubHud(), "BackButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rZone>());
 		AssertNoException();
 	}
 
@@ -288,6 +302,16 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(10);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>());
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET job/do_job/"));
+
+		// Its close leaves the hub; asked again, its OK opens the army market.
+		Click(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>().gameObject, "Close");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>());
+		Click(HubHud(), "DoQuestButtonTapped");
+		Click(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>().gameObject, "Ok");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>());
+		Assert.True(Singleton<cMarket>.Instance.marketRef.armyMenu.activeInHierarchy);
 		AssertNoException();
 	}
 
