@@ -65,6 +65,12 @@ public class FarmingTests : GameTest
 	{
 		LoadAfter(player => { });
 		Tap(Plot("1"));
+		// The crop market closes by its button; the plot's Plant opens it again.
+		ClickPlant();
+		Click(Singleton<cCropMarketView>.Instance.marketWindow, "CropMarketClosed");
+		EngineLoop.RunFrames(1);
+		Assert.Empty(Object.FindObjectsOfType<rCropMarketItem>());
+		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
 		ClickPlant();
 		rCropMarketItem seed = Object.FindObjectsOfType<rCropMarketItem>().First(card => card.tapEvent.itemData.catalogItem.ItemID == 3201);
 		UICamera.Notify(seed.button.gameObject, "OnClick", null);

@@ -241,6 +241,13 @@ public class HeroTests : GameTest
 	{
 		LoadAfter(player => { player.Heroes["600"] = 2001; player.Heroes["601"] = 2001; player.Heroes["602"] = 2001; player.Heroes["603"] = 2001; });
 		OpenAltar(cAltarMainPanel.CurrentTab.Evolve);
+		// The feeder selector, opened for the hero picked, closes by its button.
+		Click(Object.FindObjectOfType<rEvolvePanel>().gameObject, "HeroToBeEvolvedTapped");
+		TapHeroCard("600");
+		Click(Object.FindObjectOfType<rEvolvePanel>().gameObject, "FeederTapped");
+		Click(Object.FindObjectOfType<rEvolutionFeederSelectorScreen>().gameObject, "CloseButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(Object.FindObjectOfType<rEvolutionFeederSelectorScreen>());
 		Evolve("600", "601");
 
 		Assert.Equal("GET hero_evolution/evolve/" + Uid + "/600/601/0", server.Requests.Last(r => r.StartsWith("GET hero_evolution/")));
