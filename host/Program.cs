@@ -518,7 +518,7 @@ public static class GameHost
 		OnClick(topPlayer.GetComponent<rTopPlayersLeaderboardCell>().scoutButton.GetComponent<UIButton>(), topPlayer.GetComponent<eTopPlayersLeaderBoardCell>(), "ScoutButtonTapped");
 		GameObject spy = (GameObject)Resources.Load("SpyHUD");
 		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, Buttons<eSpyHUD>(spy), "AttackClicked");
-		// The hub HUD's back and close are its own buttons, which the tutorial disables.
+		// The hub HUD's back and close are its own sprites' buttons, which the tutorial disables.
 		GameObject hubHud = (GameObject)Resources.Load("HubHUD");
 		rHubHUD hubRefs = hubHud.GetComponent<rHubHUD>();
 		eHubHUD hubTaps = hubHud.GetComponent<eHubHUD>();
@@ -560,7 +560,7 @@ public static class GameHost
 		logView.SetActive(false);
 		OnClick(logView.transform.Find("CloseBattleLogClicked").GetComponent<UIButton>(), battle.GetComponent<eBattleLog>(), "CloseBattleLogClicked");
 		Buttons<eBattleLog>(battle);
-		// The army info's close and help buttons, and its help's close; both wait hidden.
+		// The army info, with its help inside, waits hidden: its close and help buttons, and the help's close.
 		GameObject help = battle.GetComponent<rArmyInfo>().armyHelp;
 		help.transform.parent = fight.armyInfo.transform;
 		help.SetActive(false);
@@ -676,6 +676,7 @@ public static class GameHost
 		OnClick(premium.gemsTab, premiumTaps, "GemsTabClicked");
 		OnClick(premium.goldTab, premiumTaps, "GoldTabClicked");
 		Buttons<ePremiumMarket>(premium.gameObject);
+		// The crop market's close.
 		Buttons<eCropMarketClosed>((GameObject)Resources.Load("CropMarket"));
 		((GameObject)Resources.Load("marketExpansionItem")).GetComponent<eMarketBoostExpandItemClick>();
 		Buttons<ePlantTapped>((GameObject)Resources.Load("PlantDlg"));

@@ -315,6 +315,24 @@ public class QuestTests : GameTest
 		AssertNoException();
 	}
 
+	[Fact]
+	public void J34_AQuestAboveTheEnergyCapIsExplainedAndNotSent()
+	{
+		LoadPastTutorial(p => { p.Energy = 0; p.EnergyCap = 0; });
+		OpenFirstHub(1);
+
+		// The energy dialog shows no close (the hub gives no callback); its OK closes it.
+		Click(HubHud(), "DoQuestButtonTapped");
+		rCommonDialogWithImage dialog = UnityEngine.Object.FindObjectOfType<rCommonDialogWithImage>();
+		Assert.Equal("0/0", dialog.imageDataLabel.text);
+		Assert.False(dialog.closeButton.gameObject.activeSelf);
+		Click(dialog.gameObject, "CommonDialogButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rCommonDialogWithImage>());
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET job/do_job/"));
+		AssertNoException();
+	}
+
 	// Opens the raid list with Rival in it and attacks Rival from it, as its attack button does.
 	private GameServerPlayer AttackRival(int honour = 0, int rivalLeader = 0, int rivalWeapon = 0)
 	{
