@@ -46,6 +46,14 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("3", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
+
+		// Reopened, the map's reset takes the avatar back to the first tile, where the close keeps it.
+		ClickHud("JobsClicked");
+		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		Click(UnityEngine.Object.FindObjectOfType<rHubMapPanel>().gameObject, "ResetButtonTapped");
+		Click(HubHud(), "CloseButtonTapped");
+		EngineLoop.RunFrames(5);
+		Assert.Equal("0", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
 		AssertNoException();
 	}
 
@@ -87,6 +95,12 @@ public class QuestTests : GameTest
 		UICamera.Notify(zone.hubPackageList[0].gameObject, "OnClick", null);
 		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal(new[] { 1301, 1302 }, Singleton<cHubMapPanel>.Instance.HubSpecificQuests.Select(q => q.ItemID));
+
+		// The hub HUD's back returns to the zone.
+		Click(HubHud(), "BackButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rZone>());
 		AssertNoException();
 	}
 
@@ -288,11 +302,39 @@ public class QuestTests : GameTest
 		EngineLoop.RunFrames(10);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>());
 		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET job/do_job/"));
+
+		// Its close leaves the hub; asked again, its OK opens the army market.
+		Click(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>().gameObject, "Close");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>());
+		Click(HubHud(), "DoQuestButtonTapped");
+		Click(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>().gameObject, "Ok");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rNeedSoldiersDlg>());
+		Assert.True(Singleton<cMarket>.Instance.marketRef.armyMenu.activeInHierarchy);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void J34_AQuestAboveTheEnergyCapIsExplainedAndNotSent()
+	{
+		LoadPastTutorial(p => { p.Energy = 0; p.EnergyCap = 0; });
+		OpenFirstHub(1);
+
+		// The energy dialog shows no close (the hub gives no callback); its OK closes it.
+		Click(HubHud(), "DoQuestButtonTapped");
+		rCommonDialogWithImage dialog = UnityEngine.Object.FindObjectOfType<rCommonDialogWithImage>();
+		Assert.Equal("0/0", dialog.imageDataLabel.text);
+		Assert.False(dialog.closeButton.gameObject.activeSelf);
+		Click(dialog.gameObject, "CommonDialogButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rCommonDialogWithImage>());
+		Assert.DoesNotContain(server.Requests, r => r.StartsWith("GET job/do_job/"));
 		AssertNoException();
 	}
 
 	// Opens the raid list with Rival in it and attacks Rival from it, as its attack button does.
-	private GameServerPlayer AttackRival(int honour = 0, int rivalLeader = 0)
+	private GameServerPlayer AttackRival(int honour = 0, int rivalLeader = 0, int rivalWeapon = 0)
 	{
 		LoadPastTutorial(p => { AssignLeader(p); p.HonourPoints = honour; });
 		GameServerPlayer rival = server.AddPlayer("Rival", 3);
@@ -301,6 +343,10 @@ public class QuestTests : GameTest
 		{
 			rival.Heroes["r1"] = rivalLeader;
 			rival.Champions["i2005"] = "r1";
+		}
+		if (rivalWeapon != 0)
+		{
+			rival.Inventory["w1"] = new GameServerItem { ItemId = rivalWeapon };
 		}
 		ClickHud("AttackClicked");
 		AttackRivalFromTheRaidList();
@@ -323,13 +369,46 @@ public class QuestTests : GameTest
 	[Fact]
 	public void J37_AttackingARivalReplaysTheServersBattleAndSettlesIt()
 	{
-		GameServerPlayer rival = AttackRival();
+		// Rival's soldiers carry a weapon (attack 3, defence 1).
+		GameServerPlayer rival = AttackRival(rivalWeapon: 4001);
 		mBattle battle = Singleton<cBattle>.Instance.battleData;
 		// The leader's attack (10) beats Rival's empty leader slot; Rival's five soldiers beat the army.
 		Assert.Equal(2, battle.TotalBattleSteps);
 		Assert.True(battle.AttackerWon);
 		Assert.Equal("Rival", battle.DefenderPlayer.Name);
 		Assert.Equal(9, Data.Stamina);
+
+		// The log opens by its button and closes by its own.
+		GameObject view = Singleton<cBattleView>.Instance.rBattle.gameObject;
+		GameObject logView = Singleton<cBattleView>.Instance.rBattleLog.battleLogView;
+		Click(view, "BattleLogClicked");
+		Assert.True(logView.activeSelf);
+		Click(logView, "CloseBattleLogClicked");
+		Assert.False(logView.activeSelf);
+		// The army info: Rival's weapon, whose info closes by its button, and the help; then its close.
+		GameObject armyInfo = Singleton<cBattleView>.Instance.rBattle.armyInfo;
+		Click(view, "ArmyInfoClicked");
+		Assert.True(armyInfo.activeSelf);
+		Assert.Equal("5", view.GetComponent<rArmyInfo>().defenderArmySize_value.text);
+		Click(Singleton<cBattleView>.Instance.rBattle.defenderGrid.gameObject, "ItemInfoClicked");
+		rCrateItemInfo item = Singleton<cCrateItemInfo>.Instance.refs;
+		Assert.Equal("3", item.attackCount.text);
+		Click(item.gameObject, "Close");
+		Assert.Null(Singleton<cCrateItemInfo>.Instance.refs);
+		GameObject help = view.GetComponent<rArmyInfo>().armyHelp;
+		Click(armyInfo, "OpenArmyInfoHelp");
+		Assert.True(help.activeSelf);
+		Click(help, "CloseArmyInfoHelp");
+		Assert.False(help.activeSelf);
+		Click(armyInfo, "closeBtnClick");
+		Assert.False(armyInfo.activeSelf);
+		// The leader's frame opens the leader's detail, which closes by its button once open.
+		Click(view, "AttackerLeader");
+		rHeroDetailView detail = UnityEngine.Object.FindObjectOfType<rHeroDetailView>();
+		Assert.Equal(Data.Leader.GetModifiedHeroName(), detail.heroNameLabel.text);
+		RunUntil(() => detail.closeButton.isEnabled);
+		UICamera.Notify(detail.closeButton.gameObject, "OnClick", null);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<rHeroDetailView>() == null);
 
 		while (Singleton<cBattle>.Instance.battleData.HasMoreTurns())
 		{
