@@ -202,7 +202,9 @@ public static class GameHost
 		PlaceScreens(hud);
 		PlaceMaps();
 		WireHandlers(chat);
-		// The HUD's buttons stand in its container, each named for the eHUDClick handler its On Click calls.
+		// The HUD's buttons stand in its container: its own, which its references name, and one named for each
+		// other eHUDClick handler, which its On Click calls.
+		WireHud(hud);
 		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
 		WireMarketButtons();
 		WireSocialButtons();
@@ -213,6 +215,26 @@ public static class GameHost
 		WireMarketAndBaseTaps();
 		WireHeroAndQuestTaps();
 		SceneObject("LoadingIso").GetComponent<eLoadingIso>();
+	}
+
+	// The HUD's own buttons, which its code shows, hides and moves, stand in its container and call their
+	// eHUDClick handlers, as the prefab wired their On Click. The More button's subset (region, vault, stats,
+	// settings and chat) waits hidden until More opens it; the event icon until the code shows it.
+	private static void WireHud(rHUD hud)
+	{
+		eHUDClick taps = hud.GetComponent<eHUDClick>();
+		GameObject[] buttons = { hud.dominionBtn, hud.vaultBtn, hud.statBtn, hud.settingBtn, hud.weChatBtn, hud.moreBtn, hud.leaderboardsBtn,
+			hud.goals, hud.eventIcon, hud.itemPackIcon, hud.freeSummonChest, hud.summonTier, hud.menu.gameObject, hud.attack.gameObject, hud.job.gameObject };
+		string[] handlers = { "DominionBtnClicked", "VaultClicked", "StatBtnClicked", "SettingsClicked", "ChatClicked", "MoreBtnClicked", "LeaderboardClicked",
+			"GoalsButtonClicked", "LiveOpsEventClick", "OpenItemPack", "FreeSummonClicked", "SummonTierClicked", "MenuBtnClicked", "AttackClicked", "JobsClicked" };
+		hud.moreBtnSubset.transform.parent = hud.hudContainer.transform;
+		hud.moreBtnSubset.SetActive(false);
+		hud.eventIcon.SetActive(false);
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			buttons[i].transform.parent = i < 5 ? hud.moreBtnSubset.transform : hud.hudContainer.transform;
+			OnClick(buttons[i].GetComponent<UIButton>(), taps, handlers[i]);
+		}
 	}
 
 	// The vault dialog's buttons call its handlers (eVaultGold), as the prefab wired their On Click.
@@ -431,6 +453,22 @@ public static class GameHost
 		GameObject stats = (GameObject)Resources.Load("stats");
 		rStats statsRefs = stats.GetComponent<rStats>();
 		Buttons<eStats>(stats);
+		// The skills tab's add, save, undo and reallocate buttons and the armory's sort buttons, which the code
+		// enables and disables, call their handlers.
+		rSkills skills = statsRefs.skillsViewRef;
+		eSkills skillTaps = skills.GetComponent<eSkills>();
+		OnClick(skills.attackBtn, skillTaps, "AddAttackSkill");
+		OnClick(skills.defenceBtn, skillTaps, "AddDefenceSkill");
+		OnClick(skills.healthBtn, skillTaps, "AddHealthSkill");
+		OnClick(skills.energyBtn, skillTaps, "AddEnergySkill");
+		OnClick(skills.staminaBtn, skillTaps, "AddStaminaSkill");
+		OnClick(skills.saveBtn, skillTaps, "AssignSkills");
+		OnClick(skills.undoBtn, skillTaps, "UndoChanges");
+		OnClick(skills.reallocationBtn, skillTaps, "ReallocateSkills");
+		rArmory armory = statsRefs.armoryViewRef;
+		OnClick(armory.attackBtn, armory.GetComponent<eArmory>(), "SortByAttack");
+		OnClick(armory.defenceBtn, armory.GetComponent<eArmory>(), "SortByDefence");
+		OnClick(armory.spareBtn, armory.GetComponent<eArmory>(), "SortBySpare");
 		Buttons<eSkills>(statsRefs.skillsViewRef.gameObject);
 		Buttons<eArmory>(statsRefs.armoryViewRef.gameObject);
 		Buttons<eBuySoldiersDlg>((GameObject)Resources.Load("BuySoldiersDlg"));
@@ -573,6 +611,12 @@ public static class GameHost
 		eGeneralSettings general = settings.GetComponent<eGeneralSettings>();
 		OnClick(settings.soundFXToggleButton.GetComponent<UIButton>(), general, "SoundFXToggleTapped");
 		OnClick(settings.musicToggleButton.GetComponent<UIButton>(), general, "MusicToggleTapped");
+		// The free and the paid rename buttons, one of which the code shows, stand in the General tab.
+		foreach (UIButton rename in new[] { settings.renameFreeButton, settings.renamePaidButton })
+		{
+			rename.transform.parent = settings.tabsItemsContainer[0].transform;
+			OnClick(rename, general, "RenameUserTapped");
+		}
 		Buttons<eGeneralSettings>(settings.gameObject, settings.tabsItemsContainer[0].gameObject);
 		eLocalNotificationSettings reminders = settings.GetComponent<eLocalNotificationSettings>();
 		EventDelegate.Set(settings.staminaToggleButton.onChange, reminders.StaminaToggleClicked);
@@ -588,6 +632,15 @@ public static class GameHost
 		Buttons<eAvatarSelection>((GameObject)Resources.Load("AvatarSelection"));
 		// The tutorial's assistant and name dialog, and the level-up's spend-skills button.
 		rTutorial tutorial = ((GameObject)Resources.Load("TutorialNew")).GetComponent<rTutorial>();
+		// The assistant's buttons, which the code enables once its text is in, and the recover account
+		// button, which waits hidden until the introduction shows it.
+		eTutorial tutorialTaps = tutorial.GetComponent<eTutorial>();
+		foreach (UIButton assistant in new[] { tutorial.assistantBtn, tutorial.textStripBtn, tutorial.assistantEnemyBtn, tutorial.assistantWelldoneBtn })
+		{
+			OnClick(assistant, tutorialTaps, "AssistantClicked");
+		}
+		tutorial.recoverAccount.SetActive(false);
+		OnClick(tutorial.recoverAccount.GetComponent<UIButton>(), tutorialTaps, "RecoverAccountButtonClicked");
 		Buttons<eTutorial>(tutorial.gameObject);
 		Buttons<eRegisterNameDialog>(tutorial.registerName);
 		Buttons<eCloseAndSpendSkills>((GameObject)Resources.Load("LevelUp"));

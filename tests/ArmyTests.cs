@@ -76,9 +76,15 @@ public class ArmyTests : GameTest
 		Click(Singleton<cStats>.Instance.statsRef.gameObject, "OpenSkillsTab");
 		GameObject skills = Singleton<cStats>.Instance.statsRef.skillsViewRef.gameObject;
 
+		// Save and Undo wait disabled until a point is added, and again after Undo: Save sends nothing.
+		Click(skills, "AssignSkills");
 		Click(skills, "AddAttackSkill");
 		Click(skills, "UndoChanges");
 		Assert.False(Singleton<cSkills>.Instance.HasUpdatedSkills());
+		Assert.False(Singleton<cStats>.Instance.statsRef.skillsViewRef.undoBtn.isEnabled);
+		Click(skills, "AssignSkills");
+		EngineLoop.RunFrames(10);
+		Assert.Equal(0, RequestCount("GET sk/f/"));
 		Click(skills, "AddAttackSkill");
 		Click(skills, "AddDefenceSkill");
 		Click(skills, "AssignSkills");

@@ -91,10 +91,18 @@ public abstract class GameTest : IDisposable
 		FingerGestures.RaiseTap(TileOnScreen((int)at.x, (int)at.y));
 	}
 
-	// A click on the HUD's button whose On Click calls the eHUDClick handler named.
+	// A click on the HUD's button whose On Click calls the eHUDClick handler named. A button of the More
+	// button's subset is reached as the player reaches it: More first, while the subset is closed, and the
+	// subset's slide (0.13 s).
 	protected static void ClickHud(string handler)
 	{
-		Click(Singleton<cHUD>.Instance.hudRefs.gameObject, handler);
+		rHUD hud = Singleton<cHUD>.Instance.hudRefs;
+		if (!hud.moreBtnSubset.activeSelf && hud.moreBtnSubset.GetComponentsInChildren<UIButton>(true).Any(b => b.onClick.Exists(d => d.methodName == handler)))
+		{
+			Click(hud.gameObject, "MoreBtnClicked");
+			EngineLoop.RunFrames(5);
+		}
+		Click(hud.gameObject, handler);
 	}
 
 	// A click on the view's button whose On Click calls the handler named: the one shown, if any (a hidden or

@@ -19,6 +19,8 @@ public class SettingsTests : GameTest
 	internal rSettings OpenSettings()
 	{
 		LoadPastTutorial();
+		// The settings button stands in the More button's subset, closed at the start: ClickHud opens it by More.
+		Assert.False(Singleton<cHUD>.Instance.hudRefs.settingBtn.activeInHierarchy);
 		ClickHud("SettingsClicked");
 		EngineLoop.RunFrames(2);
 		return View<rSettings>();

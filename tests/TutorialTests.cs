@@ -79,7 +79,13 @@ public class TutorialTests : GameTest
 		RunUntil(() => Tutorial.tutorialStep == cTutorialNew.TUTORIAL_STEP.DoQuest, 1200);
 		Assert.True(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("\"KEY_TUTORIAL_WELCOME_TO_BORDERLANDS\"", View.assistantMessage.text);
+		// A tap while the assistant slides in, before its text is in, does nothing; once it is in, the tap
+		// sends the assistant away.
+		Tap(View.gameObject, "AssistantClicked", 1);
+		Assert.True(View.assistant.activeSelf);
+		RunUntil(() => View.assistantBtn.isEnabled);
 		Tap(View.gameObject, "AssistantClicked");
+		Assert.False(View.assistant.activeSelf);
 		Tap(Singleton<cHubHUDView>.Instance.hubHUDRef.gameObject, "DoQuestButtonTapped", 300);
 		Tap(Singleton<cHubHUDView>.Instance.hubHUDRef.gameObject, "DoQuestButtonTapped", 1);
 		RunUntil(() => Singleton<cQuestRewardPanel>.Instance.questRewardPanelRef != null, 1200);
