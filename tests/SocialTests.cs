@@ -483,12 +483,11 @@ public class SocialTests : GameTest
 	[Fact]
 	public void EventRewardIsClaimedIntoThePlayersData()
 	{
-		LoadAndClick();
-		server.AddEventReward(uid, "e0", "Old raid", 2, 30);
+		LoadPastTheTutorial(() => server.AddEventReward(uid, "e0", "Old raid", 2, 30));
 		int gems = Singleton<cData>.Instance.PlayerData.Gems;
-		RunUntilNextPoll();
 
-		// No running event: the HUD's event icon opens the reward to claim.
+		// No running event: the HUD shows its event icon for the reward the start found, and the icon opens it.
+		RunUntil(() => Singleton<cHUD>.Instance.hudRefs.eventIcon.activeInHierarchy);
 		ClickHud("LiveOpsEventClick");
 		rEventReward dialog = View<rEventReward>("EventRewardDialog");
 		Assert.NotNull(dialog);
