@@ -327,12 +327,43 @@ public static class GameHost
 			winners.gameObject.SetActive(false);
 			OnClick(winners.GetComponent<UIButton>(), board.GetComponent<eLeaderboard>(), "PreviousWinnersButtonTapped");
 		}
+		// The join screen's raids button, which the code shows while a championship runs.
+		OnClick(board.goToRaidsButton.GetComponent<UIButton>(), board.GetComponent<eLeaderboard>(), "GoToRaidsButtonTapped");
 		Buttons<eLeaderboard>(board.gameObject);
 		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
+		// The rows' scout and info buttons, which the code hides on the player's own row.
+		GameObject league = (GameObject)Resources.Load("LeagueLeaderboardCell");
+		OnClick(league.GetComponent<rLeagueLeaderboardCell>().scoutButton.GetComponent<UIButton>(), league.GetComponent<eLeagueLeaderboardCell>(), "ScoutButtonTapped");
+		GameObject stars = (GameObject)Resources.Load("LeagueStarsLeaderboardCell");
+		OnClick(stars.GetComponent<rLeagueStarsLeaderboardCell>().scoutButton.GetComponent<UIButton>(), stars.GetComponent<eLeagueStarsLeaderboardCell>(), "ScoutButtonTapped");
+		GameObject winner = (GameObject)Resources.Load("ChampionshipWinnersCell");
+		OnClick(winner.GetComponent<rChampionshipWinnersCell>().scoutButton.GetComponent<UIButton>(), winner.GetComponent<eChampionshipWinnersCell>(), "ScoutButtonTapped");
+		GameObject topAlliance = (GameObject)Resources.Load("TopAllianceLeaderboardCell");
+		OnClick(topAlliance.GetComponent<rTopAllianceLeaderboardCell>().infoButton.GetComponent<UIButton>(), topAlliance.GetComponent<eTopAllianceLeaderboardCell>(), "InfoButtonTapped");
+		// The winners and leagues info panels close by their buttons; a league card flips when tapped itself.
+		Buttons<eChampionshipWinnersPanel>((GameObject)Resources.Load("ChampionshipWinnersPanel"));
+		rLeaguesInfoPanel leagues = ((GameObject)Resources.Load("LeaguesInfoPanel")).GetComponent<rLeaguesInfoPanel>();
+		Buttons<eLeaguesInfoPanel>(leagues.gameObject);
+		foreach (rLeagueInfo card in leagues.leagueInfoList)
+		{
+			OnClick(card.GetComponent<UIButton>(), card.GetComponent<eLeagueInfo>(), "LeagueInfoButtonTapped");
+		}
 		Buttons<eChampionshipRewardPanel>((GameObject)Resources.Load("ChampionshipRewardPanel"));
 		Buttons<eInbox>((GameObject)Resources.Load("Inbox"));
 		Buttons<eSocialMessage>((GameObject)Resources.Load("SocialMessageCell"));
-		Buttons<eSocialMessageDisplay>((GameObject)Resources.Load("SocialMessageDisplay"));
+		// The message panels' reply and ignore buttons (the code hides ignore on a special message) and the join
+		// request's accept and reject, which it disables once the request was acted on.
+		GameObject display = (GameObject)Resources.Load("SocialMessageDisplay");
+		rSocialMessageDisplay displayRefs = display.GetComponent<rSocialMessageDisplay>();
+		eSocialMessageDisplay displayTaps = display.GetComponent<eSocialMessageDisplay>();
+		OnClick(displayRefs.receivedReplyBtnGo.GetComponent<UIButton>(), displayTaps, "ReplyToMessage");
+		OnClick(displayRefs.receivedIgnoreBtnGo.GetComponent<UIButton>(), displayTaps, "IgnoreSender");
+		OnClick(displayRefs.allianceReqAcceptBtn, displayTaps, "AcceptAllianceJoinRequest");
+		OnClick(displayRefs.allianceReqRejectBtn, displayTaps, "RejectAllianceJoinRequest");
+		Buttons<eSocialMessageDisplay>(display);
+		// A news cell's revenge button, which the code hides once the news is read.
+		GameObject news = (GameObject)Resources.Load("NewsCell");
+		OnClick(news.GetComponent<rNewsItem>().revengeButton.GetComponent<UIButton>(), news.GetComponent<eNewsItem>(), "AttackUser");
 		Buttons<eCommonDialog>((GameObject)Resources.Load("CommonDialog"));
 		Buttons<eAnnouncement>((GameObject)Resources.Load("AnnouncementDialog"));
 		Buttons<eEvent>((GameObject)Resources.Load("EventNew"));
@@ -341,10 +372,9 @@ public static class GameHost
 		Buttons<eGifts>((GameObject)Resources.Load("Gifts"));
 		((GameObject)Resources.Load("GiftSupplyItem")).GetComponent<eGiftItem>();
 		GameObject opened = (GameObject)Resources.Load("GiftOpened");
-		foreach (string handler in new[] { "sendBack", "closeGiftOpened" })
-		{
-			OnClick(opened.transform.Find(handler).GetComponent<UIButton>(), opened.GetComponent<eGiftItem>(), handler);
-		}
+		// The opened gift's send-back button, which the code hides for a VIP or welcome-back gift.
+		OnClick(opened.GetComponent<rGiftOpened>().sendBackBtn.GetComponent<UIButton>(), opened.GetComponent<eGiftItem>(), "sendBack");
+		OnClick(opened.transform.Find("closeGiftOpened").GetComponent<UIButton>(), opened.GetComponent<eGiftItem>(), "closeGiftOpened");
 	}
 
 	// The handlers that the prefabs of what the views make carry, as the scene wired them: the click
@@ -396,6 +426,11 @@ public static class GameHost
 		eUserCell tap = userCell.GetComponent<eUserCell>();
 		tap.userCell = userCell;
 		userCell.button.onClick.AddListener(tap.OnMessageClicked);
+		// The alliance chat's line, as the global chat's.
+		AllianceUserCell allianceCell = chat.GetComponent<ChatTableViewController>().allianceUserCellPrefab;
+		eAllianceUserCell allianceTap = allianceCell.GetComponent<eAllianceUserCell>();
+		allianceTap.userCell = allianceCell;
+		allianceCell.button.onClick.AddListener(allianceTap.OnMessageClicked);
 		rMyAllianceMemberCell member = ((GameObject)Resources.Load("MyAllianceMemberCell")).GetComponent<rMyAllianceMemberCell>();
 		member.supplyBtnGo.GetComponent<eMyAllianceMemberCell>().type = eMyAllianceMemberCell.ButtonType.supply;
 		member.moreBtnGo.GetComponent<eMyAllianceMemberCell>().type = eMyAllianceMemberCell.ButtonType.more;
@@ -558,6 +593,8 @@ public static class GameHost
 		Buttons<eAllianceGuide>(refs.guideGrpRefs.gameObject);
 		// The cell's info button, a child of the cell, takes the click itself (OnClick).
 		((GameObject)Resources.Load("SearchAllianceCell")).GetComponent<rSearchAllianceCell>().infoBtnDragScroll.GetComponent<eSearchAllianceCell>();
+		// A member row of the alliance's info card, with its scout button.
+		Buttons<eAllianceInfoMemberCell>((GameObject)Resources.Load("AllianceInfoMemberCell"));
 		// The ignored players' dialog, and its cells' name button, which selects the cell.
 		Buttons<eIgnoredUserList>((GameObject)Resources.Load("IgnoredUserList"));
 		GameObject ignoredName = (GameObject)Resources.Load("IgnoredUserName");
@@ -595,10 +632,15 @@ public static class GameHost
 
 	// The chat panel's buttons (uGUI), its context menu's and its yes/no cell's, each named for the handler
 	// of eChat, eContextMenu or eActionCell that its On Click calls, as the scene wired them; the press
-	// (pointer down) of each calls OnButtonDown, the context menu's or else the chat's.
+	// (pointer down) of each calls OnButtonDown, the context menu's or else the chat's. The context menu's
+	// ignore, report and supply buttons are the ones its references name, which the code shows by the tab.
 	private static void WireAllianceAndSocialTaps(GameObject chat)
 	{
 		rChat refs = chat.GetComponent<rChat>();
+		rContextMenu menu = refs.contextMenu.GetComponent<rContextMenu>();
+		Dictionary<string, GameObject> named = new Dictionary<string, GameObject> { { "OnIgnoreButtonClicked", menu.ignoreButton }, { "OnReportButtonClicked", menu.reportButton }, { "OnSupplyButtonClicked", menu.supplyButton } };
+		// The chat opens on its global tab: the supply button waits hidden until the alliance tab shows it.
+		menu.supplyButton.SetActive(false);
 		foreach (MonoBehaviour handlers in new MonoBehaviour[] { chat.GetComponent<eChat>(), refs.contextMenu.GetComponent<eContextMenu>(), refs.actionCellController.GetComponent<eActionCell>() })
 		{
 			MonoBehaviour pressed = handlers as eContextMenu ?? (MonoBehaviour)chat.GetComponent<eChat>();
@@ -607,7 +649,7 @@ public static class GameHost
 				if (handler.GetParameters().Length == 0)
 				{
 					UnityEngine.Events.UnityAction call = (UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), handlers, handler);
-					Transform button = handlers.transform.Find(handler.Name);
+					Transform button = named.ContainsKey(handler.Name) ? named[handler.Name].transform : handlers.transform.Find(handler.Name);
 					button.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(call);
 					UnityEngine.EventSystems.EventTrigger.Entry press = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.PointerDown };
 					press.callback.AddListener((UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData>), pressed, "OnButtonDown"));
@@ -615,6 +657,18 @@ public static class GameHost
 				}
 			}
 		}
+		// The message field's end of edit (the keyboard's Done, or a tap elsewhere) submits the line, unless the
+		// submit collider, shown while the field has focus, was tapped. The context menu's pointer up tells it
+		// that a release fell inside.
+		eChat chatTaps = chat.GetComponent<eChat>();
+		refs.messageInputField.onEndEdit.AddListener(chatTaps.OnSubmitMessage);
+		chatTaps.submitCollider.gameObject.SetActive(false);
+		UnityEngine.EventSystems.EventTrigger.Entry collider = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.PointerDown };
+		collider.callback.AddListener(chatTaps.OnSubmitColliderClicked);
+		chatTaps.submitCollider.GetComponent<UnityEngine.EventSystems.EventTrigger>().triggers.Add(collider);
+		UnityEngine.EventSystems.EventTrigger.Entry release = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.PointerUp };
+		release.callback.AddListener(refs.contextMenu.GetComponent<eContextMenu>().OnPointerUp);
+		refs.contextMenu.GetComponent<UnityEngine.EventSystems.EventTrigger>().triggers.Add(release);
 	}
 
 	// The premium market's gem and gold cards, each a button that buys its pack (ePremiumItemBuy), the

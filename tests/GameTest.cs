@@ -106,11 +106,13 @@ public abstract class GameTest : IDisposable
 		UICamera.Notify((buttons.FirstOrDefault(b => b.gameObject.activeInHierarchy) ?? buttons[0]).gameObject, "OnClick", null);
 	}
 
-	// Presses the chat's button (uGUI) whose On Click calls the handler named; the player sees it: the press
-	// (pointer down), then the click.
+	// Presses the chat's button (uGUI) under view whose On Click calls the handler named (the one shown, if
+	// any); the player sees it: the press (pointer down), then the click.
 	protected static void Press(Component view, string handler)
 	{
-		GameObject button = view.transform.Find(handler).gameObject;
+		UnityEngine.UI.Button[] buttons = view.GetComponentsInChildren<UnityEngine.UI.Button>(true).Where(b => Enumerable.Range(0, b.onClick.GetPersistentEventCount()).Any(i => b.onClick.GetPersistentMethodName(i) == handler)).ToArray();
+		Assert.True(buttons.Length > 0, "no button of " + view.name + " calls " + handler);
+		GameObject button = (buttons.FirstOrDefault(b => b.gameObject.activeInHierarchy) ?? buttons[0]).gameObject;
 		Assert.True(button.activeInHierarchy);
 		button.GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
 		button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();

@@ -1,6 +1,6 @@
 // Headless stand-in of the Unity engine: UnityEngine.EventSystems (the event data handed to handlers, and
 // the EventTrigger a scene puts on an element to call handlers on a pointer event: a press is its
-// OnPointerDown, which runs the entries of type PointerDown).
+// OnPointerDown, which runs the entries of type PointerDown, a release its OnPointerUp).
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -35,6 +35,7 @@ namespace UnityEngine.EventSystems
         public List<Entry> triggers { get { return m_Delegates; } set { m_Delegates = value; } }
 
         public virtual void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
+        public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
 
         private void Execute(EventTriggerType id, BaseEventData eventData)
         {

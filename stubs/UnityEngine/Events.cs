@@ -1,5 +1,6 @@
 // Headless stand-in of the Unity engine: UnityEngine.Events (UnityAction, UnityEvent): listeners are
-// kept and invoked in the order they were added.
+// kept and invoked in the order they were added; they stand for the persistent calls a scene wires too
+// (GetPersistentMethodName names a listener's method).
 using System;
 using System.Collections.Generic;
 
@@ -25,6 +26,8 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public override int GetListenerCount() { return listeners.Count; }
+        public int GetPersistentEventCount() { return listeners.Count; }
+        public string GetPersistentMethodName(int index) { return listeners[index].Method.Name; }
 
         public void Invoke()
         {

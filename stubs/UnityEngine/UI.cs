@@ -1,5 +1,6 @@
 // Headless stand-in of the Unity engine: UnityEngine.UI (uGUI). Nothing is drawn: the elements keep
-// what the code sets (text, colour, sprite, sizes) and a button's onClick invokes its listeners.
+// what the code sets (text, colour, sprite, sizes) and a button's onClick invokes its listeners; an input
+// field takes focus when the player taps it and ends its edit (onEndEdit) when it loses it.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -66,6 +67,27 @@ namespace UnityEngine.UI
         public int characterLimit { get; set; }
 
         public bool isFocused { get; internal set; }
+
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string> { }
+
+        [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
+
+        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
+
+        // The player's tap on the field (while it takes input) gives it focus.
+        public void ActivateInputField()
+        {
+            if (interactable && gameObject.activeInHierarchy) isFocused = true;
+        }
+
+        // The keyboard's Done, or a tap elsewhere: the field loses focus and ends its edit.
+        public void DeactivateInputField()
+        {
+            if (!isFocused) return;
+            isFocused = false;
+            onEndEdit.Invoke(text);
+        }
     }
 
     public class Button : Selectable
