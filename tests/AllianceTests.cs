@@ -118,6 +118,13 @@ public class AllianceTests : GameTest
 		Assert.True(Refs.allianceInfoGrpRef.gameObject.activeSelf);
 		Assert.Equal("Iron Wolves", Refs.allianceInfoGrpRef.allianceNameLbl.text);
 		Assert.False(SearchRefs.gameObject.activeSelf);
+
+		// A member's scout button on the card visits the member's base.
+		EngineLoop.RunFrames(1);
+		rAllianceInfoMemberCell chief = Refs.allianceInfoGrpRef.grid.GetComponentsInChildren<rAllianceInfoMemberCell>(true).Single(c => c.memberNameLbl.text == "Chief12");
+		Click(chief.gameObject, "ScoutClicked");
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode);
+		Assert.Equal("Chief12", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
 		AssertNoException();
 	}
 
@@ -446,6 +453,15 @@ public class AllianceTests : GameTest
 		RunUntil(() => me.ChatSent.Contains(text));
 	}
 
+	// The player's tap on the message field, which shows the submit collider, and the line typed.
+	static void Write(string text)
+	{
+		ChatPanel.chatRef.messageInputField.ActivateInputField();
+		EngineLoop.RunFrames(1);
+		Assert.True(ChatPanel.submitCollider.gameObject.activeInHierarchy);
+		ChatPanel.chatRef.messageInputField.text = text;
+	}
+
 	[Fact]
 	public void J55_ChatLinesGoAndComeInTheirChannel()
 	{
@@ -456,6 +472,20 @@ public class AllianceTests : GameTest
 
 		Say("Hello all");
 		Assert.Equal("Hello all", LastLine(Chat.chatModel.displayedGlobalMessages));
+		// The keyboard's Done ends the field's edit and sends the line; a tap on the submit collider ends it
+		// and sends nothing.
+		UnityEngine.UI.InputField field = ChatPanel.chatRef.messageInputField;
+		Write("Still here");
+		field.DeactivateInputField();
+		RunUntil(() => me.ChatSent.Contains("Still here"));
+		Assert.Equal(string.Empty, field.text);
+		Write("Never mind");
+		ChatPanel.submitCollider.GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
+		field.DeactivateInputField();
+		EngineLoop.RunFrames(5);
+		Assert.Equal("Never mind", field.text);
+		Assert.False(ChatPanel.submitCollider.gameObject.activeSelf);
+		Assert.DoesNotContain(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Never mind");
 		Press(ChatPanel, "OnAllianceButtonClicked");
 		Say("Gather at dawn");
 		Assert.Equal("Gather at dawn", LastLine(Chat.chatModel.displayedAllianceMessages));
@@ -464,6 +494,16 @@ public class AllianceTests : GameTest
 		server.Say(dag, 2, "On my way");
 		server.Say(server.AddPlayer("Ulf", 3), 1, "Anyone up?");
 		RunUntil(() => Chat.chatModel.displayedAllianceMessages.Any(m => m.messageContent == "On my way"), 900);
+		// Dag's line opens the menu, which on the alliance tab offers a supply (J53), and neither ignore nor report.
+		RunUntil(() => Object.FindObjectsOfType<AllianceUserCell>().Any(c => c.username.text == "Dag"));
+		Object.FindObjectsOfType<AllianceUserCell>().Single(c => c.username.text == "Dag").button.onClick.Invoke();
+		rContextMenu menu = ChatPanel.chatRef.contextMenu.GetComponent<rContextMenu>();
+		Assert.True(menu.gameObject.activeSelf);
+		Assert.False(menu.ignoreButton.activeInHierarchy);
+		Assert.False(menu.reportButton.activeInHierarchy);
+		Press(menu, "OnSupplyButtonClicked");
+		Answered("POST guild_supplies/send_supply");
+		Assert.Equal(1, dag.SuppliesReceived);
 		Assert.Equal("Anyone up?", LastLine(Chat.chatModel.displayedGlobalMessages));
 		// Back on the global tab, its table shows the line that came while the alliance tab was open.
 		Press(ChatPanel, "OnGlobalButtonClicked");
@@ -499,6 +539,8 @@ public class AllianceTests : GameTest
 		TapLine("Ulf");
 		Assert.True(chat.contextMenu.gameObject.activeSelf);
 		Assert.Equal("Ulf", chat.contextMenu.username.text);
+		// The global tab's menu offers no supply.
+		Assert.False(chat.contextMenu.GetComponent<rContextMenu>().supplyButton.activeInHierarchy);
 		Press(chat.contextMenu, "OnMessageButtonClicked");
 		Assert.False(chat.contextMenu.gameObject.activeSelf);
 		Assert.Equal("Ulf", Singleton<cSocialMessageView>.Instance.message.GetComponent<rSocialMessageDisplay>().newToNameLbl.text);

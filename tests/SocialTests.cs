@@ -71,15 +71,30 @@ public class SocialTests : GameTest
 	[Fact]
 	public void LeaderboardTabsListTheServersRows()
 	{
-		server.AddPlayer("Ana").HonourPoints = 500;
+		GameServerPlayer ana = server.AddPlayer("Ana");
+		ana.HonourPoints = 500;
 		server.AddPlayer("Bo").HonourPoints = 100;
+		server.AddAlliance(ana, "Iron Wolves", "1");
 		LoadAndClick();
 
 		ClickHud("LeaderboardClicked");
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
 		Assert.Equal(1, Answered("GET lb/f/" + uid));
 
+		// A top alliance's info button opens its card; back returns to the leaderboard.
 		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
+		Click(view.gameObject, "TopAlliancesTabTapped");
+		Assert.Equal(new[] { "Iron Wolves" }, view.topAlliancesLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rTopAllianceLeaderboardCell>().allianceNameLabel.text).ToArray());
+		rTopAllianceLeaderboardCell wolves = view.topAlliancesLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rTopAllianceLeaderboardCell>()).Single(c => c.allianceNameLabel.text == "Iron Wolves");
+		Click(wolves.gameObject, "InfoButtonTapped");
+		RunUntil(() => Singleton<cAllianceManager>.Instance.IsOpen && Answered("GET guild_info/get_guild/" + uid + "/" + wolves.allianceID) == 1 && Singleton<cServer>.Instance.serverRequestQueue.Count == 0);
+		rAllianceInfoUpdated card = Singleton<cAllianceManager>.Instance.refs.allianceInfoGrpRef;
+		Assert.Equal("Iron Wolves", card.allianceNameLbl.text);
+		Click(card.gameObject, "Back");
+		EngineLoop.RunFrames(2);
+		Assert.False(Singleton<cAllianceManager>.Instance.IsOpen);
+		Assert.True(Singleton<cLeaderboard>.Instance.IsOpen);
+
 		Click(view.gameObject, "TopPlayersTabTapped");
 		string[] names = view.topPlayersLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.text).ToArray();
 		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
@@ -90,6 +105,23 @@ public class SocialTests : GameTest
 		Assert.Equal(1, Answered("POST gi/f"));
 		// Ana has no leader: the spy HUD shows, with the blank portrait.
 		Assert.True(View<rSpyHUD>("SpyHUD").noHeroImage.gameObject.activeInHierarchy);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TheJoinScreensRaidsButtonLeadsToTheRaids()
+	{
+		// A player in no championship, with a leader, while a championship runs.
+		LoadPastTutorialAfter(p => { p.Heroes[p.UniqueId + "_h1"] = 2001; p.Champions["i2005"] = p.UniqueId + "_h1"; });
+		ClickHud("LeaderboardClicked");
+		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
+		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
+		Assert.True(view.joinChampionshipLeagueContainer.gameObject.activeSelf);
+		Assert.True(view.goToRaidsButton.gameObject.activeInHierarchy);
+
+		Click(view.gameObject, "GoToRaidsButtonTapped");
+		RunUntil(() => Singleton<cRaids>.Instance.isOpen);
+		Assert.False(Singleton<cLeaderboard>.Instance.IsOpen);
 		AssertNoException();
 	}
 
@@ -119,6 +151,14 @@ public class SocialTests : GameTest
 		Assert.Equal(new[] { "Ana", "Bo", Singleton<cData>.Instance.PlayerData.PlayerName }, names);
 		// The player was in no tournament before this one: no previous winners to see.
 		Assert.False(view.previousWinnersButton.gameObject.activeInHierarchy);
+
+		// The player's own row shows no scout button, and a tap there does nothing; Ana's visits her base.
+		rLeagueLeaderboardCell[] rows = view.leagueLeaderboardGridView.GetChildList().Select(t => t.GetComponent<rLeagueLeaderboardCell>()).ToArray();
+		UICamera.Notify(rows[2].scoutButton.gameObject, "OnClick", null);
+		UICamera.Notify(rows[0].scoutButton.gameObject, "OnClick", null);
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Singleton<cSpyHUD>.Instance.isOpen);
+		Assert.Equal("Ana", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
+		Assert.Equal(1, Answered("POST gi/f"));
 		AssertNoException();
 	}
 
@@ -161,13 +201,29 @@ public class SocialTests : GameTest
 		string league = Singleton<cData>.Instance.GameData.LeaguesData["1"].Name;
 		Assert.Equal(league + " " + Singleton<cLocale>.Instance.GetString("KEY_CHAMPIONSHIP"), winners.leagueTypeLabel.text);
 		Assert.Equal(league.Split(' ')[0], View<rLeaguesInfoPanel>("LeaguesInfoPanel").leagueInfoList[0].leagueNameLabel.text);
+
+		// A tapped league card turns to its summary; the leagues info and the winners close by their buttons.
+		rLeaguesInfoPanel info = View<rLeaguesInfoPanel>("LeaguesInfoPanel");
+		rLeagueInfo card = info.leagueInfoList[0];
+		Click(card.gameObject, "LeagueInfoButtonTapped");
+		RunUntil(() => card.leagueSummaryCard.activeSelf && !card.leagueInfoCard.activeSelf);
+		Assert.True(card.isSummaryCardShowing);
+		Click(info.gameObject, "CloseButtonTapped");
+		Click(winners.gameObject, "CloseButtonTapped");
+		EngineLoop.RunFrames(2);
+		Assert.Null(View<rLeaguesInfoPanel>("LeaguesInfoPanel"));
+		Assert.Null(View<rChampionshipWinnersPanel>("ChampionshipWinnersPanel"));
+		Assert.False(Singleton<cLeaderboard>.Instance.ArePreviousWinnersShowing);
 		AssertNoException();
 	}
 
 	[Fact]
 	public void InboxShowsAPolledMessageAndDeletesIt()
 	{
-		LoadAndClick();
+		// A player who has a leader, and so may attack.
+		LoadPastTutorialAfter(p => { p.Heroes[p.UniqueId + "_h1"] = 2001; p.Champions["i2005"] = p.UniqueId + "_h1"; });
+		uid = Uid;
+		server.AddPlayer("Marauder");
 		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
 		// Another player's mail comes first: the player's message has the server's second id.
 		server.DeliverMessage(server.AddPlayer("Bo"), "Ana", "Hi Bo", "Hello");
@@ -211,6 +267,16 @@ public class SocialTests : GameTest
 		EngineLoop.RunFrames(2);
 		Assert.DoesNotContain(key, Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rSocialMessage>().messageId));
 		Assert.DoesNotContain(key, Singleton<cPlayerPrefs>.Instance.InboxMessages.Keys);
+
+		// Revenge from the news: the attacker's base, whose attack starts the battle and marks the news read.
+		Click(Singleton<cInboxView>.Instance.Inbox, "ShowNewsList");
+		rNewsItem news = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rNewsItem>()).Single(n => n.opponentName == "Marauder");
+		Click(news.gameObject, "AttackUser");
+		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Singleton<cSpyHUD>.Instance.isOpen);
+		Assert.Equal("Marauder", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
+		Click(View<rSpyHUD>("SpyHUD").gameObject, "AttackClicked");
+		RunUntil(() => Singleton<cBattle>.Instance.isOpen);
+		Assert.True((bool)((Dictionary<string, object>)Singleton<cPlayerPrefs>.Instance.News[news.newsId])[NWParameters.JALVONOR_READ]);
 		AssertNoException();
 	}
 

@@ -1,6 +1,7 @@
 // Plain stand-in of the game's server: the leaderboards. GET lb/f/{uid} answers the lists (i322) built from
 // the players this server knows: the championship group of the player (i811, same tournament league and
-// group), league stars (i812), top players by honour points (i810), no alliances (i814), the winners the
+// group), league stars (i812), top players by honour points (i810), the alliances by their members' honour
+// (i814, each as the alliance lists give it), the winners the
 // last tournament paid (i813), the player's first pending league reward (i3470) and the events the player qualified for
 // (i3378). GET claim_reward/f/{uid}/{tournamentId} pays the pending league reward (gems and league stars)
 // and answers the player block (i4), which tells whether the player was in the last tournament (i3472).
@@ -32,7 +33,7 @@ public partial class GameServer
 			{ "i811", group },
 			{ "i812", all.OrderByDescending(p => p.LeagueStars).Select(LeaderboardRow).ToList() },
 			{ "i810", all.OrderByDescending(p => p.HonourPoints).Select(LeaderboardRow).ToList() },
-			{ "i814", new List<object>() },
+			{ "i814", alliances.Values.Select(AllianceEntry).OrderByDescending(a => (int)a["i3298"]).ToList<object>() },
 			{ "i813", previousWinners },
 		};
 		Dictionary<string, object> reply = new Dictionary<string, object>
