@@ -190,6 +190,15 @@ public class AllianceTests : GameTest
 		Assert.Contains(finn, alliance.Members);
 		Assert.Equal(3, finn.AllianceRank);
 		Assert.Equal(Text("KEY_REQUEST_ACCEPTED"), DialogText());
+
+		// Acted on, the request shows its buttons disabled: a second accept sends nothing.
+		PressOk();
+		Click(cell.gameObject, "ViewMessage");
+		display = Singleton<cSocialMessageView>.Instance.message;
+		Assert.False(display.GetComponent<rSocialMessageDisplay>().allianceReqAcceptBtn.isEnabled);
+		Click(display, "AcceptAllianceJoinRequest");
+		EngineLoop.RunFrames(10);
+		Assert.Equal(1, Sent("POST guild_requests/accept"));
 		AssertNoException();
 	}
 
