@@ -331,7 +331,7 @@ public static class GameHost
 		OnClick(board.goToRaidsButton.GetComponent<UIButton>(), board.GetComponent<eLeaderboard>(), "GoToRaidsButtonTapped");
 		Buttons<eLeaderboard>(board.gameObject);
 		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
-		// The rows' scout and info buttons, which the code hides on the player's own row.
+		// The rows' scout buttons, which the code hides on the player's own row, and a top alliance's info button.
 		GameObject league = (GameObject)Resources.Load("LeagueLeaderboardCell");
 		OnClick(league.GetComponent<rLeagueLeaderboardCell>().scoutButton.GetComponent<UIButton>(), league.GetComponent<eLeagueLeaderboardCell>(), "ScoutButtonTapped");
 		GameObject stars = (GameObject)Resources.Load("LeagueStarsLeaderboardCell");

@@ -63,6 +63,13 @@ public class SocialTests : GameTest
 		Press(Object.FindObjectOfType<rChat>().contextMenu, "OnSendGiftButtonClicked");
 	}
 
+	// A hero of the player's that leads its army, so that the player may raid and attack.
+	private static void AssignLeader(GameServerPlayer p)
+	{
+		p.Heroes[p.UniqueId + "_h1"] = 2001;
+		p.Champions["i2005"] = p.UniqueId + "_h1";
+	}
+
 	private int Answered(string request)
 	{
 		return server.Requests.Count(r => r == request);
@@ -111,8 +118,8 @@ public class SocialTests : GameTest
 	[Fact]
 	public void TheJoinScreensRaidsButtonLeadsToTheRaids()
 	{
-		// A player in no championship, with a leader, while a championship runs.
-		LoadPastTutorialAfter(p => { p.Heroes[p.UniqueId + "_h1"] = 2001; p.Champions["i2005"] = p.UniqueId + "_h1"; });
+		// A player in no championship while a championship runs.
+		LoadPastTutorialAfter(AssignLeader);
 		ClickHud("LeaderboardClicked");
 		RunUntil(() => Singleton<cLeaderboard>.Instance.TopPlayersLeaderboardList != null);
 		rLeaderboard view = View<rLeaderboard>("LeaderboardPanel");
@@ -220,8 +227,7 @@ public class SocialTests : GameTest
 	[Fact]
 	public void InboxShowsAPolledMessageAndDeletesIt()
 	{
-		// A player who has a leader, and so may attack.
-		LoadPastTutorialAfter(p => { p.Heroes[p.UniqueId + "_h1"] = 2001; p.Champions["i2005"] = p.UniqueId + "_h1"; });
+		LoadPastTutorialAfter(AssignLeader);
 		uid = Uid;
 		server.AddPlayer("Marauder");
 		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
@@ -271,6 +277,7 @@ public class SocialTests : GameTest
 		// Revenge from the news: the attacker's base, whose attack starts the battle and marks the news read.
 		Click(Singleton<cInboxView>.Instance.Inbox, "ShowNewsList");
 		rNewsItem news = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Select(t => t.GetComponent<rNewsItem>()).Single(n => n.opponentName == "Marauder");
+		Assert.False((bool)((Dictionary<string, object>)Singleton<cPlayerPrefs>.Instance.News[news.newsId])[NWParameters.JALVONOR_READ]);
 		Click(news.gameObject, "AttackUser");
 		RunUntil(() => Singleton<cData>.Instance.GameData.IsSpyMode && Singleton<cSpyHUD>.Instance.isOpen);
 		Assert.Equal("Marauder", GenericHelper.GetString("i31", Singleton<cData>.Instance.GameData.SpyUserData));
