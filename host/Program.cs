@@ -354,7 +354,10 @@ public static class GameHost
 		// The join screen's raids button, which the code shows while a championship runs.
 		OnClick(board.goToRaidsButton.GetComponent<UIButton>(), board.GetComponent<eLeaderboard>(), "GoToRaidsButtonTapped");
 		Buttons<eLeaderboard>(board.gameObject);
-		Buttons<eTopPlayersLeaderBoardCell>((GameObject)Resources.Load("TopPlayersLeaderboardCell"));
+		// A top player's scout button, which the code hides on the player's own row.
+		GameObject topPlayer = (GameObject)Resources.Load("TopPlayersLeaderboardCell");
+		OnClick(topPlayer.GetComponent<rTopPlayersLeaderboardCell>().scoutButton.GetComponent<UIButton>(), topPlayer.GetComponent<eTopPlayersLeaderBoardCell>(), "ScoutButtonTapped");
+		Buttons<eTopPlayersLeaderBoardCell>(topPlayer);
 		// The rows' scout buttons, which the code hides on the player's own row, and a top alliance's info button.
 		GameObject league = (GameObject)Resources.Load("LeagueLeaderboardCell");
 		OnClick(league.GetComponent<rLeagueLeaderboardCell>().scoutButton.GetComponent<UIButton>(), league.GetComponent<eLeagueLeaderboardCell>(), "ScoutButtonTapped");
@@ -535,18 +538,19 @@ public static class GameHost
 	}
 
 	// The buttons of the base menu's tabs, the tapped object's, placing and info dialogs, the base's dialogs,
-	// the regions, a top player's scout, the spy HUD, the hub's HUD and panels and the battle, each named for
+	// the regions, the spy HUD, the hub's HUD and panels and the battle, each named for
 	// the handler its On Click calls, as the prefabs wired them.
 	private static void WireBaseAndQuestButtons(rHUD hud)
 	{
 		rMainMarket market = ((GameObject)Resources.Load("MarketPrefab")).GetComponent<rMainMarket>();
 		// The base menu's tabs call their handlers.
 		rBaseMarket tabs = market.baseMenu.GetComponent<rBaseMarket>();
-		eBaseClick tabTaps = Buttons<eBaseClick>(market.baseMenu);
+		eBaseClick tabTaps = market.baseMenu.GetComponent<eBaseClick>();
 		OnClick(tabs.baseBuildingTab, tabTaps, "BuildingsTabClicked");
 		OnClick(tabs.baseDefenceTab, tabTaps, "DefenceTabClicked");
 		OnClick(tabs.baseDecoreTab, tabTaps, "DecoreTabClicked");
 		OnClick(tabs.baseFloorsTab, tabTaps, "FloorsTabClicked");
+		Buttons<eBaseClick>(market.baseMenu);
 		// The tapped object's dialog: its upgrade, info, sell and plant buttons carry the UIButton and sprite
 		// its references name; each button calls its eIsoDlgTaps handler. It shows no Place (the placing
 		// dialog's), but its Rotate, which the code disables while planting.
@@ -579,18 +583,17 @@ public static class GameHost
 		// The region panel's select buttons (one a region, which the code shows or hides) and its buy
 		// dialog's buttons.
 		rDominion regions = ((GameObject)Resources.Load("Dominion")).GetComponent<rDominion>();
-		eDominionClick regionTaps = Buttons<eDominionClick>(regions.gameObject);
+		eDominionClick regionTaps = regions.GetComponent<eDominionClick>();
 		for (int i = 0; i < 5; i++)
 		{
 			OnClick(regions.selectDominionBtn[i].GetComponent<UIButton>(), regionTaps, "Dominion" + i + "BtnClicked");
 		}
 		OnClick(regions.dominionDialog.transform.Find("DominionBuyClicked").GetComponent<UIButton>(), regionTaps, "DominionBuyClicked");
 		OnClick(regions.dominionDialog.transform.Find("DominionCancelClicked").GetComponent<UIButton>(), regionTaps, "DominionCancelClicked");
-		// A top player's scout button, which the code hides on the player's own row.
-		GameObject topPlayer = (GameObject)Resources.Load("TopPlayersLeaderboardCell");
-		OnClick(topPlayer.GetComponent<rTopPlayersLeaderboardCell>().scoutButton.GetComponent<UIButton>(), topPlayer.GetComponent<eTopPlayersLeaderBoardCell>(), "ScoutButtonTapped");
+		Buttons<eDominionClick>(regions.gameObject);
 		GameObject spy = (GameObject)Resources.Load("SpyHUD");
-		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, Buttons<eSpyHUD>(spy), "AttackClicked");
+		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, spy.GetComponent<eSpyHUD>(), "AttackClicked");
+		Buttons<eSpyHUD>(spy);
 		// The hub HUD's back and close are its own sprites' buttons, which the tutorial disables.
 		GameObject hubHud = (GameObject)Resources.Load("HubHUD");
 		rHubHUD hubRefs = hubHud.GetComponent<rHubHUD>();
@@ -617,7 +620,7 @@ public static class GameHost
 		OnClick(chest.rewardHeroCloseButton, chestTaps, "RewardHeroTapped");
 		GameObject battle = (GameObject)Resources.Load("BattlePrefab");
 		rBattle fight = battle.GetComponent<rBattle>();
-		eBattle fightTaps = Buttons<eBattle>(battle);
+		eBattle fightTaps = battle.GetComponent<eBattle>();
 		OnClick(fight.attackBtn, fightTaps, "AttackBtnClicked");
 		OnClick(battle.GetComponent<rBattleEnd>().battleEndDoneBtn, fightTaps, "DoneBtnClicked");
 		// Each flee dialog's continue button.
@@ -625,6 +628,7 @@ public static class GameHost
 		{
 			OnClick(flee.transform.Find("ContinueFleeBtnClicked").GetComponent<UIButton>(), fightTaps, "ContinueFleeBtnClicked");
 		}
+		Buttons<eBattle>(battle);
 		// The army info button is the battle's named one, under which its label stands: rBattle.armyInfo is the
 		// dialog it opens, which the code shows and hides.
 		fight.armyInfoBtnLbl.transform.parent = battle.transform.Find("ArmyInfoClicked");

@@ -48,11 +48,13 @@ public class UICamera : MonoBehaviour
 		list.Remove(this);
 	}
 
-	/// <summary>Sends funcName to the components of an active object that have such a method, as a
-	/// touch would; a click also raises onClick first. A handler's exception is logged.</summary>
+	/// <summary>Sends funcName to the components of an active object (whose widget is on) that have such a
+	/// method, as a touch would; a click also raises onClick first. A handler's exception is logged.</summary>
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go == null || !go.activeInHierarchy) return;
+		// As NGUI's raycast, a touch does not reach a widget that is turned off (not drawn).
+		foreach (UIWidget w in go.GetComponents<UIWidget>()) if (!w.enabled) return;
 		if (funcName == "OnClick" && onClick != null)
 		{
 			try
