@@ -79,6 +79,10 @@ public class TutorialTests : GameTest
 		RunUntil(() => Tutorial.tutorialStep == cTutorialNew.TUTORIAL_STEP.DoQuest, 1200);
 		Assert.True(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("\"KEY_TUTORIAL_WELCOME_TO_BORDERLANDS\"", View.assistantMessage.text);
+		// The tutorial turns the hub HUD's back and close off: their taps do nothing.
+		Tap(Singleton<cHubHUDView>.Instance.hubHUDRef.gameObject, "BackButtonTapped", 1);
+		Tap(Singleton<cHubHUDView>.Instance.hubHUDRef.gameObject, "CloseButtonTapped", 1);
+		Assert.True(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		// A tap while the assistant slides in, before its text is in, does nothing; once it is in, the tap
 		// sends the assistant away.
 		Tap(View.gameObject, "AssistantClicked", 1);
