@@ -351,8 +351,10 @@ public static class GameHost
 			winners.gameObject.SetActive(false);
 			OnClick(winners.GetComponent<UIButton>(), board.GetComponent<eLeaderboard>(), "PreviousWinnersButtonTapped");
 		}
-		// The join screen's raids button, which the code shows while a championship runs.
+		// The join screen's raids button, which the code shows while a championship runs; the join screen's
+		// buttons stand in its container, which the code hides on the other tabs.
 		OnClick(board.goToRaidsButton.GetComponent<UIButton>(), board.GetComponent<eLeaderboard>(), "GoToRaidsButtonTapped");
+		board.goToRaidsButton.transform.parent = board.joinScreenPreviousWinnersButton.transform.parent = board.joinChampionshipLeagueContainer.transform;
 		Buttons<eLeaderboard>(board.gameObject);
 		// A top player's scout button, which the code hides on the player's own row.
 		GameObject topPlayer = (GameObject)Resources.Load("TopPlayersLeaderboardCell");
