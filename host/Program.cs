@@ -494,6 +494,9 @@ public static class GameHost
 		Buttons<eCloseLevelUp>((GameObject)Resources.Load("LevelUp"));
 		GameObject stats = (GameObject)Resources.Load("stats");
 		rStats statsRefs = stats.GetComponent<rStats>();
+		// The skills and armory tabs, whose sprites the code sets, call their handlers.
+		OnClick(statsRefs.skillsTab, stats.GetComponent<eStats>(), "OpenSkillsTab");
+		OnClick(statsRefs.armoryTab, stats.GetComponent<eStats>(), "OpenArmoryTab");
 		Buttons<eStats>(stats);
 		// The skills tab's add, save, undo and reallocate buttons and the armory's sort buttons, which the code
 		// enables and disables, call their handlers.
