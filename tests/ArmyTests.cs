@@ -286,8 +286,7 @@ public class ArmyTests : GameTest
 			p.Inventory[p.UniqueId + "_w1"] = new GameServerItem { ItemId = 4001, Count = 2 };
 			p.Inventory[p.UniqueId + "_w2"] = new GameServerItem { ItemId = 4002, Count = 1 };
 			// A leader, whose portrait the stats screen shows.
-			p.Heroes[p.UniqueId + "_h1"] = 2001;
-			p.Champions["i2005"] = p.UniqueId + "_h1";
+			AssignLeader(p);
 		});
 		ClickHud("StatBtnClicked");
 		GameObject armory = Singleton<cStats>.Instance.statsRef.armoryViewRef.gameObject;

@@ -69,6 +69,13 @@ public abstract class GameTest : IDisposable
 		return player;
 	}
 
+	// A hero of the player's that leads its army, as the champions' assignment leaves it.
+	protected static void AssignLeader(GameServerPlayer p)
+	{
+		p.Heroes[p.UniqueId + "_h1"] = 2001;
+		p.Champions["i2005"] = p.UniqueId + "_h1";
+	}
+
 	// Steps frames until the condition holds (or the limit), then asserts it.
 	protected void RunUntil(Func<bool> condition, int maxFrames = 600)
 	{

@@ -225,13 +225,6 @@ public class QuestTests : GameTest
 		Assert.Equal(1, Quest(1301).CompletionCount);
 	}
 
-	// A hero of the player's that leads its army, as the champions' assignment leaves it.
-	private static void AssignLeader(GameServerPlayer p)
-	{
-		p.Heroes[p.UniqueId + "_h1"] = 2001;
-		p.Champions["i2005"] = p.UniqueId + "_h1";
-	}
-
 	[Fact]
 	public void J36_RaidTargetsAreTheServersOtherPlayers()
 	{

@@ -63,13 +63,6 @@ public class SocialTests : GameTest
 		Press(Object.FindObjectOfType<rChat>().contextMenu, "OnSendGiftButtonClicked");
 	}
 
-	// A hero of the player's that leads its army, so that the player may raid and attack.
-	private static void AssignLeader(GameServerPlayer p)
-	{
-		p.Heroes[p.UniqueId + "_h1"] = 2001;
-		p.Champions["i2005"] = p.UniqueId + "_h1";
-	}
-
 	private int Answered(string request)
 	{
 		return server.Requests.Count(r => r == request);
