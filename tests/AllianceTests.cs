@@ -525,7 +525,7 @@ public class AllianceTests : GameTest
 		RunUntil(() => Chat.chatModel.displayedAllianceMessages.Any(m => m.messageContent == "On my way"), 900);
 		// Dag's line opens the menu, which on the alliance tab offers a supply (J53), and neither ignore nor report.
 		RunUntil(() => Object.FindObjectsOfType<AllianceUserCell>().Any(c => c.username.text == "Dag"));
-		Object.FindObjectsOfType<AllianceUserCell>().Single(c => c.username.text == "Dag").button.onClick.Invoke();
+		Object.FindObjectsOfType<AllianceUserCell>().Single(c => c.username.text == "Dag").button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
 		rContextMenu menu = ChatPanel.chatRef.contextMenu.GetComponent<rContextMenu>();
 		Assert.True(menu.gameObject.activeSelf);
 		Assert.False(menu.ignoreButton.activeInHierarchy);

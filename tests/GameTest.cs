@@ -130,7 +130,7 @@ public abstract class GameTest : IDisposable
 		GameObject button = (buttons.FirstOrDefault(b => b.gameObject.activeInHierarchy) ?? buttons[0]).gameObject;
 		Assert.True(button.activeInHierarchy);
 		button.GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
-		button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		button.GetComponent<UnityEngine.UI.Button>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
 	}
 
 	// A tap on the toggle the player sees: it flips, and its On Value Change (or its On Click) calls the handler.
@@ -143,7 +143,7 @@ public abstract class GameTest : IDisposable
 	// Taps the chat line of the player named, in the cell the table shows for it.
 	protected static void TapLine(string name)
 	{
-		UnityEngine.Object.FindObjectsOfType<UserCell>().Single(c => c.username.text == name).button.onClick.Invoke();
+		UnityEngine.Object.FindObjectsOfType<UserCell>().Single(c => c.username.text == name).button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
 	}
 
 	protected static void AssertNoException()

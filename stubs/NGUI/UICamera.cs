@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UICamera: the camera that sends input to the UI. No input is read here:
-// Notify sends an event to an object as a touch would (Notify(go, "OnClick", null) is a click).
+// Notify sends an event to an object as a touch would (Notify(go, "OnClick", null) is a click, and, for the
+// scripts that read the engine's input, the mouse button's press and release over the object).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -55,6 +56,7 @@ public class UICamera : MonoBehaviour
 		if (go == null || !go.activeInHierarchy) return;
 		// As NGUI's raycast, a touch does not reach a widget that is turned off (not drawn).
 		foreach (UIWidget w in go.GetComponents<UIWidget>()) if (!w.enabled) return;
+		if (funcName == "OnClick") Input.Press(KeyCode.Mouse0, go);
 		if (funcName == "OnClick" && onClick != null)
 		{
 			try

@@ -165,13 +165,15 @@ namespace UnityEngine
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
-    // Nothing is simulated: a ray meets no collider.
+    // Nothing is simulated: a ray meets the collider of the object under the finger (the one the last tap
+    // reached), if any.
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            Collider collider = Input.touched == null ? null : Input.touched.GetComponent<Collider>();
+            hitInfo = new RaycastHit { collider = collider };
+            return collider != null && collider.enabled;
         }
     }
 }

@@ -88,7 +88,8 @@ namespace UnityEngine
             return condition();
         }
 
-        /// <summary>Presses a key: Input.GetKeyDown answers true for it during the next frame.</summary>
+        /// <summary>Presses a key: Input.GetKeyDown answers true for it during the next frame, GetKeyUp during the
+        /// frame after (KeyCode.Mouse0: a tap on nothing).</summary>
         public static void PressKey(KeyCode key) { Input.Press(key); }
 
         /// <summary>Destroys every object, clears the clock, counters, prefs cache and pending work.</summary>

@@ -1,5 +1,6 @@
 // Headless stand-in of the Unity engine: Input. No device; the host presses keys (EngineLoop.PressKey)
-// and they read as down during the next frame.
+// and they read as down during the next frame and up during the frame after. A tap (UICamera's click) is the
+// mouse button's press over the object it reached.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -44,19 +45,20 @@ namespace UnityEngine
     {
         private static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();   // pressed by the host, down next frame
         private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();      // down this frame
+        private static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();        // released this frame
         private static readonly List<Touch> touchList = new List<Touch>();
 
         public static Vector3 mousePosition { get; set; }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
 
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
 
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
 
         public static bool GetMouseButton(int button) { return down.Contains(KeyCode.Mouse0 + button); }
 
@@ -68,10 +70,19 @@ namespace UnityEngine
 
         public static Touch GetTouch(int index) { return touchList[index]; }
 
-        internal static void Press(KeyCode key) { pressed.Add(key); }
+        // The object under the finger at the last press of the mouse button (none for a press on nothing).
+        internal static GameObject touched;
+
+        internal static void Press(KeyCode key, GameObject at = null)
+        {
+            pressed.Add(key);
+            if (key == KeyCode.Mouse0) touched = at;
+        }
 
         internal static void BeginFrame()
         {
+            up.Clear();
+            up.UnionWith(down);
             down.Clear();
             down.UnionWith(pressed);
             pressed.Clear();
@@ -83,6 +94,8 @@ namespace UnityEngine
         {
             pressed.Clear();
             down.Clear();
+            up.Clear();
+            touched = null;
             touchList.Clear();
             mousePosition = Vector3.zero;
         }

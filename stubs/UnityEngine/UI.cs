@@ -1,5 +1,5 @@
 // Headless stand-in of the Unity engine: UnityEngine.UI (uGUI). Nothing is drawn: the elements keep
-// what the code sets (text, colour, sprite, sizes) and a button's onClick invokes its listeners; an input
+// what the code sets (text, colour, sprite, sizes) and a button's tap invokes its onClick listeners; an input
 // field takes focus when the player taps it and ends its edit (onEndEdit) when it loses it.
 using System;
 using UnityEngine.Events;
@@ -98,6 +98,12 @@ namespace UnityEngine.UI
         [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+
+        // The player's tap: onClick, on a button active in the hierarchy, enabled and interactable.
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (isActiveAndEnabled && interactable) onClick.Invoke();
+        }
     }
 
     public class LayoutElement : UIBehaviour
