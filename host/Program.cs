@@ -206,6 +206,13 @@ public static class GameHost
 		// other eHUDClick handler, which its On Click calls.
 		WireHud(hud);
 		Buttons<eHUDClick>(hud.gameObject, hud.hudContainer);
+		// The level, energy and stamina labels stand in their buttons, the anchors of the info pop-up; the HUD's
+		// eHudInfo closes the pop-up on a tap elsewhere than on it or an anchor, which it tells by their tags.
+		Anchor(hud.level, hud.hudContainer.transform, "LevelClicked", "HudLevel");
+		Anchor(hud.energy, hud.hudContainer.transform, "EnergyClicked", "HudEnergy");
+		Anchor(hud.stamina, hud.hudContainer.transform, "StaminaClicked", "HudStamina");
+		((GameObject)Resources.Load("hudInfoDialog")).tag = "HudInfo";
+		hud.GetComponent<eHudInfo>();
 		WireMarketButtons();
 		WireSocialButtons();
 		WireArmyButtons();
@@ -235,6 +242,15 @@ public static class GameHost
 			buttons[i].transform.parent = i < 5 ? hud.moreBtnSubset.transform : hud.hudContainer.transform;
 			OnClick(buttons[i].GetComponent<UIButton>(), taps, handlers[i]);
 		}
+	}
+
+	// A label stands in the button named for its handler, the anchor its info pop-up opens at, which carries the
+	// tag the pop-up's closer tells it by, as the prefab tagged it.
+	private static void Anchor(Component label, Transform under, string handler, string tag)
+	{
+		Transform anchor = under.Find(handler);
+		anchor.tag = tag;
+		label.transform.parent = anchor;
 	}
 
 	// The vault dialog's buttons call its handlers (eVaultGold), as the prefab wired their On Click.
@@ -606,6 +622,13 @@ public static class GameHost
 		OnClick(hubRefs.backButton.GetComponent<UIButton>(), hubTaps, "BackButtonTapped");
 		OnClick(hubRefs.closeButton.GetComponent<UIButton>(), hubTaps, "CloseButtonTapped");
 		Buttons<eHubHUD>(hubHud);
+		// Its level and energy labels stand in their buttons, the anchors of its info pop-up, which holds
+		// eQuestHudInfo: a tap elsewhere than on the pop-up or an anchor (told by their tags) closes it.
+		Anchor(hubRefs.playerLevel, hubHud.transform, "LevelTapped", "HudLevel");
+		Anchor(hubRefs.playerEnergy, hubHud.transform, "EnergyTapped", "HudEnergy");
+		GameObject questInfo = (GameObject)Resources.Load("questHudInfoDialog");
+		questInfo.tag = "HudInfo";
+		questInfo.GetComponent<eQuestHudInfo>();
 		// The hub HUD's out-of-energy dialog: its close waits hidden until the code shows it (with a callback).
 		GameObject energy = (GameObject)Resources.Load("CommonDialogWithImage");
 		rCommonDialogWithImage energyRefs = energy.GetComponent<rCommonDialogWithImage>();
@@ -774,8 +797,10 @@ public static class GameHost
 		rChat refs = chat.GetComponent<rChat>();
 		rContextMenu menu = refs.contextMenu.GetComponent<rContextMenu>();
 		Dictionary<string, GameObject> named = new Dictionary<string, GameObject> { { "OnIgnoreButtonClicked", menu.ignoreButton }, { "OnReportButtonClicked", menu.reportButton }, { "OnSupplyButtonClicked", menu.supplyButton } };
-		// The chat opens on its global tab: the supply button waits hidden until the alliance tab shows it.
+		// The chat opens on its global tab: the supply button waits hidden until the alliance tab shows it; the
+		// menu itself until a line's tap opens it.
 		menu.supplyButton.SetActive(false);
+		menu.gameObject.SetActive(false);
 		foreach (MonoBehaviour handlers in new MonoBehaviour[] { chat.GetComponent<eChat>(), refs.contextMenu.GetComponent<eContextMenu>(), refs.actionCellController.GetComponent<eActionCell>() })
 		{
 			MonoBehaviour pressed = handlers as eContextMenu ?? (MonoBehaviour)chat.GetComponent<eChat>();

@@ -501,6 +501,9 @@ public class AllianceTests : GameTest
 
 		Say("Hello all");
 		Assert.Equal("Hello all", LastLine(Chat.chatModel.displayedGlobalMessages));
+		// The player's own line takes no tap: it opens no menu.
+		TapLine("You");
+		Assert.False(ChatPanel.chatRef.contextMenu.gameObject.activeSelf);
 		// The keyboard's Done ends the field's edit and sends the line; a tap on the submit collider ends it
 		// and sends nothing.
 		UnityEngine.UI.InputField field = ChatPanel.chatRef.messageInputField;
@@ -570,6 +573,18 @@ public class AllianceTests : GameTest
 		Assert.Equal("Ulf", chat.contextMenu.username.text);
 		// The global tab's menu offers no supply.
 		Assert.False(chat.contextMenu.GetComponent<rContextMenu>().supplyButton.activeInHierarchy);
+		// A tap on the menu's own area (its release inside it) keeps it; a tap elsewhere closes it, and sends nothing.
+		EngineLoop.PressKey(KeyCode.Mouse0);
+		EngineLoop.RunFrames(1);
+		chat.contextMenu.GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerUp(new UnityEngine.EventSystems.PointerEventData());
+		EngineLoop.RunFrames(1);
+		Assert.True(chat.contextMenu.gameObject.activeSelf);
+		int sent = server.Requests.Count;
+		EngineLoop.PressKey(KeyCode.Mouse0);
+		EngineLoop.RunFrames(2);
+		Assert.False(chat.contextMenu.gameObject.activeSelf);
+		Assert.Equal(new string[0], server.Requests.Skip(sent));
+		TapLine("Ulf");
 		Press(chat.contextMenu, "OnMessageButtonClicked");
 		Assert.False(chat.contextMenu.gameObject.activeSelf);
 		Assert.Equal("Ulf", Singleton<cSocialMessageView>.Instance.message.GetComponent<rSocialMessageDisplay>().newToNameLbl.text);

@@ -525,4 +525,25 @@ public class BaseTests : GameTest
 		Assert.True(Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
 		AssertNoException();
 	}
+
+	// The HUD's level opens its info, the energy switches it, and a tap elsewhere (the market's button) closes it.
+	[Fact]
+	public void TheHudsInfoSwitchesAndClosesOnATapElsewhere()
+	{
+		LoadPastTutorial();
+		cHudInfo info = Singleton<cHudInfo>.Instance;
+		ClickHud("LevelClicked");
+		EngineLoop.RunFrames(2);
+		Assert.True(info.isOpen);
+		rHudInfo dialog = info.hudInfoRefs;
+		ClickHud("EnergyClicked");
+		EngineLoop.RunFrames(2);
+		Assert.Equal(cHudInfo.DialogType.energy, info.dialogType);
+		Assert.True(info.isOpen && dialog != null);
+		ClickHud("MenuBtnClicked");
+		EngineLoop.RunFrames(2);
+		Assert.False(info.isOpen);
+		Assert.True(dialog == null);
+		AssertNoException();
+	}
 }

@@ -41,16 +41,27 @@ public class QuestTests : GameTest
 		Assert.Equal(0, Singleton<cPlayerPrefs>.Instance.CurrentHub);
 		Assert.True(Singleton<cPlayerPrefs>.Instance.IsHubMapOpenedPreviously);
 
-		// The avatar walked to the last tile, and the hub keeps where it stands when the map closes.
+		// The avatar walked to the last tile, and the hub keeps where it stands when the map closes (with the
+		// level info open).
+		Click(HubHud(), "LevelTapped");
+		EngineLoop.RunFrames(1);
 		Click(HubHud(), "CloseButtonTapped");
 		EngineLoop.RunFrames(5);
 		Assert.False(Singleton<cHubMapPanel>.Instance.IsQuestOpen);
 		Assert.Equal("3", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
 
-		// Reopened, the map's reset takes the avatar back to the first tile, where the close keeps it.
+		// Reopened, the level opens its info again, which a tap elsewhere closes; the map's reset takes the avatar
+		// back to the first tile, where the close keeps it.
 		ClickHud("JobsClicked");
 		RunUntil(() => Singleton<cHubMapPanel>.Instance.IsQuestOpen);
+		cQuestHudInfo info = Singleton<cQuestHudInfo>.Instance;
+		Click(HubHud(), "LevelTapped");
+		EngineLoop.RunFrames(1);
+		Assert.True(info.isOpen && info.hudInfoRefs != null);
 		Click(UnityEngine.Object.FindObjectOfType<rHubMapPanel>().gameObject, "ResetButtonTapped");
+		EngineLoop.RunFrames(1);
+		Assert.False(info.isOpen);
+		Assert.True(info.hudInfoRefs == null);
 		Click(HubHud(), "CloseButtonTapped");
 		EngineLoop.RunFrames(5);
 		Assert.Equal("0", Singleton<cPlayerPrefs>.Instance.AvatarPositionsInHubsList[0]);
