@@ -1007,8 +1007,10 @@ public static class GameHost
 
 	// The screens opened from the HUD and the menus: the settings' three tabs, the leaderboard's four, a card
 	// per league (five) with a label per division, the event screen's six events with three rewards in
-	// each row, the item pack's five reward cards and the HUD's chest per summon tier above the first
-	// (four); the portraits and tier badges that their code shows or hides each stand in a frame.
+	// each row, the item pack's five reward cards, its bought panel's hero card with an icon per hero order
+	// (five) and a star per evolution, as the hub completion view's, and the HUD's chest per summon tier
+	// above the first (four); the portraits and tier badges that their code shows or hides each stand in a
+	// frame.
 	private static void PlaceScreens(rHUD hud)
 	{
 		Entries(hud, 4);
@@ -1020,6 +1022,7 @@ public static class GameHost
 		Prefab<rEventLeaderboardCell>("EventLeaderboardCell", 3);
 		Entries(Prefab<rEventLeaderboard>("EventNew", 6).playerCell.GetComponent<rEventLeaderboardCell>(), 3);
 		Prefab<rItemPack>("ItemPackPanel", 5);
+		Entries(Prefab<rItemPackBoughtPanel>("ItemPackBoughtPanel", 0).rewardHeroItemContainer, 5);
 		rStats stats = Prefab<rStats>("stats", 0);
 		Frame(stats, stats.heroImage);
 		rSpyHUD spy = Prefab<rSpyHUD>("SpyHUD", 0);

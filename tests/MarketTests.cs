@@ -238,6 +238,16 @@ public class MarketTests : GameTest
 		Assert.Equal(2, Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount);
 		Assert.Equal(1, Data.VipTier);
 		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+
+		// The reward panel shows the gems, the hero and the two items in turn, each closed by its button once shown.
+		rItemPackBoughtPanel panel = Object.FindObjectOfType<rItemPackBoughtPanel>();
+		foreach (UIButton close in new[] { panel.rewardGemCloseButton, panel.rewardHeroCloseButton, panel.rewardItemCloseButton, panel.rewardItemCloseButton })
+		{
+			RunUntil(() => close.isEnabled);
+			UICamera.Notify(close.gameObject, "OnClick", null);
+		}
+		EngineLoop.RunFrames(2);
+		Assert.True(panel == null);
 		AssertNoException();
 	}
 
