@@ -395,7 +395,14 @@ public static class GameHost
 		OnClick(news.GetComponent<rNewsItem>().revengeButton.GetComponent<UIButton>(), news.GetComponent<eNewsItem>(), "AttackUser");
 		Buttons<eCommonDialog>((GameObject)Resources.Load("CommonDialog"));
 		Buttons<eAnnouncement>((GameObject)Resources.Load("AnnouncementDialog"));
-		Buttons<eEvent>((GameObject)Resources.Load("EventNew"));
+		// The event screen's league tabs are its tab images, which the code hides past the events that run.
+		GameObject events = (GameObject)Resources.Load("EventNew");
+		string[] tabs = { "One", "Two", "Three", "Four", "Five", "Six" };
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			OnClick(events.GetComponent<rEventLeaderboard>().eventLstImages[i].GetComponent<UIButton>(), events.GetComponent<eEvent>(), "EventLeague" + tabs[i] + "Clicked");
+		}
+		Buttons<eEvent>(events);
 		Buttons<eEventClaimReward>((GameObject)Resources.Load("EventRewardDialog"));
 		Buttons<eMessageSent>((GameObject)Resources.Load("MessageSent"));
 		Buttons<eGifts>((GameObject)Resources.Load("Gifts"));

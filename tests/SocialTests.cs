@@ -524,6 +524,7 @@ public class SocialTests : GameTest
 		{
 			server.AddEvent("e1", "Raid week", now - 3600, now + 86400, 40);
 			server.AddEvent("e2", "Harvest fair", now + 3600, now + 90000, 60);
+			server.AddEvent("e3", "Siege days", now + 7200, now + 96000, 80);
 			server.AddPlayer("Ana").EventScores["e1"] = 80;
 			server.Player(uid).EventScores["e1"] = 50;
 		});
@@ -543,6 +544,9 @@ public class SocialTests : GameTest
 		Assert.Equal("e2", Singleton<cEvent>.Instance.GetCurrentEvent().EventId);
 		Assert.Equal(kLiveOps.EventState.Announced, Singleton<cEvent>.Instance.GetCurrentEvent().EventState);
 		Assert.Equal("KEY_GEMS", View<rEventLeaderboard>("EventNew").eventPrizeName[0].text);
+		// With three events, the fourth tab is hidden: a tap there does nothing.
+		Click(view, "EventLeagueFourClicked");
+		Assert.Equal("e2", Singleton<cEvent>.Instance.GetCurrentEvent().EventId);
 		AssertNoException();
 	}
 
