@@ -235,6 +235,10 @@ public static class GameHost
 			buttons[i].transform.parent = i < 5 ? hud.moreBtnSubset.transform : hud.hudContainer.transform;
 			OnClick(buttons[i].GetComponent<UIButton>(), taps, handlers[i]);
 		}
+		// The iso editor's buttons stand in its scaler, offset and pivot, which the HUD hides.
+		GroupButtons(hud.isoScaler, taps, "PlusBtnClicked", "MinusBtnClicked");
+		GroupButtons(hud.isoOffset, taps, "PlusXOffsetBtnClicked", "MinusXOffsetBtnClicked", "PlusYOffsetBtnClicked", "MinusYOffsetBtnClicked");
+		GroupButtons(hud.isoPivot, taps, "PlusRowsBtnClicked", "MinusRowsBtnClicked", "PlusColumnBtnClicked", "MinusColumnBtnClicked");
 	}
 
 	// The vault dialog's buttons call its handlers (eVaultGold), as the prefab wired their On Click.
@@ -640,6 +644,9 @@ public static class GameHost
 		{
 			OnClick(flee.transform.Find("ContinueFleeBtnClicked").GetComponent<UIButton>(), fightTaps, "ContinueFleeBtnClicked");
 		}
+		// The debug mode's buttons stand in its group, which the code shows only in debug mode.
+		fight.debugMode.SetActive(false);
+		GroupButtons(fight.debugMode, fightTaps, "AutoAttackClicked", "AttackerSkillPlusClicked", "AttackerSkillMinusClicked", "DefenderSkillPlusClicked", "DefenderSkillMinusClicked");
 		Buttons<eBattle>(battle);
 		// The army info button is the battle's named one, under which its label stands: rBattle.armyInfo is the
 		// dialog it opens, which the code shows and hides.
@@ -941,6 +948,12 @@ public static class GameHost
 		OnClick(handlers.transform.Find("HintButtonTapped").GetComponent<UIButton>(), handlers, "HintButtonTapped");
 		OnClick(hintClose1, handlers, "CloseHintButtonTapped");
 		OnClick(hintClose2, handlers, "CloseHintButtonTapped");
+	}
+
+	// The buttons that stand in a group the code shows and hides, each named for the handler its On Click calls.
+	private static void GroupButtons(GameObject group, MonoBehaviour handlers, params string[] names)
+	{
+		foreach (string name in names) OnClick(group.transform.Find(name).GetComponent<UIButton>(), handlers, name);
 	}
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button

@@ -200,8 +200,10 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 		mIsoObjectExt building = BuyBuilding();
 
-		// Not matured yet: the tap opens the object's dialog, no income is collected.
+		// Not matured yet: the tap opens the object's dialog, no income is collected. The HUD's iso editor,
+		// hidden, takes no tap.
 		Tap(building);
+		ClickHud("PlusRowsBtnClicked");
 		IsoDlg(d => d.infoBtnUIButton);
 
 		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);

@@ -371,8 +371,10 @@ public class QuestTests : GameTest
 		Assert.Equal("Rival", battle.DefenderPlayer.Name);
 		Assert.Equal(9, Data.Stamina);
 
-		// The log opens by its button and closes by its own.
+		// The debug mode's auto attack, hidden, takes no tap. The log opens by its button and closes by its own.
 		GameObject view = Singleton<cBattleView>.Instance.rBattle.gameObject;
+		Click(view, "AutoAttackClicked");
+		Assert.False(Singleton<cBattleView>.Instance.battleSubmitInProgress);
 		GameObject logView = Singleton<cBattleView>.Instance.rBattleLog.battleLogView;
 		Click(view, "BattleLogClicked");
 		Assert.True(logView.activeSelf);
