@@ -540,6 +540,9 @@ public static class GameHost
 	{
 		GameObject market = (GameObject)Resources.Load("MarketPrefab");
 		rMainMarket menus = market.GetComponent<rMainMarket>();
+		// The item pack's icon, which the code shows and hides, waits hidden.
+		menus.itemPackIcon.gameObject.SetActive(false);
+		OnClick(menus.itemPackIcon.GetComponent<UIButton>(), market.GetComponent<eMarketClick>(), "ItemPackTapped");
 		Buttons<eMarketClick>(market, menus.marketMenu);
 		Buttons<eArmyMarketClick>(market, menus.armyMenu);
 		Buttons<eExpansionClick>(market, menus.expansionMenu);
@@ -610,12 +613,14 @@ public static class GameHost
 		GameObject spy = (GameObject)Resources.Load("SpyHUD");
 		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, spy.GetComponent<eSpyHUD>(), "AttackClicked");
 		Buttons<eSpyHUD>(spy);
-		// The hub HUD's back and close are its own sprites' buttons, which the tutorial disables.
+		// The hub HUD's back and close are its own sprites' buttons, which the tutorial disables; its auto-drink
+		// button is the bottle, which the code shows while auto-drink is on.
 		GameObject hubHud = (GameObject)Resources.Load("HubHUD");
 		rHubHUD hubRefs = hubHud.GetComponent<rHubHUD>();
 		eHubHUD hubTaps = hubHud.GetComponent<eHubHUD>();
 		OnClick(hubRefs.backButton.GetComponent<UIButton>(), hubTaps, "BackButtonTapped");
 		OnClick(hubRefs.closeButton.GetComponent<UIButton>(), hubTaps, "CloseButtonTapped");
+		OnClick(hubRefs.autoDrinkBottleContainer.GetComponent<UIButton>(), hubTaps, "AutoDrinkTapped");
 		Buttons<eHubHUD>(hubHud);
 		// The hub HUD's out-of-energy dialog: its close waits hidden until the code shows it (with a callback).
 		GameObject energy = (GameObject)Resources.Load("CommonDialogWithImage");
@@ -761,7 +766,11 @@ public static class GameHost
 		Buttons<eRenameDialog>((GameObject)Resources.Load("RenameDialog"));
 		Buttons<eSetRecoveryEmailDialog>((GameObject)Resources.Load("SetRecoveryEmailDialog"));
 		Buttons<eEmailAlreadyExistsDialog>((GameObject)Resources.Load("EmailAlreadyExistsDialog"));
-		Buttons<eRecoverAccountDialog>((GameObject)Resources.Load("RecoverAccountDialog"));
+		// The recover account dialog's get-PIN form and confirmation, which the code shows and hides, hold their buttons.
+		rRecoverAccountDialog recover = ((GameObject)Resources.Load("RecoverAccountDialog")).GetComponent<rRecoverAccountDialog>();
+		GroupButtons(recover.getRecoveryPinDialog, recover.GetComponent<eRecoverAccountDialog>(), "GetRecoveryPinDialogCloseButtonTapped", "GetRecoveryPinDialogEmailMyPinButtonTapped");
+		GroupButtons(recover.confirmationDialog, recover.GetComponent<eRecoverAccountDialog>(), "ConfirmationDialogOkButtonTapped", "ConfirmationDialogCancelButtonTapped");
+		Buttons<eRecoverAccountDialog>(recover.gameObject);
 		Buttons<eAvatarSelection>((GameObject)Resources.Load("AvatarSelection"));
 		// The tutorial's assistant and name dialog, and the level-up's spend-skills button.
 		rTutorial tutorial = ((GameObject)Resources.Load("TutorialNew")).GetComponent<rTutorial>();
@@ -782,14 +791,18 @@ public static class GameHost
 	// The chat panel's buttons (uGUI), its context menu's and its yes/no cell's, each named for the handler
 	// of eChat, eContextMenu or eActionCell that its On Click calls, as the scene wired them; the press
 	// (pointer down) of each calls OnButtonDown, the context menu's or else the chat's. The context menu's
-	// ignore, report and supply buttons are the ones its references name, which the code shows by the tab.
+	// ignore, report and supply buttons are the ones its references name, which the code shows by the tab;
+	// the join-alliance button stands in the alliance tab's not-joined prompt.
 	private static void WireAllianceAndSocialTaps(GameObject chat)
 	{
 		rChat refs = chat.GetComponent<rChat>();
 		rContextMenu menu = refs.contextMenu.GetComponent<rContextMenu>();
-		Dictionary<string, GameObject> named = new Dictionary<string, GameObject> { { "OnIgnoreButtonClicked", menu.ignoreButton }, { "OnReportButtonClicked", menu.reportButton }, { "OnSupplyButtonClicked", menu.supplyButton } };
-		// The chat opens on its global tab: the supply button waits hidden until the alliance tab shows it.
+		Dictionary<string, GameObject> named = new Dictionary<string, GameObject> { { "OnIgnoreButtonClicked", menu.ignoreButton }, { "OnReportButtonClicked", menu.reportButton }, { "OnSupplyButtonClicked", menu.supplyButton },
+			{ "AllianceBuildingClicked", refs.allianceNotJoined.transform.Find("AllianceBuildingClicked").gameObject } };
+		// The chat opens on its global tab: the supply button and the not-joined prompt wait hidden until the
+		// alliance tab shows them.
 		menu.supplyButton.SetActive(false);
+		refs.allianceNotJoined.SetActive(false);
 		foreach (MonoBehaviour handlers in new MonoBehaviour[] { chat.GetComponent<eChat>(), refs.contextMenu.GetComponent<eContextMenu>(), refs.actionCellController.GetComponent<eActionCell>() })
 		{
 			MonoBehaviour pressed = handlers as eContextMenu ?? (MonoBehaviour)chat.GetComponent<eChat>();

@@ -328,8 +328,12 @@ public class MarketTests : GameTest
 	[Fact]
 	public void J45_AnEnergyPotionBoughtInTheBoostsMarketIsOwned()
 	{
-		LoadPastTutorial();
-		Click(OpenMarket().marketRef.marketMenu, "BoostsClicked");
+		// No item pack on offer: the market opens on its menu, whose item pack icon, hidden, takes no tap.
+		player = LoadPastTutorialAfter(p => p.ItemPackEnds[7001] = 0);
+		ClickHud("MenuBtnClicked");
+		Click(Singleton<cMarket>.Instance.marketRef.gameObject, "ItemPackTapped");
+		Assert.False(Singleton<cItemPack>.Instance.IsOpen);
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "BoostsClicked");
 
 		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "marketExpansionItem(Clone)" && g.GetComponent<rMarketItem>().ItemId == 5003);
 		EngineLoop.RunFrames(1);

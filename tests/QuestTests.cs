@@ -159,6 +159,9 @@ public class QuestTests : GameTest
 	{
 		LoadPastTutorial(p => p.Energy = 0);
 		OpenFirstHub(1);
+		// Auto-drink is off: no bottle shows to tap.
+		Click(HubHud(), "AutoDrinkTapped");
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rYesNoDialog>());
 
 		// No energy and no potion: the potion's purchase dialog, its slider moved to two.
 		Click(HubHud(), "DoQuestButtonTapped");
@@ -181,6 +184,10 @@ public class QuestTests : GameTest
 		Assert.Equal(1, player.Inventory.Values.Single(i => i.ItemId == 5003).Count);
 		Assert.Equal(0, player.Energy);
 		EngineLoop.RunFrames(300);
+		// The bottle, shown while auto-drink is on, turns it off once confirmed.
+		Click(HubHud(), "AutoDrinkTapped");
+		Click(UnityEngine.Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
+		Assert.False(Singleton<cData>.Instance.GameData.IsAutoDrinkEnable);
 		AssertNoException();
 	}
 
