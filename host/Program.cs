@@ -600,7 +600,7 @@ public static class GameHost
 		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
 		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));
 		// The region panel's select buttons (one a region, which the code shows or hides) and its buy
-		// dialog's buttons.
+		// dialog's buttons; the dialog waits hidden until a region not owned is picked.
 		rDominion regions = ((GameObject)Resources.Load("Dominion")).GetComponent<rDominion>();
 		eDominionClick regionTaps = regions.GetComponent<eDominionClick>();
 		for (int i = 0; i < 5; i++)
@@ -609,6 +609,7 @@ public static class GameHost
 		}
 		OnClick(regions.dominionDialog.transform.Find("DominionBuyClicked").GetComponent<UIButton>(), regionTaps, "DominionBuyClicked");
 		OnClick(regions.dominionDialog.transform.Find("DominionCancelClicked").GetComponent<UIButton>(), regionTaps, "DominionCancelClicked");
+		regions.dominionDialog.SetActive(false);
 		Buttons<eDominionClick>(regions.gameObject);
 		GameObject spy = (GameObject)Resources.Load("SpyHUD");
 		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, spy.GetComponent<eSpyHUD>(), "AttackClicked");
@@ -926,10 +927,10 @@ public static class GameHost
 		OnClick(detail.GetComponent<rHeroDetailView>().closeButton, detail.GetComponent<eHeroDetailView>(), "CloseButtonTapped");
 		GameObject evolved = (GameObject)Resources.Load("EvolutionResultPanel");
 		rEvolutionResultPanel evolvedRefs = evolved.GetComponent<rEvolutionResultPanel>();
-		ResultButtons(evolved.GetComponent<eEvolutionResultPanel>(), evolvedRefs.closeButton, evolvedRefs.hintCloseButton1, evolvedRefs.hintCloseButton2);
+		ResultButtons(evolved.GetComponent<eEvolutionResultPanel>(), evolvedRefs.closeButton, evolvedRefs.hintDialog, evolvedRefs.hintCloseButton1, evolvedRefs.hintCloseButton2);
 		GameObject enhanced = (GameObject)Resources.Load("EnhancementResultPanel");
 		rEnhancementResultPanel enhancedRefs = enhanced.GetComponent<rEnhancementResultPanel>();
-		ResultButtons(enhanced.GetComponent<eEnhancementResultPanel>(), enhancedRefs.closeButton, enhancedRefs.hintCloseButton1, enhancedRefs.hintCloseButton2);
+		ResultButtons(enhanced.GetComponent<eEnhancementResultPanel>(), enhancedRefs.closeButton, enhancedRefs.hintDialog, enhancedRefs.hintCloseButton1, enhancedRefs.hintCloseButton2);
 		// The champions dialog's close, and each champion's info button, which the code shows or hides by its image.
 		GameObject champions = (GameObject)Resources.Load("ViewChampionsDialog");
 		Buttons<eViewChampionsDialog>(champions);
@@ -954,9 +955,10 @@ public static class GameHost
 	}
 
 	// A result panel's close (the button of its close sprite), its hint button and the hint's two close buttons,
-	// which the code enables while the hint shows.
-	private static void ResultButtons(MonoBehaviour handlers, UISprite close, UIButton hintClose1, UIButton hintClose2)
+	// which the code enables while the hint shows; the hint waits hidden until its button shows it.
+	private static void ResultButtons(MonoBehaviour handlers, UISprite close, UISprite hint, UIButton hintClose1, UIButton hintClose2)
 	{
+		hint.gameObject.SetActive(false);
 		OnClick(close.GetComponent<UIButton>(), handlers, "CloseButtonTapped");
 		OnClick(handlers.transform.Find("HintButtonTapped").GetComponent<UIButton>(), handlers, "HintButtonTapped");
 		OnClick(hintClose1, handlers, "CloseHintButtonTapped");

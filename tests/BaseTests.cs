@@ -411,7 +411,9 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial();
 
+		// The buy dialog waits hidden until a region not owned is picked.
 		ClickHud("DominionBtnClicked");
+		Click(Singleton<rDominion>.Instance.dominionDialog, "DominionBuyClicked");
 		UICamera.Notify(Singleton<rDominion>.Instance.selectDominionBtn[1], "OnClick", null);
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
 		Assert.True(Singleton<rDominion>.Instance.dominionDialog.activeSelf);

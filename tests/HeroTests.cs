@@ -261,6 +261,12 @@ public class HeroTests : GameTest
 		rEvolutionResultPanel result = Object.FindObjectOfType<rEvolutionResultPanel>();
 		Assert.Equal("10", result.masteryPreviousValueLabel.text);
 		Assert.Equal("20", result.masteryUpdatedValueLabel.text);
+		// The hint waits hidden until its button shows it, and its close hides it.
+		Assert.False(result.hintDialog.gameObject.activeSelf);
+		Click(result.gameObject, "HintButtonTapped");
+		Assert.True(result.hintDialog.gameObject.activeSelf);
+		UICamera.Notify(result.hintCloseButton1.gameObject, "OnClick", null);
+		Assert.False(result.hintDialog.gameObject.activeSelf);
 
 		// The result closed by its button, the next evolve.
 		UICamera.Notify(result.closeButton.gameObject, "OnClick", null);
@@ -313,6 +319,7 @@ public class HeroTests : GameTest
 		rEnhancementResultPanel result = Object.FindObjectOfType<rEnhancementResultPanel>();
 		Assert.Equal("KEY_ORDER_ALIGNMENT", result.bonus1Label.text);
 		Assert.Equal("1", result.feedersCountLabel.text);
+		Assert.False(result.hintDialog.gameObject.activeSelf);
 
 		// The result closed by its button, the next enhance: 10 more experience, for 60.
 		UICamera.Notify(result.closeButton.gameObject, "OnClick", null);
