@@ -503,6 +503,9 @@ public static class GameHost
 	private static void WireArmyButtons()
 	{
 		Buttons<eCloseLevelUp>((GameObject)Resources.Load("LevelUp"));
+		// The level-up dialog's scale tween turns its blocker on when it ends.
+		GameObject levelUp = (GameObject)Resources.Load("LevelUp");
+		EventDelegate.Set(levelUp.GetComponent<TweenScale>().onFinished, levelUp.GetComponent<eScaleComplete>().ScaleComplete);
 		GameObject stats = (GameObject)Resources.Load("stats");
 		rStats statsRefs = stats.GetComponent<rStats>();
 		// The skills and armory tabs, whose sprites the code sets, call their handlers.
@@ -885,6 +888,9 @@ public static class GameHost
 		OnClick(altarRefs.enhanceButton, altarTaps, "EnhanceButtonTapped");
 		OnClick(altarRefs.assignButton, altarTaps, "AssignButtonTapped");
 		OnClick(altarRefs.closeButton, altarTaps, "CloseButtonTapped");
+		// The free summon button's scale tween, which plays as the altar shows it, plays both summon buttons' back
+		// when it ends (once: the play back ends it too).
+		EventDelegate.Set(altarRefs.freeSummonBtnTweenScale.onFinished, altarTaps.FinishTweenScale).oneShot = true;
 		Buttons<eAltarMainPanel>(altar);
 		// The free summon's collider is its button's, which the code turns off while no free summon is due.
 		altar.GetComponent<rAltarMainPanel>().freeSummonCollider = altar.transform.Find("FreeSummonButtonTapped").GetComponent<BoxCollider>();
@@ -973,14 +979,15 @@ public static class GameHost
 
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button
 	// for each handler of the prefab's T, named for the handler its On Click calls; a handler that another
-	// widget of the prefab calls (a slider's On Value Change, a button's On Click, wired before) has no button
-	// of its own. Returns the handlers.
+	// widget of the prefab calls (a slider's On Value Change, a button's On Click, a tween's On Finished, wired
+	// before) has no button of its own. Returns the handlers.
 	public static T Buttons<T>(GameObject prefab, GameObject under = null) where T : MonoBehaviour
 	{
 		T handlers = prefab.GetComponent<T>();
 		List<EventDelegate> wired = new List<EventDelegate>();
 		foreach (UISlider slider in prefab.GetComponentsInChildren<UISlider>(true)) wired.AddRange(slider.onChange);
 		foreach (UIButton button in prefab.GetComponentsInChildren<UIButton>(true)) wired.AddRange(button.onClick);
+		foreach (UITweener tween in prefab.GetComponentsInChildren<UITweener>(true)) wired.AddRange(tween.onFinished);
 		foreach (System.Reflection.MethodInfo handler in typeof(T).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 		{
 			if (handler.GetParameters().Length == 0 && !wired.Exists(d => d.target == handlers && d.methodName == handler.Name))

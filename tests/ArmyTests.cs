@@ -29,6 +29,8 @@ public class ArmyTests : GameTest
 		Assert.Equal(3, Data.SkillPoints);
 		Assert.Equal(25, Singleton<cData>.Instance.GameData.ExpToNextLevel);
 		Assert.Equal(2, player.Level);
+		// The dialog's blocker comes on once its scale tween ends.
+		RunUntil(() => Singleton<cLevelUpView>.Instance.levelUpRefs.blocker.activeSelf);
 		Click(Singleton<cLevelUpView>.Instance.levelUpRefs.gameObject, "CloseTapped");
 		EngineLoop.RunFrames(5);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<rLevelUp>());

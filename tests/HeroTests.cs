@@ -58,6 +58,10 @@ public class HeroTests : GameTest
 		GameObject altar = OpenAltar(cAltarMainPanel.CurrentTab.None);
 		Assert.Equal(DG.Tweening.AutoPlay.None, DG.Tweening.DOTween.defaultAutoPlay);
 		Assert.True(Singleton<cIso>.Instance.isUIOpen);
+		// The summon buttons' scale tween plays, then back.
+		TweenScale summonTween = altar.GetComponent<rAltarMainPanel>().freeSummonBtnTweenScale;
+		RunUntil(() => summonTween.tweenFactor == 1f);
+		RunUntil(() => summonTween.tweenFactor == 0f);
 		Click(altar, "SummonButtonTapped");
 		EngineLoop.RunFrames(5);
 		Assert.NotNull(Singleton<cSummonView>.Instance.summonTier);
