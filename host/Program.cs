@@ -400,13 +400,13 @@ public static class GameHost
 		Buttons<eCommonDialog>((GameObject)Resources.Load("CommonDialog"));
 		Buttons<eAnnouncement>((GameObject)Resources.Load("AnnouncementDialog"));
 		// The event screen's league tabs are its tab images, which the code hides past the events that run.
-		GameObject events = (GameObject)Resources.Load("EventNew");
+		rEventLeaderboard events = ((GameObject)Resources.Load("EventNew")).GetComponent<rEventLeaderboard>();
 		string[] tabs = { "One", "Two", "Three", "Four", "Five", "Six" };
 		for (int i = 0; i < tabs.Length; i++)
 		{
-			OnClick(events.GetComponent<rEventLeaderboard>().eventLstImages[i].GetComponent<UIButton>(), events.GetComponent<eEvent>(), "EventLeague" + tabs[i] + "Clicked");
+			OnClick(events.eventLstImages[i].GetComponent<UIButton>(), events.GetComponent<eEvent>(), "EventLeague" + tabs[i] + "Clicked");
 		}
-		Buttons<eEvent>(events);
+		Buttons<eEvent>(events.gameObject);
 		Buttons<eEventClaimReward>((GameObject)Resources.Load("EventRewardDialog"));
 		Buttons<eMessageSent>((GameObject)Resources.Load("MessageSent"));
 		Buttons<eGifts>((GameObject)Resources.Load("Gifts"));
@@ -502,9 +502,9 @@ public static class GameHost
 	// need-currency dialog.
 	private static void WireArmyButtons()
 	{
-		Buttons<eCloseLevelUp>((GameObject)Resources.Load("LevelUp"));
 		// The level-up dialog's scale tween turns its blocker on when it ends.
 		GameObject levelUp = (GameObject)Resources.Load("LevelUp");
+		Buttons<eCloseLevelUp>(levelUp);
 		EventDelegate.Set(levelUp.GetComponent<TweenScale>().onFinished, levelUp.GetComponent<eScaleComplete>().ScaleComplete);
 		GameObject stats = (GameObject)Resources.Load("stats");
 		rStats statsRefs = stats.GetComponent<rStats>();
@@ -889,7 +889,7 @@ public static class GameHost
 		OnClick(altarRefs.assignButton, altarTaps, "AssignButtonTapped");
 		OnClick(altarRefs.closeButton, altarTaps, "CloseButtonTapped");
 		// The free summon button's scale tween, which plays as the altar shows it, plays both summon buttons' back
-		// when it ends (once: the play back ends it too).
+		// when it ends (once: its own play back ends it too).
 		EventDelegate.Set(altarRefs.freeSummonBtnTweenScale.onFinished, altarTaps.FinishTweenScale).oneShot = true;
 		Buttons<eAltarMainPanel>(altar);
 		// The free summon's collider is its button's, which the code turns off while no free summon is due.
