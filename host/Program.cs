@@ -242,6 +242,10 @@ public static class GameHost
 			buttons[i].transform.parent = i < 5 ? hud.moreBtnSubset.transform : hud.hudContainer.transform;
 			OnClick(buttons[i].GetComponent<UIButton>(), taps, handlers[i]);
 		}
+		// The iso editor's buttons stand in its scaler, offset and pivot, which the HUD hides.
+		GroupButtons(hud.isoScaler, taps, "PlusBtnClicked", "MinusBtnClicked");
+		GroupButtons(hud.isoOffset, taps, "PlusXOffsetBtnClicked", "MinusXOffsetBtnClicked", "PlusYOffsetBtnClicked", "MinusYOffsetBtnClicked");
+		GroupButtons(hud.isoPivot, taps, "PlusRowsBtnClicked", "MinusRowsBtnClicked", "PlusColumnBtnClicked", "MinusColumnBtnClicked");
 	}
 
 	// A label stands in the button named for its handler, the anchor its info pop-up opens at, which carries the
@@ -411,7 +415,14 @@ public static class GameHost
 		OnClick(news.GetComponent<rNewsItem>().revengeButton.GetComponent<UIButton>(), news.GetComponent<eNewsItem>(), "AttackUser");
 		Buttons<eCommonDialog>((GameObject)Resources.Load("CommonDialog"));
 		Buttons<eAnnouncement>((GameObject)Resources.Load("AnnouncementDialog"));
-		Buttons<eEvent>((GameObject)Resources.Load("EventNew"));
+		// The event screen's league tabs are its tab images, which the code hides past the events that run.
+		rEventLeaderboard events = ((GameObject)Resources.Load("EventNew")).GetComponent<rEventLeaderboard>();
+		string[] tabs = { "One", "Two", "Three", "Four", "Five", "Six" };
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			OnClick(events.eventLstImages[i].GetComponent<UIButton>(), events.GetComponent<eEvent>(), "EventLeague" + tabs[i] + "Clicked");
+		}
+		Buttons<eEvent>(events.gameObject);
 		Buttons<eEventClaimReward>((GameObject)Resources.Load("EventRewardDialog"));
 		Buttons<eMessageSent>((GameObject)Resources.Load("MessageSent"));
 		Buttons<eGifts>((GameObject)Resources.Load("Gifts"));
@@ -507,7 +518,10 @@ public static class GameHost
 	// need-currency dialog.
 	private static void WireArmyButtons()
 	{
-		Buttons<eCloseLevelUp>((GameObject)Resources.Load("LevelUp"));
+		// The level-up dialog's scale tween turns its blocker on when it ends.
+		GameObject levelUp = (GameObject)Resources.Load("LevelUp");
+		Buttons<eCloseLevelUp>(levelUp);
+		EventDelegate.Set(levelUp.GetComponent<TweenScale>().onFinished, levelUp.GetComponent<eScaleComplete>().ScaleComplete);
 		GameObject stats = (GameObject)Resources.Load("stats");
 		rStats statsRefs = stats.GetComponent<rStats>();
 		// The skills and armory tabs, whose sprites the code sets, call their handlers.
@@ -545,6 +559,9 @@ public static class GameHost
 	{
 		GameObject market = (GameObject)Resources.Load("MarketPrefab");
 		rMainMarket menus = market.GetComponent<rMainMarket>();
+		// The item pack's icon, which the code shows and hides, waits hidden.
+		menus.itemPackIcon.gameObject.SetActive(false);
+		OnClick(menus.itemPackIcon.GetComponent<UIButton>(), market.GetComponent<eMarketClick>(), "ItemPackTapped");
 		Buttons<eMarketClick>(market, menus.marketMenu);
 		Buttons<eArmyMarketClick>(market, menus.armyMenu);
 		Buttons<eExpansionClick>(market, menus.expansionMenu);
@@ -602,7 +619,7 @@ public static class GameHost
 		Buttons<eUpgrade>((GameObject)Resources.Load("UpgradeDlg"));
 		Buttons<eSellObjectDlg>((GameObject)Resources.Load("SellObjectDlg"));
 		// The region panel's select buttons (one a region, which the code shows or hides) and its buy
-		// dialog's buttons.
+		// dialog's buttons; the dialog waits hidden until a region not owned is picked.
 		rDominion regions = ((GameObject)Resources.Load("Dominion")).GetComponent<rDominion>();
 		eDominionClick regionTaps = regions.GetComponent<eDominionClick>();
 		for (int i = 0; i < 5; i++)
@@ -611,16 +628,19 @@ public static class GameHost
 		}
 		OnClick(regions.dominionDialog.transform.Find("DominionBuyClicked").GetComponent<UIButton>(), regionTaps, "DominionBuyClicked");
 		OnClick(regions.dominionDialog.transform.Find("DominionCancelClicked").GetComponent<UIButton>(), regionTaps, "DominionCancelClicked");
+		regions.dominionDialog.SetActive(false);
 		Buttons<eDominionClick>(regions.gameObject);
 		GameObject spy = (GameObject)Resources.Load("SpyHUD");
 		OnClick(spy.GetComponent<rSpyHUD>().attackBtn, spy.GetComponent<eSpyHUD>(), "AttackClicked");
 		Buttons<eSpyHUD>(spy);
-		// The hub HUD's back and close are its own sprites' buttons, which the tutorial disables.
+		// The hub HUD's back and close are its own sprites' buttons, which the tutorial disables; its auto-drink
+		// button is the bottle, which the code shows while auto-drink is on.
 		GameObject hubHud = (GameObject)Resources.Load("HubHUD");
 		rHubHUD hubRefs = hubHud.GetComponent<rHubHUD>();
 		eHubHUD hubTaps = hubHud.GetComponent<eHubHUD>();
 		OnClick(hubRefs.backButton.GetComponent<UIButton>(), hubTaps, "BackButtonTapped");
 		OnClick(hubRefs.closeButton.GetComponent<UIButton>(), hubTaps, "CloseButtonTapped");
+		OnClick(hubRefs.autoDrinkBottleContainer.GetComponent<UIButton>(), hubTaps, "AutoDrinkTapped");
 		Buttons<eHubHUD>(hubHud);
 		// Its level and energy labels stand in their buttons, the anchors of its info pop-up, which holds
 		// eQuestHudInfo: a tap elsewhere than on the pop-up or an anchor (told by their tags) closes it.
@@ -656,6 +676,9 @@ public static class GameHost
 		{
 			OnClick(flee.transform.Find("ContinueFleeBtnClicked").GetComponent<UIButton>(), fightTaps, "ContinueFleeBtnClicked");
 		}
+		// The debug mode's buttons stand in its group, which the code shows only in debug mode.
+		fight.debugMode.SetActive(false);
+		GroupButtons(fight.debugMode, fightTaps, "AutoAttackClicked", "AttackerSkillPlusClicked", "AttackerSkillMinusClicked", "DefenderSkillPlusClicked", "DefenderSkillMinusClicked");
 		Buttons<eBattle>(battle);
 		// The army info button is the battle's named one, under which its label stands: rBattle.armyInfo is the
 		// dialog it opens, which the code shows and hides.
@@ -770,7 +793,11 @@ public static class GameHost
 		Buttons<eRenameDialog>((GameObject)Resources.Load("RenameDialog"));
 		Buttons<eSetRecoveryEmailDialog>((GameObject)Resources.Load("SetRecoveryEmailDialog"));
 		Buttons<eEmailAlreadyExistsDialog>((GameObject)Resources.Load("EmailAlreadyExistsDialog"));
-		Buttons<eRecoverAccountDialog>((GameObject)Resources.Load("RecoverAccountDialog"));
+		// The recover account dialog's get-PIN form and confirmation, which the code shows and hides, hold their buttons.
+		rRecoverAccountDialog recover = ((GameObject)Resources.Load("RecoverAccountDialog")).GetComponent<rRecoverAccountDialog>();
+		GroupButtons(recover.getRecoveryPinDialog, recover.GetComponent<eRecoverAccountDialog>(), "GetRecoveryPinDialogCloseButtonTapped", "GetRecoveryPinDialogEmailMyPinButtonTapped");
+		GroupButtons(recover.confirmationDialog, recover.GetComponent<eRecoverAccountDialog>(), "ConfirmationDialogOkButtonTapped", "ConfirmationDialogCancelButtonTapped");
+		Buttons<eRecoverAccountDialog>(recover.gameObject);
 		Buttons<eAvatarSelection>((GameObject)Resources.Load("AvatarSelection"));
 		// The tutorial's assistant and name dialog, and the level-up's spend-skills button.
 		rTutorial tutorial = ((GameObject)Resources.Load("TutorialNew")).GetComponent<rTutorial>();
@@ -791,15 +818,18 @@ public static class GameHost
 	// The chat panel's buttons (uGUI), its context menu's and its yes/no cell's, each named for the handler
 	// of eChat, eContextMenu or eActionCell that its On Click calls, as the scene wired them; the press
 	// (pointer down) of each calls OnButtonDown, the context menu's or else the chat's. The context menu's
-	// ignore, report and supply buttons are the ones its references name, which the code shows by the tab.
+	// ignore, report and supply buttons are the ones its references name, which the code shows by the tab;
+	// the join-alliance button stands in the alliance tab's not-joined prompt.
 	private static void WireAllianceAndSocialTaps(GameObject chat)
 	{
 		rChat refs = chat.GetComponent<rChat>();
 		rContextMenu menu = refs.contextMenu.GetComponent<rContextMenu>();
-		Dictionary<string, GameObject> named = new Dictionary<string, GameObject> { { "OnIgnoreButtonClicked", menu.ignoreButton }, { "OnReportButtonClicked", menu.reportButton }, { "OnSupplyButtonClicked", menu.supplyButton } };
-		// The chat opens on its global tab: the supply button waits hidden until the alliance tab shows it; the
-		// menu itself until a line's tap opens it.
+		Dictionary<string, GameObject> named = new Dictionary<string, GameObject> { { "OnIgnoreButtonClicked", menu.ignoreButton }, { "OnReportButtonClicked", menu.reportButton }, { "OnSupplyButtonClicked", menu.supplyButton },
+			{ "AllianceBuildingClicked", refs.allianceNotJoined.transform.Find("AllianceBuildingClicked").gameObject } };
+		// The chat opens on its global tab: the supply button and the not-joined prompt wait hidden until the
+		// alliance tab shows them; the menu itself until a line's tap opens it.
 		menu.supplyButton.SetActive(false);
+		refs.allianceNotJoined.SetActive(false);
 		menu.gameObject.SetActive(false);
 		foreach (MonoBehaviour handlers in new MonoBehaviour[] { chat.GetComponent<eChat>(), refs.contextMenu.GetComponent<eContextMenu>(), refs.actionCellController.GetComponent<eActionCell>() })
 		{
@@ -882,6 +912,9 @@ public static class GameHost
 		OnClick(altarRefs.enhanceButton, altarTaps, "EnhanceButtonTapped");
 		OnClick(altarRefs.assignButton, altarTaps, "AssignButtonTapped");
 		OnClick(altarRefs.closeButton, altarTaps, "CloseButtonTapped");
+		// The free summon button's scale tween, which plays as the altar shows it, plays both summon buttons' back
+		// when it ends (once: its own play back ends it too).
+		EventDelegate.Set(altarRefs.freeSummonBtnTweenScale.onFinished, altarTaps.FinishTweenScale).oneShot = true;
 		Buttons<eAltarMainPanel>(altar);
 		// The free summon's collider is its button's, which the code turns off while no free summon is due.
 		altar.GetComponent<rAltarMainPanel>().freeSummonCollider = altar.transform.Find("FreeSummonButtonTapped").GetComponent<BoxCollider>();
@@ -924,10 +957,10 @@ public static class GameHost
 		OnClick(detail.GetComponent<rHeroDetailView>().closeButton, detail.GetComponent<eHeroDetailView>(), "CloseButtonTapped");
 		GameObject evolved = (GameObject)Resources.Load("EvolutionResultPanel");
 		rEvolutionResultPanel evolvedRefs = evolved.GetComponent<rEvolutionResultPanel>();
-		ResultButtons(evolved.GetComponent<eEvolutionResultPanel>(), evolvedRefs.closeButton, evolvedRefs.hintCloseButton1, evolvedRefs.hintCloseButton2);
+		ResultButtons(evolved.GetComponent<eEvolutionResultPanel>(), evolvedRefs.closeButton, evolvedRefs.hintDialog, evolvedRefs.hintCloseButton1, evolvedRefs.hintCloseButton2);
 		GameObject enhanced = (GameObject)Resources.Load("EnhancementResultPanel");
 		rEnhancementResultPanel enhancedRefs = enhanced.GetComponent<rEnhancementResultPanel>();
-		ResultButtons(enhanced.GetComponent<eEnhancementResultPanel>(), enhancedRefs.closeButton, enhancedRefs.hintCloseButton1, enhancedRefs.hintCloseButton2);
+		ResultButtons(enhanced.GetComponent<eEnhancementResultPanel>(), enhancedRefs.closeButton, enhancedRefs.hintDialog, enhancedRefs.hintCloseButton1, enhancedRefs.hintCloseButton2);
 		// The champions dialog's close, and each champion's info button, which the code shows or hides by its image.
 		GameObject champions = (GameObject)Resources.Load("ViewChampionsDialog");
 		Buttons<eViewChampionsDialog>(champions);
@@ -952,25 +985,33 @@ public static class GameHost
 	}
 
 	// A result panel's close (the button of its close sprite), its hint button and the hint's two close buttons,
-	// which the code enables while the hint shows.
-	private static void ResultButtons(MonoBehaviour handlers, UISprite close, UIButton hintClose1, UIButton hintClose2)
+	// which the code enables while the hint shows; the hint waits hidden until its button shows it.
+	private static void ResultButtons(MonoBehaviour handlers, UISprite close, UISprite hint, UIButton hintClose1, UIButton hintClose2)
 	{
+		hint.gameObject.SetActive(false);
 		OnClick(close.GetComponent<UIButton>(), handlers, "CloseButtonTapped");
 		OnClick(handlers.transform.Find("HintButtonTapped").GetComponent<UIButton>(), handlers, "HintButtonTapped");
 		OnClick(hintClose1, handlers, "CloseHintButtonTapped");
 		OnClick(hintClose2, handlers, "CloseHintButtonTapped");
 	}
 
+	// The buttons that stand in a group the code shows and hides, each named for the handler its On Click calls.
+	private static void GroupButtons(GameObject group, MonoBehaviour handlers, params string[] names)
+	{
+		foreach (string name in names) OnClick(group.transform.Find(name).GetComponent<UIButton>(), handlers, name);
+	}
+
 	// A prefab's buttons as the scene wired them: under the prefab (or under the object given), a button
 	// for each handler of the prefab's T, named for the handler its On Click calls; a handler that another
-	// widget of the prefab calls (a slider's On Value Change, a button's On Click, wired before) has no button
-	// of its own. Returns the handlers.
+	// widget of the prefab calls (a slider's On Value Change, a button's On Click, a tween's On Finished, wired
+	// before) has no button of its own. Returns the handlers.
 	public static T Buttons<T>(GameObject prefab, GameObject under = null) where T : MonoBehaviour
 	{
 		T handlers = prefab.GetComponent<T>();
 		List<EventDelegate> wired = new List<EventDelegate>();
 		foreach (UISlider slider in prefab.GetComponentsInChildren<UISlider>(true)) wired.AddRange(slider.onChange);
 		foreach (UIButton button in prefab.GetComponentsInChildren<UIButton>(true)) wired.AddRange(button.onClick);
+		foreach (UITweener tween in prefab.GetComponentsInChildren<UITweener>(true)) wired.AddRange(tween.onFinished);
 		foreach (System.Reflection.MethodInfo handler in typeof(T).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 		{
 			if (handler.GetParameters().Length == 0 && !wired.Exists(d => d.target == handlers && d.methodName == handler.Name))
@@ -1032,8 +1073,10 @@ public static class GameHost
 
 	// The screens opened from the HUD and the menus: the settings' three tabs, the leaderboard's four, a card
 	// per league (five) with a label per division, the event screen's six events with three rewards in
-	// each row, the item pack's five reward cards and the HUD's chest per summon tier above the first
-	// (four); the portraits and tier badges that their code shows or hides each stand in a frame.
+	// each row, the item pack's five reward cards, its bought panel's hero card with an icon per hero order
+	// (five) and a star per evolution, as the hub completion view's, and the HUD's chest per summon tier
+	// above the first (four); the portraits and tier badges that their code shows or hides each stand in a
+	// frame.
 	private static void PlaceScreens(rHUD hud)
 	{
 		Entries(hud, 4);
@@ -1045,6 +1088,7 @@ public static class GameHost
 		Prefab<rEventLeaderboardCell>("EventLeaderboardCell", 3);
 		Entries(Prefab<rEventLeaderboard>("EventNew", 6).playerCell.GetComponent<rEventLeaderboardCell>(), 3);
 		Prefab<rItemPack>("ItemPackPanel", 5);
+		Entries(Prefab<rItemPackBoughtPanel>("ItemPackBoughtPanel", 0).rewardHeroItemContainer, 5);
 		rStats stats = Prefab<rStats>("stats", 0);
 		Frame(stats, stats.heroImage);
 		rSpyHUD spy = Prefab<rSpyHUD>("SpyHUD", 0);

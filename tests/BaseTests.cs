@@ -200,8 +200,10 @@ public class BaseTests : GameTest
 		LoadPastTutorial();
 		mIsoObjectExt building = BuyBuilding();
 
-		// Not matured yet: the tap opens the object's dialog, no income is collected.
+		// Not matured yet: the tap opens the object's dialog, no income is collected. The HUD's iso editor,
+		// hidden, takes no tap.
 		Tap(building);
+		ClickHud("PlusRowsBtnClicked");
 		IsoDlg(d => d.infoBtnUIButton);
 
 		Assert.Equal("Building 1", Object.FindObjectOfType<rIsoInfo>().itemName.text);
@@ -409,7 +411,9 @@ public class BaseTests : GameTest
 	{
 		LoadPastTutorial();
 
+		// The buy dialog waits hidden until a region not owned is picked.
 		ClickHud("DominionBtnClicked");
+		Click(Singleton<rDominion>.Instance.dominionDialog, "DominionBuyClicked");
 		UICamera.Notify(Singleton<rDominion>.Instance.selectDominionBtn[1], "OnClick", null);
 		Assert.Equal(0, Singleton<cData>.Instance.GameData.CurrentRegion);
 		Assert.True(Singleton<rDominion>.Instance.dominionDialog.activeSelf);

@@ -238,6 +238,16 @@ public class MarketTests : GameTest
 		Assert.Equal(2, Singleton<cData>.Instance.GameData.BoostEnergyObject.OwnedCount);
 		Assert.Equal(1, Data.VipTier);
 		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
+
+		// The reward panel shows the gems, the hero and the two items in turn, each closed by its button once shown.
+		rItemPackBoughtPanel panel = Object.FindObjectOfType<rItemPackBoughtPanel>();
+		foreach (UIButton close in new[] { panel.rewardGemCloseButton, panel.rewardHeroCloseButton, panel.rewardItemCloseButton, panel.rewardItemCloseButton })
+		{
+			RunUntil(() => close.isEnabled);
+			UICamera.Notify(close.gameObject, "OnClick", null);
+		}
+		EngineLoop.RunFrames(2);
+		Assert.True(panel == null);
 		AssertNoException();
 	}
 
@@ -318,8 +328,12 @@ public class MarketTests : GameTest
 	[Fact]
 	public void J45_AnEnergyPotionBoughtInTheBoostsMarketIsOwned()
 	{
-		LoadPastTutorial();
-		Click(OpenMarket().marketRef.marketMenu, "BoostsClicked");
+		// No item pack on offer: the market opens on its menu, whose item pack icon, hidden, takes no tap.
+		player = LoadPastTutorialAfter(p => p.ItemPackEnds[7001] = 0);
+		ClickHud("MenuBtnClicked");
+		Click(Singleton<cMarket>.Instance.marketRef.gameObject, "ItemPackTapped");
+		Assert.False(Singleton<cItemPack>.Instance.IsOpen);
+		Click(Singleton<cMarket>.Instance.marketRef.marketMenu, "BoostsClicked");
 
 		GameObject card = EngineLoop.SceneObjects().Last(g => g.name == "marketExpansionItem(Clone)" && g.GetComponent<rMarketItem>().ItemId == 5003);
 		EngineLoop.RunFrames(1);

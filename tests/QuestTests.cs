@@ -170,6 +170,9 @@ public class QuestTests : GameTest
 	{
 		LoadPastTutorial(p => p.Energy = 0);
 		OpenFirstHub(1);
+		// Auto-drink is off: no bottle shows to tap.
+		Click(HubHud(), "AutoDrinkTapped");
+		Assert.Null(UnityEngine.Object.FindObjectOfType<rYesNoDialog>());
 
 		// No energy and no potion: the potion's purchase dialog, its slider moved to two.
 		Click(HubHud(), "DoQuestButtonTapped");
@@ -192,6 +195,10 @@ public class QuestTests : GameTest
 		Assert.Equal(1, player.Inventory.Values.Single(i => i.ItemId == 5003).Count);
 		Assert.Equal(0, player.Energy);
 		EngineLoop.RunFrames(300);
+		// The bottle, shown while auto-drink is on, turns it off once confirmed.
+		Click(HubHud(), "AutoDrinkTapped");
+		Click(UnityEngine.Object.FindObjectOfType<rYesNoDialog>().gameObject, "YesButtonTapped");
+		Assert.False(Singleton<cData>.Instance.GameData.IsAutoDrinkEnable);
 		AssertNoException();
 	}
 
@@ -382,8 +389,10 @@ public class QuestTests : GameTest
 		Assert.Equal("Rival", battle.DefenderPlayer.Name);
 		Assert.Equal(9, Data.Stamina);
 
-		// The log opens by its button and closes by its own.
+		// The debug mode's auto attack, hidden, takes no tap. The log opens by its button and closes by its own.
 		GameObject view = Singleton<cBattleView>.Instance.rBattle.gameObject;
+		Click(view, "AutoAttackClicked");
+		Assert.False(Singleton<cBattleView>.Instance.battleSubmitInProgress);
 		GameObject logView = Singleton<cBattleView>.Instance.rBattleLog.battleLogView;
 		Click(view, "BattleLogClicked");
 		Assert.True(logView.activeSelf);
