@@ -156,6 +156,9 @@ public static class GameHost
 	private static void PlaceIso()
 	{
 		rHUD hud = SceneObject("HUD").GetComponent<rHUD>();
+		// The scene's HUD holds cHUD, whose Start runs with the scene's first frame, before the game's ticker
+		// reaches its Tick.
+		hud.gameObject.AddComponent<cHUD>();
 		// The hero portrait stands in a frame of its own, which cHUD shows or hides.
 		GameObject heroFrame = new GameObject("heroFrame");
 		heroFrame.transform.parent = hud.transform;
