@@ -316,6 +316,53 @@ public class SessionTests : GameTest
 		AssertNoException();
 	}
 
+	// Steps frames as the device's clock goes (the HUD counts its seconds) until the condition holds, within
+	// ten seconds.
+	private static void RunClockUntil(Func<bool> condition)
+	{
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		for (double last = 0; !condition() && last < 10; )
+		{
+			System.Threading.Thread.Sleep(50);
+			double now = clock.Elapsed.TotalSeconds;
+			EngineLoop.Step((float)(now - last));
+			last = now;
+		}
+		Assert.True(condition(), "condition not reached\n" + string.Join("\n", EngineLoop.Errors));
+	}
+
+	// J06: energy 4/10 and stamina 9/10 come back a point a period (3 s): the next energy point's timer runs
+	// and the HUD's energy info shows it; a point comes back, which the poll it starts keeps, as the server
+	// counts the same; stamina stops at its cap with its timer at 0; a poll keeps the points and the timer.
+	[Fact]
+	public void EnergyAndStaminaComeBackAPointAPeriod()
+	{
+		GameServerPlayer player = LoadPastTutorialAfter(p => { p.Energy = 4; p.Stamina = 9; server.EnergyRegenSeconds = server.StaminaRegenSeconds = 3; });
+		mGameData game = Singleton<cData>.Instance.GameData;
+		Assert.Equal(4, Data.Energy);
+		Assert.InRange(game.NextEnergySec, 1, 3);
+
+		ClickHud("EnergyClicked");
+		UILabel info = Singleton<cHudInfo>.Instance.hudInfoRefs.shorDesc;
+		string shown = info.text;
+		RunClockUntil(() => info.text != shown);
+		Assert.Equal("Next energy in " + GenericHelper.getTimerStringValue(game.NextEnergySec), info.text);
+
+		RunClockUntil(() => Data.Energy == 5 && !game.WaitingForPollResponse);
+		Assert.Equal("5/10", Singleton<cHUD>.Instance.hudRefs.energy.text);
+		Assert.Equal(10, Data.Stamina);
+		Assert.Equal(0, game.NextStaminaSec);
+
+		Singleton<cGameTick>.Instance.TrigerPoll();
+		RunClockUntil(() => !game.WaitingForPollResponse);
+		Assert.Equal(5, Data.Energy);
+		Assert.Equal(5, player.Energy);
+		Assert.InRange(game.NextEnergySec, 1, 4);
+		Assert.Equal(10, player.Stamina);
+		Assert.Equal(0, game.NextStaminaSec);
+		AssertNoException();
+	}
+
 	// The register-name screen of the tutorial, opened as the tutorial's last step opens it.
 	private rRegisterNameDialog OpenRegisterName()
 	{

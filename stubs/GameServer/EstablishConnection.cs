@@ -77,6 +77,7 @@ public partial class GameServer
 		}
 		AddArmySettings(reply, player);
 		AddBattleSettings(reply);
+		AddRegeneration(reply, player);
 		if (player.CatalogVersion > 0)
 		{
 			reply["i5"] = player.CatalogVersion;

@@ -189,6 +189,11 @@ public partial class GameServer : IDisposable
 
 	private Reply Route(string[] s, Dictionary<string, string> form, string deviceId, string body)
 	{
+		// Energy and stamina come back with time (Regeneration.cs) before the request reads or spends them.
+		foreach (GameServerPlayer player in players.Values)
+		{
+			Regenerate(player);
+		}
 		Reply failed;
 		if (FailedReply(s, out failed))
 		{

@@ -3,7 +3,7 @@
 // Answers the player's current resources from its state, the supplies and gifts sent to the player
 // since the timestamps the client gives (gifts at most the window's size), the private messages it
 // has not cleared (pm/clear, ClearMessages.cs), its news since the news timestamp, the event rewards to
-// claim (i3375), and the championship (i3469). SendGift, SendSupply, SendMessage and SendNews put them in a player's state.
+// claim (i3375), the championship (i3469), and the energy and stamina regeneration (Regeneration.cs). SendGift, SendSupply, SendMessage and SendNews put them in a player's state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +37,7 @@ public partial class GameServer
 		{
 			messages[message.Key] = message.Value;
 		}
-		return Success(new Dictionary<string, object>
+		Dictionary<string, object> reply = new Dictionary<string, object>
 		{
 			{ "i3375", player.EventRewards },
 			{ "i22", player.Coins },
@@ -50,7 +50,9 @@ public partial class GameServer
 			{ "i441", messages },
 			{ "i147", player.News.Where(n => Number(n["i59"]) > newsTimestamp).ToList() },
 			{ "i3469", Tournament(player) },
-		});
+		};
+		AddRegeneration(reply, player);
+		return Success(reply);
 	}
 
 	/// <summary>
