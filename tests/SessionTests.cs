@@ -340,7 +340,8 @@ public class SessionTests : GameTest
 		GameServerPlayer player = LoadPastTutorialAfter(p => { p.Energy = 4; p.Stamina = 9; server.EnergyRegenSeconds = server.StaminaRegenSeconds = 3; });
 		mGameData game = Singleton<cData>.Instance.GameData;
 		Assert.Equal(4, Data.Energy);
-		Assert.InRange(game.NextEnergySec, 1, 3);
+		// The start's seconds to the next point, or the first poll's, which counts one more.
+		Assert.InRange(game.NextEnergySec, 1, 4);
 
 		ClickHud("EnergyClicked");
 		UILabel info = Singleton<cHudInfo>.Instance.hudInfoRefs.shorDesc;

@@ -17,24 +17,26 @@ public partial class GameServer
 		Regenerate(ref player.Stamina, player.StaminaCap, ref player.StaminaSince, StaminaRegenSeconds);
 	}
 
-	private static void Regenerate(ref int points, int cap, ref int since, int seconds)
+	// Brings the points up to now; answers the seconds to the next point, -1 at the cap.
+	private static int Regenerate(ref int points, int cap, ref int since, int seconds)
 	{
 		int now = Now();
 		if (points >= cap || seconds <= 0)
 		{
 			since = now;
-			return;
+			return -1;
 		}
 		int gained = (now - since) / seconds;
 		points = Math.Min(cap, points + gained);
 		since = points < cap ? since + gained * seconds : now;
+		return points < cap ? since + seconds - now : -1;
 	}
 
 	private void AddRegeneration(Dictionary<string, object> reply, GameServerPlayer player)
 	{
 		reply["i127"] = EnergyRegenSeconds;
 		reply["i125"] = StaminaRegenSeconds;
-		reply["i260"] = player.Energy < player.EnergyCap ? player.EnergySince + EnergyRegenSeconds - Now() : -1;
-		reply["i259"] = player.Stamina < player.StaminaCap ? player.StaminaSince + StaminaRegenSeconds - Now() : -1;
+		reply["i260"] = Regenerate(ref player.Energy, player.EnergyCap, ref player.EnergySince, EnergyRegenSeconds);
+		reply["i259"] = Regenerate(ref player.Stamina, player.StaminaCap, ref player.StaminaSince, StaminaRegenSeconds);
 	}
 }
