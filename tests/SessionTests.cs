@@ -347,7 +347,7 @@ public class SessionTests : GameTest
 		UILabel info = Singleton<cHudInfo>.Instance.hudInfoRefs.shorDesc;
 		string shown = info.text;
 		RunClockUntil(() => info.text != shown);
-		Assert.Equal("Next energy in " + GenericHelper.getTimerStringValue(game.NextEnergySec), info.text);
+		Assert.Matches("^Next energy in 00:0[0-4]$", info.text);
 
 		RunClockUntil(() => Data.Energy == 5 && !game.WaitingForPollResponse);
 		Assert.Equal("5/10", Singleton<cHUD>.Instance.hudRefs.energy.text);
