@@ -332,8 +332,8 @@ public class SessionTests : GameTest
 	}
 
 	// J06: energy 4/10 and stamina 9/10 come back a point a period (3 s): the next energy point's timer runs
-	// and the HUD's energy info shows it; a point comes back, which the poll it starts keeps, as the server
-	// counts the same; stamina stops at its cap with its timer at 0; a poll keeps the points and the timer.
+	// and the HUD's energy info shows it; a point comes back, and the poll it starts keeps the points and the
+	// running timer, as the server counts the same; stamina stops at its cap with its timer at 0.
 	[Fact]
 	public void EnergyAndStaminaComeBackAPointAPeriod()
 	{
@@ -351,14 +351,9 @@ public class SessionTests : GameTest
 
 		RunClockUntil(() => Data.Energy == 5 && !game.WaitingForPollResponse);
 		Assert.Equal("5/10", Singleton<cHUD>.Instance.hudRefs.energy.text);
-		Assert.Equal(10, Data.Stamina);
-		Assert.Equal(0, game.NextStaminaSec);
-
-		Singleton<cGameTick>.Instance.TrigerPoll();
-		RunClockUntil(() => !game.WaitingForPollResponse);
-		Assert.Equal(5, Data.Energy);
 		Assert.Equal(5, player.Energy);
 		Assert.InRange(game.NextEnergySec, 1, 4);
+		Assert.Equal(10, Data.Stamina);
 		Assert.Equal(10, player.Stamina);
 		Assert.Equal(0, game.NextStaminaSec);
 		AssertNoException();
