@@ -550,4 +550,26 @@ public class BaseTests : GameTest
 		Assert.True(dialog == null);
 		AssertNoException();
 	}
+
+	// A tap on the HUD's reputation shows its info under the HUD, with nothing open and over the level's info:
+	// the tap's press closes an open info first, then its click opens reputation's.
+	[Fact]
+	public void TheHudsReputationShowsItsInfo()
+	{
+		LoadPastTutorial();
+		cHudInfo info = Singleton<cHudInfo>.Instance;
+		ClickHud("ReputationClicked");
+		EngineLoop.RunFrames(10);
+		Assert.True(info.isOpen);
+		Assert.Equal(cHudInfo.DialogType.reputation, info.dialogType);
+		Assert.Equal(Singleton<cHUD>.Instance.hudRefs.transform, info.hudInfoRefs.transform.parent);
+		ClickHud("LevelClicked");
+		EngineLoop.RunFrames(2);
+		Assert.Equal(cHudInfo.DialogType.level, info.dialogType);
+		ClickHud("ReputationClicked");
+		EngineLoop.RunFrames(10);
+		Assert.True(info.isOpen && info.hudInfoRefs != null);
+		Assert.Equal(cHudInfo.DialogType.reputation, info.dialogType);
+		AssertNoException();
+	}
 }

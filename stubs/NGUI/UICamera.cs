@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UICamera: the camera that sends input to the UI. No input is read here:
-// Notify sends an event to an object as a touch would (Notify(go, "OnClick", null) is a click, and, for the
-// scripts that read the engine's input, the mouse button's press and release over the object).
+// Notify sends an event to an object as a touch would. Notify(go, "OnClick", null) is a tap in a device's
+// order: a frame in which the scripts that read the engine's input see the mouse button down over the
+// object, then the click, then the release (GetMouseButtonUp during the frame after the click).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -50,13 +51,19 @@ public class UICamera : MonoBehaviour
 	}
 
 	/// <summary>Sends funcName to the components of an active object (whose widget is on) that have such a
-	/// method, as a touch would; a click also raises onClick first. A handler's exception is logged.</summary>
+	/// method, as a touch would; a click steps the press's frame first, then raises onClick. A handler's
+	/// exception is logged.</summary>
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go == null || !go.activeInHierarchy) return;
 		// As NGUI's raycast, a touch does not reach a widget that is turned off (not drawn).
 		foreach (UIWidget w in go.GetComponents<UIWidget>()) if (!w.enabled) return;
-		if (funcName == "OnClick") Input.Press(KeyCode.Mouse0, go);
+		if (funcName == "OnClick")
+		{
+			Input.Press(KeyCode.Mouse0, go);
+			EngineLoop.Step(EngineLoop.DefaultDelta);
+			if (go == null || !go.activeInHierarchy) return;
+		}
 		if (funcName == "OnClick" && onClick != null)
 		{
 			try
