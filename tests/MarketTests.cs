@@ -68,7 +68,7 @@ public class MarketTests : GameTest
 		Assert.Equal(1, Data.VipTier);
 		Assert.Equal(9, Data.TotalSpending);
 		Assert.Equal("140", market.userGemsLbl.text);
-		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PURCHASED_GEMS"), DialogText());
+		Assert.Equal("You purchased 120 gems", DialogText());
 		Assert.Null(Singleton<cPlayerPrefs>.Instance.PendingPurchase);
 		AssertNoException();
 	}
@@ -152,7 +152,7 @@ public class MarketTests : GameTest
 		Assert.Equal(15, Data.Gems);
 		Assert.Equal(15, player.Gems);
 		Assert.Equal("2000", market.userGoldLbl.text);
-		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_PURCHASED_GOLD"), DialogText());
+		Assert.Equal("You purchased 1000 gold", DialogText());
 
 		// The dialog closed, the gems tab, the gold tab again, then the market's close.
 		Click(Opened("CommonDialog"), "CommonDialogButtonTapped");

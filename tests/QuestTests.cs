@@ -439,7 +439,8 @@ public class QuestTests : GameTest
 		// The battle log: the leader's charge and won attack, the army's lost attack.
 		string logColour = GenericHelper.ColorToHex((Color32)new Color(82.0f / 255.0f, 61.0f / 255.0f, 0.0f));
 		string[] log = UnityEngine.Object.FindObjectsOfType<UILabel>().Select(l => l.text).Where(t => t != null && t.StartsWith(logColour)).ToArray();
-		Assert.Equal(new[] { "KEY_HERO_CHARGES", "KEY_HERO_ATTACK_WON", "KEY_AMRY_ATTACK_LOSE" }, log.Select(t => t.Substring(logColour.Length)));
+		string leader = Singleton<cLocale>.Instance.GetString("KEY_LEADER");
+		Assert.Equal(new[] { leader + " charges", leader + " attack won with [00B400]20[-] damage", "Army attack lost with [FF0000]15[-] damage" }, log.Select(t => t.Substring(logColour.Length)));
 
 		// The player reads the result, then leaves it for the raid list.
 		EngineLoop.RunFrames(120);

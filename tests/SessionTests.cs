@@ -359,6 +359,23 @@ public class SessionTests : GameTest
 		AssertNoException();
 	}
 
+	// J06: the HUD's stamina info shows the time to the next point (stamina 9/10, a point each 180 s), and its
+	// level info the progress within level 3 (25 to 50 experience): 40 gives 15/25.
+	[Fact]
+	public void HudInfoShowsTheStaminaTimerAndTheLevelProgress()
+	{
+		LoadPastTutorialAfter(p => { p.Stamina = 9; p.Level = 3; p.Experience = 40; });
+		ClickHud("StaminaClicked");
+		EngineLoop.RunFrames(2);
+		UILabel info = Singleton<cHudInfo>.Instance.hudInfoRefs.shorDesc;
+		Assert.Matches("^Next stamina in 0[23]:[0-5][0-9]$", info.text);
+
+		ClickHud("LevelClicked");
+		EngineLoop.RunFrames(2);
+		Assert.Equal("Level progress 15/25", info.text);
+		AssertNoException();
+	}
+
 	// The register-name screen of the tutorial, opened as the tutorial's last step opens it.
 	private rRegisterNameDialog OpenRegisterName()
 	{
@@ -419,7 +436,7 @@ public class SessionTests : GameTest
 		Assert.False(TypeNameAndTapOk(dialog, "12345"));
 		Assert.Equal(Text("KEY_INVALID_NAME_ALL_NUMERIC"), dialog.invalidUsernameLabel.text);
 		Assert.False(TypeNameAndTapOk(dialog, "Al"));
-		Assert.Equal(Text("KEY_PLAYERNAME_CHARACTER_LIMIT"), dialog.invalidUsernameLabel.text);
+		Assert.Equal("A name needs 3 to 12 characters", dialog.invalidUsernameLabel.text);
 
 		Assert.True(TypeNameAndTapOk(dialog, taken.ToLowerInvariant()));
 		Assert.Equal(Text("KEY_NAME_ALREADY_TAKEN"), dialog.invalidUsernameLabel.text);

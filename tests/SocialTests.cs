@@ -431,7 +431,7 @@ public class SocialTests : GameTest
 		GiftFromChat("Bo");
 		RunUntil(() => Singleton<cData>.Instance.PlayerData.SendGiftCount == 1);
 		Assert.Equal(1, Answered("POST guild_supplies/send_gift/0/5003"));
-		Assert.Equal("KEY_GIFT_SUCCESSFULLY_SENT", DialogText());
+		Assert.Equal("Gift sent to Bo", DialogText());
 		Dictionary<string, object> gift = bo.Gifts.Single();
 		Assert.Equal(Singleton<cData>.Instance.PlayerData.PlayerName, gift["i548"]);
 		Assert.Equal("2", gift["i543"]);
