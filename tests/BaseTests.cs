@@ -530,31 +530,11 @@ public class BaseTests : GameTest
 		AssertNoException();
 	}
 
-	// The HUD's level opens its info, the energy switches it, and a tap elsewhere (the market's button) closes it.
+	// The HUD's reputation shows its info under the HUD, with nothing open and over the level's info (the tap's
+	// press closes an open info first, then its click opens reputation's); the energy switches the info, and a tap
+	// elsewhere (the menu button) closes it.
 	[Fact]
 	public void TheHudsInfoSwitchesAndClosesOnATapElsewhere()
-	{
-		LoadPastTutorial();
-		cHudInfo info = Singleton<cHudInfo>.Instance;
-		ClickHud("LevelClicked");
-		EngineLoop.RunFrames(2);
-		Assert.True(info.isOpen);
-		rHudInfo dialog = info.hudInfoRefs;
-		ClickHud("EnergyClicked");
-		EngineLoop.RunFrames(2);
-		Assert.Equal(cHudInfo.DialogType.energy, info.dialogType);
-		Assert.True(info.isOpen && dialog != null);
-		ClickHud("MenuBtnClicked");
-		EngineLoop.RunFrames(2);
-		Assert.False(info.isOpen);
-		Assert.True(dialog == null);
-		AssertNoException();
-	}
-
-	// A tap on the HUD's reputation shows its info under the HUD, with nothing open and over the level's info:
-	// the tap's press closes an open info first, then its click opens reputation's.
-	[Fact]
-	public void TheHudsReputationShowsItsInfo()
 	{
 		LoadPastTutorial();
 		cHudInfo info = Singleton<cHudInfo>.Instance;
@@ -568,8 +548,17 @@ public class BaseTests : GameTest
 		Assert.Equal(cHudInfo.DialogType.level, info.dialogType);
 		ClickHud("ReputationClicked");
 		EngineLoop.RunFrames(10);
-		Assert.True(info.isOpen && info.hudInfoRefs != null);
+		Assert.True(info.isOpen);
 		Assert.Equal(cHudInfo.DialogType.reputation, info.dialogType);
+		rHudInfo dialog = info.hudInfoRefs;
+		ClickHud("EnergyClicked");
+		EngineLoop.RunFrames(2);
+		Assert.Equal(cHudInfo.DialogType.energy, info.dialogType);
+		Assert.True(info.isOpen && dialog != null);
+		ClickHud("MenuBtnClicked");
+		EngineLoop.RunFrames(2);
+		Assert.False(info.isOpen);
+		Assert.True(dialog == null);
 		AssertNoException();
 	}
 }
