@@ -37,12 +37,13 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 				// Adds 1 per call. No break, so every active send-back goal is advanced.
 				goalSendsBack.currentCount++;
                 
-			    // MoveGoalToCompletedList removes from activeGoals while the index still advances,
-			    // so the goal that slides into this slot is skipped on this call.
+			    // MoveGoalToCompletedList removes from activeGoals, so the index steps back to
+			    // visit the goal that slides into this slot.
 			    if(goalSendsBack.currentCount >= goalSendsBack.completionCount)
                 {
                    goalSendsBack.isCompleted = true;
                    Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goalSendsBack);
+                   count--;
                 }
                 
 				Singleton<cGoalServer>.Instance.saveGoalData(goalSendsBack);
@@ -68,6 +69,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                 {
                     goalSendsGift.isCompleted = true;
                     Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goalSendsGift);
+                    count--;
                 }
                 else
                 {
@@ -96,6 +98,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                 {
                     goalSendsGift.isCompleted = true;
                     Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goalSendsGift);
+                    count--;
                 }
                 else
                 {
@@ -132,6 +135,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 					
 					if(questGoal.isCompleted){
 						Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(questGoal);
+						count--;
 					}
                 
 					Singleton<cGoalServer>.Instance.saveGoalData(questGoal);
@@ -180,6 +184,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 				{
 					cardGoal.isCompleted = true;
 					Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(cardGoal);
+					count--;
 					Singleton<cGoalServer>.Instance.saveGoalData(cardGoal);
 				}
             }
@@ -198,6 +203,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 				// Any summon completes every active summon goal.
 				heroSummonGoal.isCompleted = true;
                 Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(heroSummonGoal);
+                count--;
                 Singleton<cGoalServer>.Instance.saveGoalData(heroSummonGoal);
             }
         }
@@ -223,6 +229,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                 {
                     heroEvolutionGoal.isCompleted = true;
                     Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(heroEvolutionGoal);
+                    count--;
                 }
 
                 Singleton<cGoalServer>.Instance.saveGoalData(heroEvolutionGoal);
@@ -277,6 +284,9 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                     Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goal);
                     Singleton<cGoalServer>.Instance.saveGoalData(goal);
 				}
+				// Either move takes the goal out of the list, so the index steps back once.
+				if(goal.isCompleted)
+					count--;
 			}
         }
     }
@@ -347,6 +357,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                 {
                     goal.isCompleted = true;
                     Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goal);
+                    count--;
                     Singleton<cGoalServer>.Instance.saveGoalData(goal);
                 }
             }
@@ -363,6 +374,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
             {
                 goal.isCompleted = true;
                 Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goal);
+                count--;
                 Singleton<cGoalServer>.Instance.saveGoalData(goal);
             }
         }
@@ -429,6 +441,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 							goal.isCompleted = true;
 							mGoalPurchaseMagicCrystals tempGoal = (mGoalPurchaseMagicCrystals)goal;
 							Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(tempGoal);
+							count--;
 							Singleton<cGoalServer>.Instance.saveGoalData(tempGoal);
 						}
 					 break;
@@ -438,6 +451,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
 							goal.isCompleted = true;
 							mGoalStoreItem tempGoal = (mGoalStoreItem)goal;
 							Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(tempGoal);
+							count--;
 							Singleton<cGoalServer>.Instance.saveGoalData(tempGoal);
 						}
 					 break;
@@ -656,6 +670,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                     {
                         goalMarket.isCompleted = true;
                         Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goalMarket);
+                        count--;
 
                     }
                     Singleton<cGoalServer>.Instance.saveGoalData(goalMarket);
@@ -691,6 +706,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                     {
                         goalMarket.isCompleted = true;
                         Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goalMarket);
+                        count--;
 
                     }
                     Singleton<cGoalServer>.Instance.saveGoalData(goalMarket);
@@ -725,6 +741,7 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
                     {
                         goalMarket.isCompleted = true;
                         Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goalMarket);
+                        count--;
                     }
 
                     Singleton<cGoalServer>.Instance.saveGoalData(goalMarket);
