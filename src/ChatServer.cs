@@ -128,12 +128,30 @@ public class ChatServer : Singleton<ChatServer> {
         messageBuilder.Append("\"i28\":\"" + level + "\",");
         messageBuilder.Append("\"i3290\":" + vipTier + ",");
 
-        // The message is inserted without JSON escaping, so a quote in the text breaks the
-        // payload.
-        messageBuilder.Append("\"i371\":\"" + message + "\",");
+        // The message is JSON-escaped before it is inserted into the payload.
+        messageBuilder.Append("\"i371\":\"" + EscapeJson(message) + "\",");
         messageBuilder.Append("\"i59\":\"" + GlobalUtils.ConvertToUnixEpoch(DateTime.UtcNow) + "\"}");
 
         return messageBuilder.ToString();
+    }
+
+    private static string EscapeJson(string s) {
+        if (s == null) return string.Empty;
+        StringBuilder sb = new StringBuilder(s.Length);
+        foreach (char c in s) {
+            switch (c) {
+                case '\\': sb.Append("\\\\"); break;
+                case '"': sb.Append("\\\""); break;
+                case '\n': sb.Append("\\n"); break;
+                case '\r': sb.Append("\\r"); break;
+                case '\t': sb.Append("\\t"); break;
+                default:
+                    if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+                    else sb.Append(c);
+                    break;
+            }
+        }
+        return sb.ToString();
     }
 
     private string GenerateSystemMessage() {
