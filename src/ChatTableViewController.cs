@@ -43,7 +43,7 @@ public class ChatTableViewController : MonoBehaviour, ITableViewDataSource
 	// 행의 높이
 	public float GetHeightForRowInTableView(TableView tableView, int row)
 	{
-		return GetCellHeight(row);
+		return GetCellHeight(GetActiveChatMessageList().Count - 1 - row);
 	}
 
 	// 행마다 보여줄 셀
@@ -194,7 +194,7 @@ public class ChatTableViewController : MonoBehaviour, ITableViewDataSource
 		// relayout loops when a cell reports the same height again.
 		_cellHeights[row] = newHeight;
 
-		tableView.NotifyCellDimensionsChanged( row );
+		tableView.NotifyCellDimensionsChanged( GetActiveChatMessageList().Count - 1 - row );
 	}
 
 	void OnChatTabClicked(ChatType type)
