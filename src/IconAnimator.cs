@@ -10,14 +10,17 @@ public class IconAnimator
 	public void StartAnimation(float delay, mIsoIcon icon)
 	{
 		Transform iconTransform = icon.IconSprite.gameObject.transform;
+		// Kill any running bob first so two sequences never fight over the same transform.
+		if (icon.AnimationSequence != null)
+		{
+			icon.AnimationSequence.Rewind();
+			icon.AnimationSequence.Kill();
+		}
+
 		Vector3 localPosition = iconTransform.localPosition;
 		// Target sits 8 local units below the captured rest position, e.g. y 40 gives 32.
 		Vector3 localPos = new Vector3(localPosition.x, localPosition.y - 8, localPosition.z);
 		float time = 0.45f;
-
-		// Kill any running bob first so two sequences never fight over the same transform.
-		if (icon.AnimationSequence != null)
-			icon.AnimationSequence.Kill();
 
 		// Loops -1 repeats the whole down, up, pause cycle until the sequence is killed.
 		icon.AnimationSequence = DOTween.Sequence().SetLoops(-1);

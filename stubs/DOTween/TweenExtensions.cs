@@ -1,5 +1,5 @@
 // Stand-in for DOTween's TweenSettingsExtensions and TweenExtensions (DG.Tweening): the chained settings
-// of a tween or sequence, the building of sequences, and Play / Pause / Kill / IsPlaying.
+// of a tween or sequence, the building of sequences, and Play / Pause / Kill / Rewind / IsPlaying.
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
@@ -111,6 +111,12 @@ namespace DG.Tweening
         public static void Kill(this Tween t, bool complete = false)
         {
             t.DoKill(complete);
+        }
+
+        // Sends the tween back to its start, its targets with it.
+        public static void Rewind(this Tween t, bool includeDelay = true)
+        {
+            t.Rewind();
         }
 
         public static bool IsPlaying(this Tween t)
