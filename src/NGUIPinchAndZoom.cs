@@ -281,9 +281,9 @@ public class NGUIPinchAndZoom : MonoBehaviour {
                     momentumMove.x = -currentMomentum.x;
                 }
 
-                // momentumMove keeps its x value, so the y block below adds x a second time
-                // whenever both axes are still moving.
+                // The x step is cleared once it is applied, so the y block below moves only y.
                 pivot.transform.localPosition += momentumMove;
+                momentumMove.x = 0;
 
             } else {
 
