@@ -39,13 +39,12 @@ public class PinchZoom : MonoBehaviour {
 
                     difference = curDist.magnitude - prevDist.magnitude;
 
-					// A change of 1 px or less counts as fingers coming together, so holding still
-					// still zooms out.
-					if (difference <= 1) {
+					// A negative change means the fingers came together; no change leaves the zoom as is.
+					if (difference < 0) {
 
 						selectedCamera.orthographicSize = Mathf.Clamp(selectedCamera.orthographicSize + 1.0f * speed, 0.4f, 2f);
 
-					} else {
+					} else if (difference > 0) {
 						selectedCamera.orthographicSize = Mathf.Clamp(selectedCamera.orthographicSize - 1.0f * speed, 0.4f, 2f);
 					}
                 }
