@@ -64,9 +64,11 @@ public class RequestQueue : MonoBehaviour {
 	 * Executes a request from the request queue
 	 */
 	private void ExecuteRequest() {
-		// With no connection the head is left queued and nothing is started.
-		if (!NetworkUtils.IsInternetConnected())
+		// With no connection the queue is dropped, so the next enqueue starts a fresh run.
+		if (!NetworkUtils.IsInternetConnected()) {
+			_requestQueue.Clear();
 			return;
+		}
 
 		// Peek, not Dequeue: the head stays queued while in flight, so Count == 1 in the enqueue
 		// methods means nothing is running yet.
@@ -131,8 +133,9 @@ public class RequestQueue : MonoBehaviour {
 
 			// A request leaves the queue only after a validated response, which keeps requests
 			// strictly one at a time and in order.
-			Request request = _requestQueue.Dequeue();
+			Request request = _requestQueue.Peek();
 			request.onSuccess(data);
+			_requestQueue.Dequeue();
 
 			// If there are more requests remaining, then execute them
 			if (_requestQueue.Count > 0) {
