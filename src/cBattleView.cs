@@ -494,9 +494,11 @@ public class cBattleView : Singleton<cBattleView> {
 				// The projectile flies to twice the opponent parent's x, measured from the
 				// caster's parent. The impact callback fires when the flight ends, at step
 				// seconds.
+				if(defenderCard != null) {
 				crippleShield.transform.DOLocalMoveX(defenderCard.parent.localPosition.x * 2,step,false).SetEase(Ease.InExpo).Play();
 				DOTween.Sequence()
 					.InsertCallback(step,()=>AddLightningExplosionForCrippleOn(defenderCard,step2)).Play();
+				}
 				break;
 			case 11://skillFrostBite
 				Singleton<cAudioUtilities>.Instance.PlaySfxBattleSkillFrostBite();
@@ -507,10 +509,12 @@ public class cBattleView : Singleton<cBattleView> {
 				frostBold.transform.parent = card.parent;
 				frostBold.transform.localPosition = new Vector3(0,0,0);
 				frostBold.transform.localScale = new Vector3(1f,1f,0);
+				if(defenderCard != null) {
 				frostBold.transform.DOLocalMoveX(defenderCard.parent.localPosition.x * 2, frostStep, false).SetEase(Ease.InExpo)
 					.Play();
 				DOTween.Sequence()
 					.InsertCallback(frostStep,()=>AddExplosionForFrostBiteOn(defenderCard,frostStep2)).Play();
+				}
 				break;
 			case 4://skillFireLust
 				Singleton<cAudioUtilities>.Instance.PlaySfxBattleSkillFireLust();
@@ -768,6 +772,7 @@ public class cBattleView : Singleton<cBattleView> {
 					moveThis.animTime = 3;
 				}
 				fatalWind.SetActive(true);
+				if(defenderCard != null) {
 				fatalWind.transform.parent = defenderCard.parent;
 				fatalWind.transform.localPosition = new Vector3(0,0,0);
 				fatalWind.transform.localScale = new Vector3(1,1,0);
@@ -782,6 +787,7 @@ public class cBattleView : Singleton<cBattleView> {
 					.Append(defenderCard.card.DOScaleX(-1, time/(loopCount*2)))
 					.Append(defenderCard.card.DOScaleX(1, time/(loopCount*2)))
 					.SetLoops(loopCount).Play();
+				}
 				
 				// Fatal wind shows the step's health result at once, because doHeroAttack skips
 				// the normal exchange for this skill.
@@ -922,6 +928,8 @@ public class cBattleView : Singleton<cBattleView> {
 	/// strike skills 1, 9 or 19.
 	/// </summary>
 	public void CheckForExplodingOrb(bool isAttacker){
+		// An orb explosion needs both skills present. A step with a missing skill returns here.
+		if(CurrentStep.AttackerSkill == null || CurrentStep.DefenderSkill == null)		return;
 		if(isAttacker){
 			if(CurrentStep.AttackerWon)		return;
 			switch(CurrentStep.DefenderSkill.SkillType){
@@ -943,9 +951,6 @@ public class cBattleView : Singleton<cBattleView> {
 					return;
 			}
 		}
-		// An orb explosion needs both skills present. A step with only one skill returns here.
-		if(CurrentStep.AttackerSkill != null && CurrentStep.DefenderSkill == null || CurrentStep.AttackerSkill == null && CurrentStep.DefenderSkill != null)		return;
-		
 		// The duration sum is computed per skill type, but only the fixed 0.1 s delay below
 		// schedules the explosion.
 		float duration = 0.5f;
