@@ -127,6 +127,14 @@ public class cCatalog : Singleton<cCatalog> {
             // This creates a temporary sprite object that is destroyed once its mesh and UVs have
             // been read.
             CCSprite sprite = GetSrpiteFromCollectin(isoObject);
+            if (sprite == null)
+            {
+                uiTex.mainTexture = Resources.Load("ShippingAssetsPrefabs/" + imageNotFound) as Texture;
+                uiTex.uvRect = new Rect(0, 0, 1, 1);
+                uiTex.transform.localRotation = Quaternion.identity;
+                uiTex.MakePixelPerfect();
+                return uiTex;
+            }
             uiTex.mainTexture = sprite.Collection.textures[0];
             Rect r = uiTex.uvRect;
 
@@ -197,6 +205,11 @@ public class cCatalog : Singleton<cCatalog> {
         if (!isoObject.IsDownloadedImage)
         {
             CCSprite sprite = GetSrpiteFromCollectin(isoObject);
+            if (sprite == null)
+            {
+                GameObject.Destroy(go);
+                return Resources.Load("ShippingAssetsPrefabs/" + imageNotFound) as Texture;
+            }
             uiTex.mainTexture = sprite.Collection.textures[0];
             Rect r = uiTex.uvRect;
 
@@ -221,6 +234,7 @@ public class cCatalog : Singleton<cCatalog> {
             uiTex.MakePixelPerfect();
         }
 
+        GameObject.Destroy(go);
         return uiTex.mainTexture;
     }
     
