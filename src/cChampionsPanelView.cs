@@ -138,8 +138,11 @@ public class cChampionsPanelView : Singleton<cChampionsPanelView> {
 			NGUITools.SetActive(championCard.championNamePlaceholder.gameObject, true);
 			NGUITools.SetActive(championCard.championImage.gameObject, true);
 			NGUITools.SetActive(championCard.attackDefensePlaceholder.gameObject, true);
-			// Earlier order icons are not turned off here, so a hero whose order changed can leave
-			// two icons on.
+			// Earlier order icons are turned off first, so only the current order's icon stays on.
+			foreach(UISprite orderIcon in championCard.orderIcons)
+			{
+				NGUITools.SetActive(orderIcon.gameObject, false);
+			}
 			NGUITools.SetActive(championCard.orderIcons[champion.Order-1].gameObject, true);
 			championCard.assignButton.enabled = true;
 			NGUITools.SetActive(championCard.infoButton.gameObject, true);
