@@ -126,12 +126,14 @@ public	class	cChampionshipWinnersPanel	:	Singleton<cChampionshipWinnersPanel>
 
 	/// <summary>
 	/// Only positions 1 to 3 are kept, in the input order and not sorted. The player's position is
-	/// the index in the list plus one, not their UserPosition. playerChampionshipData is never
-	/// reset, so a value from an earlier open can remain.
+	/// the index in the list plus one, not their UserPosition. playerChampionshipData and the
+	/// player's position are reset on each load.
 	/// </summary>
 	private void LoadAndSortWinnersList(List<object> players)
 	{
         this.winnersList = new List<mLeaderboardPlayerData>();
+        this.playerChampionshipData  = null;
+        this.playerPosition          = 0;
         for(int i=0;i<players.Count;i++)
         {
 			Dictionary<string, object> tmp = players[i] as Dictionary<string, object>;
