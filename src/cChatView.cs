@@ -228,8 +228,11 @@ public class cChatView : Singleton<cChatView>
    /// </summary>
    private void OnAllianceJoinedOrCreated()
    {
-      // Runs on either tab and unlocks the input field even when a global chat ban is active.
-      this.SetInputFieldInteractable(true);
+      // Runs on either tab; the input field stays locked on the global tab while a chat ban is active.
+      if (!(this.activeChat == SNS.ChatType.Global && this.ischatBanned))
+      {
+         this.SetInputFieldInteractable(true);
+      }
       this.chatRef.allianceNotJoined.SetActive(false);
    }
 
