@@ -46,10 +46,14 @@ public class cCrashDialog : Singleton<cCrashDialog>
             {
                 // Finds the loading view by its "Loading" object name when no reference has been
                 // stored.
-                Singleton<cLoadingView>.Instance.refLoading = GameObject.Find("Loading").GetComponent<rLoading>();
+                GameObject loadingObject = GameObject.Find("Loading");
+                if (loadingObject != null)
+                {
+                    Singleton<cLoadingView>.Instance.refLoading = loadingObject.GetComponent<rLoading>();
+                }
             }
 
-            if (Singleton<cLoadingView>.Instance.refLoading.camera != null)
+            if (Singleton<cLoadingView>.Instance.refLoading != null && Singleton<cLoadingView>.Instance.refLoading.camera != null)
             {
                 crashDialog.transform.parent = Singleton<cLoadingView>.Instance.refLoading.camera.gameObject.transform;
             }
@@ -110,10 +114,14 @@ public class cCrashDialog : Singleton<cCrashDialog>
         {
             if (Singleton<cLoadingView>.Instance.refLoading == null)
             {
-                Singleton<cLoadingView>.Instance.refLoading = GameObject.Find("Loading").GetComponent<rLoading>();
+                GameObject loadingObject = GameObject.Find("Loading");
+                if (loadingObject != null)
+                {
+                    Singleton<cLoadingView>.Instance.refLoading = loadingObject.GetComponent<rLoading>();
+                }
             }
 
-            if (Singleton<cLoadingView>.Instance.refLoading.camera != null)
+            if (Singleton<cLoadingView>.Instance.refLoading != null && Singleton<cLoadingView>.Instance.refLoading.camera != null)
             {
                 currentCrashDialog.transform.parent = Singleton<cLoadingView>.Instance.refLoading.camera.gameObject.transform;
             }
