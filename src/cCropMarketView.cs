@@ -63,6 +63,7 @@ public class cCropMarketView : Singleton<cCropMarketView>
         float imageScale = 0f;
         Color cachedCostColor = Color.black;
         Color cachedRemainingColor = Color.black;
+        Vector3 cachedImageScale = Vector3.one;
         
         // Starts at 1 so the first item makes it 2 and stays in column x 0.
         int viewCount = 1;
@@ -81,6 +82,7 @@ public class cCropMarketView : Singleton<cCropMarketView>
                 cacheHeight = cropItemRefs.imgCrop.height;
                 cachedCostColor = cropItemRefs.lblCostValue.color;
                 cachedRemainingColor = cropItemRefs.lblRemaining.color;
+                cachedImageScale = cropItemRefs.imgCrop.transform.localScale;
             }
             else
             {
@@ -111,8 +113,8 @@ public class cCropMarketView : Singleton<cCropMarketView>
             {
                 imageScale = GetImageScale(cacheWidth, cacheHeight, cropItemRefs.imgCrop.width, cropItemRefs.imgCrop.height);
             }
-            // Multiplies the current scale; clones start at the scale AddToParent resets to one.
-            cropItemRefs.imgCrop.transform.localScale *= imageScale;
+            // Applies the scale to the first item's original image scale, since clones copy the already-scaled image.
+            cropItemRefs.imgCrop.transform.localScale = cachedImageScale * imageScale;
             
             if (itemData.isLocked)
             {
