@@ -124,7 +124,8 @@ public class cData : Singleton<cData>
 				feed.NewsID = PreviewLabs.PlayerPrefs.GetString("NEWS.FEED.ID-" + i + 1);
 				feed.IsRead = PreviewLabs.PlayerPrefs.GetBool("NEWS.FEED.ISREAD-" + i + 1);
 				feed.IsShown = PreviewLabs.PlayerPrefs.GetBool("NEWS.FEED.ISSHOWN-" + i + 1);
-				feed.NewsCategory = PreviewLabs.PlayerPrefs.GetInt("NEWS.FEED.NEWSTYPE-" + i + 1);
+				// SaveUserDefaults stores the category as a string.
+				feed.NewsCategory = GenericHelper.IntValue(PreviewLabs.PlayerPrefs.GetString("NEWS.FEED.NEWSTYPE-" + i + 1));
 				
 				// Only category 1 stores a Facebook id and name. Only category 2 stores an object
 				// name. Other categories keep just the four common fields.
