@@ -52,13 +52,16 @@ public class cEmailAlreadyExistsDialog : Singleton<cEmailAlreadyExistsDialog>
 
 	/// <summary>
 	/// Sends the stored address again with the "5002" flag instead of the "5003" used by a first
-	/// attempt. Only the GameObject is destroyed; the view stays on the view stack.
+	/// attempt. The view is removed from the view stack and its GameObject destroyed.
 	/// </summary>
 	public void ContinueRegisterEmail()
 	{
 		string registeredEmail = alreadyExistingEmail;
 		Singleton<cSetRecoveryEmailDialogServer>.Instance.registerEmail(registeredEmail, "5002");
+		Singleton<cViewStack>.Instance.PopView(emailAlreadyExistsDialog);
+		emailAlreadyExistsDialog = null;
 		Destroy(emailAlreadyExistDialogRef.gameObject);
+		emailAlreadyExistDialogRef = null;
 	}
     #endregion
 
