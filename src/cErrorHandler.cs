@@ -53,7 +53,7 @@ public class cErrorHandler : Singleton<cErrorHandler>
 			// the current reply.
 			if (!ignoreErrorLog)
 			{
-				errorUrl = response.url;
+				errorUrl = (response != null) ? response.url : string.Empty;
 				Singleton<cData>.Instance.GameData.StartGameTicker = false;
 				LogError(errorUrl, errorResponse, errorType.ToString());
 			}
