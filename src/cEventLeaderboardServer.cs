@@ -4,8 +4,7 @@ using System.Collections.Generic;
 public class cEventLeaderboardServer : Singleton<cEventLeaderboardServer> {
 	const string GET_EVENT_LEADERBOARDS_URL_STRING = "lb/f/";
 	/// <summary>
-	/// The loader is shown here and hidden only on success. The failure handler is empty, so a
-	/// failed request leaves the loader showing.
+	/// The loader is shown here and hidden on success; on a failure cServer.Close hides it.
 	/// </summary>
 	public void GetEventLeaderboard ()
 	{
