@@ -24,7 +24,8 @@ public class cEventLeaderboardView : Singleton<cEventLeaderboardView>
 
 		// The prefab is created and pushed on the view stack only once; a repeat Open reuses it
 		// and only refreshes its contents.
-		if (eventLeaderboard == null) {
+		bool isNewPrefab = eventLeaderboard == null;
+		if (isNewPrefab) {
 			eventLeaderboard = Instantiate(Resources.Load("EventNew")) as GameObject;
 
 			Singleton<cViewStack> .Instance.PushView(eventLeaderboard, Close, ViewScreen.FullScreenBlurr);
@@ -36,8 +37,11 @@ public class cEventLeaderboardView : Singleton<cEventLeaderboardView>
         rEventLeaderboardCell refLCell = eventLeaderboardRef.playerCell.GetComponent<rEventLeaderboardCell>();
         // Base x positions of the first two reward slots, read from the player's row.
         // ShowUserPrizeImages shifts from these, so they must be read before any reward is placed.
-        rewardOnePositonX = refLCell.userRewardTexture[0].transform.localPosition.x;
-        rewardTwePositonX = refLCell.userRewardTexture[1].transform.localPosition.x;
+        if (isNewPrefab)
+        {
+            rewardOnePositonX = refLCell.userRewardTexture[0].transform.localPosition.x;
+            rewardTwePositonX = refLCell.userRewardTexture[1].transform.localPosition.x;
+        }
         // Passing true loads the tab images as well as setting their highlight.
         SetEventLst(true);
 
@@ -294,8 +298,8 @@ public class cEventLeaderboardView : Singleton<cEventLeaderboardView>
                     { //items
                         tempUserPrizeCountCollector++;
                         eventCellRef.userRewardTexture[i].mainTexture = Singleton<cCatalog>.Instance.GetUIImage(currnetEventPriceUserPrice.PrizeItem, eventCellRef.userRewardTexture[i]);
-                        // Item images are scaled to fit a 38 by 35 box. The scale multiplies the
-                        // current localScale, so a reused cell compounds it.
+                        // Item images are scaled to fit a 38 by 35 box. GetUIImage's MakePixelPerfect
+                        // resets the scale first, so a reused cell does not compound it.
                         eventCellRef.userRewardTexture[i].transform.localScale = eventCellRef.userRewardTexture[i].transform.localScale * GenericHelper.GetImageScale(38, 35, eventCellRef.userRewardTexture[i].width, eventCellRef.userRewardTexture[i].height, true);
                     }
                     else if (currnetEventPriceUserPrice.PrizeType == 1)
