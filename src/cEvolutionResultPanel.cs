@@ -140,7 +140,7 @@ public class cEvolutionResultPanel : Singleton<cEvolutionResultPanel> {
 		Sequence starGlowTween = DOTween.Sequence();
 		starGlowTween.Append(DOTween.ToAlpha(() => evolutionResultPanelRef.evolutionStarGlowList[evolvedHero.Evolution-1].color, x => evolutionResultPanelRef.evolutionStarGlowList[evolvedHero.Evolution-1].color = x, 0, 1f).SetEase(Ease.InQuad));
 		starGlowTween.Append(DOTween.ToAlpha(() => evolutionResultPanelRef.evolutionStarGlowList[evolvedHero.Evolution-1].color, x => evolutionResultPanelRef.evolutionStarGlowList[evolvedHero.Evolution-1].color = x, 1, 1f).SetEase(Ease.OutQuad));
-		starGlowTween.SetLoops(-1).Play();
+		starGlowTween.SetLoops(-1).SetId(evolutionResultPanel).Play();
 		
 		// if there are champion bonuses
 		if (evolvedHero.IsChampion) {
@@ -335,6 +335,7 @@ public class cEvolutionResultPanel : Singleton<cEvolutionResultPanel> {
 	/// end of its sequence.
 	/// </summary>
 	public void Close() {
+		DOTween.Kill(evolutionResultPanel);
 		Singleton<cViewStack>.Instance.PopView(evolutionResultPanel);
 		// Cleared after popping so this singleton no longer holds the destroyed panel.
 		evolutionResultPanel = null;
