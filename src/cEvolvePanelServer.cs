@@ -126,10 +126,10 @@ public class cEvolvePanelServer : Singleton<cEvolvePanelServer> {
 					}
 				}
 				
-				// Next generate the hero that was added to the player's collection
+				// Next generate the target hero as it was before evolving
 				Dictionary<string, object> postHeroDict = GenericHelper.GetDictionary("i3200", responseDict);
-				// The key is taken from newHeroDict, not postHeroDict, so the added hero is looked
-				// up under the target's key.
+				// i3200 holds the same hero as i3160, under the same instance id, so newHeroDict's
+				// key finds it.
 				string postHeroKey = new List<string>(newHeroDict.Keys)[0];
 				Dictionary<string, object> postHeroBodyDict = GenericHelper.GetDictionary(postHeroKey, postHeroDict);
 				int postHeroBaseID = GenericHelper.GetInt("i57", postHeroBodyDict);
