@@ -131,11 +131,14 @@ public class cFramesView : Singleton<cFramesView>
         int playerLevel = isAttacker ? Singleton<cData>.Instance.PlayerData.Level : Singleton<cBattle>.Instance.battleData.DefenderPlayer.Level;
 
         // A slot stays locked only while the unlock level is strictly above the player's level.
-        // For example, unlock 10 at level 9 is locked, and at level 10 it is empty.
+        // For example, unlock 10 at level 9 is locked, and at level 10 it is empty unless a hero
+        // holds it; a held slot keeps its frame.
         if (unlockLevel > playerLevel)
             textureName = "locked";
-        else
+        else if (hero == null)
             textureName = "empty";
+        else
+            return;
 
         // The texture is loaded by name from a Resources folder. If no such asset exists, the
         // frame gets a null texture.
