@@ -295,7 +295,7 @@ public class cHUD : Singleton<cHUD>
 			hudRefs.rowsPivotLbl.text = (rows).ToString();
 			// A new row copies the first row, and each row is a list of pivot entries. Removing a
 			// row or column drops the last one; the minus handlers refuse to go below 1.
-			Singleton<cIso>.Instance.isoLib.theIsoView.selectedObject.pivotRows.Add(Singleton<cIso>.Instance.isoLib.theIsoView.selectedObject.pivotRows[0]);
+			Singleton<cIso>.Instance.isoLib.theIsoView.selectedObject.pivotRows.Add(new List<object>((List<object>)Singleton<cIso>.Instance.isoLib.theIsoView.selectedObject.pivotRows[0]));
 		}
 	}
 	
