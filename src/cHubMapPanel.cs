@@ -146,9 +146,9 @@ public class cHubMapPanel : Singleton<cHubMapPanel> {
 
         bool isNewAttempt = false;
 
-        // No attempts left means the quest is done. Any other count, even a negative one, counts
+        // No attempts left (zero or fewer) means the quest is done. Any positive count counts
         // as a new attempt.
-        if (questRestingAttempts == 0) {
+        if (questRestingAttempts <= 0) {
 
             isQuestCompleted = true;
 
