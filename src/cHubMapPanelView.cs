@@ -171,6 +171,9 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView> {
 				// jobNumber is 1-based; 0 marks a plain path tile with no quest. A locked quest
 				// takes priority over a completed one.
 				mQuest thisQuest = Singleton<cHubMapPanel>.Instance.HubSpecificQuests[tileRef.jobNumber - 1];
+				NGUITools.SetActive(tileRef.jobLockedWatermark.gameObject, false);
+				NGUITools.SetActive(tileRef.jobCompletedWatermark.gameObject, false);
+				NGUITools.SetActive(tileRef.jobUnlockedWatermark.gameObject, false);
 
 				if(thisQuest.UnlockLevel > Singleton<cData>.Instance.PlayerData.Level) {
 					NGUITools.SetActive(tileRef.jobLockedWatermark.gameObject, true);
