@@ -603,9 +603,11 @@ public class cInbox : Singleton<cInbox>
 			if(!ignorePlayer)		// don't store message if its from ignored player
 			{
 				mMessage jalvonorInfo = new mMessage(dict, false);
-				// Add throws on a duplicate message id, so a batch repeating an id already in the
-				// dictionary aborts the rest of the batch before anything is saved.
-				privateJalvonorDict.Add(jalvonorInfo.MessageId, jalvonorInfo);
+				// A message id already stored (sent again before its clear reached the server) keeps
+				// the stored copy and its read state; the rest of the batch is still stored, saved
+				// and cleared.
+				if(!privateJalvonorDict.ContainsKey(jalvonorInfo.MessageId))
+				{	privateJalvonorDict.Add(jalvonorInfo.MessageId, jalvonorInfo);	}
 			}
 		}
 
