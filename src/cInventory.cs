@@ -392,7 +392,7 @@ public class cInventory : Singleton<cInventory>
 					// dictionary would make the loop throw.
 					if(iObj.OwnedCount <= 0)
 					{
-						holder.Remove(item.InstanceId);
+						holder.Remove(iObj.InstanceId);
 						break;
 					}
 				}
