@@ -104,9 +104,9 @@ public class cIsoIcons : Singleton < cIsoIcons >
             }
             else
             {
-                return IconType.Harvest;
+                return IconType.None;
             }
         }
-        return IconType.Harvest;
+        return IconType.None;
     }
 }
