@@ -98,6 +98,11 @@ public class cItemPackBoughtPanelView : Singleton<cItemPackBoughtPanelView> {
 			}
 
 
+			// With nothing to show, the chain above has already closed the panel.
+			if(itemPackBoughtPanelRef == null) {
+				return;
+			}
+
 			// This sequence runs in both branches. It grows the dialog glow over 0.55s, then fades
 			// the background to full alpha over 0.5s, then starts the glow spinning.
 			var dialogSquence = DOTween.Sequence();
@@ -277,11 +282,17 @@ public class cItemPackBoughtPanelView : Singleton<cItemPackBoughtPanelView> {
 			if(hero.Skill == null) {
 				NGUITools.SetActive(this.itemPackBoughtPanelRef.rewardHeroItemContainer.masteryLabel.gameObject,false);
 				NGUITools.SetActive(this.itemPackBoughtPanelRef.rewardHeroItemContainer.masteryTextLabel.gameObject, false);
+			} else {
+				NGUITools.SetActive(this.itemPackBoughtPanelRef.rewardHeroItemContainer.masteryLabel.gameObject,true);
+				NGUITools.SetActive(this.itemPackBoughtPanelRef.rewardHeroItemContainer.masteryTextLabel.gameObject, true);
 			}
 			this.itemPackBoughtPanelRef.rewardHeroItemContainer.masteryLabel.text = this.rewardedHeroList[rewardHeroNumber].Mastery.ToString() + "/" + this.rewardedHeroList[rewardHeroNumber].GetMasteryCap();
 						
-			// Order is 1-based in the same way as Grade, and the matching icon is only switched
-			// on. Icons are never switched off because every panel is new.
+			// Order is 1-based in the same way as Grade. Icons of an earlier hero are switched
+			// off before the matching icon is switched on.
+			foreach(var orderIcon in itemPackBoughtPanelRef.rewardHeroItemContainer.orderIconList) {
+				NGUITools.SetActive(orderIcon.gameObject, false);
+			}
 			NGUITools.SetActive(itemPackBoughtPanelRef.rewardHeroItemContainer.orderIconList[hero.Order - 1].gameObject, true);
 
 			itemPackBoughtPanelRef.rewardHeroItemContainer.heroImage.mainTexture = hero.GetImageNameAccToEvolution();	
@@ -290,8 +301,11 @@ public class cItemPackBoughtPanelView : Singleton<cItemPackBoughtPanelView> {
 
 		private void LoadEvolutionStars () {
 
-			// Evolution must not exceed the number of stars in evolutionStarList. Stars are only
-			// switched on, which relies on the fresh prefab having them off.
+			// Evolution must not exceed the number of stars in evolutionStarList. Stars of an
+			// earlier hero are switched off first.
+			foreach(var star in itemPackBoughtPanelRef.rewardHeroItemContainer.evolutionStarList) {
+				NGUITools.SetActive(star.gameObject, false);
+			}
 			for(int i = 0; i < rewardedHeroList[rewardHeroNumber].Evolution; i++) {
 				NGUITools.SetActive(itemPackBoughtPanelRef.rewardHeroItemContainer.evolutionStarList[i].gameObject, true);
 			}
