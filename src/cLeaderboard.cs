@@ -92,6 +92,8 @@ public class cLeaderboard : Singleton<cLeaderboard>
         if (timerCoroutine != null)
         {
             StopCoroutine(timerCoroutine);
+            cLeagueLeaderboard.Instance.StopCoroutine(timerCoroutine);
+            cJoinLeagueChampionship.Instance.StopCoroutine(timerCoroutine);
             timerCoroutine = null;
         }
         if (currentTab == CurrentTab.Championship)
@@ -205,6 +207,8 @@ public class cLeaderboard : Singleton<cLeaderboard>
         if (timerCoroutine != null)
         {
             StopCoroutine(timerCoroutine);
+            cLeagueLeaderboard.Instance.StopCoroutine(timerCoroutine);
+            cJoinLeagueChampionship.Instance.StopCoroutine(timerCoroutine);
             timerCoroutine = null;
         }
 
@@ -231,6 +235,8 @@ public class cLeaderboard : Singleton<cLeaderboard>
         if (timerCoroutine != null)
         {
             StopCoroutine(timerCoroutine);
+            cLeagueLeaderboard.Instance.StopCoroutine(timerCoroutine);
+            cJoinLeagueChampionship.Instance.StopCoroutine(timerCoroutine);
             timerCoroutine = null;
         }
 
