@@ -170,10 +170,11 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard>
             rLeagueLeaderboardCell cell = null;
 
             // Reuses existing grid children and creates cells only for extra rows. Children beyond
-            // the list are left untouched.
+            // the list are hidden below.
             if (i < childArray.Count && childArray[i] != null)
             {
                 cell = childArray[i].gameObject.GetComponent<rLeagueLeaderboardCell>();
+                NGUITools.SetActive(childArray[i].gameObject, true);
             }
             else
             {
@@ -183,8 +184,8 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard>
                 prefab.transform.localScale = Vector3.one;
                 cell = prefab.GetComponent<rLeagueLeaderboardCell>();
 
-                // Only new cells get the alternating dark overlay. Reused cells keep the overlay
-                // they already had.
+                // New cells get the alternating dark overlay here. Rows other than the local
+                // player's have it set again below.
                 if (i % 2 != 0)
                 {
                     NGUITools.SetActive(cell.darkOverlay.gameObject, true);
@@ -199,6 +200,11 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard>
             {
                 cell.sigilIcon.spriteName = Singleton<cAllianceUtills>.Instance.GetAllianceSigilName(playerData.SigilID);
                 cell.allianceNameLabel.text = playerData.AllianceName;
+                NGUITools.SetActive(cell.sigilIconHolder.gameObject, true);
+                NGUITools.SetActive(cell.allianceNameLabel.gameObject, true);
+                Vector3 pos = cell.playerNameLabel.transform.localPosition;
+                Vector3 basePos = (CachedLeaderboardCellObject() as GameObject).GetComponent<rLeagueLeaderboardCell>().playerNameLabel.transform.localPosition;
+                cell.playerNameLabel.transform.localPosition = new Vector3(pos.x, basePos.y, pos.z);
             }
             else
             {
@@ -223,8 +229,22 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard>
                 NGUITools.SetActive(cell.playerRowBackground.gameObject, true);
                 NGUITools.SetActive(cell.scoutButton.gameObject, false);
             }
+            else
+            {
+                NGUITools.SetActive(cell.darkOverlay.gameObject, i % 2 != 0);
+                NGUITools.SetActive(cell.playerRowBackground.gameObject, false);
+                NGUITools.SetActive(cell.scoutButton.gameObject, true);
+            }
 
             leaderboardRef.leagueLeaderboardGridView.repositionNow = true;
+        }
+
+        for (int i = playerList.Count; i < childArray.Count; i++)
+        {
+            if (childArray[i] != null)
+            {
+                NGUITools.SetActive(childArray[i].gameObject, false);
+            }
         }
 
         // The pinned cell turns its parts back on first, because an earlier fill may have hidden
