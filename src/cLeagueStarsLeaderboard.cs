@@ -101,6 +101,7 @@ public class cLeagueStarsLeaderboard : Singleton<cLeagueStarsLeaderboard>
             if (i < childArray.Count && childArray[i] != null)
             {
                 cell = childArray[i].gameObject.GetComponent<rLeagueStarsLeaderboardCell>();
+                NGUITools.SetActive(childArray[i].gameObject, true);
             }
             else
             {
@@ -110,8 +111,8 @@ public class cLeagueStarsLeaderboard : Singleton<cLeagueStarsLeaderboard>
                 prefab.transform.localScale = Vector3.one;
                 cell = prefab.GetComponent<rLeagueStarsLeaderboardCell>();
 
-                // Only new cells get the alternating overlay. Reused cells keep their previous
-                // overlay state.
+                // New cells get the alternating overlay here. Rows other than the local player's
+                // have it set again below.
                 if (i % 2 != 0)
                 {
                     NGUITools.SetActive(cell.darkOverlay.gameObject, true);
@@ -124,6 +125,9 @@ public class cLeagueStarsLeaderboard : Singleton<cLeagueStarsLeaderboard>
             {
                 cell.sigilIcon.spriteName = Singleton<cAllianceUtills>.Instance.GetAllianceSigilName(playerData.SigilID);
                 cell.allianceNameLabel.text = playerData.AllianceName;
+                NGUITools.SetActive(cell.sigilIconHolder.gameObject, true);
+                NGUITools.SetActive(cell.allianceNameLabel.gameObject, true);
+                cell.playerNameLabel.transform.localPosition = (CachedLeaderboardCellObject() as GameObject).GetComponent<rLeagueStarsLeaderboardCell>().playerNameLabel.transform.localPosition;
             }
             else
             {
@@ -149,8 +153,22 @@ public class cLeagueStarsLeaderboard : Singleton<cLeagueStarsLeaderboard>
                 NGUITools.SetActive(cell.playerRowBackground.gameObject, true);
                 NGUITools.SetActive(cell.scoutButton.gameObject, false);
             }
+            else
+            {
+                NGUITools.SetActive(cell.darkOverlay.gameObject, i % 2 != 0);
+                NGUITools.SetActive(cell.playerRowBackground.gameObject, false);
+                NGUITools.SetActive(cell.scoutButton.gameObject, true);
+            }
 
             leaderboardRef.leagueStarsLeaderboardGridView.repositionNow = true;
+        }
+
+        for (int i = playerList.Count; i < childArray.Count; i++)
+        {
+            if (childArray[i] != null)
+            {
+                NGUITools.SetActive(childArray[i].gameObject, false);
+            }
         }
 
         if (playerLeagueData != null)
