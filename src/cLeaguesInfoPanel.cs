@@ -14,6 +14,9 @@ public class cLeaguesInfoPanel : Singleton<cLeaguesInfoPanel> {
 	private Dictionary<string, System.Object> leaguesDictionary;
 	private Dictionary<string, mLeague> leaguesData;
 
+	private DG.Tweening.Sequence pointerTween;
+	private DG.Tweening.Sequence glowTween;
+
 
 	public void Open() {
 
@@ -283,6 +286,7 @@ public class cLeaguesInfoPanel : Singleton<cLeaguesInfoPanel> {
 		}
 
 		DG.Tweening.Sequence pointerSequence = DG.Tweening.DOTween.Sequence();
+		pointerTween = pointerSequence;
 
 		// The pointer only slides, followed by a half-second pause, when it is not already at its
 		// category's x position; the faded items appear only after this.
@@ -308,6 +312,7 @@ public class cLeaguesInfoPanel : Singleton<cLeaguesInfoPanel> {
 		DG.Tweening.Sequence sequence = DG.Tweening.DOTween.Sequence();		
 		sequence.Append(DOTween.ToAlpha( () => enabledGlow.color, x => enabledGlow.color = x, 1, 1.0f ));
 		sequence.Append(DOTween.ToAlpha( () => enabledGlow.color, x => enabledGlow.color = x, 0, 1.0f ));
+		glowTween = sequence;
 		// Loops are infinite (-1), so the glow pulses on until the panel is destroyed.
 		sequence.SetLoops(-1);		
 		sequence.Play();
@@ -321,9 +326,18 @@ public class cLeaguesInfoPanel : Singleton<cLeaguesInfoPanel> {
 
 	public void Close() {
 
-		// leaguesDictionary is cleared, but leaguesData and any running tweens are left as they
-		// are.
+		// leaguesDictionary is cleared and the pointer and glow tweens are killed, but leaguesData
+		// is left as it is.
 		leaguesDictionary = null;
+
+		if(pointerTween != null) {
+			pointerTween.Kill();
+			pointerTween = null;
+		}
+		if(glowTween != null) {
+			glowTween.Kill();
+			glowTween = null;
+		}
 
 		Singleton<cViewStack>.Instance.PopView(leaguesInfoPanel);
 		leaguesInfoPanel = null;
