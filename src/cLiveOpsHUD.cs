@@ -11,6 +11,8 @@ public class cLiveOpsHUD : Singleton<cLiveOpsHUD>
 
 	private Coroutine changeEventIconCoroutine;
 
+	private Coroutine eventTickerCoroutine;
+
 	private int oldClaimRewardIndex;
 
 	public void SetLiveOpsTimers()
@@ -215,7 +217,11 @@ public class cLiveOpsHUD : Singleton<cLiveOpsHUD>
 		if (isLiveEvent)
 		{
 			UpdateEventTimer();
-			StartCoroutine(StartEventTicker());
+			if (eventTickerCoroutine != null)
+			{
+				StopCoroutine(eventTickerCoroutine);
+			}
+			eventTickerCoroutine = StartCoroutine(StartEventTicker());
 		}
 		else
 		{
@@ -370,6 +376,7 @@ public class cLiveOpsHUD : Singleton<cLiveOpsHUD>
 		{
 			SetIcon();
 		}
+		StopChangeEventIconCoroutine();
 		changeEventIconCoroutine = StartCoroutine(StartChangeEventIconTicker());
 	}
 
