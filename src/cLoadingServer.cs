@@ -5,8 +5,6 @@ using System.IO;
 
 public class cLoadingServer : Singleton<cLoadingServer>
 {
-	private string upgradeUrl;
-	
 	private string deviceType = "5001";
 	
 	public void RegisterDevice ()
@@ -122,7 +120,7 @@ public class cLoadingServer : Singleton<cLoadingServer>
 	
 	public void MustUpgrade ()
 	{
-		Application.OpenURL(upgradeUrl);
+		Application.OpenURL(Singleton<cData>.Instance.GameData.UpgradeUrl);
 		Singleton<cAppState>.Instance.Quit();
 	}
 }
