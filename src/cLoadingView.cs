@@ -158,7 +158,7 @@ public class cLoadingView : Singleton<cLoadingView>
 	public IEnumerator LoadingTextContinue()
 	{
 		yield return new WaitForSeconds(0.9f);
-		if (!Singleton<cErrorHandler>.Instance.connectionError && refLoading.LoadingText != null) {
+		if (!Singleton<cErrorHandler>.Instance.connectionError && refLoading != null && refLoading.LoadingText != null) {
 			// Cycles through "", ".", "..", "..." every 0.9s, for example index 5 gives ".".
 			refLoading.LoadingContinue.text = continueDotsList[continueDotIndex++ % continueDotsList.Count];
 			StartCoroutine(LoadingTextContinue());
@@ -178,7 +178,7 @@ public class cLoadingView : Singleton<cLoadingView>
 	public IEnumerator StartProgressBar()
 	{
 		yield return new WaitForSeconds(0.01f);
-		if (refLoading.LoadingBar != null && !Singleton<cErrorHandler>.Instance.connectionError) {
+		if (refLoading != null && refLoading.LoadingBar != null && !Singleton<cErrorHandler>.Instance.connectionError) {
 		
 			if(refLoading.LoadingBar.fillAmount >= 1.0f)
 			{
