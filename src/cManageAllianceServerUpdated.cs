@@ -52,38 +52,47 @@ public class cManageAllianceServerUpdated : Singleton<cManageAllianceServerUpdat
     /// <summary>
     /// Error flags are checked in order and the first match shows its dialog and returns. The
     /// result flag i497 is read only after that: "5003" means no guild was found and "5002" means
-    /// success. An absent i497 does nothing.
+    /// success. An absent i497 only hides the loader.
     /// </summary>
     private void DisbandComplete(Dictionary<string, object> resDict)
     {
         if (Singleton<cAllianceUtills>.Instance.IsTrue("i512", resDict))
         {
+            Singleton<SNSLoader>.Instance.Hide();
             Singleton<cCommonDialog>.Instance.Show("KEY_SERVER_BUSY", "KEY_SERVER_BUSY_LONG", cCommonDialog.dialogButtonType.Ok, null);
             return;
         }
         if (Singleton<cAllianceUtills>.Instance.IsTrue("i503", resDict))
         {
+            Singleton<SNSLoader>.Instance.Hide();
             Singleton<cCommonDialog>.Instance.Show("KEY_ERROR", "KEY_NOT_AUTHORISED", cCommonDialog.dialogButtonType.Ok, null);
             return;
         }
         if (Singleton<cAllianceUtills>.Instance.IsTrue("i525", resDict))
         {
+            Singleton<SNSLoader>.Instance.Hide();
             Singleton<cCommonDialog>.Instance.Show("KEY_ERROR", "KEY_NOT_AUTHORISED", cCommonDialog.dialogButtonType.Ok, null);
             return;
         }
         if (Singleton<cAllianceUtills>.Instance.IsTrue("i580", resDict))
         {
+            Singleton<SNSLoader>.Instance.Hide();
             Singleton<cCommonDialog>.Instance.Show("KEY_ERROR", "KEY_ACTION_DISALLOWED_DURING_WAR", cCommonDialog.dialogButtonType.Ok, null);
             return;
         }
         if (Singleton<cAllianceUtills>.Instance.IsFalse("i497", resDict))
         {
+            Singleton<SNSLoader>.Instance.Hide();
             Singleton<cCommonDialog>.Instance.Show("KEY_SORRY", "KEY_NO_GUILD_FOUND", cCommonDialog.dialogButtonType.Ok, null);
         }
         else if (Singleton<cAllianceUtills>.Instance.IsTrue("i497", resDict))
         {
             // The loader is hidden after the disband handling runs.
             Singleton<cManageAllianceUpdated>.Instance.DisbandCompleted();
+            Singleton<SNSLoader>.Instance.Hide();
+        }
+        else
+        {
             Singleton<SNSLoader>.Instance.Hide();
         }
     }
