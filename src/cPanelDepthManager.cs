@@ -96,10 +96,10 @@ public class cPanelDepthManager : Singleton <cPanelDepthManager>
 		
 		foreach ( Transform child in go.transform )
 		{
-			UIPanel childPanel = go.GetComponent< UIPanel >();
+			UIPanel childPanel = child.GetComponent< UIPanel >();
 			if ( childPanel == null )
 			{
-				Arrange( child.gameObject, parentPanelDepth, newDepth );
+				returnDepth = Mathf.Max( returnDepth, Arrange( child.gameObject, parentPanelDepth, newDepth ) );
 			}
 			else
 			{
