@@ -44,6 +44,11 @@ public class cRaids : Singleton<cRaids>
 
     public void LoadFreshRaidList(List<object> raidsList)
     {
+        // A list that arrives after Close is dropped: the view is gone.
+        if (!isOpen)
+        {
+            return;
+        }
         GenerateList(raidsList);
         Singleton<cRaidsView>.Instance.LoadRaidList(raidsListDict);
     }
