@@ -14,6 +14,8 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
 
 	private mServerRequestObj serverRequestObj;
 
+	private bool requestInFlight;
+
 	public Queue chatMessageRequestQueue = new Queue();
 
 	public void addToGetChatMessageQueue(string url, cServer.CallBackSuccessDelegate callBackSuccess, cServer.CallBackErrorDelegate callBackError)
@@ -25,7 +27,7 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
 			mServerRequestObj.callBackError = callBackError;
 			mServerRequestObj.callBackSuccess = callBackSuccess;
 			chatMessageRequestQueue.Enqueue(mServerRequestObj);
-			if (chatMessageRequestQueue.Count <= 1)
+			if (!requestInFlight)
 			{
 				ExecuteRequest();
 			}
@@ -43,7 +45,7 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
 			mServerRequestObj.postValueDict = postDict;
 			mServerRequestObj.isPostRequest = true;
 			chatMessageRequestQueue.Enqueue(mServerRequestObj);
-			if (chatMessageRequestQueue.Count <= 1)
+			if (!requestInFlight)
 			{
 				ExecuteRequest();
 			}
@@ -56,6 +58,7 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
 		// arrives and the queue is started again.
 		if (Singleton<cServerHelper>.Instance.CheckInternet())
 		{
+			requestInFlight = true;
 			serverRequestObj = chatMessageRequestQueue.Peek() as mServerRequestObj;
 			if (serverRequestObj.isPostRequest)
 			{
@@ -96,6 +99,7 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
 		{
 			serverRequestObj.callBackSuccess(dictionary);
 			chatMessageRequestQueue.Dequeue();
+			requestInFlight = false;
 			if (chatMessageRequestQueue.Count > 0 && chatMessageRequestQueue.Count > 0)
 			{
 				ExecuteRequest();
@@ -106,6 +110,7 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
 			// Any failure drops all queued chat requests without calling callBackError.
 			serverRequestObj = null;
 			chatMessageRequestQueue = new Queue();
+			requestInFlight = false;
 		}
 	}
 }
