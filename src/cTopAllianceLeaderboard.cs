@@ -111,6 +111,7 @@ public class cTopAllianceLeaderboard : Singleton<cTopAllianceLeaderboard> {
 			// cached prefab.
 			if (loop < childList.Count && childList [loop] != null) {
 				cell = childList [loop].gameObject.GetComponent<rTopAllianceLeaderboardCell> ();
+				NGUITools.SetActive (childList [loop].gameObject, true);
 			} else {
 
 				GameObject cellObject = Instantiate (CachedLeaderboardCellObject()) as GameObject;
@@ -121,7 +122,7 @@ public class cTopAllianceLeaderboard : Singleton<cTopAllianceLeaderboard> {
 				cell = cellObject.GetComponent<rTopAllianceLeaderboardCell> ();
 
 				// Odd rows of newly made cells get the dark overlay for striping. The player's row
-				// clears it below, and reused cells keep whatever overlay they already had.
+				// clears it below, and other rows have it reset below as well.
 				if (loop % 2 != 0) {
 					NGUITools.SetActive (cell.darkOverlay.gameObject, true);
 				}
@@ -141,10 +142,20 @@ public class cTopAllianceLeaderboard : Singleton<cTopAllianceLeaderboard> {
 
 				NGUITools.SetActive(cell.darkOverlay.gameObject, false);
 				NGUITools.SetActive(cell.playerRowBackground.gameObject, true);
+			} else {
+
+				NGUITools.SetActive(cell.playerRowBackground.gameObject, false);
+				NGUITools.SetActive(cell.darkOverlay.gameObject, loop % 2 != 0);
 			}
 
 			leaderboardRef.topAlliancesLeaderboardGridView.repositionNow = true;
 
+		}
+
+		for(int loop = allianceList.Count; loop < childList.Count; loop++) {
+			if (childList [loop] != null) {
+				NGUITools.SetActive (childList [loop].gameObject, false);
+			}
 		}
 		
 		// With a player alliance, the pinned player row is shown and the scroll area shrinks to
