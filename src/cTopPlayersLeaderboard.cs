@@ -102,13 +102,14 @@ public class cTopPlayersLeaderboard : Singleton<cTopPlayersLeaderboard>
         List<Transform> gridChildList = leaderboardRef.topPlayersLeaderboardGridView.GetChildList();
 
 		// Existing grid children are reused by index and new cells are only created when the list
-		// outgrows them. Extra children from a longer earlier list are left as they are.
+		// outgrows them. Extra children from a longer earlier list are hidden below.
 		for(int i=0;i<playerList.Count;i++)
 		{
 			rTopPlayersLeaderboardCell cell = null;
 			if(i < gridChildList.Count && gridChildList[i] != null )
 			{
 				cell = (gridChildList[i]).gameObject.GetComponent<rTopPlayersLeaderboardCell>();
+				NGUITools.SetActive(gridChildList[i].gameObject,true);
 			}
 			else
 			{
@@ -117,8 +118,8 @@ public class cTopPlayersLeaderboard : Singleton<cTopPlayersLeaderboard>
 				cellObject.transform.localPosition = Vector3.zero;
 				cellObject.transform.localScale = Vector3.one;
 				cell = cellObject.GetComponent<rTopPlayersLeaderboardCell>();
-				// Odd rows get the dark overlay to make alternating stripes. This is set only on
-				// newly created cells, so reused cells keep their earlier overlay state.
+				// Odd rows get the dark overlay to make alternating stripes. Rows other than the
+				// user's have it set again below.
 				if (i % 2 != 0)
 				{
 					NGUITools.SetActive(cell.darkOverlay.gameObject,true);
@@ -132,6 +133,11 @@ public class cTopPlayersLeaderboard : Singleton<cTopPlayersLeaderboard>
 			if(data.AllianceName != Singleton<cLocale>.Instance.GetString("KEY_NO_ALLIANCE"))
 			{
 				cell.sigilIcon.spriteName = Singleton<cAllianceUtills>.Instance.GetAllianceSigilName(data.SigilID);
+				NGUITools.SetActive(cell.sigilIconHolder.gameObject,true);
+				NGUITools.SetActive(cell.allianceNameLabel.gameObject,true);
+				Vector3 temp = cell.playerNameLabel.transform.localPosition;
+				float nameY = ((GameObject)CachedLeaderboardCellObject()).GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.transform.localPosition.y;
+				cell.playerNameLabel.transform.localPosition = new Vector3(temp.x,nameY,temp.z);
 				cell.allianceNameLabel.text = data.AllianceName;
 			}
 			else
@@ -159,7 +165,21 @@ public class cTopPlayersLeaderboard : Singleton<cTopPlayersLeaderboard>
 				NGUITools.SetActive(cell.playerRowBackground.gameObject,true);
 				NGUITools.SetActive(cell.scoutButton.gameObject,false);
 			}
+			else
+			{
+				NGUITools.SetActive(cell.darkOverlay.gameObject,i % 2 != 0);
+				NGUITools.SetActive(cell.playerRowBackground.gameObject,false);
+				NGUITools.SetActive(cell.scoutButton.gameObject,true);
+			}
 			leaderboardRef.topPlayersLeaderboardGridView.repositionNow = true; 
+		}
+
+		for(int i=playerList.Count;i<gridChildList.Count;i++)
+		{
+			if(gridChildList[i] != null)
+			{
+				NGUITools.SetActive(gridChildList[i].gameObject,false);
+			}
 		}
 
         // The pinned row at the bottom always shows the user, even when the user ranks below the
