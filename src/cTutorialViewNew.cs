@@ -110,9 +110,12 @@ public class cTutorialViewNew : Singleton<cTutorialViewNew>
 			assistant_coroutine_1 = StartCoroutine(SmoothFadeUISpriteCoroutine(0.0f, refTutorial.assistantWelldone.GetComponent<UISprite>(), 0.35f, 0.0f));
 			assistant_coroutine_2 = StartCoroutine(SmoothFadeUISpriteCoroutine(1.0f, refTutorial.assistantImage.GetComponent<UISprite>(), 0.35f, 0.0f));
 		}
-		// Not stored, so HideAssistant cannot stop this fade; HideAssistant clears the blocker
-		// alpha directly instead.
-		SmoothSpriteFading(1.0f, refTutorial.assistantBlocker.GetComponent<UISprite>(), 0.5f, 0.0f);
+		// Stored so HideAssistant can stop this fade; HideAssistant also clears the blocker
+		// alpha directly.
+		if (blocker_coroutine != null) {
+			StopCoroutine(blocker_coroutine);
+		}
+		blocker_coroutine = StartCoroutine(SmoothFadeUISpriteCoroutine(1.0f, refTutorial.assistantBlocker.GetComponent<UISprite>(), 0.5f, 0.0f));
 		// The buttons are enabled only in the callback after the slide, so taps during the 0.3 s
 		// delay and 0.8 s move are ignored.
 		MoveXAnimation(refTutorial.textStrip.transform, 317.0f, 0.3f, 0.8f, Ease.OutBack, EnableAssistantCollider);
@@ -140,7 +143,7 @@ public class cTutorialViewNew : Singleton<cTutorialViewNew>
 			SetMessage(key, dynamicDataDictionary);
 		}
 	}
-    Coroutine coroutine_1, coroutine_2, assistant_coroutine_1, assistant_coroutine_2;
+    Coroutine coroutine_1, coroutine_2, assistant_coroutine_1, assistant_coroutine_2, blocker_coroutine;
 
 	/// <summary>
 	/// Returns the assistant to its hidden start state: stops the tracked fades, zeroes the blocker
@@ -162,6 +165,9 @@ public class cTutorialViewNew : Singleton<cTutorialViewNew>
 			}
 			if (assistant_coroutine_2 != null) {
 				StopCoroutine(assistant_coroutine_2);
+			}
+			if (blocker_coroutine != null) {
+				StopCoroutine(blocker_coroutine);
 			}
 			ResetFadeBg(refTutorial.assistantBlocker.GetComponent<UISprite>());
 			DisableAssistantCollider();
@@ -224,7 +230,7 @@ public class cTutorialViewNew : Singleton<cTutorialViewNew>
 	/// </summary>
 	public void SetHudEnableOrDisable(bool isEnable)
 	{
-		UIButton[] aButtons = cHUD.Instance.hudRefs.hudContainer.GetComponentsInChildren<UIButton>();
+		UIButton[] aButtons = cHUD.Instance.hudRefs.hudContainer.GetComponentsInChildren<UIButton>(true);
 		for (int i = 0; i < aButtons.Length; i++) {
 			aButtons[i].enabled = isEnable;
 		}
@@ -380,9 +386,9 @@ public class cTutorialViewNew : Singleton<cTutorialViewNew>
 
 	/// <summary>
 	/// Moves alpha in 40 steps of 2.5% of the starting distance each, waiting fadeTime/40 between
-	/// steps, then truncates to two decimals. Example: a fade from 0 to 1 adds 0.025 per step. The
-	/// loop stops only when alpha lands exactly on the target. startDelay is accepted but not
-	/// waited on.
+	/// steps; the last step is clamped to the target. Example: a fade from 0 to 1 adds 0.025 per
+	/// step. The loop stops when alpha lands on the target. startDelay is accepted but not waited
+	/// on.
 	/// </summary>
 	private IEnumerator SmoothFadeUISpriteCoroutine(float targetValue, UISprite sprite, float fadeTime,
 		float startDelay)
@@ -396,13 +402,13 @@ public class cTutorialViewNew : Singleton<cTutorialViewNew>
 			sprite.color = newColor;
 
 			if (alpha < targetValue) {
-				alpha += normalize * 0.025f;
+				alpha = Mathf.Min(alpha + normalize * 0.025f, targetValue);
 			} else if (alpha > targetValue) {
-				alpha -= normalize * 0.025f;
+				alpha = Mathf.Max(alpha - normalize * 0.025f, targetValue);
 			}
 
-			// Truncation toward zero applied through the absolute value keeps the sign of negative
-			// alphas.
+			// This round trip through the absolute value leaves alpha as it is; no truncation is
+			// applied.
 			int iSigned = alpha > 0 ? 1 : -1;
 			float uiTemp = alpha * Mathf.Pow(10, 2) * iSigned;
 			alpha = uiTemp / Mathf.Pow(10, 2) * iSigned;
