@@ -22,7 +22,10 @@ public class cUpdateView : Singleton<cUpdateView>
 		int optionalUpgradeShownRepeatTime =  86400;
 		// Stored as DateTime.ToString() text, parsed back with the current culture; a reset value
 		// of 01/01/1970 always lets the dialog show.
-		System.DateTime savedDate = Convert.ToDateTime(Singleton<cPlayerPrefs>.Instance.OptionalUpdateShownEpochTime);
+		System.DateTime savedDate;
+		if (!System.DateTime.TryParse(Singleton<cPlayerPrefs>.Instance.OptionalUpdateShownEpochTime, out savedDate)) {
+			savedDate = System.DateTime.MinValue;
+		}
 		if (!isMendatoryUpgrade) {
 			if ((System.DateTime.Now - savedDate).TotalSeconds <= optionalUpgradeShownRepeatTime) {
 				return;
