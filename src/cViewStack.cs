@@ -178,9 +178,9 @@ public class cViewStack : Singleton<cViewStack>
             viewList.RemoveAt( index );
             closeMethodList.RemoveAt( index );
 
-            // The screen kind is read from the last entry, not from the removed index, and that
-            // last entry is what gets removed at the end.
-            if ( viewScreenLst[ viewScreenLst.Count - 1 ] == ViewScreen.FullScreen )
+            // The screen kind is read from the removed index, and that entry is what gets removed
+            // at the end.
+            if ( viewScreenLst[ index ] == ViewScreen.FullScreen )
             {
                 fulScreenCounter--;
             }
@@ -191,7 +191,7 @@ public class cViewStack : Singleton<cViewStack>
             {
                 onViewStackEmpty.Invoke();
 
-                if ( viewScreenLst[ viewScreenLst.Count - 1 ] == ViewScreen.DialogBlurr )
+                if ( viewScreenLst[ index ] == ViewScreen.DialogBlurr )
                 {
                     onDialogBlurrViewStackEmpty.Invoke();
                 }
@@ -202,7 +202,7 @@ public class cViewStack : Singleton<cViewStack>
                 onFullScreenViewStackEmpty.Invoke();
             }
 
-            if ( viewScreenLst[ viewScreenLst.Count - 1 ] == ViewScreen.FullScreenBlurr )
+            if ( viewScreenLst[ index ] == ViewScreen.FullScreenBlurr )
             {
                 blurrScreenCounter--;
                 if ( blurrScreenCounter == 0 )
@@ -211,9 +211,9 @@ public class cViewStack : Singleton<cViewStack>
                 }
             }
 
-            // Screen kinds are trimmed from the end, after all the checks above have read that
-            // last entry.
-            viewScreenLst.RemoveAt( viewScreenLst.Count - 1 );
+            // The screen kind is removed at the same index, after all the checks above have read
+            // that entry.
+            viewScreenLst.RemoveAt( index );
         }
     }
 
