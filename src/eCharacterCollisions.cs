@@ -40,8 +40,8 @@ public class eCharacterCollisions : MonoBehaviour
                 if (newDepth > highestDepth) { highestDepth = newDepth; }
             }
 
-            // With no overlaps left, the depth becomes int.MinValue + 3.
-            this.gameObject.GetComponent<UIWidget>().depth = highestDepth + 3;
+            // With no overlaps left, the depth is kept as it is.
+            if (depthSet.Count > 0) { this.gameObject.GetComponent<UIWidget>().depth = highestDepth + 3; }
         }
     }
 }
