@@ -266,10 +266,12 @@ public class mIsoObjectExt {
 			if (ItemType == 39)
 			{
 				ArrayList defence = null;
-				Attack = GenericHelper.IntValue(defence[Level-1]);
+				if (defence != null)
+					Attack = GenericHelper.IntValue(defence[Level-1]);
 				
 				ArrayList attack = null;				
-				Defense = GenericHelper.IntValue (attack[Level - 1]);
+				if (attack != null)
+					Defense = GenericHelper.IntValue (attack[Level - 1]);
 			}
 			
 			// A missing region (-1) is clamped to 0.
