@@ -41,17 +41,19 @@ public class cSellObjectDlg : Singleton<cSellObjectDlg>
 	}
 	
 	/// <summary>
-	/// Neither close path pops the view pushed in Show.
+	/// Both close paths pop the view pushed in Show before destroying it.
 	/// </summary>
 	public void Close()
 	{
 		NGUITools.SetActive(Singleton<rDialogs>.Instance.dlgBlocker,false);	
+		Singleton<cViewStack>.Instance.PopView(Singleton<rSellObjectDlg>.Instance.gameObject);
 		GameObject.Destroy(Singleton<rSellObjectDlg>.Instance.gameObject);
 	}
 	
 	public void OkClicked()
 	{
 		NGUITools.SetActive(Singleton<rDialogs>.Instance.dlgBlocker,false);	
+		Singleton<cViewStack>.Instance.PopView(Singleton<rSellObjectDlg>.Instance.gameObject);
 		GameObject.Destroy(Singleton<rSellObjectDlg>.Instance.gameObject);
     }
 }
