@@ -50,10 +50,13 @@ public class UIWidget : UIRect
 
 	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 
-	/// <summary>Snaps the widget to whole pixels; widgets with content of their own also take its size.</summary>
+	/// <summary>Snaps the widget to whole pixels at a scale of one, keeping a flip; widgets with content of
+	/// their own also take its size.</summary>
 	public virtual void MakePixelPerfect()
 	{
 		Vector3 pos = transform.localPosition;
 		transform.localPosition = new Vector3((float)System.Math.Round(pos.x), (float)System.Math.Round(pos.y), (float)System.Math.Round(pos.z));
+		Vector3 scale = transform.localScale;
+		transform.localScale = new Vector3(Mathf.Sign(scale.x), Mathf.Sign(scale.y), 1f);
 	}
 }
