@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -91,6 +92,16 @@ public class SessionTests : GameTest
 		EngineLoop.Reset();
 		Load();
 		Assert.False(Singleton<cUpdateView>.Instance.askingForUpdate);
+
+		// The time was stored under another culture than the device's now, whose text this one cannot
+		// read: the prompt is offered all the same.
+		DateTime shown = new DateTime(2020, 12, 25, 13, 0, 0);
+		Singleton<cPlayerPrefs>.Instance.OptionalUpdateShownEpochTime = new[] { "en-GB", "en-US" }.Select(c => shown.ToString(new CultureInfo(c))).First(s => !DateTime.TryParse(s, out _));
+		Singleton<cPlayerPrefs>.Instance.SavePrefs();
+		EngineLoop.Reset();
+		GameHost.Start(server);
+		RunUntil(() => Singleton<cUpdateView>.Instance.askingForUpdate, 900);
+		AssertNoException();
 	}
 
 	// J03: a mandatory update (i36) never completes the loading; Update opens the store and the prompt

@@ -229,6 +229,7 @@ public class SocialTests : GameTest
 		server.DeliverMessage(server.Player(uid), "Ana", "Truce?", "Let us stop raiding.");
 		server.SendNews(uid, "Marauder", 1, new Dictionary<string, object> { { "i146", "5002" }, { "i22", 120 }, { "i3245", 5 } });
 		string key = server.Player(uid).Messages.Keys.Single();
+		Dictionary<string, object> message = server.Player(uid).Messages[key];
 
 		// The next poll brings the message, and the client acknowledges it.
 		RunUntilNextPoll();
@@ -247,6 +248,17 @@ public class SocialTests : GameTest
 		Click(cell.gameObject, "ViewMessage");
 		rSocialMessageDisplay shown = View<rSocialMessageDisplay>("SocialMessageDisplay");
 		Assert.Equal("Let us stop raiding.", shown.receivedMessageContentLbl.text);
+
+		// Its clear was lost (the app stopped before it went): the next poll brings the read message again; it
+		// is cleared again and stays read. The poll lists the inbox anew.
+		RunUntil(() => !Singleton<cData>.Instance.GameData.WaitingForPollResponse);
+		server.Player(uid).Messages[key] = message;
+		RunUntilNextPoll();
+		RunUntil(() => Answered("GET pm/clear/" + uid + "/" + key) == 2);
+		Assert.Empty(server.Player(uid).Messages);
+		Assert.Equal(0, Singleton<cInbox>.Instance.GetMessageUnreadCount());
+		Assert.True((bool)((Dictionary<string, object>)Singleton<cPlayerPrefs>.Instance.InboxMessages[key])[NWParameters.JALVONOR_READ]);
+		cell = Singleton<cInboxView>.Instance.InboxRef.newsGrid.GetChildList().Single(t => t.GetComponent<rSocialMessage>().messageId == key);
 
 		// Reply: a draft to the sender, under the subject; ignore: the sender is on the ignore list.
 		Click(shown.gameObject, "ReplyToMessage");
