@@ -326,10 +326,23 @@ public class AllianceTests : GameTest
 		Assert.Equal("We hunt at night", alliance.Description);
 		Assert.Equal(7, alliance.Sigil);
 
+		// Made a warchief on the server since the alliance came, the player is refused: the dialog shows
+		// with the loader hidden, and the alliance stays.
+		me.AllianceRank = 2;
 		Click(Refs.gameObject, "OpenOptionsTab");
 		Click(Refs.manageAllianceGrpRefs.gameObject, "DisbandAlliance");
 		PressYes();
 		Answered("POST guild_manage/disband");
+		Assert.Equal(Text("KEY_NOT_AUTHORISED"), DialogText());
+		Assert.False(Singleton<SNSLoader>.Instance.isShowing);
+		Assert.Same(alliance, server.Alliance(alliance.Id));
+		PressOk();
+
+		// Warlord again, the player disbands it.
+		me.AllianceRank = 1;
+		Click(Refs.manageAllianceGrpRefs.gameObject, "DisbandAlliance");
+		PressYes();
+		Answered("POST guild_manage/disband", 2);
 		Assert.Null(server.Alliance(alliance.Id));
 		Assert.Null(me.AllianceId);
 		Assert.True(string.IsNullOrEmpty(Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId));
@@ -543,6 +556,21 @@ public class AllianceTests : GameTest
 		Assert.Contains("Anyone up?", Enumerable.Range(table.visibleRowRange.from, table.visibleRowRange.count).Select(r => table.GetCellAtRow(r)).OfType<UserCell>().Select(c => c.message.text));
 		// Our own lines come back from the server once only: the line shown when sent.
 		Assert.Single(Chat.chatModel.displayedGlobalMessages, m => m.messageContent == "Hello all");
+
+		// A line sent while the device is offline goes nowhere; back online, the next line goes.
+		NetworkReachability online = Application.internetReachability;
+		Application.internetReachability = NetworkReachability.NotReachable;
+		try
+		{
+			ChatPanel.chatRef.messageInputField.text = "Lost at sea";
+			Press(ChatPanel, "OnSendButtonClicked");
+		}
+		finally
+		{
+			Application.internetReachability = online;
+		}
+		Say("Back ashore");
+		Assert.DoesNotContain("Lost at sea", me.ChatSent);
 		AssertNoException();
 	}
 
@@ -556,6 +584,16 @@ public class AllianceTests : GameTest
 		RunUntil(() => chat.banTimerCell.IsOpen);
 		Assert.False(chat.messageInputField.interactable);
 		Assert.Equal(ChatUtils.FormatTime(300), chat.banTimerCell.GetComponent<InfoCellData>().Message.text);
+
+		// An alliance created during the ban leaves the global tab's input locked.
+		ClickHud("AllianceEmbassyClicked");
+		Click(Refs.gameObject, "OpenCreateTab");
+		Refs.createAllinaceRefs.nameInput.value = "Iron Wolves";
+		Click(Refs.createAllinaceRefs.gameObject, "CreateAlliance");
+		Answered("POST guild_manage/create");
+		Assert.NotNull(me.AllianceId);
+		Assert.True(chat.banTimerCell.IsOpen);
+		Assert.False(chat.messageInputField.interactable);
 		AssertNoException();
 	}
 
