@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public static partial class GenericHelper
 {
 	/// <summary>
-	/// The private messages of the dictionary, latest message id first (cInbox.SortBasedOnJalvonorId).
+	/// The private messages of the dictionary, latest message id first (cInbox.SortBasedOnMessageId).
 	/// </summary>
 	public static List<mMessage> SortOnMessageId(Dictionary<string, object> messages)
 	{
@@ -20,7 +20,7 @@ public static partial class GenericHelper
 					sorted.Add(kvp.Value);
 			}
 		}
-		sorted.Sort(new cInbox.SortBasedOnJalvonorId());
+		sorted.Sort(new cInbox.SortBasedOnMessageId());
 
 		List<mMessage> list = new List<mMessage>();
 		foreach (mMessage message in sorted)

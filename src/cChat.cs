@@ -280,18 +280,18 @@ public class cChat : Singleton<cChat>
 		List<mChatMessage> undisplayedGlobalMessages = _chatModel.undisplayedGlobalMessages;
 		SizeLimitedList<mChatMessage> displayedGlobalMessages = _chatModel.displayedGlobalMessages;
 
-		foreach( mChatMessage jalvonor in undisplayedGlobalMessages )
+		foreach( mChatMessage message in undisplayedGlobalMessages )
 		{
 			// Each message is added and then removed again if filtered, so the size limit can push
 			// out an old message even for one that is not kept.
-			displayedGlobalMessages.Add(jalvonor);
+			displayedGlobalMessages.Add(message);
 
-			if( jalvonor.messageType == ChatMessageType.User )
+			if( message.messageType == ChatMessageType.User )
 			{
 
-				if( ChatUtils.IsOwnUsername( (jalvonor as mUserMessage).username ) || Singleton<cData>.Instance.GameData.IsPlayerIgnored((jalvonor as mUserMessage).username) )
+				if( ChatUtils.IsOwnUsername( (message as mUserMessage).username ) || Singleton<cData>.Instance.GameData.IsPlayerIgnored((message as mUserMessage).username) )
 				{
-					displayedGlobalMessages.Remove(jalvonor);
+					displayedGlobalMessages.Remove(message);
 				}
 
 			}
@@ -305,15 +305,15 @@ public class cChat : Singleton<cChat>
 		// copy undisplayed messages into displayed list
 		List<mChatMessage> undisplayedAllianceMessages = _chatModel.undisplayedAllianceMessages;
 		SizeLimitedList<mChatMessage> displayedAllianceMessages = _chatModel.displayedAllianceMessages;
-		foreach( mChatMessage jalvonor in undisplayedAllianceMessages )
+		foreach( mChatMessage message in undisplayedAllianceMessages )
 		{
-			displayedAllianceMessages.Add(jalvonor);
+			displayedAllianceMessages.Add(message);
 
 			// Alliance messages are filtered by own name only; the ignore list is applied to
 			// global chat alone.
-			if( jalvonor.messageType == ChatMessageType.Alliance && ChatUtils.IsOwnUsername((jalvonor as mAllianceUserMessage).username) )
+			if( message.messageType == ChatMessageType.Alliance && ChatUtils.IsOwnUsername((message as mAllianceUserMessage).username) )
 			{
-				displayedAllianceMessages.Remove(jalvonor);
+				displayedAllianceMessages.Remove(message);
 			}
 		}
 

@@ -306,12 +306,12 @@ public class cGifts : Singleton<cGifts>
             Singleton<cData>.Instance.UpdateUserData(userDataDict, true);
         }
 
-        Dictionary <string, string> jalvonorDict = new Dictionary<string, string> ();
+        Dictionary <string, string> messageDict = new Dictionary<string, string> ();
         string artifactName = GenericHelper.GetString ("i31", responseDict);
-        jalvonorDict.Add ("FMT_NAME", artifactName);
+        messageDict.Add ("FMT_NAME", artifactName);
        
         Singleton<cCommonDialog>.Instance.ShowText (Singleton<cLocale>.Instance.GetString ("KEY_SUCCESS"), 
-            Singleton<cLocale>.Instance.GetStringWithFormat ("KEY_GIFT_SUCCESSFULLY_SENT", jalvonorDict), cCommonDialog.dialogButtonType.Ok, null);
+            Singleton<cLocale>.Instance.GetStringWithFormat ("KEY_GIFT_SUCCESSFULLY_SENT", messageDict), cCommonDialog.dialogButtonType.Ok, null);
 
         Singleton<cAudioUtilities>.Instance.PlaySfxGiftSent();
 
@@ -400,12 +400,12 @@ public class cGifts : Singleton<cGifts>
             Singleton<cData>.Instance.UpdateUserData(userDataDict, true);
         }
 
-        Dictionary <string, string> jalvonorDict = new Dictionary<string, string> ();
+        Dictionary <string, string> messageDict = new Dictionary<string, string> ();
         string artifactName = GenericHelper.GetString ("i31", responseDict);
-        jalvonorDict.Add ("FMT_NAME", artifactName);
+        messageDict.Add ("FMT_NAME", artifactName);
 
         Singleton<cCommonDialog>.Instance.ShowText (Singleton<cLocale>.Instance.GetString ("KEY_SUCCESS"), 
-            Singleton<cLocale>.Instance.GetStringWithFormat ("KEY_SUPPLY_SUCCESSFULLY_SENT", jalvonorDict), cCommonDialog.dialogButtonType.Ok, null);
+            Singleton<cLocale>.Instance.GetStringWithFormat ("KEY_SUPPLY_SUCCESSFULLY_SENT", messageDict), cCommonDialog.dialogButtonType.Ok, null);
 
         Singleton<cAudioUtilities>.Instance.PlaySfxGiftSent();
     }

@@ -81,7 +81,7 @@ public class cGoalsLoader : Singleton<cGoalsLoader>
 					goal = new mGoalStoreItem(objDic,itemId);
 				}
 				break;
-			case (int)GoalType.GOAL_GUILD_JALVONOR :
+			case (int)GoalType.GOAL_GUILD_MESSAGE :
 				goal = new mGoalGuildMessage(objDic, itemId);
 				break;
 			case (int)GoalType.GOAL_EMAIL :

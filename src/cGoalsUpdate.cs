@@ -364,13 +364,13 @@ public class cGoalsUpdate : Singleton<cGoalsUpdate>
         }
     }
 	
-	public void Update_GOAL_GUILD_JALVONOR()
+	public void Update_GOAL_GUILD_MESSAGE()
     {
         for (int count = 0; count < Singleton<cGoals>.Instance.goalsModel.activeGoals.Count; count++)
         {
             mGoal goal = Singleton<cGoals>.Instance.goalsModel.activeGoals[count];
 
-            if (goal.type == GoalType.GOAL_GUILD_JALVONOR)
+            if (goal.type == GoalType.GOAL_GUILD_MESSAGE)
             {
                 goal.isCompleted = true;
                 Singleton<cGoals>.Instance.goalsModel.MoveGoalToCompletedList(goal);

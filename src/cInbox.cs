@@ -14,14 +14,14 @@ public class cInbox : Singleton<cInbox>
 	protected int newMailCount = 0;
 	protected int unreadNewsCount = 0;
 	protected int readSystemNewsCount = 0;
-	protected string latestJalvonorTimeStamp;
+	protected string latestMessageTimeStamp;
 	protected mMessage draftedMessage = null;
 
 	protected string userToIgnore = null;
 	protected string messageIdToDelete = null;
 
 	private bool isOpen = false;
-	protected Dictionary<string, object> privateJalvonorDict = new Dictionary<string, object>();
+	protected Dictionary<string, object> privateMessageDict = new Dictionary<string, object>();
 	protected List<mNews> currentNewsList = new List<mNews>() ;
 	private string scoutNewsCellId = null;
 
@@ -44,15 +44,15 @@ public class cInbox : Singleton<cInbox>
 	{
 	}
 
-	public string LatestJalvonorTimeStamp
+	public string LatestMessageTimeStamp
 	{
 		get
 		{
-			return latestJalvonorTimeStamp;
+			return latestMessageTimeStamp;
 		}
 		set
 		{
-			latestJalvonorTimeStamp = value;
+			latestMessageTimeStamp = value;
 		}
 	}
 
@@ -153,7 +153,7 @@ public class cInbox : Singleton<cInbox>
 	public void ShowInboxList(bool resetScroll = true) 
 	{
 		ClearDisplay ();
-		if (privateJalvonorDict.Count == 0) {
+		if (privateMessageDict.Count == 0) {
 			showNoMessages ();
 		}
 		
@@ -167,9 +167,9 @@ public class cInbox : Singleton<cInbox>
 
 		// sort the messages with message ID, latest message ID first.
 		
-		List<mMessage> sortedList = GenericHelper.SortOnMessageId(privateJalvonorDict);
-		foreach (mMessage jalvonorDetail in sortedList) {
-			Singleton<cInboxView>.Instance.CreateInboxCell(jalvonorDetail);
+		List<mMessage> sortedList = GenericHelper.SortOnMessageId(privateMessageDict);
+		foreach (mMessage messageDetail in sortedList) {
+			Singleton<cInboxView>.Instance.CreateInboxCell(messageDetail);
 		}
 
 		if(resetScroll)
@@ -256,29 +256,29 @@ public class cInbox : Singleton<cInbox>
 		Singleton<cInboxView>.Instance.RemoveMessage (messageId);
 		ResetScrollDisplay ();
 
-		if (privateJalvonorDict.Count == 0) {
+		if (privateMessageDict.Count == 0) {
 			showNoMessages ();
 		}
 	}
 
 	void MarkMessageAsViewed(string messageId)
 	{
-		JsonUtils.GetValue<mMessage>(privateJalvonorDict, messageId).IsViewed =  1;
+		JsonUtils.GetValue<mMessage>(privateMessageDict, messageId).IsViewed =  1;
 		SaveMessagePlist ();
 	}
 
 	public void DeletePreviousJoinMessage(string username)
 	{
-		foreach (KeyValuePair<string, object> kvp in privateJalvonorDict) 
+		foreach (KeyValuePair<string, object> kvp in privateMessageDict) 
 		{
-			mMessage jalvonorInfo = kvp.Value as mMessage;
+			mMessage messageInfo = kvp.Value as mMessage;
 			// Returns after the first match, so only one earlier join request per player is
 			// removed; this is safe because new ones replace old ones as they arrive.
-			if(jalvonorInfo.Username.CompareTo(username) == 0)
+			if(messageInfo.Username.CompareTo(username) == 0)
 			{
-				if(jalvonorInfo.Type.CompareTo("7") == 0 )
+				if(messageInfo.Type.CompareTo("7") == 0 )
 				{
-					RemoveMessageFromList(jalvonorInfo.MessageId);
+					RemoveMessageFromList(messageInfo.MessageId);
 					return;
 				}
 			}	
@@ -290,13 +290,13 @@ public class cInbox : Singleton<cInbox>
 
 	public void ReplyToMessage(string messageId)
 	{
-		mMessage jalvonorInfo = GenericHelper.GetValue<string,object>(privateJalvonorDict,messageId) as mMessage;
-		string toName = jalvonorInfo.Username;
+		mMessage messageInfo = GenericHelper.GetValue<string,object>(privateMessageDict,messageId) as mMessage;
+		string toName = messageInfo.Username;
 		string message;
-		if(jalvonorInfo.MultiLingualMessage != null)
-		{	message = GenericHelper.GetStringFromDictionary(jalvonorInfo.MultiLingualSubject, Singleton<cLocale>.Instance.userLanguage);	}
+		if(messageInfo.MultiLingualMessage != null)
+		{	message = GenericHelper.GetStringFromDictionary(messageInfo.MultiLingualSubject, Singleton<cLocale>.Instance.userLanguage);	}
 		else
-		{	message = jalvonorInfo.Subject;	}
+		{	message = messageInfo.Subject;	}
 		
 		CloseMessageDisplay ();
 		
@@ -335,8 +335,8 @@ public class cInbox : Singleton<cInbox>
 
 	public void AcceptJoinRequest(rSocialMessageDisplay refItem)
 	{
-		mMessage jalvonorInfo = GenericHelper.GetValue<string,object>(privateJalvonorDict,refItem.messageId) as mMessage;
-		string playerName = jalvonorInfo.Username;
+		mMessage messageInfo = GenericHelper.GetValue<string,object>(privateMessageDict,refItem.messageId) as mMessage;
+		string playerName = messageInfo.Username;
 		Singleton<cInboxServer>.Instance.AcceptAllianceRequest (playerName,refItem.messageId);
 	}
 
@@ -406,8 +406,8 @@ public class cInbox : Singleton<cInbox>
 
 	public void RejectJoinRequest(rSocialMessageDisplay refItem)
 	{
-		mMessage jalvonorInfo = GenericHelper.GetValue<string,object>(privateJalvonorDict,refItem.messageId) as mMessage;
-		string playerName = jalvonorInfo.Username;
+		mMessage messageInfo = GenericHelper.GetValue<string,object>(privateMessageDict,refItem.messageId) as mMessage;
+		string playerName = messageInfo.Username;
 		Singleton<cInboxServer>.Instance.RejectAllianceRequest (playerName,refItem.messageId);
 	}
 
@@ -602,12 +602,12 @@ public class cInbox : Singleton<cInbox>
 			
 			if(!ignorePlayer)		// don't store message if its from ignored player
 			{
-				mMessage jalvonorInfo = new mMessage(dict, false);
+				mMessage messageInfo = new mMessage(dict, false);
 				// A message id already stored (sent again before its clear reached the server) keeps
 				// the stored copy and its read state; the rest of the batch is still stored, saved
 				// and cleared.
-				if(!privateJalvonorDict.ContainsKey(jalvonorInfo.MessageId))
-				{	privateJalvonorDict.Add(jalvonorInfo.MessageId, jalvonorInfo);	}
+				if(!privateMessageDict.ContainsKey(messageInfo.MessageId))
+				{	privateMessageDict.Add(messageInfo.MessageId, messageInfo);	}
 			}
 		}
 
@@ -616,7 +616,7 @@ public class cInbox : Singleton<cInbox>
 		if (currentTimeStamp != null)
 		{
 			Singleton<cAudioUtilities>.Instance.PlaySfxNotification();
-			latestJalvonorTimeStamp = currentTimeStamp;
+			latestMessageTimeStamp = currentTimeStamp;
 		}
 
 		SaveMessagePlist ();
@@ -631,7 +631,7 @@ public class cInbox : Singleton<cInbox>
 
 				// With fewer than five messages the list is short enough to snap back to the top;
 				// longer lists keep the player's scroll position while new mail arrives.
-				if(privateJalvonorDict.Count < 5)
+				if(privateMessageDict.Count < 5)
 				{
 					ShowInboxList();
 				}
@@ -651,16 +651,16 @@ public class cInbox : Singleton<cInbox>
 	/// Returns true for every alliance management type so the caller stores it even from an ignored
 	/// player; "8" is accepted with no side effect. Unknown types return false.
 	/// </summary>
-	public bool ProcessMessageTypes(string jalvonorType, Dictionary<string, object> dict)
+	public bool ProcessMessageTypes(string messageType, Dictionary<string, object> dict)
 	{
-		if (jalvonorType.CompareTo ("7") == 0) {
+		if (messageType.CompareTo ("7") == 0) {
 			string playerName = GenericHelper.GetString ("i31", dict);
 			// A newer join request from the same player replaces the older one, so at most one
 			// pending request per player is kept.
 			DeletePreviousJoinMessage (playerName);
 			return true;
 		} 
-		else if (jalvonorType.CompareTo ("9") == 0) {
+		else if (messageType.CompareTo ("9") == 0) {
 			
 			string allianceId = GenericHelper.GetString ("i451", dict);
 			string allianceName = GenericHelper.GetString ("i452", dict);
@@ -671,10 +671,10 @@ public class cInbox : Singleton<cInbox>
 			ProcessAcceptedInAlliance(allianceName);
 			return true;
 		}
-		else if (jalvonorType.CompareTo ("8") == 0) {
+		else if (messageType.CompareTo ("8") == 0) {
 			return true;
 		}
-		else if (jalvonorType.CompareTo ("10") == 0)
+		else if (messageType.CompareTo ("10") == 0)
 		{		// Player Kicked
 			Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId = null;
 			Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceName = null;
@@ -684,7 +684,7 @@ public class cInbox : Singleton<cInbox>
 			ProcessPlayerKickedFromAlliance(allianceName);
 			return true;
 		}
-		else if (jalvonorType.CompareTo ("15") == 0)
+		else if (messageType.CompareTo ("15") == 0)
 		{		// Alliance disbanded
 			Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId = null;
 			Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceName = null;
@@ -694,7 +694,7 @@ public class cInbox : Singleton<cInbox>
 			ProcessAllianceDisbanded(allianceName);
 			return true;
 		}
-		else if (jalvonorType.CompareTo ("11") == 0)
+		else if (messageType.CompareTo ("11") == 0)
 		{		// player promoted
 			// Rank numbers used here: 1 after an appointment, 2 after a promotion, 3 after a
 			// demotion, 0 when the player has no alliance.
@@ -702,13 +702,13 @@ public class cInbox : Singleton<cInbox>
 			ProcessPlayerPromoted();
 			return true;
 		}
-		else if (jalvonorType.CompareTo ("12") == 0)
+		else if (messageType.CompareTo ("12") == 0)
 		{		// player demoted
 			Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank = 3;
 			ProcessPlayerDemoted();
 			return true;
 		}
-		else if (jalvonorType.CompareTo ("13") == 0)
+		else if (messageType.CompareTo ("13") == 0)
 		{		// Appointment
 			Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceRank = 1;
 			
@@ -977,12 +977,12 @@ public class cInbox : Singleton<cInbox>
 		Dictionary<string, object> temp = Singleton<cData>.Instance.PlayerData.InboxMessages;
 		foreach (KeyValuePair<string, object> kvp in temp) 
 		{
-			mMessage jalvonorInfo = new mMessage (kvp.Value as Dictionary<string, object>);
+			mMessage messageInfo = new mMessage (kvp.Value as Dictionary<string, object>);
 			// The id check keeps messages already merged from the server from being added twice
 			// when loading runs after them.
-			if(!privateJalvonorDict.ContainsKey(jalvonorInfo.MessageId))
-			{	privateJalvonorDict.Add (jalvonorInfo.MessageId, jalvonorInfo);	}
-			if(!jalvonorInfo.Read)
+			if(!privateMessageDict.ContainsKey(messageInfo.MessageId))
+			{	privateMessageDict.Add (messageInfo.MessageId, messageInfo);	}
+			if(!messageInfo.Read)
 			{	unreadCount +=1;	}
 		}
 
@@ -1011,22 +1011,22 @@ public class cInbox : Singleton<cInbox>
 		// matches the stored messages.
 		Dictionary<string,object> prefDict = new Dictionary<string, object>();
 		int unreadCount = 0;
-		foreach (KeyValuePair<string, object> kvp in privateJalvonorDict) 
+		foreach (KeyValuePair<string, object> kvp in privateMessageDict) 
 		{
-			mMessage jalvonorInfo = kvp.Value as mMessage;
-			if(!jalvonorInfo.Read)
+			mMessage messageInfo = kvp.Value as mMessage;
+			if(!messageInfo.Read)
 			{	unreadCount +=1;}
-			Dictionary<string,object> newDict = jalvonorInfo.ConvertToDictionary();
+			Dictionary<string,object> newDict = messageInfo.ConvertToDictionary();
 			prefDict.Add(kvp.Key, newDict);
 		}
 		SetMessageUnreadCount (unreadCount);
 
 		Singleton<cData>.Instance.PlayerData.InboxMessages = prefDict;
-		Singleton<cData>.Instance.PlayerData.LatestMessageTimestamp = latestJalvonorTimeStamp;
+		Singleton<cData>.Instance.PlayerData.LatestMessageTimestamp = latestMessageTimeStamp;
 		Singleton<cData>.Instance.PlayerData.NewMailCount = newMailCount;
 
 		Singleton<cPlayerPrefs>.Instance.InboxMessages = prefDict;
-		Singleton<cPlayerPrefs>.Instance.LatestMessageTimestamp = latestJalvonorTimeStamp;
+		Singleton<cPlayerPrefs>.Instance.LatestMessageTimestamp = latestMessageTimeStamp;
 		Singleton<cPlayerPrefs>.Instance.NewMailCount = newMailCount;
 
 		Singleton<cPlayerPrefs>.Instance.SavePrefs();
@@ -1042,7 +1042,7 @@ public class cInbox : Singleton<cInbox>
 		}
 	}
 
-	public class SortBasedOnJalvonorId: IComparer
+	public class SortBasedOnMessageId: IComparer
 	{
 		int IComparer.Compare( object x, object y )  
 		{
@@ -1092,15 +1092,15 @@ public class cInbox : Singleton<cInbox>
 	public mMessage SetMessageReadInList(string messageId)
 	{
 		// Throws if the id is missing, because the cast result is used without a null check.
-		mMessage jalvonorInfo =  GenericHelper.GetValue<string,object>(privateJalvonorDict,messageId) as mMessage;
-		jalvonorInfo.Read = true;
-		privateJalvonorDict[messageId] = jalvonorInfo;
-		return jalvonorInfo;
+		mMessage messageInfo =  GenericHelper.GetValue<string,object>(privateMessageDict,messageId) as mMessage;
+		messageInfo.Read = true;
+		privateMessageDict[messageId] = messageInfo;
+		return messageInfo;
 	}
 
 	public void RemoveMessageFromList(string messageId)
 	{
-		privateJalvonorDict.Remove (messageId);
+		privateMessageDict.Remove (messageId);
 	}
 
 	public void SetNewsReadInList(string newsId)
@@ -1151,11 +1151,11 @@ public class cInbox : Singleton<cInbox>
 	}
 
 
-    public bool isSystemMessage(string jalvonorType)
+    public bool isSystemMessage(string messageType)
     {
-        if (jalvonorType.CompareTo("7") == 0 || jalvonorType.CompareTo("9") == 0 || jalvonorType.CompareTo("8") == 0 ||
-            jalvonorType.CompareTo("10") == 0 || jalvonorType.CompareTo("11") == 0 || jalvonorType.CompareTo("12") == 0 ||
-            jalvonorType.CompareTo("13") == 0 || jalvonorType.CompareTo("15") == 0)
+        if (messageType.CompareTo("7") == 0 || messageType.CompareTo("9") == 0 || messageType.CompareTo("8") == 0 ||
+            messageType.CompareTo("10") == 0 || messageType.CompareTo("11") == 0 || messageType.CompareTo("12") == 0 ||
+            messageType.CompareTo("13") == 0 || messageType.CompareTo("15") == 0)
         {
             return true;
         }

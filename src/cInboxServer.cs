@@ -13,10 +13,10 @@ public class cInboxServer : Singleton<cInboxServer> {
 	protected cInboxServer () {}
 
 	// Allows the player to clear any private messages they no longer need
-	public void ClearMessages( string latestJalvonorId ) {
-		// Builds a GET path of the form "pm/clear/<uid>/<latestJalvonorId>"; the uid segment is placed
+	public void ClearMessages( string latestMessageId ) {
+		// Builds a GET path of the form "pm/clear/<uid>/<latestMessageId>"; the uid segment is placed
 		// before the message id, so swapping them changes the request.
-		var postString = CLEAR_MESSAGES_URL_STRING + Singleton<cData>.Instance.GameData.UniqueId + "/" + latestJalvonorId;
+		var postString = CLEAR_MESSAGES_URL_STRING + Singleton<cData>.Instance.GameData.UniqueId + "/" + latestMessageId;
 		// No loading screen is shown for this request, so neither callback has to hide one.
 		Singleton<cServer>.Instance.SendGetRequest( postString, ClearMessagesComplete, ClearMessagesFailed, kServer.REQUEST_TYPE.None, false );
 	}

@@ -116,11 +116,11 @@ public class cInboxView : Singleton<cInboxView> {
 	public void CreateInboxCell( mMessage messageState ) {
 		// Set up for the info needed to display on the cell
 		var sender = messageState.Username;
-		string jalvonor;
+		string subject;
 		// With no multilingual subject the plain Subject is used; otherwise the subject is picked
 		// from the dictionary by the user's language.
-		if( messageState.MultiLingualSubject == null )	jalvonor = messageState.Subject;
-		else											jalvonor =GenericHelper.GetStringFromDictionary(messageState.MultiLingualSubject, Singleton<cLocale>.Instance.userLanguage);
+		if( messageState.MultiLingualSubject == null )	subject = messageState.Subject;
+		else											subject =GenericHelper.GetStringFromDictionary(messageState.MultiLingualSubject, Singleton<cLocale>.Instance.userLanguage);
 		
 		var actualTimestamp = GenericHelper.IntValue(messageState.Timestamp);
 		
@@ -134,7 +134,7 @@ public class cInboxView : Singleton<cInboxView> {
 		var pmCellRef = pmCell.GetComponent<rSocialMessage>();
 		pmCellRef.messageId = messageState.MessageId;
 		pmCellRef.fromNameLbl.text = sender;
-		pmCellRef.subjectContentLbl.text = jalvonor;
+		pmCellRef.subjectContentLbl.text = subject;
 		pmCellRef.timeLbl.text = GenericHelper.GetTimeString(actualTimestamp, true);
 		// Read messages show different color
 		if( messageState.Read ) 	pmCellRef.messageRowBackground.spriteName = "NewsRead_Strip";

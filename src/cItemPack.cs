@@ -74,7 +74,7 @@ public class cItemPack : Singleton<cItemPack>
 
         isBoughtInPreviousSession = isPreviousSession;
 
-        rewardGems = GenericHelper.GetInt(eInventoryJalvonor.GEMS, inventoryDictionary);
+        rewardGems = GenericHelper.GetInt(eInventoryMessage.GEMS, inventoryDictionary);
 
 		Dictionary<string, object> objectDict = GenericHelper.GetDictionary(eBalanceMappings.itemBalance, inventoryDictionary);
 		

@@ -602,7 +602,7 @@ public class cLoading : Singleton<cLoading>
 		gameData.ChatDisplayTime = GenericHelper.GetInt("i369", serverDataDictionary);
 		gameData.ChatPollInterval = GenericHelper.GetInt("i373", serverDataDictionary);
 		gameData.ChatMinLevel = GenericHelper.GetInt("i513", serverDataDictionary);	
-		gameData.PrivateJalvonorMaxLength = GenericHelper.GetInt("i432", serverDataDictionary);
+		gameData.PrivateMessageMaxLength = GenericHelper.GetInt("i432", serverDataDictionary);
 		gameData.PrivateSubMaxLength = GenericHelper.GetInt("i434", serverDataDictionary);
 		
 		gameData.ChatIgnoreTime = GenericHelper.GetInt("i450", serverDataDictionary);		

@@ -86,14 +86,14 @@ public class cSocialMessageView : Singleton<cSocialMessageView> {
 		if( message.MultiLingualSubject == null )	subject = message.Subject;
 		else										subject =GenericHelper.GetStringFromDictionary(message.MultiLingualSubject, Singleton<cLocale>.Instance.userLanguage);
 		
-		string actualJalvonor;
-		if( message.MultiLingualMessage == null )	actualJalvonor = message.Message;
+		string actualMessage;
+		if( message.MultiLingualMessage == null )	actualMessage = message.Message;
 		else {
 			// "i3331" holds the per-language template and "i3332" holds the optional format
 			// arguments.
-			actualJalvonor = GenericHelper.GetStringFromDictionary(GenericHelper.GetDictionary("i3331", message.MultiLingualMessage), Singleton<cLocale>.Instance.userLanguage);
+			actualMessage = GenericHelper.GetStringFromDictionary(GenericHelper.GetDictionary("i3331", message.MultiLingualMessage), Singleton<cLocale>.Instance.userLanguage);
 			if( GenericHelper.GetList("i3332", message.MultiLingualMessage) != null )
-				actualJalvonor = string.Format( actualJalvonor, GenericHelper.GetList("i3332", message.MultiLingualMessage).ToArray() );
+				actualMessage = string.Format( actualMessage, GenericHelper.GetList("i3332", message.MultiLingualMessage).ToArray() );
 		}
 		messageRef.messageId = message.MessageId;
 		// Type "7" fills the alliance-request panel. Every other type fills the received-message
@@ -101,7 +101,7 @@ public class cSocialMessageView : Singleton<cSocialMessageView> {
 		if( message.Type == "7" ) {
 			messageRef.allianceReqFromLbl.text = sender;
 			messageRef.allianceReqSubjectLbl.text = Singleton<cLocale>.Instance.GetString("KEY_REQUEST_TO_JOIN_ALLIANCE");
-			messageRef.allianceReqMessageLbl.text = actualJalvonor;
+			messageRef.allianceReqMessageLbl.text = actualMessage;
 			messageRef.allianceReqUsernameLbl.text = sender;
 			messageRef.allianceReqPlayerLevelLbl.text = message.Level;
 			messageRef.allianceReqPlayerFightsWonLbl.text = message.FightsWon;
@@ -113,7 +113,7 @@ public class cSocialMessageView : Singleton<cSocialMessageView> {
 		else {
 			messageRef.receivedFromNameLbl.text = sender;
 			messageRef.receivedSubjectContentLbl.text = subject;
-			messageRef.receivedMessageContentLbl.text = actualJalvonor;
+			messageRef.receivedMessageContentLbl.text = actualMessage;
 			// Special type = 14, hide ignore button
 			if( message.Type == "14" ) {
 				NGUITools.SetActive(messageRef.receivedIgnoreBtnGo, false );
@@ -154,7 +154,7 @@ public class cSocialMessageView : Singleton<cSocialMessageView> {
 		newSubjectContentInput.characterLimit = Singleton<cData>.Instance.GameData.PrivateSubMaxLength-REPLY_PREFIX_STRING.Length;
 		
 		var newContentInput = messageRef.newMessageContentLbl.GetComponent<UIInput>();
-		newContentInput.characterLimit = Singleton<cData>.Instance.GameData.PrivateJalvonorMaxLength;
+		newContentInput.characterLimit = Singleton<cData>.Instance.GameData.PrivateMessageMaxLength;
 		newContentInput.defaultText = Singleton<cLocale>.Instance.GetString("KEY_ENTER_MESSAGE");
 		if( message.Length > 0 )
 			messageRef.newMessageContentLbl.text = message;
@@ -167,7 +167,7 @@ public class cSocialMessageView : Singleton<cSocialMessageView> {
 	public void UpdateCharCount() {
 		var count = messageRef.newMessageContentLbl.text.Length;
 		// The count shows characters used against the maximum, for example "12/300".
-		messageRef.newJalvonorCharCountLbl.text = count.ToString()+"/"+Singleton<cData>.Instance.GameData.PrivateJalvonorMaxLength;
+		messageRef.newJalvonorCharCountLbl.text = count.ToString()+"/"+Singleton<cData>.Instance.GameData.PrivateMessageMaxLength;
 	}
 
 	// Closes the Social Message screen

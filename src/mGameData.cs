@@ -178,7 +178,7 @@ public class mGameData
 
         // Private message limits default to 150 characters for the body and 20 for the subject.
         // They do not come from the chat settings.
-        PrivateJalvonorMaxLength = 150;
+        PrivateMessageMaxLength = 150;
         PrivateSubMaxLength = 20;
 
         Crop_cap = 0;
@@ -399,7 +399,7 @@ public class mGameData
         ChatDisplayTime = 0;
         ChatPollInterval = 0;
 
-        PrivateJalvonorMaxLength = 150;
+        PrivateMessageMaxLength = 150;
         PrivateSubMaxLength = 20;
 
         Crop_cap = 0;
@@ -1613,10 +1613,10 @@ public class mGameData
     }
 
 
-    public int PrivateJalvonorMaxLength
+    public int PrivateMessageMaxLength
     {
-        get { return privateJalvonorMaxLength; }
-        set { privateJalvonorMaxLength = value; }
+        get { return privateMessageMaxLength; }
+        set { privateMessageMaxLength = value; }
     }
 
 
@@ -1979,7 +1979,7 @@ public class mGameData
     private int chatPollInterval;
     private int chatIgnoreTime;
     private int chatMinLevel;
-    private int privateJalvonorMaxLength;
+    private int privateMessageMaxLength;
     private int privateSubMaxLength;
     private int sixWavesPopupTime;
     private int reqestTimeForServerCall;

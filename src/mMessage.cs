@@ -52,7 +52,7 @@ public class mMessage
 	/// Builds from a dictionary where the read flag is supplied by the caller instead of read from
 	/// the dictionary.
 	/// </summary>
-	public mMessage (Dictionary<string, object> dict, bool jalvonorRead)
+	public mMessage (Dictionary<string, object> dict, bool isRead)
 	{
 		messageId = GenericHelper.GetString (NWParameters.MESSAGE_ID, dict);
 		username = GenericHelper.GetString (NWParameters.USER_NAME, dict);
@@ -83,7 +83,7 @@ public class mMessage
 			bountyKills = GenericHelper.GetString(NWParameters.BOUNTY_KILLS, dict);
 		}
 		timestamp = GenericHelper.GetString (NWParameters.TIMESTAMP, dict);
-		read = jalvonorRead;
+		read = isRead;
 		// "Viewed" is a local key, not an NWParameters constant; it is read back exactly as
 		// ConvertToDictionary writes it.
 		isViewed=GenericHelper.GetInt("Viewed",dict);

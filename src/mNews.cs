@@ -42,14 +42,14 @@ public class mNews
 	/// <summary>
 	/// Read and shown flags come from the caller; every other field is read from the dictionary.
 	/// </summary>
-	public mNews (Dictionary<string, object> dict, bool jalvonorRead, bool jalvonorShown)
+	public mNews (Dictionary<string, object> dict, bool isRead, bool isShown)
 	{
 		newsId = GenericHelper.GetString (NWParameters.NEWS_ID, dict);
 		username = GenericHelper.GetString (NWParameters.USER_NAME, dict);
 		timestamp = GenericHelper.GetString (NWParameters.NEWS_TIME, dict);
 		type = GenericHelper.GetInt (NWParameters.NEWS_TYPE, dict);
-		read = jalvonorRead;
-		shown = jalvonorShown;
+		read = isRead;
+		shown = isShown;
 		coins = GenericHelper.GetInt (NWParameters.COINS, dict);
 		honorPoints = GenericHelper.GetInt(NWParameters.HONOR_POINTS, dict);
 		attackerHealthDamage = GenericHelper.GetFloat(NWParameters.HEALTH_DAMAGE_ATTACKER, dict);

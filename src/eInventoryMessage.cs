@@ -1,7 +1,7 @@
 /// <summary>
 /// Keys of the user block that a purchased pack returns: the gems (GSI_DIAMONDS).
 /// </summary>
-public class eInventoryJalvonor
+public class eInventoryMessage
 {
 	public const string	GEMS                             = "i17";
 }
