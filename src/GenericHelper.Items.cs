@@ -15,7 +15,7 @@ public static partial class GenericHelper
 			return false;
 
 		int itemType = isoObject.ItemType;
-		return (itemType == 6 || itemType == 7 || itemType == 12 || itemType == 20);
+		return (itemType == kServer.TYPE_WEAPONS || itemType == kServer.TYPE_ARMOR || itemType == kServer.TYPE_BOOSTS || itemType == kServer.TYPE_VEHICLE);
 	}
 
 	/// <summary>

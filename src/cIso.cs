@@ -194,18 +194,18 @@ public class cIso : Singleton<cIso>
 		item.TimeStamp = GenericHelper.GetInt(kIso.ISO_OBJ_TIME_STAMP, itemInfo);
 		item.OwnedCount = GenericHelper.GetInt(kIso.ISO_OBJ_OWNED_COUNT, itemInfo);
 		item.IsStored = GenericHelper.GetBool(kIso.ISO_OBJ_IS_STORED, itemInfo);
-		item.CropItemID = itemInfo.ContainsKey("cropItemID") ? GenericHelper.IntValue(itemInfo["cropItemID"]) : GenericHelper.IntValue(EMPTY_CROP_ID);
-		if (itemInfo.ContainsKey("cropTimeStamp"))
+		item.CropItemID = itemInfo.ContainsKey(kServer.CW_CROP_ITEM_ID) ? GenericHelper.IntValue(itemInfo[kServer.CW_CROP_ITEM_ID]) : GenericHelper.IntValue(EMPTY_CROP_ID);
+		if (itemInfo.ContainsKey(kServer.CW_CROP_TIME_STAMP))
 		{
-			item.CropTimeStamp = GenericHelper.IntValue(itemInfo["cropTimeStamp"]);
+			item.CropTimeStamp = GenericHelper.IntValue(itemInfo[kServer.CW_CROP_TIME_STAMP]);
 		}
-		if (itemInfo.ContainsKey("currentUpgradeLevel"))
+		if (itemInfo.ContainsKey(kServer.CW_CURRENT_UPGRADE_LEVEL))
 		{
-			item.CurrentUpgradeLevel = GenericHelper.IntValue(itemInfo["currentUpgradeLevel"]);
+			item.CurrentUpgradeLevel = GenericHelper.IntValue(itemInfo[kServer.CW_CURRENT_UPGRADE_LEVEL]);
 		}
-		if (itemInfo.ContainsKey("opsApplied"))
+		if (itemInfo.ContainsKey(kServer.CW_OPS_APPLIED))
 		{
-			item.OpsAppliedType = GenericHelper.IntValue(itemInfo["opsApplied"]);
+			item.OpsAppliedType = GenericHelper.IntValue(itemInfo[kServer.CW_OPS_APPLIED]);
 		}
 		Dictionary<string, object> displayInfo = GenericHelper.GetDictionary(kIso.ISO_OBJ_DISPLAY_INFO, itemInfo);
 		if (displayInfo != null && displayInfo.ContainsKey(kIso.ISO_OBJ_REGION_ID))
@@ -350,7 +350,7 @@ public class cIso : Singleton<cIso>
 		if (itemInfo == null)
 		{
 			itemInfo = new Dictionary<string, object>();
-			itemInfo[kIso.ISO_OBJ_CATALOG_NAME] = "LiveCatalog.plist";
+			itemInfo[kIso.ISO_OBJ_CATALOG_NAME] = kServer.LIVE_CATALOG_NAME;
 			inventory[isoObject.InstanceId] = itemInfo;
 		}
 		if (displayInfo == null || isoObject.IsStored)
@@ -367,9 +367,9 @@ public class cIso : Singleton<cIso>
 		itemInfo[kIso.ISO_OBJ_TIME_STAMP] = isoObject.TimeStamp;
 		itemInfo[kIso.ISO_OBJ_IS_STORED] = isoObject.IsStored;
 		itemInfo[kIso.ISO_OBJ_OWNED_COUNT] = isoObject.OwnedCount;
-		itemInfo["cropItemID"] = isoObject.CropItemID;
-		itemInfo["cropTimeStamp"] = isoObject.CropTimeStamp;
-		itemInfo["currentUpgradeLevel"] = isoObject.CurrentUpgradeLevel;
+		itemInfo[kServer.CW_CROP_ITEM_ID] = isoObject.CropItemID;
+		itemInfo[kServer.CW_CROP_TIME_STAMP] = isoObject.CropTimeStamp;
+		itemInfo[kServer.CW_CURRENT_UPGRADE_LEVEL] = isoObject.CurrentUpgradeLevel;
 		itemInfo[kIso.ISO_OBJ_DISPLAY_INFO] = displayInfo;
 	}
 

@@ -85,7 +85,7 @@ public class cLoadingServer : Singleton<cLoadingServer>
 		// The new instance is dropped at once; data refers to the shared game data, so edits below
 		// change it directly.
 		data = Singleton<cData>.Instance.GameData;
-		string nFileName = System.IO.Path.Combine (Singleton<cData>.Instance.GameData.DocumentsDirectory, "LiveCatalog.plist");
+		string nFileName = System.IO.Path.Combine (Singleton<cData>.Instance.GameData.DocumentsDirectory, kServer.LIVE_CATALOG_NAME);
 		data.LiveCatalogDictionary = (Dictionary<string, object>)PlistCS.Plist.readPlist (nFileName);
 		// A second read gives a separate dictionary to iterate, since the live one is modified
 		// inside the loop.

@@ -83,11 +83,11 @@ public class cLocale : Singleton<cLocale>
         switch (selectedLang)
         {
             case (int)SystemLanguage.English:
-                userLanguage = "lang_english";
+                userLanguage = kGlobalConstants.LANGUAGE_KEY_ENGLISH;
                 break;
 
             case (int)SystemLanguage.Chinese:
-                userLanguage = "lang_chinese";
+                userLanguage = kGlobalConstants.LANGUAGE_KEY_CHINESE;
                 break;
 
             case (int)SystemLanguage.French:
@@ -307,7 +307,7 @@ public class cLocale : Singleton<cLocale>
         else if(selectedLang == (int)SystemLanguage.Chinese)
         {
             // Throws if the dictionary has no "lang_chinese" entry.
-            return multiLingialDictionary["lang_chinese"].ToString();
+            return multiLingialDictionary[kGlobalConstants.LANGUAGE_KEY_CHINESE].ToString();
         }
         return "N/A";
     }
@@ -326,11 +326,11 @@ public class cLocale : Singleton<cLocale>
         }
         if (selectedLang == (int)SystemLanguage.English)
         {
-            return multiLingialDictionary["lang_english"].ToString();
+            return multiLingialDictionary[kGlobalConstants.LANGUAGE_KEY_ENGLISH].ToString();
         }
         else if (selectedLang == (int)SystemLanguage.Chinese)
         {
-            return multiLingialDictionary["lang_chinese"].ToString();
+            return multiLingialDictionary[kGlobalConstants.LANGUAGE_KEY_CHINESE].ToString();
         }
         return "N/A";
     }
