@@ -39,7 +39,7 @@ public class cGiftsServer : Singleton<cGiftsServer>
 		string url = SENDGIFT_URL_STRING + chatIntegration.ToString() + "/" + toggleSuccessfulStatus;
 		Dictionary<string, string> unEncryptedData = new Dictionary<string, string>();
 		unEncryptedData.Add ("player_name", username);
-		unEncryptedData.Add ("uid",(string) Singleton<cData>.Instance.GameData.UniqueId);
+		unEncryptedData.Add ("uid",Singleton<cData>.Instance.GameData.UniqueId);
 
 		
 		Singleton<cServer>.Instance.SendPostRequest(url, unEncryptedData, this.SendGiftComplete, SendGiftFailed,kServer.REQUEST_TYPE.None,false);
@@ -77,7 +77,7 @@ public class cGiftsServer : Singleton<cGiftsServer>
 
 		Dictionary<string, string> unEncryptedData = new Dictionary<string, string>();
 		unEncryptedData.Add ("player_name", username);
-		unEncryptedData.Add ("uid", (string) Singleton<cData>.Instance.GameData.UniqueId);
+		unEncryptedData.Add ("uid", Singleton<cData>.Instance.GameData.UniqueId);
 
 		
 		Singleton<cServer>.Instance.SendPostRequest(url, unEncryptedData, this.SendSupplyComplete, SendSupplyFailed,kServer.REQUEST_TYPE.None,false);		

@@ -622,7 +622,7 @@ public class cLoading : Singleton<cLoading>
 		
 		// Fields divided by 100 arrive as whole percentages, so 25 becomes 0.25. Fields without
 		// the division are used as sent.
-		opsData.Energy_to_xp_ratio = (float)GenericHelper.GetFloat("i375", serverDataDictionary)/100;
+		opsData.Energy_to_xp_ratio = GenericHelper.GetFloat("i375", serverDataDictionary)/100;
 		
 		opsData.Asn_energy_cost = GenericHelper.GetFloat("i376", serverDataDictionary);
 		opsData.Asn_min_mob_size = GenericHelper.GetFloat("i377", serverDataDictionary);
@@ -638,23 +638,23 @@ public class cLoading : Singleton<cLoading>
 		opsData.Hst_income_steal_ratio = GenericHelper.GetFloat("i383", serverDataDictionary)/100;
 		opsData.Hst_bld_size_min = GenericHelper.GetFloat("i384", serverDataDictionary);
 		opsData.Hst_bld_size_max = GenericHelper.GetFloat("i385", serverDataDictionary);
-		opsData.Hst_size_factor_min = (float)GenericHelper.GetFloat("i386", serverDataDictionary)/100;
-		opsData.Hst_size_factor_max = (float)GenericHelper.GetFloat("i387", serverDataDictionary)/100;
+		opsData.Hst_size_factor_min = GenericHelper.GetFloat("i386", serverDataDictionary)/100;
+		opsData.Hst_size_factor_max = GenericHelper.GetFloat("i387", serverDataDictionary)/100;
 		opsData.Hst_level_diff_max = GenericHelper.GetFloat("i388", serverDataDictionary);
-		opsData.Hst_level_factor_min = (float)GenericHelper.GetFloat("i389", serverDataDictionary)/100;
-		opsData.Hst_level_factor_max = (float)GenericHelper.GetFloat("i390", serverDataDictionary)/100;
+		opsData.Hst_level_factor_min = GenericHelper.GetFloat("i389", serverDataDictionary)/100;
+		opsData.Hst_level_factor_max = GenericHelper.GetFloat("i390", serverDataDictionary)/100;
 		opsData.Hst_income_recovery_ratio = GenericHelper.GetFloat("i405", serverDataDictionary);
 		
 		opsData.Sab_energy_cost = GenericHelper.GetFloat("i391", serverDataDictionary);
-		opsData.Sab_repair_cost_ratio = (float)GenericHelper.GetFloat("i392", serverDataDictionary)/100;
-		opsData.Sab_size_factor_min = (float)GenericHelper.GetFloat("i393", serverDataDictionary)/100;
-		opsData.Sab_size_factor_max = (float)GenericHelper.GetFloat("i394", serverDataDictionary)/100;
+		opsData.Sab_repair_cost_ratio = GenericHelper.GetFloat("i392", serverDataDictionary)/100;
+		opsData.Sab_size_factor_min = GenericHelper.GetFloat("i393", serverDataDictionary)/100;
+		opsData.Sab_size_factor_max = GenericHelper.GetFloat("i394", serverDataDictionary)/100;
 		opsData.Sab_defense_max = GenericHelper.GetFloat("i395", serverDataDictionary);
-		opsData.Sab_defense_factor_min = (float)GenericHelper.GetFloat("i396", serverDataDictionary)/100;
-		opsData.Sab_defense_factor_max = (float)GenericHelper.GetFloat("i398", serverDataDictionary)/100;
-		opsData.Sab_level_diff_max = (float)GenericHelper.GetFloat("i399", serverDataDictionary)/100;
-		opsData.Sab_level_factor_min = (float)GenericHelper.GetFloat("i400", serverDataDictionary)/100;
-		opsData.Sab_level_factor_max = (float)GenericHelper.GetFloat("i401", serverDataDictionary)/100;
+		opsData.Sab_defense_factor_min = GenericHelper.GetFloat("i396", serverDataDictionary)/100;
+		opsData.Sab_defense_factor_max = GenericHelper.GetFloat("i398", serverDataDictionary)/100;
+		opsData.Sab_level_diff_max = GenericHelper.GetFloat("i399", serverDataDictionary)/100;
+		opsData.Sab_level_factor_min = GenericHelper.GetFloat("i400", serverDataDictionary)/100;
+		opsData.Sab_level_factor_max = GenericHelper.GetFloat("i401", serverDataDictionary)/100;
 		opsData.Sab_building_size_max = GenericHelper.GetFloat("i406", serverDataDictionary);
 		
 		mAllianceSettings allianceSettings = new mAllianceSettings();

@@ -91,8 +91,7 @@ public class cLoadingServer : Singleton<cLoadingServer>
 		// inside the loop.
 		Dictionary<string, object> newDict = (Dictionary<string, object>)PlistCS.Plist.readPlist (nFileName);
 		foreach (string key in newDict.Keys) {
-			string nkey = key;
-			Dictionary<string, object> insideDict = GenericHelper.GetDictionary (nkey, newDict);
+			Dictionary<string, object> insideDict = GenericHelper.GetDictionary (key, newDict);
 			// Only items with itemType "15" get their three image entries replaced with bundle and
 			// prefab names built from the key.
 			if (GenericHelper.GetValue<string, object> (insideDict, "itemType").ToString () == "15") {
@@ -111,8 +110,8 @@ public class cLoadingServer : Singleton<cLoadingServer>
 				bundleDict2.Add ("bundle_name", "test" + key);
 				bundleDict2.Add ("prefab_name", "worldImage2_" + key);
 				insideDict.Add ("cropHalfGrownImage", bundleDict2);
-				data.LiveCatalogDictionary.Remove (nkey);
-				data.LiveCatalogDictionary.Add (nkey, insideDict);
+				data.LiveCatalogDictionary.Remove (key);
+				data.LiveCatalogDictionary.Add (key, insideDict);
 			}
 		}
 		Singleton<cData>.Instance.SaveLiveCatalog ();
