@@ -586,9 +586,9 @@ public class cLoading : Singleton<cLoading>
 		
 		// i660 is in hours. For example, 6 becomes 21600 seconds, and zero or a missing value
 		// falls back to 86400.
-		int dranoNexPopupTimeHrs = GenericHelper.GetInt("i660", serverDataDictionary) * 60 * 60;
-		if(dranoNexPopupTimeHrs > 0){
-			gameData.SixWavesPopupTime = dranoNexPopupTimeHrs;
+		int dranoNexPopupTimeSeconds = GenericHelper.GetInt("i660", serverDataDictionary) * 60 * 60;
+		if(dranoNexPopupTimeSeconds > 0){
+			gameData.SixWavesPopupTime = dranoNexPopupTimeSeconds;
 		} else {
 			gameData.SixWavesPopupTime = 24*60*60;//default.. 24 hrs.
 		}
