@@ -36,14 +36,18 @@ public class cArmory : Singleton<cArmory>
 	public void Open()
 	{
 		this.PopulateAllItemsLists();
-		// Selections are built only on first open and only with an army; later opens reuse the
-		// previous selected lists.
+		// Selections are built only on first open and only with an army; without one they are
+		// emptied. Later opens reuse the previous selected lists.
 		if (Singleton<cData>.Instance.PlayerData.ArmyCount > 0 && !this.ListsInitialized)
 		{
 			this.SortAllItems(this.sortType);
 			this.selectedWeapons = this.GetSelectedItems(this.CopyList(this.allWeapons), this.sortType);
 			this.selectedArmors = this.GetSelectedItems(this.CopyList(this.allArmors), this.sortType);
 			this.selectedVehicles = this.GetSelectedItems(this.CopyList(this.allVehicles), this.sortType);
+		}
+		else if (!this.ListsInitialized)
+		{
+			this.ClearSelectedItemsLists();
 		}
 		Singleton<cArmoryView>.Instance.Open();
 		Singleton<cArmoryView>.Instance.SetButtonsState(this.sortType);

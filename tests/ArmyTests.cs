@@ -319,6 +319,21 @@ public class ArmyTests : GameTest
 		Click(UnityEngine.Object.FindObjectOfType<rMultiSellDlg>().gameObject, "Sell");
 		RunUntil(() => Data.AttackScore == 3);
 		Assert.Equal(1, Data.DefenseScore);
+
+		// Closed, then the army is gone on the server, as a deposit's reply tells: reopened, the armory
+		// shows no weapon in use.
+		Click(Singleton<cStats>.Instance.statsRef.gameObject, "Close");
+		player.ArmyCount = 0;
+		ClickHud("VaultClicked");
+		rVaultGold vault = UnityEngine.Object.FindObjectOfType<rVaultGold>();
+		vault.amountInput.value = "100";
+		UICamera.Notify(vault.depositBtn.gameObject, "OnClick", null);
+		RunUntil(() => Data.ArmyCount == 0 && Singleton<cServer>.Instance.serverRequestQueue.Count == 0);
+		Click(vault.gameObject, "CloseClicked");
+		EngineLoop.RunFrames(10);
+		ClickHud("StatBtnClicked");
+		Assert.Empty(Singleton<cArmory>.Instance.selectedWeapons);
+		Assert.True(Singleton<cStats>.Instance.statsRef.armoryViewRef.noWeaponsLbl.gameObject.activeSelf);
 		AssertNoException();
 	}
 }
