@@ -37,6 +37,7 @@ public class cManageAllianceServerUpdated : Singleton<cManageAllianceServerUpdat
     public void EditAllianceFailed()
     {
         Singleton<SNSLoader>.Instance.Hide();
+        Singleton<cManageAllianceUpdated>.Instance.EditAllianceFailed();
     }
 
     public void DisbandAlliance()

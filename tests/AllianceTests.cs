@@ -326,6 +326,16 @@ public class AllianceTests : GameTest
 		Assert.Equal("We hunt at night", alliance.Description);
 		Assert.Equal(7, alliance.Sigil);
 
+		// An edit the server fails: the alliance shows its saved description again.
+		server.FailNext("guild_manage/edit_alliance", "5023", "Try again later", "continue");
+		Click(Refs.gameObject, "OpenOptionsTab");
+		Refs.manageAllianceGrpRefs.descInput.value = "We sleep at noon";
+		Click(Refs.gameObject, "OpenMyAllianceTab");
+		Answered("POST guild_manage/edit_alliance", 2);
+		Assert.EndsWith("We hunt at night", Refs.myAllianceGrpRefs.descriptionLbl.text);
+		Assert.Equal("We hunt at night", alliance.Description);
+		Click(Object.FindObjectOfType<rErrorDialog>().gameObject, "ErrorDialogBtnClick");
+
 		// Made a warchief on the server since the alliance came, the player is refused: the dialog shows
 		// with the loader hidden, and the alliance stays.
 		me.AllianceRank = 2;
