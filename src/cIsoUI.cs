@@ -211,6 +211,10 @@ public class cIsoUI : Singleton<cIsoUI> {
         UnsetBusy(isoObject.InstanceId);
         cIsoUIView.Instance.StopProgressBar(0, false);
     }
+    public void DestroyUpgradeProgressBar(mIsoObjectExt isoObject) {
+        UnsetBusy(isoObject.InstanceId);
+        cIsoUIView.Instance.StopProgressBar(0, true);
+    }
     public void StoreStart(mIsoObjectExt isoObject) {
         if (IsBusy(isoObject.InstanceId))
             return;

@@ -73,6 +73,14 @@ public class cUpgrade : Singleton < cUpgrade >
 		}
 		
 	}
+
+	/// <summary>
+	/// A refused or failed upgrade frees the item and ends its bar without the stat pop-ups.
+	/// </summary>
+	public void UpgradeFailed()
+	{
+		Singleton<cIsoUI>.Instance.DestroyUpgradeProgressBar(this.upgradeItem);
+	}
 	
 	public void Close()
 	{

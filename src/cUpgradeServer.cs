@@ -28,11 +28,13 @@ public class cUpgradeServer : Singleton < cUpgradeServer >
 	
 	public void UpgradeItemComplete(Dictionary<string,object> responseDict)
 	{
-		// Return code "5002" shows a lost-coins dialog and skips every update below.
+		// Return code "5002" shows a lost-coins dialog, ends the upgrade and skips every update
+		// below.
 		string returnCode = GenericHelper.GetString("i161", responseDict);
 		if (returnCode != null && returnCode.Equals("5002"))
 		{
             Singleton<cCommonDialog>.Instance.Show("KEY_OOPS", "KEY_LOST_COINS", cCommonDialog.dialogButtonType.Ok, null);
+            Singleton<cUpgrade>.Instance.UpgradeFailed();
             
             return;
 		}
@@ -50,7 +52,7 @@ public class cUpgradeServer : Singleton < cUpgradeServer >
 	
 	public void UpgradeItemFailure()
 	{
-		
+		Singleton<cUpgrade>.Instance.UpgradeFailed();
 	}
 	
 }

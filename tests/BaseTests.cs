@@ -247,6 +247,19 @@ public class BaseTests : GameTest
 		Assert.Equal(2, player.Inventory["d1"].UpgradeLevel);
 		Assert.Equal(600, player.Coins);
 		Assert.Equal(600, Singleton<cData>.Instance.PlayerData.Gold);
+
+		// The server refuses the next upgrade, its coins spent elsewhere: after the dialog the upgrading
+		// bar goes, and the building is free for taps again.
+		player.Coins = 0;
+		Tap(building);
+		IsoDlg(d => d.upgradeBtnUIButton);
+		Click(Object.FindObjectOfType<rUpgrade>().gameObject, "UpgradeTap");
+		RunUntil(() => Object.FindObjectOfType<rCommonDlg>() != null);
+		Assert.Equal(Singleton<cLocale>.Instance.GetString("KEY_LOST_COINS"), Object.FindObjectOfType<rCommonDlg>().text.text);
+		Click(Object.FindObjectOfType<rCommonDlg>().gameObject, "CommonDialogButtonTapped");
+		RunUntil(() => Object.FindObjectOfType<eProgressBar>() == null);
+		Assert.False(Singleton<cIsoUI>.Instance.IsBusy(building.InstanceId));
+		Assert.Equal(2, building.CurrentUpgradeLevel);
 		AssertNoException();
 	}
 
