@@ -35,7 +35,7 @@ public abstract class InfoCellController : MonoBehaviour
 
 		IsOpen = true;
 
-		Cell.Init( message );
+		Cell.Init( message, noText, yesText );
 
 		sl = callback;
 	}
