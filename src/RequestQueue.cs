@@ -143,9 +143,13 @@ public class RequestQueue : MonoBehaviour {
 			}
 		}
 		else {
-			// An invalid response drops the failed request and every request behind it, so the
-			// next enqueue starts a fresh run.
+			// An invalid response drops the failed request and every request behind it, each
+			// told through its onError, so the next enqueue starts a fresh run.
+			Request[] dropped = _requestQueue.ToArray();
 			_requestQueue.Clear();
+			foreach (Request request in dropped) {
+				request.onError();
+			}
 		}
 	}
 
