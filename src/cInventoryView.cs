@@ -100,7 +100,7 @@ public class cInventoryView : Singleton<cInventoryView> {
 			{
 				NGUITools.SetActive(Singleton<cInventory>.Instance.inventoryRefs.noItems, false);
 				// The first cell is loaded from the "inventoryItem" resource. Every later cell is
-				// cloned from the previous cell, so the clone also copies that cell's image scale.
+				// cloned from the previous cell, and GetUIImage sets the copied image scale back to one.
 				if(inventoryCell == null)
 				{
 					inventoryCell = (GameObject)GameObject.Instantiate (Resources.Load ("inventoryItem"));
@@ -131,8 +131,8 @@ public class cInventoryView : Singleton<cInventoryView> {
 				itemRef.defenceCount.text = item.Defense.ToString();
 				itemRef.isStored = false;
 				itemRef.image.mainTexture = Singleton<cCatalog>.Instance.GetUIImage(item, itemRef.image);
-				// The image scale is multiplied, not assigned. If the cell was cloned from an
-				// already-scaled cell, the factor stacks on top of that earlier scale.
+				// The image scale is multiplied, not assigned. GetUIImage ends in MakePixelPerfect,
+				// which sets the scale back to one, so the factor does not stack on a cloned cell's.
 				itemRef.image.transform.localScale *= GenericHelper.GetImageScale(boxX, boxY, itemRef.image.width, itemRef.image.height, true);
 			}
 			else if(item.ItemType == (int)kServer.TYPE_ARMOR)
